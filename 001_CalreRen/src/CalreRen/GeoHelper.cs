@@ -1,0 +1,1163 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using System.Windows;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
+using Autodesk.Revit.DB.Events;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.Attributes;
+namespace CalreRen
+{
+	public class GeoHelper
+	{
+		#region Tolerance
+		private const double _eps = 1.0E-09;
+
+		public static double Eps
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get {
+				return _eps;
+			}
+		}
+
+		private const double _minimumSlope = 0.3;
+
+		public static double MinLineLength
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get {
+				return _eps;
+			}
+		}
+
+		public static double TolPointOnPlane
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get {
+				return _eps;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsZero(double a, double tolerance)
+		{
+			bool flag = tolerance > Math.Abs(a);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsZero(double a)
+		{
+			bool flag = IsZero(a, _eps);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsEqual(double a, double b)
+		{
+			bool flag = IsZero(b - a);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int Compare(double a, double b)
+		{
+			int result = IsEqual(a, b) ? 0 : (a < b ? -1 : 1);
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int Compare(XYZ p, XYZ q)
+		{
+			bool flag = Compare(p.X, q.X) != 0;
+			bool flag2;
+			if (flag) {
+				flag2 = (Compare(p.X, q.X) < 0);
+			} else {
+				flag = (Compare(p.Y, q.Y) != 0);
+				if (flag) {
+					flag2 = (Compare(p.Y, q.Y) < 0);
+				} else {
+					flag = (Compare(p.Z, q.Z) != 0);
+					if (flag) {
+						flag2 = (Compare(p.Z, q.Z) < 0);
+					} else {
+						flag2 = false;
+					}
+				}
+			}
+			bool flag3 = flag2;
+			int result;
+			if (flag3) {
+				result = -1;
+			} else {
+				flag = (Compare(p.X, q.X) == 0 && Compare(p.Y, q.Y) == 0 && Compare(p.Z, q.Z) == 0);
+				if (flag) {
+					result = 0;
+				} else {
+					result = 1;
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int Compare(Plane a, Plane b)
+		{
+			bool flag = Compare(a.XVec, b.XVec) != 0;
+			bool flag2;
+			if (flag) {
+				flag2 = (Compare(a.XVec, b.XVec) < 0);
+			} else {
+				flag = (Compare(a.YVec, b.YVec) != 0);
+				if (flag) {
+					flag2 = (Compare(a.YVec, b.YVec) < 0);
+				} else {
+					flag = (Compare(a.Origin, b.Origin) != 0);
+					if (flag) {
+						flag2 = (Compare(a.Origin, b.Origin) < 0);
+					} else {
+						flag2 = false;
+					}
+				}
+			}
+			bool flag3 = flag2;
+			int result;
+			if (flag3) {
+				result = -1;
+			} else {
+				flag = (Compare(a.XVec, b.XVec) == 0 && Compare(a.YVec, b.YVec) == 0 && Compare(a.Origin, b.Origin) == 0);
+				if (flag) {
+					result = 0;
+				} else {
+					result = 1;
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsEqual(XYZ p, XYZ q)
+		{
+			return Compare(p, q) == 0;
+		}
+		#endregion
+		#region Boolean2 Logic
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool BoundingBoxXyzContains(BoundingBoxXYZ bb, XYZ p)
+		{
+			bool flag = bb.Min.X <= p.X && p.X <= bb.Max.X && bb.Min.Y <= p.Y && p.Y <= bb.Max.Y && bb.Min.Z <= p.Z;
+			return flag && p.Z <= bb.Max.Z;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool IsPerpendicular(XYZ v, XYZ w)
+		{
+			double a = v.DotProduct(w);
+			bool flag = IsZero(a, 1E-09);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsParallel(XYZ p, XYZ q)
+		{
+			XYZ v = p.CrossProduct(q);
+			bool flag = IsZero(v.GetLength());
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsHorizontal(XYZ v)
+		{
+			bool flag = IsZero(v.Z);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsVertical(XYZ v)
+		{
+			bool flag = IsZero(v.X) && IsZero(v.Y);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsVertical(XYZ v, double tolerance)
+		{
+			double num = Math.Sqrt(v.X * v.X + v.Y * v.Y);
+			double num2 = v.Z / num;
+			bool flag = num2 >= tolerance;
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsHorizontal(Edge e)
+		{
+			XYZ p = e.AsCurveFollowingFace(e.GetFace(0)).GetEndPoint(1);
+			XYZ q = e.AsCurveFollowingFace(e.GetFace(0)).GetEndPoint(0);
+			bool flag = p.Z != q.Z || !GeoHelper.IsEqual(p.Z, q.Z);
+			return !flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsHorizontal(PlanarFace f)
+		{
+			bool flag = IsVertical(f.FaceNormal);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsVertical(PlanarFace f)
+		{
+			bool flag = IsHorizontal(f.FaceNormal);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool IsVertical(CylindricalFace f)
+		{
+			bool flag = IsVertical(f.Axis);
+			return flag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool PointsUpwards(XYZ v)
+		{
+			double c = v.Z / v.GetLength();
+			bool flag = c >= 0.3;
+			return flag;
+		}
+		#endregion
+		#region Min and Max
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static double Max(double[] a)
+		{
+			double num = a[0];
+			bool flag = a.Length == 1;
+			double result;
+			if (flag) {
+				result = num;
+			} else {
+				for (int i = 1; i < a.Length; i++) {
+					num = Math.Max(num, a[i]);
+				}
+				result = num;
+			}
+			return result;
+		}
+		#endregion
+		#region Line-Related
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static XYZ Midpoint(XYZ p, XYZ q)
+		{
+			XYZ result = new XYZ(0.5 * (p.X + q.X), 0.5 * (p.Y + q.Y), 0.5 * (p.Z + q.Z));
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static XYZ Midpoint(Line line)
+		{
+			XYZ result = GeoHelper.Midpoint(line.Origin, line.GetEndPoint(1));
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static XYZ Normal(Line line)
+		{
+			XYZ origin = line.Origin;
+			XYZ endPoint = line.GetEndPoint(1);
+			XYZ xyz = endPoint.Subtract(origin);
+			XYZ result = new XYZ(xyz.Y, -xyz.X, xyz.Z);
+			return result;
+		}
+		#endregion
+		#region BoundingBoxXYZ Corners
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static XYZ[] GetBottomCorners(BoundingBoxXYZ b)
+		{
+			double z = b.Min.Z;
+			XYZ[] array = new XYZ[]
+			{
+				new XYZ(b.Min.X, b.Min.Y, z),
+				new XYZ(b.Max.X, b.Min.Y, z),
+				new XYZ(b.Max.X, b.Max.Y, z),
+				new XYZ(b.Min.X, b.Max.Y, z)
+			};
+			return array;
+		}
+		#endregion
+		#region Intersection Geometry
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static XYZ Intersection(Curve c1, Curve c2)
+		{
+			XYZ origin = c1.GetEndPoint(0);
+			XYZ endPoint = c1.GetEndPoint(1);
+			XYZ xyz = endPoint - origin;
+			XYZ origin2 = c2.GetEndPoint(0);
+			XYZ endPoint2 = c2.GetEndPoint(1);
+			XYZ xyz2 = endPoint2 - origin2;
+			XYZ xyz3 = xyz.CrossProduct(xyz2);
+			bool flag = xyz3.GetLength() < 1E-09;
+			XYZ result;
+			if (flag) {
+				result = null;
+			} else {
+				XYZ v = xyz2.CrossProduct(xyz3);
+				double t = (origin2 - origin).DotProduct(v) / xyz.DotProduct(v);
+				result = origin + t * xyz;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static double SignedDistanceTo(Plane plane, XYZ p)
+		{
+			XYZ xyz = p - plane.Origin;
+			double result = plane.Normal.DotProduct(xyz);
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static XYZ ProjectOnto(Plane plane, XYZ p)
+		{
+			double d = GeoHelper.SignedDistanceTo(plane, p);
+			XYZ result = p - d * plane.Normal;
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static UV ProjectInto(Plane plane, XYZ p)
+		{
+			XYZ v = GeoHelper.ProjectOnto(plane, p);
+			XYZ xyz = v - plane.Origin;
+			double u = plane.XVec.DotProduct(xyz);
+			double v2 = plane.YVec.DotProduct(xyz);
+			UV result = new UV(u, v2);
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void GetGeoEndPoints(GeometryObject obj, out XYZ st, out XYZ ed)
+		{
+			st = null;
+			ed = null;
+			bool flag = obj is PolyLine;
+			if (flag) {
+				PolyLine polyLine = (PolyLine)obj;
+				IList<XYZ> coordinates = polyLine.GetCoordinates();
+				bool flag2 = coordinates != null && coordinates.Count > 0;
+				if (flag2) {
+					st = coordinates.FirstOrDefault<XYZ>();
+					ed = coordinates.LastOrDefault<XYZ>();
+				}
+			} else {
+				bool flag3 = obj is Curve;
+				if (flag3) {
+					Curve curve = (Curve)obj;
+					st = curve.GetEndPoint(0);
+					ed = curve.GetEndPoint(1);
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Outline GetGeoOutLine(GeometryObject obj)
+		{
+			bool flag = obj is PolyLine;
+			Outline result;
+			if (flag) {
+				PolyLine polyLine = (PolyLine)obj;
+				IList<XYZ> coordinates = polyLine.GetCoordinates();
+				bool flag2 = coordinates != null && coordinates.Count > 0;
+				if (flag2) {
+					Outline outline = new Outline(coordinates[0], coordinates[0]);
+					using (IEnumerator<XYZ> enumerator = coordinates.GetEnumerator()) {
+						while (enumerator.MoveNext()) {
+							XYZ xyz = enumerator.Current;
+							outline.AddPoint(xyz);
+						}
+					}
+					result = outline;
+				} else {
+					result = null;
+				}
+			} else {
+				bool flag3 = obj is Curve;
+				if (flag3) {
+					Curve curve = (Curve)obj;
+					result = GeoHelper.GetCurveOutLine(curve);
+				} else {
+					bool flag4 = obj is GeometryInstance;
+					if (flag4) {
+						GeometryInstance geometryInstance = (GeometryInstance)obj;
+						GeometryElement symbolGeometry = geometryInstance.GetSymbolGeometry();
+						bool flag5 = symbolGeometry != null;
+						if (flag5) {
+							BoundingBoxXYZ boundingBox = symbolGeometry.GetBoundingBox();
+							bool flag6 = boundingBox != null;
+							if (flag6) {
+								Outline outline2 = new Outline(boundingBox.Min, boundingBox.Max);
+								result = outline2;
+							} else {
+								result = null;
+							}
+						} else {
+							result = null;
+						}
+					} else {
+						result = null;
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static CurveLoop GetGeoCurveLoop(GeometryObject obj)
+		{
+			bool flag = obj is PolyLine;
+			CurveLoop result;
+			if (flag) {
+				PolyLine polyLine = (PolyLine)obj;
+				IList<XYZ> coordinates = polyLine.GetCoordinates();
+				bool flag2 = coordinates != null && coordinates.Count > 0;
+				if (flag2) {
+					CurveLoop curveLoop = new CurveLoop();
+					for (int i = 0; i < coordinates.Count - 1; i++) {
+						Curve curve = Line.CreateBound(coordinates[i], coordinates[i + 1]);
+						curveLoop.Append(curve);
+					}
+					result = curveLoop;
+				} else {
+					result = null;
+				}
+			} else {
+				bool flag3 = obj is Curve;
+				if (flag3) {
+					Curve curve2 = (Curve)obj;
+					CurveLoop curveLoop2 = new CurveLoop();
+					curveLoop2.Append(curve2);
+					result = curveLoop2;
+				} else {
+					bool flag4 = obj is GeometryInstance;
+					if (flag4) {
+						GeometryInstance geometryInstance = (GeometryInstance)obj;
+						GeometryElement symbolGeometry = geometryInstance.GetSymbolGeometry();
+						bool flag5 = symbolGeometry != null;
+						if (flag5) {
+							BoundingBoxXYZ boundingBox = symbolGeometry.GetBoundingBox();
+							bool flag6 = boundingBox != null;
+							if (flag6) {
+								Transform transform = geometryInstance.Transform;
+								XYZ xyz = transform.OfPoint(boundingBox.Min);
+								XYZ xyz2 = new XYZ(transform.OfPoint(boundingBox.Min).X, transform.OfPoint(boundingBox.Max).Y, 0.0);
+								XYZ xyz3 = transform.OfPoint(boundingBox.Max);
+								XYZ xyz4 = new XYZ(transform.OfPoint(boundingBox.Max).X, transform.OfPoint(boundingBox.Min).Y, 0.0);
+								Curve curve3 = Line.CreateBound(xyz, xyz2);
+								Curve curve4 = Line.CreateBound(xyz2, xyz3);
+								Curve curve5 = Line.CreateBound(xyz3, xyz4);
+								Curve curve6 = Line.CreateBound(xyz4, xyz);
+								CurveLoop curveLoop3 = new CurveLoop();
+								curveLoop3.Append(curve3);
+								curveLoop3.Append(curve4);
+								curveLoop3.Append(curve5);
+								curveLoop3.Append(curve6);
+								result = curveLoop3;
+							} else {
+								result = null;
+							}
+						} else {
+							result = null;
+						}
+					} else {
+						result = null;
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Outline GetCurveOutLine(Curve curve)
+		{
+			bool flag = curve is Line;
+			Outline result;
+			if (flag) {
+				Line line = (Line)curve;
+				Outline outline = new Outline(line.Origin, line.Origin);
+				outline.AddPoint(line.GetEndPoint(1));
+				result = outline;
+			} else {
+				bool flag2 = curve is Arc;
+				if (flag2) {
+					IList<XYZ> tessellateCurvePoints = curve.Tessellate();
+					bool flag3 = tessellateCurvePoints != null;
+					if (flag3) {
+						Outline outline2 = new Outline(tessellateCurvePoints[0], tessellateCurvePoints[0]);
+						using (IEnumerator<XYZ> enumerator = tessellateCurvePoints.GetEnumerator()) {
+							while (enumerator.MoveNext()) {
+								XYZ xyz = enumerator.Current;
+								outline2.AddPoint(xyz);
+							}
+						}
+						result = outline2;
+					} else {
+						result = null;
+					}
+				} else {
+					result = null;
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Outline GetOutLineByExtrusion(IList<CurveLoop> listLoop, XYZ direction, double extDist)
+		{
+			double num = 1E+100;
+			double num2 = -1E+100;
+			double num3 = 1E+100;
+			double num4 = -1E+100;
+			double num5 = 1E+100;
+			double num6 = -1E+100;
+			bool flag = listLoop == null || direction == null;
+			Outline result;
+			if (flag) {
+				result = null;
+			} else {
+				bool flag2 = extDist == 0.0;
+				XYZ a;
+				if (flag2) {
+					IEnumerator<CurveLoop> enumerator = listLoop.GetEnumerator();
+					try {
+						while (enumerator.MoveNext()) {
+							CurveLoop curveLoop = enumerator.Current;
+							IEnumerator<Curve> enumerator2 = curveLoop.GetEnumerator() as IEnumerator<Curve>;
+							try {
+								while (enumerator2.MoveNext()) {
+									Curve curve = enumerator2.Current;
+									bool flag3 = curve is Line;
+									if (flag3) {
+										Line line = (Line)curve;
+										XYZ origin = line.Origin;
+										XYZ endPoint = line.GetEndPoint(1);
+										bool flag4 = origin.X < num;
+										if (flag4) {
+											num = origin.X;
+										}
+										bool flag5 = origin.X > num2;
+										if (flag5) {
+											num2 = origin.X;
+										}
+										bool flag6 = origin.Y < num3;
+										if (flag6) {
+											num3 = origin.Y;
+										}
+										bool flag7 = origin.Y > num4;
+										if (flag7) {
+											num4 = origin.Y;
+										}
+										bool flag8 = origin.Z < num5;
+										if (flag8) {
+											num5 = origin.Z;
+										}
+										bool flag9 = origin.Z > num6;
+										if (flag9) {
+											num6 = origin.Z;
+										}
+										bool flag10 = endPoint.X < num;
+										if (flag10) {
+											num = endPoint.X;
+										}
+										bool flag11 = endPoint.X > num2;
+										if (flag11) {
+											num2 = endPoint.X;
+										}
+										bool flag12 = endPoint.Y < num3;
+										if (flag12) {
+											num3 = endPoint.Y;
+										}
+										bool flag13 = endPoint.Y > num4;
+										if (flag13) {
+											num4 = endPoint.Y;
+										}
+										bool flag14 = endPoint.Z < num5;
+										if (flag14) {
+											num5 = endPoint.Z;
+										}
+										bool flag15 = endPoint.Z > num6;
+										if (flag15) {
+											num6 = endPoint.Z;
+										}
+									} else {
+										bool flag16 = curve is Arc;
+										if (flag16) {
+											IList<XYZ> tessellateCurvePoints = curve.Tessellate();
+											using (IEnumerator<XYZ> enumerator3 = tessellateCurvePoints.GetEnumerator()) {
+												while (enumerator3.MoveNext()) {
+													XYZ xyz = enumerator3.Current;
+													bool flag17 = xyz.X < num;
+													if (flag17) {
+														num = xyz.X;
+													}
+													bool flag18 = xyz.X > num2;
+													if (flag18) {
+														num2 = xyz.X;
+													}
+													bool flag19 = xyz.Y < num3;
+													if (flag19) {
+														num3 = xyz.Y;
+													}
+													bool flag20 = xyz.Y > num4;
+													if (flag20) {
+														num4 = xyz.Y;
+													}
+													bool flag21 = xyz.Z < num5;
+													if (flag21) {
+														num5 = xyz.Z;
+													}
+													bool flag22 = xyz.Z > num6;
+													if (flag22) {
+														num6 = xyz.Z;
+													}
+												}
+											}
+										} else {
+											bool flag23 = curve is Ellipse;
+											if (flag23) {
+												IList<XYZ> tessellateCurvePoints2 = curve.Tessellate();
+												using (IEnumerator<XYZ> enumerator4 = tessellateCurvePoints2.GetEnumerator()) {
+													while (enumerator4.MoveNext()) {
+														XYZ xyz = enumerator4.Current;
+														bool flag24 = xyz.X < num;
+														if (flag24) {
+															num = xyz.X;
+														}
+														bool flag25 = xyz.X > num2;
+														if (flag25) {
+															num2 = xyz.X;
+														}
+														bool flag26 = xyz.Y < num3;
+														if (flag26) {
+															num3 = xyz.Y;
+														}
+														bool flag27 = xyz.Y > num4;
+														if (flag27) {
+															num4 = xyz.Y;
+														}
+														bool flag28 = xyz.Z < num5;
+														if (flag28) {
+															num5 = xyz.Z;
+														}
+														bool flag29 = xyz.Z > num6;
+														if (flag29) {
+															num6 = xyz.Z;
+														}
+													}
+												}
+											} else {
+												bool flag30 = curve is NurbSpline;
+												if (flag30) {
+													IList<XYZ> tessellateCurvePoints3 = curve.Tessellate();
+													using (IEnumerator<XYZ> enumerator5 = tessellateCurvePoints3.GetEnumerator()) {
+														while (enumerator5.MoveNext()) {
+															XYZ xyz = enumerator5.Current;
+															bool flag31 = xyz.X < num;
+															if (flag31) {
+																num = xyz.X;
+															}
+															bool flag32 = xyz.X > num2;
+															if (flag32) {
+																num2 = xyz.X;
+															}
+															bool flag33 = xyz.Y < num3;
+															if (flag33) {
+																num3 = xyz.Y;
+															}
+															bool flag34 = xyz.Y > num4;
+															if (flag34) {
+																num4 = xyz.Y;
+															}
+															bool flag35 = xyz.Z < num5;
+															if (flag35) {
+																num5 = xyz.Z;
+															}
+															bool flag36 = xyz.Z > num6;
+															if (flag36) {
+																num6 = xyz.Z;
+															}
+														}
+													}
+												}
+											}
+										}
+									}
+								}
+							} finally {
+								bool flag37 = enumerator2 != null;
+								if (flag37) {
+									enumerator2.Dispose();
+								}
+							}
+						}
+					} finally {
+						bool flag38 = enumerator != null;
+						if (flag38) {
+							enumerator.Dispose();
+						}
+					}
+					XYZ max = new XYZ(num2, num4, num6);
+					XYZ min = new XYZ(num, num3, num5);
+					Outline outline = new Outline(min, max);
+					result = outline;
+				} else {
+					a = direction.Normalize().Multiply(extDist);
+					Solid solid = null;
+					try {
+						IList<CurveLoop> list = new List<CurveLoop>();
+						list.Add(listLoop[0]);
+						solid = GeometryCreationUtilities.CreateExtrusionGeometry(list, -a, extDist);
+					}
+					catch {
+						result = GeoHelper.GetOutlineByElement(null);
+						return result;
+					}
+					bool flag39 = solid != null;
+					if (flag39) {
+						result = GeoHelper.GetOutlineBySolid(solid);
+					} else {
+						result = null;
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Outline GetOutlineBySolid(Solid solid)
+		{
+			bool flag = solid == null;
+			Outline result;
+			if (flag) {
+				result = null;
+			} else {
+				BoundingBoxXYZ boundingBox = solid.GetBoundingBox();
+				bool flag2 = boundingBox == null;
+				if (flag2) {
+					result = null;
+				} else if (boundingBox.Transform == null) {
+					Outline outline = new Outline(boundingBox.Min, boundingBox.Max);
+					result = outline;
+				} else {
+					XYZ min = boundingBox.Min;
+					XYZ xyz = new XYZ(boundingBox.Min.X, boundingBox.Min.Y, boundingBox.Max.Z);
+					XYZ xyz2 = new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Max.Z);
+					XYZ xyz3 = new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Min.Z);
+					XYZ xyz4 = new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Min.Z);
+					XYZ xyz5 = new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Max.Z);
+					XYZ xyz6 = new XYZ(boundingBox.Max.X, boundingBox.Max.Y, boundingBox.Min.Z);
+					XYZ max = boundingBox.Max;
+					List<XYZ> list = new List<XYZ>();
+					list.Add(min);
+					list.Add(xyz);
+					list.Add(xyz2);
+					list.Add(xyz3);
+					list.Add(xyz4);
+					list.Add(xyz5);
+					list.Add(xyz6);
+					list.Add(max);
+					Transform transform = Transform.Identity.Inverse;
+					List<XYZ> list2 = new List<XYZ>();
+					list.ForEach(delegate(XYZ p)
+					{
+						list2.Add(transform.OfPoint(p));
+					});
+					XYZ xyz7 = null;
+					XYZ xyz8 = null;
+					foreach (XYZ xyz9 in list2) {
+						bool flag3 = xyz7 == null || xyz8 == null;
+						if (flag3) {
+							xyz8 = xyz9;
+							xyz7 = xyz9;
+						} else {
+							bool flag4 = xyz7.X < xyz9.X;
+							if (flag4) {
+								xyz7 = new XYZ(xyz9.X, xyz7.Y, xyz7.Z);
+							}
+							bool flag5 = xyz7.Y < xyz9.Y;
+							if (flag5) {
+								xyz7 = new XYZ(xyz7.X, xyz9.Y, xyz7.Z);
+							}
+							bool flag6 = xyz7.Z < xyz9.Z;
+							if (flag6) {
+								xyz7 = new XYZ(xyz7.X, xyz7.Y, xyz9.Z);
+							}
+							bool flag7 = xyz8.X > xyz9.X;
+							if (flag7) {
+								xyz8 = new XYZ(xyz9.X, xyz8.Y, xyz8.Z);
+							}
+							bool flag8 = xyz8.Y > xyz9.Y;
+							if (flag8) {
+								xyz8 = new XYZ(xyz8.X, xyz9.Y, xyz8.Z);
+							}
+							bool flag9 = xyz8.Z > xyz9.Z;
+							if (flag9) {
+								xyz8 = new XYZ(xyz8.X, xyz8.Y, xyz9.Z);
+							}
+						}
+					}
+					bool flag10 = xyz7 == null || xyz8 == null;
+					if (flag10) {
+						result = boundingBox.ToOutline();
+					} else {
+						result = new Outline(xyz8, xyz7);
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Outline GetOutlineByElement(Element elem)
+		{
+			bool flag = elem == null;
+			Outline result;
+			if (flag) {
+				result = null;
+			} else {
+				BoundingBoxXYZ boundingBoxXYZ = elem.get_BoundingBox(null);
+				bool flag2 = boundingBoxXYZ == null;
+				if (flag2) {
+					try {
+						elem.get_Geometry(new Options());
+					}
+					catch (Exception) {
+						Outline outline = null;
+						result = outline;
+						return result;
+					}
+					result = null;
+				} else {
+					XYZ min = boundingBoxXYZ.Min;
+					XYZ xyz = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Max.Z);
+					XYZ xyz2 = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Max.Z);
+					XYZ xyz3 = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Min.Z);
+					XYZ xyz4 = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Min.Z);
+					XYZ xyz5 = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Max.Z);
+					XYZ xyz6 = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Min.Z);
+					XYZ max = boundingBoxXYZ.Max;
+					List<XYZ> list = new List<XYZ>();
+					list.Add(min);
+					list.Add(xyz);
+					list.Add(xyz2);
+					list.Add(xyz3);
+					list.Add(xyz4);
+					list.Add(xyz5);
+					list.Add(xyz6);
+					list.Add(max);
+					Transform transform = Transform.Identity.Inverse;
+					List<XYZ> list2 = new List<XYZ>();
+					list.ForEach(delegate(XYZ p)
+					{
+						list2.Add(transform.OfPoint(p));
+					});
+					XYZ xyz7 = null;
+					XYZ xyz8 = null;
+					foreach (XYZ xyz9 in list2) {
+						bool flag3 = xyz7 == null || xyz8 == null;
+						if (flag3) {
+							xyz8 = xyz9;
+							xyz7 = xyz9;
+						} else {
+							bool flag4 = xyz7.X < xyz9.X;
+							if (flag4) {
+								xyz7 = new XYZ(xyz9.X, xyz7.Y, xyz7.Z);
+							}
+							bool flag5 = xyz7.Y < xyz9.Y;
+							if (flag5) {
+								xyz7 = new XYZ(xyz7.X, xyz9.Y, xyz7.Z);
+							}
+							bool flag6 = xyz7.Z < xyz9.Z;
+							if (flag6) {
+								xyz7 = new XYZ(xyz7.X, xyz7.Y, xyz9.Z);
+							}
+							bool flag7 = xyz8.X > xyz9.X;
+							if (flag7) {
+								xyz8 = new XYZ(xyz9.X, xyz8.Y, xyz8.Z);
+							}
+							bool flag8 = xyz8.Y > xyz9.Y;
+							if (flag8) {
+								xyz8 = new XYZ(xyz8.X, xyz9.Y, xyz8.Z);
+							}
+							bool flag9 = xyz8.Z > xyz9.Z;
+							if (flag9) {
+								xyz8 = new XYZ(xyz8.X, xyz8.Y, xyz9.Z);
+							}
+						}
+					}
+					bool flag10 = xyz7 == null || xyz8 == null;
+					if (flag10) {
+						result = boundingBoxXYZ.ToOutline();
+					} else {
+						result = new Outline(xyz8, xyz7);
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static BoundingBoxIntersectsFilter GetBoundingIntersectsFilterByElement(Element elem)
+		{
+			bool flag = elem == null;
+			BoundingBoxIntersectsFilter result;
+			if (flag) {
+				result = null;
+			} else {
+				Outline outline;
+				try {
+					outline = GeoHelper.GetOutlineByElement(elem);
+				}
+				catch (Exception) {
+					BoundingBoxIntersectsFilter boundingBoxIntersectsFilter = null;
+					result = boundingBoxIntersectsFilter;
+					return result;
+				}
+				bool flag2 = outline == null;
+				if (flag2) {
+					result = null;
+				} else {
+					Outline outline2 = new Outline(new XYZ(outline.MinimumPoint.X - 1.0, outline.MinimumPoint.Y - 1.0, outline.MinimumPoint.Z - 1.0), new XYZ(outline.MaximumPoint.X + 1.0, outline.MaximumPoint.Y + 1.0, outline.MaximumPoint.Z + 1.0));
+					BoundingBoxIntersectsFilter boundingBoxIntersectsFilter2 = new BoundingBoxIntersectsFilter(outline2);
+					result = boundingBoxIntersectsFilter2;
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static List<XYZ> InterSectCuveCurveLoop(Curve curve, CurveLoop loop)
+		{
+			List<XYZ> list = new List<XYZ>();
+			bool flag = curve == null || loop == null;
+			List<XYZ> result;
+			if (flag) {
+				result = list;
+			} else {
+				Outline curveOutLine = GeoHelper.GetCurveOutLine(curve);
+				bool flag2 = curveOutLine == null;
+				if (flag2) {
+					result = list;
+				} else {
+					List<XYZ> list2 = new List<XYZ>();
+					IEnumerator<Curve> enumerator = loop.GetEnumerator();
+					try {
+						while (enumerator.MoveNext()) {
+							Curve curve2 = enumerator.Current;
+							Outline curveOutLine2 = GeoHelper.GetCurveOutLine(curve2);
+							bool flag3 = curveOutLine2 == null;
+							if (!flag3) {
+								bool flag4 = curveOutLine.Intersects(curveOutLine2, 0.0);
+								if (flag4) {
+									IntersectionResultArray intersectionResultArray;
+									SetComparisonResult setComparisonResult = curve.Intersect(curve2, out intersectionResultArray);
+									bool flag5 = setComparisonResult == SetComparisonResult.Overlap;
+									if (flag5) {
+										bool flag6 = intersectionResultArray == null;
+										if (!flag6) {
+											bool flag7 = intersectionResultArray.Size <= 0;
+											if (!flag7) {
+												IEnumerator enumerator2 = intersectionResultArray.GetEnumerator();
+												try {
+													while (enumerator2.MoveNext()) {
+														object obj = enumerator2.Current;
+														IntersectionResult intersectionResult = (IntersectionResult)obj;
+														bool flag8 = intersectionResult == null;
+														if (!flag8) {
+															list2.Add(intersectionResult.XYZPoint);
+														}
+													}
+												} finally {
+													IDisposable disposable = enumerator2 as IDisposable;
+													bool flag9 = disposable != null;
+													if (flag9) {
+														disposable.Dispose();
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					} finally {
+						IDisposable disposable = enumerator as IDisposable;
+						bool flag10 = disposable != null;
+						if (flag10) {
+							disposable.Dispose();
+						}
+					}
+					bool flag11 = list2.Count == 2;
+					if (flag11) {
+						XYZ item = list2[0];
+						XYZ item2 = list2[1];
+						list.Add(item);
+						list.Add(item2);
+					}
+					result = list;
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static IList<CurveLoop> GetBoundarys(SpatialElement ele)
+		{
+			bool flag = ele == null;
+			IList<CurveLoop> result;
+			if (flag) {
+				result = null;
+			} else {
+				SpatialElementBoundaryOptions spatialElementBoundaryOptions = new SpatialElementBoundaryOptions();
+				spatialElementBoundaryOptions.SpatialElementBoundaryLocation = SpatialElementBoundaryLocation.Finish;
+				spatialElementBoundaryOptions.StoreFreeBoundaryFaces = false;
+				IList<CurveLoop> list = new List<CurveLoop>();
+				IList<IList<BoundarySegment>> boundarySegments = ele.GetBoundarySegments(spatialElementBoundaryOptions);
+				bool flag2 = boundarySegments != null;
+				if (flag2) {
+					foreach (IList<BoundarySegment> list2 in boundarySegments) {
+						bool flag3 = list2 != null;
+						if (flag3) {
+							List<Curve> list3 = (from bs in list2
+							select bs.GetCurve()).ToList<Curve>();
+							bool flag4 = list3.Count <= 0;
+							if (!flag4) {
+								CurveLoop item = CurveLoop.Create(list3);
+								list.Add(item);
+							}
+						}
+					}
+				}
+				result = list;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static CurveLoop GetMostOutSideBoundary(SpatialElement ele)
+		{
+			IList<CurveLoop> boundarys = GeoHelper.GetBoundarys(ele);
+			bool flag = boundarys == null;
+			CurveLoop result;
+			if (flag) {
+				result = null;
+			} else {
+				IList<IList<CurveLoop>> list = CurveLoop.ExtractClosedPlanarLoops(boundarys);
+				bool flag2 = list == null;
+				if (flag2) {
+					result = null;
+				} else {
+					int count = boundarys.Count;
+					bool flag3 = count <= 0;
+					if (flag3) {
+						result = null;
+					} else {
+						CurveLoop curveLoop = list[list.Count - 1][0];
+						result = curveLoop;
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static XYZ FindCentroid(List<Curve> polygon)
+		{
+			List<XYZ> pts = new List<XYZ>();
+			foreach (Curve curve in polygon) {
+				pts.AddRange(curve.Tessellate());
+			}
+
+			int i;
+			for (i = 0; i < pts.Count; i++) {
+				XYZ point = pts[i];
+				int num = pts.FindIndex(z => z.IsAlmostEqualTo(point));
+				bool flag = num == i;
+				if (!flag) {
+					pts.RemoveAt(i);
+					i--;
+				}
+			}
+			int num2 = pts.Count - 1;
+			bool flag2 = num2 < 0;
+			XYZ result;
+			if (flag2) {
+				result = null;
+			} else {
+				double num3 = 0.0;
+				double num4 = 0.0;
+				double num5 = 0.0;
+				double num6 = 0.0;
+				bool flag3 = pts.Count == 1;
+				if (flag3) {
+					result = pts[0];
+				} else {
+					bool flag4 = pts.Count == 2;
+					if (flag4) {
+						result = new XYZ((pts[0].X + pts[1].X) / 2.0, (pts[0].Y + pts[1].Y) / 2.0, (pts[0].Z + pts[1].Z) / 2.0);
+					} else {
+						for (int j = 0; j < pts.Count; j++) {
+							double x = pts[j].X;
+							double y = pts[j].Y;
+							XYZ xyz = j == num2 ? pts[0] : pts[j + 1];
+							double x2 = xyz.X;
+							double y2 = xyz.Y;
+							double num7 = x * y2 - y * x2;
+							num6 += num7;
+							num3 += (x + x2) * num7;
+							num4 += (y + y2) * num7;
+							num5 += (pts[j].Z + xyz.Z) / 2.0;
+						}
+						result = new XYZ(num3 / (3.0 * num6), num4 / (3.0 * num6), num5 / (double)pts.Count);
+					}
+				}
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static double GetPolygonArea(List<XYZ> pts)
+		{
+			int num = pts.Count - 1;
+			bool flag = num < 0;
+			double result;
+			if (flag) {
+				result = 0.0;
+			} else {
+				double num3 = 0.0;
+				for (int i = 0; i < pts.Count; i++) {
+					double x = pts[i].X;
+					double y = pts[i].Y;
+					XYZ xyz = i == num ? pts[0] : pts[i + 1];
+					double x2 = xyz.X;
+					double y2 = xyz.Y;
+					double num4 = x * y2 - y * x2;
+					num3 += num4;
+				}
+				result = Math.Abs(num3 / 2.0);
+			}
+			return result;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,249 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace CalreRen
+{
+    /// <summary>
+    /// 当离开光标时，检查输入的数据是否合法，int
+    /// </summary>
+    public class TextBoxIntBrirodor:TextBox
+    {
+        /// <summary>
+        /// Both limits start at 0, so until they are set any nonzero entry fails the check when
+        /// focus leaves.
+        /// </summary>
+        private double _maxValue = 0;
+        private double _minValue = 0;  
+        private bool _isInt = false;
+        /// <summary>
+        /// Key presses go to textBox_KeyPress, and the range check runs when focus leaves the box.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public TextBoxIntBrirodor()
+        {
+            this.KeyPress += new KeyPressEventHandler(this.textBox_KeyPress);
+            this.Leave += this.textBox_Leave;
+        }
+        /// <summary>
+        /// -1 means no fixed number of decimals, so the default number format applies.
+        /// </summary>
+        [Category("自定义")]
+        [Description("显示的小数位数")]
+        public int DecimalPlace { get; set; } = -1;
+        /// <summary>
+        /// Set IsInt before the limits: MaxValue and MinValue are truncated to whole numbers only
+        /// when IsInt is already true.
+        /// </summary>
+        [Category("自定义")]
+        [Description("是否是Int类型")]
+        public bool IsInt
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                bool result = this._isInt;
+                return result;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                bool isSame = this._isInt == value;
+                if (!isSame)
+                {
+                    this._isInt = value;
+                }
+            }
+        }
+        [Category("自定义")]
+        [Description("显示的最大值")]
+        public double MaxValue
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                double result = this._maxValue;
+                return result;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                bool isSame = this._maxValue == value;
+                if (!isSame)
+                {
+                    bool isInt = this._isInt;
+                    if (isInt)
+                    {
+                        // The cast truncates toward zero, so 9.8 becomes 9 and -2.5 becomes -2.
+                        this._maxValue = (int)value;
+                    }
+                    else
+                    {
+                        this._maxValue = value;
+                    }
+                }
+            }
+        }
+        [Category("自定义")]
+        [Description("显示的最小值")]
+        public double MinValue
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                double result = this._minValue;
+                return result;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                bool isSame = this._minValue == value;
+                if (!isSame)
+                {
+                    bool isInt = this._isInt;
+                    if (isInt)
+                    {
+                        this._minValue = (int)value;
+                    }
+                    else
+                    {
+                        this._minValue = value;
+                    }
+                }
+            }
+        }
+        public override string Text
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                string baseText = base.Text;
+                if (string.IsNullOrEmpty(baseText))
+                {
+                    return baseText;
+                }
+                bool isInt = this._isInt;
+                string formatted;
+                if (isInt)
+                {
+                    // Truncates, so "3.9" reads back as "3".
+                    string @string = ((int)Convert.ToDouble(baseText)).ToString();
+                    formatted = @string;
+                }
+                else
+                {
+                    bool hasDecimalPlace = this.DecimalPlace >= 0;
+                    string text2;
+                    if (hasDecimalPlace)
+                    {
+                        double value = Convert.ToDouble(baseText);
+                        // Example: DecimalPlace 2 turns "1.5" into "1.50".
+                        string format = string.Format("F{0}", this.DecimalPlace);
+                        string text = value.ToString(format);
+                        text2 = text;
+                    }
+                    else
+                    {
+                        text2 = Convert.ToDouble(baseText).ToString();
+                    }
+                    formatted = text2;
+                }
+                string result = formatted;
+                return result;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (string.IsNullOrEmpty(value))
+                {
+                    base.Text = value;
+                    return;
+                }
+                bool isInt = this._isInt;
+                if (isInt)
+                {
+                    int intValue = (int)Convert.ToDouble(value);
+                    base.Text = intValue.ToString();
+                }
+                else
+                {
+                    bool hasDecimalPlace = this.DecimalPlace >= 0;
+                    if (hasDecimalPlace)
+                    {
+                        double value2 = Convert.ToDouble(value);
+                        string format = string.Format("F{0}", this.DecimalPlace);
+                        string text = value2.ToString(format);
+                        base.Text = text;
+                    }
+                    else
+                    {
+                        base.Text = Convert.ToDouble(value).ToString();
+                    }
+                }
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void textBox_Leave(object sender, EventArgs e)
+        {
+            this.checkText();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void checkText()
+        {
+            string info = "";
+            // Empty text only shows a message and leaves the box empty.
+            bool flag = this.Text == "";
+            if (flag)
+            {
+                this.Text = "";
+                info = "文本为空";
+
+                MessageBox.Show(info);
+            }
+            else
+            {
+                double value = Convert.ToDouble(this.Text);
+                // Both limits are inclusive. A value outside them is cleared and reported.
+                bool flag2 = value < this._minValue || value > this._maxValue;
+                if (flag2)
+                {
+                    this.Text = "";
+                    info = "最小值小于 " + this._minValue.ToString() + " 或者 最大值大于" + this._maxValue.ToString();
+                    this.Text = "";
+                    MessageBox.Show(info);
+                }
+            }
+        }
+        public int IntValue
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                // Truncates in the same way as IsInt. Empty text throws FormatException.
+                int result = (int)Convert.ToDouble(this.Text);
+                return result;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                this.Text = value.ToString();
+            }
+        }
+        public double DoubleValue
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                // Empty text throws FormatException here as well.
+                double result = Convert.ToDouble(this.Text);
+                return result;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                this.Text = value.ToString();
+            }
+        }
+    }
+}

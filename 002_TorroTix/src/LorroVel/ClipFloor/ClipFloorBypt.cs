@@ -1,0 +1,66 @@
+using Autodesk.Revit.DB;
+using System.Collections.Generic;
+using System.Windows.Media.Media3D;
+
+namespace LorroVel.ClipFloor
+{
+    public class ClipFloorBypt : LorroVel.ClipFloor.ClipperTool.ClipFloorTool
+    {
+        private XYZ point;
+
+        public double LineOffset { get; set; }
+        /// <summary>
+        /// 获取生成直线
+        /// </summary>
+        public override List<Line> GetClipLine()
+        {
+            List<Line> lines = new List<Line>();
+            FloorGeometry fg = new FloorGeometry(floor);
+            // Requires a parameter with this exact name. If it is missing, LookupParameter returns
+            // null and AsDouble throws.
+            double height = floor.LookupParameter("标高偏移").AsDouble();
+            Line startline = null;
+
+            // Returns one line, running along the face edge nearest the picked point.
+            Line nearestedge = GetNearestEdge(fg.GetEdge(), point);
+            XYZ pt1 = XYZ.Zero;
+            XYZ pt2 = XYZ.Zero;
+            pt1 = nearestedge.GetEndPoint(0);
+            pt2 = nearestedge.GetEndPoint(1);
+
+            startline = Line.CreateBound(pt1, pt2);
+
+            lines.Add(startline);
+            return lines;
+        }
+
+        /// <summary>
+        /// 获取离点最近的边
+        /// </summary>
+        private Line GetNearestEdge(List<Edge> edgeList, XYZ point)
+        {
+            // Edges farther than 1000000 ft from the point are never chosen. If all are, the
+            // result is null.
+            double len = 1000000;
+            Line nearestEdge = null;
+            foreach (var e in edgeList)
+            {
+                try
+                {
+                    double distance = e.AsCurve().Distance(point);
+                    if (distance < len)
+                    {
+                        len = distance;
+                        // Built from the first two tessellation points, so a curved edge is
+                        // reduced to its first chord.
+                        nearestEdge = Line.CreateBound(e.Tessellate()[0], e.Tessellate()[1]) as Line;
+                    }
+                }
+                catch
+                { continue; }
+            }
+            return nearestEdge as Line;
+        }
+
+    }
+}

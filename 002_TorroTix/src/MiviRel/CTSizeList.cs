@@ -1,0 +1,9 @@
+namespace MiviRel
+{
+    /// <summary>
+    /// Declares no members, so instances carry only what object provides.
+    /// </summary>
+    class CTSizeList
+    {
+    }
+}

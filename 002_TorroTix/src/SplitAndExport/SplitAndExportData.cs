@@ -1,0 +1,6 @@
+namespace SplitAndExport
+{
+    static class SplitAndExportData
+    {
+    }
+}

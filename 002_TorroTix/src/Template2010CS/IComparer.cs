@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Template2010CS
+{
+    /// <summary>
+    /// Declares no members; inside Template2010CS the bare name IComparer resolves here.
+    /// </summary>
+    internal class IComparer
+    {
+    }
+}

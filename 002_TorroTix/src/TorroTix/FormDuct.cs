@@ -1,0 +1,17 @@
+using Autodesk.Revit.DB;
+
+using CalreRen;
+
+namespace TorroTix
+{
+    public partial class FormDuct : BrabeTra.BRIRODORBaseForm
+    {
+        /// <summary>
+        /// All three Add buttons share one click handler, and all three Delete buttons share
+        /// another.
+        /// </summary>
+        private Document m_doc;
+        private ModalLessEventWrap m_modelLessEvent;
+        private int m_buttonClickIndex;
+    }
+}
