@@ -6,10 +6,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI.Selection;
-using BRIRODOR.BaseData;
 using BRIRODOR.GuiTools;
 using BRIRODOR.Tools;
-using BRIRODOR.DataDAC;
 using BRIRODOR.DataQuery;
 
 [Transaction(TransactionMode.Manual)]

@@ -37,6 +37,7 @@ namespace CalreRen
 		RadioButtonGroup = 8,
 		Separator = 9,
 		SlidOut = 10,
+		Item = 11,
 	}
 
 	public struct TextJig

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Media.Imaging;
 using System.Xml.Linq;
 using UIFrameworkServices;
+using CalreRen;
 using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace EvleTra
@@ -880,11 +881,12 @@ namespace EvleTra
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool IsCreatRibbon(XElement xElement)
         {
-            // An element is left out when it carries an attribute named after m_RevitRunVersion
-            // whose value is exactly "true"; otherwise it is created.
+            // An element is left out when it carries an attribute named "R" + m_RevitRunVersion
+            // (R2022="true": an XML name cannot begin with a digit) whose value is exactly "true";
+            // otherwise it is created.
             bool isshow = true;
 
-            string[] sYear = new string[] { m_RevitRunVersion };
+            string[] sYear = new string[] { "R" + m_RevitRunVersion };
             for (int i = 0; i < sYear.Length; i++)
             {
                 if (xElement.Attribute(sYear[i]) != null && xElement.Attribute(sYear[i]).Value == "true")

@@ -9,17 +9,10 @@ using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
-using Autodesk.Revit.DB.ExtensibleStorage;
-using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.UI;
-using Autodesk.RevitAddIns;
 using Autodesk.Windows;
 
 using Microsoft.Win32;
-
-using TalteNix.BRIRODORCommon1;
-using TalteNix.GLSDACModel;
-using TalteNix.WebReference2;
 
 using NetTopologySuite.Geometries;
 using NetTopologySuite.Operation.Union;
@@ -28,12 +21,11 @@ using Newtonsoft.Json.Linq;
 
 using OkCommand.Infrastructure;
 using OkCommand.Model;
-using OkCommand.Revit;
 using OkCommand.Services;
 using OkCommand.View;
 using OkCommand.ViewModel;
 
-using OpenMcdf;
+using CalreRen;
 
 using Binding = System.Windows.Data.Binding;
 #endregion

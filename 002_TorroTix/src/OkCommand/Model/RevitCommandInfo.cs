@@ -2,7 +2,6 @@ using Autodesk.Revit.UI;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 using OkCommand.Services;
-using OkCommand.Util;
 
 namespace OkCommand.Model
 {

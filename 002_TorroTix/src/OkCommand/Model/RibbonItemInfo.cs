@@ -8,6 +8,8 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Autodesk.Revit.UI;
 using Autodesk.Windows;
+using RibbonButton = Autodesk.Windows.RibbonButton;
+using RibbonItem = Autodesk.Windows.RibbonItem;
 using GalaSoft.MvvmLight;
 using System.Linq;
 using System.Text.RegularExpressions;

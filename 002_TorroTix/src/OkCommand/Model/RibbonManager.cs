@@ -4,9 +4,9 @@ using System.Linq;
 using System.Reflection;
 using Autodesk.Revit.UI;
 using Autodesk.Windows;
+using RibbonButton = Autodesk.Windows.RibbonButton;
+using RibbonItem = Autodesk.Windows.RibbonItem;
 using Gma.DataStructures.StringSearch;
-using OkCommand.CustomException;
-using OkCommand.Util;
 
 namespace OkCommand.Model
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using Autodesk.Revit.UI;
+using OkCommand.Common;
 
 namespace OkCommand.Tools
 {
@@ -279,6 +280,15 @@ namespace OkCommand.Tools
             }
 
             return str1;
+        }
+    
+        /// <summary>
+        /// Reads a shortcut into the keys to press: its letters and digits, upper-cased, and the first of them.
+        /// </summary>
+        public static (bool isKey, string commandHandle, int letterCount, char handleLetter) GetCommand(string command)
+        {
+            var handle = new string((command ?? string.Empty).Where(char.IsLetterOrDigit).ToArray()).ToUpperInvariant();
+            return (handle.Length > 0, handle, handle.Length, handle.Length > 0 ? handle[0] : '\0');
         }
     }
 }

@@ -9,6 +9,8 @@ namespace OkCommand.View {
     using System.Runtime.CompilerServices;
 
     public partial class CategoryView : UserControl {
+        public CategoryView() { InitializeComponent(); }
+
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LeftListview_SelectionChanged(object sender, SelectionChangedEventArgs e) {

@@ -8,6 +8,10 @@ namespace OkCommand.View {
     using System.Runtime.CompilerServices;
 
     public partial class CategoryWithAccordionUserControl : UserControl {
+        public CategoryWithAccordionUserControl() { InitializeComponent(); }
+
+        /// <summary>The discipline whose groups the accordion shows.</summary>
+        public string DisciplineName { get; set; }
 
      }
 }

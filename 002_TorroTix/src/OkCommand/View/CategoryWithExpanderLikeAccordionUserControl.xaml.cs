@@ -5,6 +5,8 @@ namespace OkCommand.View {
     using System.Runtime.CompilerServices;
 
     public partial class CategoryWithExpanderLikeAccordionUserControl : UserControl {
+        public CategoryWithExpanderLikeAccordionUserControl() { InitializeComponent(); }
+
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnStretchedHeaderTemplateLoaded(object sender, RoutedEventArgs e) {

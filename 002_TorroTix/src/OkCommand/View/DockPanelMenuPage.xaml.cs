@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
 using Autodesk.Revit.UI;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using OkCommand.Common;
 using OkCommand.Model;
 using OkCommand.View;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Autodesk.Revit.UI;
-using OkCommand.CustomException;
-using OkCommand.Util;
 
 namespace OkCommand.Model.BrirodorDockMenu
 {

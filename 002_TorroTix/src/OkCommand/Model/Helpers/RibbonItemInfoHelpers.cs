@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using OkCommand.CustomException;
 using OkCommand.Model.BrirodorDockMenu;
-using OkCommand.Util;
 
 namespace OkCommand.Model.Helpers
 {

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using OkCommand.Common;
+
+namespace OkCommand.Model
+{
+    /// <summary>
+    /// A discipline of the dock menu with its command groups.
+    /// </summary>
+    public class CmdDiscipline
+    {
+        public CmdDiscipline(string name, List<CmdGroup> groups)
+        {
+            Name = name;
+            Groups = groups;
+        }
+
+        public string Name { get; set; }
+        public List<CmdGroup> Groups { get; }
+        public string ModuleName { get; set; } = GlobalConfigs.ModuleName;
+        public string CmdModuleType { get; set; } = nameof(InternalModuleType.Revit);
+
+        public override string ToString() => Name;
+    }
+
+    /// <summary>
+    /// A named group of ribbon commands.
+    /// </summary>
+    public class CmdGroup
+    {
+        public CmdGroup(string name, List<RibbonItemInfo> commands)
+        {
+            Name = name;
+            Commands = commands;
+        }
+
+        public string Name { get; }
+        public List<RibbonItemInfo> Commands { get; }
+    }
+
+    /// <summary>
+    /// The add-in's own ribbon tabs; UIRibbon fills the list when it builds the ribbon.
+    /// </summary>
+    public static class BrirodorTab
+    {
+        public static List<string> TabNameList = new List<string>();
+    }
+}

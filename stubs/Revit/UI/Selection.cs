@@ -1,0 +1,93 @@
+// A stand-in for Revit's API, written for this project's callers: picks answered from the selection that the host sets.
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace Autodesk.Revit.UI.Selection
+{
+    public enum ObjectType { Nothing, Element, PointOnElement, Edge, Face, LinkedElement, Subelement }
+
+    public interface ISelectionFilter
+    {
+        bool AllowElement(Element elem);
+        bool AllowReference(Reference reference, XYZ position);
+    }
+
+    public class Selection
+    {
+        private readonly UIDocument owner;
+        private List<ElementId> selected = new List<ElementId>();
+        private readonly List<ElementId> picked = new List<ElementId>();
+        private static readonly Queue<XYZ> points = new Queue<XYZ>();
+
+        internal Selection(UIDocument owner) { this.owner = owner; }
+
+        public ICollection<ElementId> GetElementIds() => selected.ToList();
+
+        public void SetElementIds(ICollection<ElementId> ids)
+        {
+            selected = ids.ToList();
+            picked.Clear();
+        }
+
+        /// <summary>Queues a point for the next PickPoint; the host fills it.</summary>
+        public static void QueuePoint(XYZ point) => points.Enqueue(point);
+
+        private IEnumerable<Element> Candidates(ISelectionFilter filter)
+        {
+            var doc = owner.Document;
+            return selected.Where(id => !picked.Contains(id)).Select(doc.GetElement)
+                .Where(e => e != null && (filter == null || filter.AllowElement(e)));
+        }
+
+        public Reference PickObject(ObjectType type, ISelectionFilter filter, string prompt)
+        {
+            var e = Candidates(filter).FirstOrDefault();
+            if (e == null)
+            {
+                throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
+            }
+            picked.Add(e.Id);
+            return new Reference(e);
+        }
+
+        public Reference PickObject(ObjectType type, string prompt) => PickObject(type, null, prompt);
+        public Reference PickObject(ObjectType type) => PickObject(type, null, "");
+
+        public IList<Reference> PickObjects(ObjectType type, ISelectionFilter filter, string prompt)
+        {
+            var found = Candidates(filter).ToList();
+            if (found.Count == 0)
+            {
+                throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
+            }
+            picked.AddRange(found.Select(e => e.Id));
+            return found.Select(e => new Reference(e)).ToList();
+        }
+
+        public IList<Reference> PickObjects(ObjectType type, string prompt) => PickObjects(type, null, prompt);
+        public IList<Reference> PickObjects(ObjectType type) => PickObjects(type, null, "");
+
+        public IList<Element> PickElementsByRectangle(ISelectionFilter filter, string prompt)
+        {
+            var found = Candidates(filter).ToList();
+            if (found.Count == 0)
+            {
+                throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
+            }
+            picked.AddRange(found.Select(e => e.Id));
+            return found;
+        }
+
+        public XYZ PickPoint(string prompt)
+        {
+            if (points.Count == 0)
+            {
+                throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
+            }
+            return points.Dequeue();
+        }
+
+        public XYZ PickPoint() => PickPoint("");
+    }
+}
