@@ -7,7 +7,7 @@ namespace Autodesk.Revit.ApplicationServices
 {
     public enum LanguageType { Unknown = -1, English_USA = 0, German, Spanish, French, Italian, Dutch, Chinese_Simplified, Chinese_Traditional, Japanese, Korean, Russian, Czech, Polish, Hungarian, Brazilian_Portuguese }
 
-    public class ControlledApplication
+    public partial class ControlledApplication
     {
         public string VersionNumber { get; set; } = "2022";
         public string VersionName => "Autodesk Revit " + VersionNumber;
@@ -27,7 +27,7 @@ namespace Autodesk.Revit.ApplicationServices
     }
 
     /// <summary>One object plays both parts: the controlled application at start-up and the application afterwards.</summary>
-    public class Application : ControlledApplication
+    public partial class Application : ControlledApplication
     {
         public string Username { get; set; } = Environment.UserName;
 
@@ -52,5 +52,5 @@ namespace Autodesk.Revit.ApplicationServices
 
 namespace Autodesk.Revit.DB.Events
 {
-    public class ApplicationInitializedEventArgs : EventArgs { }
+    public partial class ApplicationInitializedEventArgs : EventArgs { }
 }

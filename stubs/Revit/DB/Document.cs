@@ -8,7 +8,7 @@ using Autodesk.Revit.DB.Events;
 
 namespace Autodesk.Revit.DB
 {
-    public class Document
+    public partial class Document
     {
         private readonly SortedDictionary<int, Element> elements = new SortedDictionary<int, Element>();
         private int nextId = 1;
@@ -90,7 +90,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class FilteredElementCollector : IEnumerable<Element>
+    public partial class FilteredElementCollector : IEnumerable<Element>
     {
         private IEnumerable<Element> items;
 
@@ -141,7 +141,7 @@ namespace Autodesk.Revit.DB
 
     public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Pending, Error, Proceed }
 
-    public class Transaction : IDisposable
+    public partial class Transaction : IDisposable
     {
         private readonly Document document;
         private FailureHandlingOptions options = new FailureHandlingOptions();
@@ -203,7 +203,7 @@ namespace Autodesk.Revit.DB
         public void Dispose() { RollBack(); }
     }
 
-    public class FailureHandlingOptions
+    public partial class FailureHandlingOptions
     {
         internal IFailuresPreprocessor Preprocessor;
         public FailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor preprocessor) { Preprocessor = preprocessor; return this; }
@@ -220,7 +220,7 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>The stand-in raises no failures, so Revit would not call a preprocessor; this type lets callers compile and run if one is called.</summary>
-    public class FailuresAccessor
+    public partial class FailuresAccessor
     {
         private readonly List<FailureMessageAccessor> messages = new List<FailureMessageAccessor>();
         public IList<FailureMessageAccessor> GetFailureMessages() => messages;
@@ -229,7 +229,7 @@ namespace Autodesk.Revit.DB
         public void DeleteWarning(FailureMessageAccessor message) { messages.Remove(message); }
     }
 
-    public class FailureMessageAccessor
+    public partial class FailureMessageAccessor
     {
         private readonly FailureSeverity severity;
         internal FailureMessageAccessor(FailureSeverity severity) { this.severity = severity; }
@@ -239,7 +239,7 @@ namespace Autodesk.Revit.DB
 
 namespace Autodesk.Revit.DB.Events
 {
-    public class DocumentChangedEventArgs : EventArgs
+    public partial class DocumentChangedEventArgs : EventArgs
     {
         private readonly ICollection<ElementId> added, modified, deleted;
         private readonly string name;
@@ -257,19 +257,19 @@ namespace Autodesk.Revit.DB.Events
         public ICollection<string> GetTransactionNames() => new List<string> { name };
     }
 
-    public class DocumentOpenedEventArgs : EventArgs
+    public partial class DocumentOpenedEventArgs : EventArgs
     {
         internal DocumentOpenedEventArgs(Document document) { Document = document; }
         public Document Document { get; }
     }
 
-    public class DocumentClosingEventArgs : EventArgs
+    public partial class DocumentClosingEventArgs : EventArgs
     {
         internal DocumentClosingEventArgs(Document document) { Document = document; }
         public Document Document { get; }
     }
 
-    public class DocumentClosedEventArgs : EventArgs
+    public partial class DocumentClosedEventArgs : EventArgs
     {
     }
 }

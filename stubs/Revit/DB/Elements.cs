@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class ElementId : IComparable<ElementId>, IEquatable<ElementId>
+    public partial class ElementId : IComparable<ElementId>, IEquatable<ElementId>
     {
         public ElementId(int id) { IntegerValue = id; }
         public ElementId(long id) { IntegerValue = (int)id; }
@@ -28,13 +28,13 @@ namespace Autodesk.Revit.DB
 
     public enum StorageType { None, Integer, Double, String, ElementId }
 
-    public class Definition
+    public partial class Definition
     {
         public Definition(string name) { Name = name; }
         public string Name { get; }
     }
 
-    public class Parameter
+    public partial class Parameter
     {
         private object value;
 
@@ -84,7 +84,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Category
+    public partial class Category
     {
         internal Category(BuiltInCategory builtIn, string name) { Id = new ElementId(builtIn); Name = name; }
         public ElementId Id { get; }
@@ -92,7 +92,7 @@ namespace Autodesk.Revit.DB
         public static Category GetCategory(Document doc, BuiltInCategory builtIn) => Categories.Get(builtIn);
     }
 
-    internal static class Categories
+    internal static partial class Categories
     {
         private static readonly Dictionary<BuiltInCategory, Category> all = new Dictionary<BuiltInCategory, Category>();
 
@@ -111,9 +111,9 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public abstract class Location { }
+    public abstract partial class Location { }
 
-    public class LocationCurve : Location
+    public partial class LocationCurve : Location
     {
         internal LocationCurve(Element owner, Curve curve) { this.owner = owner; this.curve = curve; }
         private readonly Element owner;
@@ -125,7 +125,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class LocationPoint : Location
+    public partial class LocationPoint : Location
     {
         internal LocationPoint(Element owner, XYZ point) { this.owner = owner; this.point = point; }
         private readonly Element owner;
@@ -138,7 +138,7 @@ namespace Autodesk.Revit.DB
         public double Rotation { get; set; }
     }
 
-    public class Element
+    public partial class Element
     {
         private readonly List<Parameter> parameters = new List<Parameter>();
         private string name;
@@ -215,7 +215,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class ParameterSet : IEnumerable<Parameter>
+    public partial class ParameterSet : IEnumerable<Parameter>
     {
         private readonly List<Parameter> items;
         internal ParameterSet(IEnumerable<Parameter> items) { this.items = items.ToList(); }
@@ -225,28 +225,28 @@ namespace Autodesk.Revit.DB
         IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
     }
 
-    public class ElementType : Element
+    public partial class ElementType : Element
     {
         public string FamilyName { get; internal set; } = "";
     }
 
-    public class Level : Element
+    public partial class Level : Element
     {
         public double Elevation { get; internal set; }
         public double ProjectElevation => Elevation;
     }
 
-    public class Grid : Element
+    public partial class Grid : Element
     {
         public Curve Curve { get; internal set; }
     }
 
-    public class WallType : ElementType
+    public partial class WallType : ElementType
     {
         public double Width { get; internal set; }
     }
 
-    public class Wall : Element
+    public partial class Wall : Element
     {
         private WallType wallType;
 
@@ -282,7 +282,7 @@ namespace Autodesk.Revit.DB
         CostReport, LoadsReport, PresureLossReport, PanelSchedule, ColumnSchedule, Walkthrough, Rendering, Internal
     }
 
-    public class View : Element
+    public partial class View : Element
     {
         public ViewType ViewType { get; internal set; }
         public Level GenLevel => Document?.GetElement(LevelId) as Level;
@@ -290,13 +290,13 @@ namespace Autodesk.Revit.DB
         public bool IsTemplate { get; internal set; }
     }
 
-    public class ViewPlan : View { }
+    public partial class ViewPlan : View { }
 
-    public class View3D : View { }
+    public partial class View3D : View { }
 
     public enum ElementReferenceType { REFERENCE_TYPE_NONE, REFERENCE_TYPE_LINEAR, REFERENCE_TYPE_SURFACE, REFERENCE_TYPE_FOREIGN, REFERENCE_TYPE_INSTANCE, REFERENCE_TYPE_CUT_EDGE, REFERENCE_TYPE_MESH, REFERENCE_TYPE_SUBELEMENT }
 
-    public class Reference
+    public partial class Reference
     {
         public Reference(Element element)
         {
@@ -310,7 +310,7 @@ namespace Autodesk.Revit.DB
         public ElementReferenceType ElementReferenceType { get; internal set; }
     }
 
-    public class ElementSet : IEnumerable
+    public partial class ElementSet : IEnumerable
     {
         private readonly List<Element> items = new List<Element>();
         public int Size => items.Count;

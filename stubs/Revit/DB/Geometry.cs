@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class XYZ
+    public partial class XYZ
     {
         public XYZ() { }
         public XYZ(double x, double y, double z) { X = x; Y = y; Z = z; }
@@ -50,11 +50,11 @@ namespace Autodesk.Revit.DB
         public override string ToString() => $"({X:0.########}, {Y:0.########}, {Z:0.########})";
     }
 
-    public abstract class GeometryObject
+    public abstract partial class GeometryObject
     {
     }
 
-    public abstract class Curve : GeometryObject
+    public abstract partial class Curve : GeometryObject
     {
         public abstract XYZ GetEndPoint(int index);
         public abstract double Length { get; }
@@ -64,7 +64,7 @@ namespace Autodesk.Revit.DB
         public Reference Reference { get; internal set; }
     }
 
-    public class Line : Curve
+    public partial class Line : Curve
     {
         private readonly XYZ start;
         private readonly XYZ end;
@@ -100,7 +100,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Transform
+    public partial class Transform
     {
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ BasisX { get; set; } = XYZ.BasisX;
@@ -118,7 +118,7 @@ namespace Autodesk.Revit.DB
 
 namespace Autodesk.Revit.DB
 {
-    public class Rectangle
+    public partial class Rectangle
     {
         public Rectangle(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
         public int Left { get; }
@@ -127,7 +127,7 @@ namespace Autodesk.Revit.DB
         public int Bottom { get; }
     }
 
-    public class BoundingBoxXYZ
+    public partial class BoundingBoxXYZ
     {
         public XYZ Min { get; set; } = XYZ.Zero;
         public XYZ Max { get; set; } = XYZ.Zero;
@@ -136,7 +136,7 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>The plain box that the stand-in gives an element, from its location and its width and height.</summary>
-    internal static class Boxes
+    internal static partial class Boxes
     {
         public static BoundingBoxXYZ Of(Element e)
         {

@@ -7,7 +7,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    internal static class ModelFile
+    internal static partial class ModelFile
     {
         public static Document Read(Application application, string path)
         {

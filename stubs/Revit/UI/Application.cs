@@ -30,7 +30,7 @@ namespace Autodesk.Revit.UI
         string GetName();
     }
 
-    public class ExternalCommandData
+    public partial class ExternalCommandData
     {
         public ExternalCommandData(UIApplication application) { Application = application; }
         public UIApplication Application { get; set; }
@@ -38,7 +38,7 @@ namespace Autodesk.Revit.UI
         public View View => Application.ActiveUIDocument?.Document.ActiveView;
     }
 
-    public class UIApplication
+    public partial class UIApplication
     {
         public UIApplication(RevitApplication application) { Application = application; }
 
@@ -62,7 +62,7 @@ namespace Autodesk.Revit.UI
         internal void RaiseViewActivated(View previous, View current) => ViewActivated?.Invoke(this, new ViewActivatedEventArgs(previous, current));
     }
 
-    public class UIDocument
+    public partial class UIDocument
     {
         public UIDocument(Document document)
         {
@@ -86,7 +86,7 @@ namespace Autodesk.Revit.UI
         public void ShowElements(ICollection<ElementId> ids) { }
     }
 
-    public class UIView
+    public partial class UIView
     {
         internal UIView(View view) { ViewId = view.Id; }
         public ElementId ViewId { get; }
@@ -95,7 +95,7 @@ namespace Autodesk.Revit.UI
         public Rectangle GetWindowRectangle() => new Rectangle(0, 0, 1280, 800);
     }
 
-    public class DockablePane
+    public partial class DockablePane
     {
         internal DockablePane(DockablePaneId id) { Id = id; }
         public DockablePaneId Id { get; }
@@ -104,7 +104,7 @@ namespace Autodesk.Revit.UI
         public void Hide() { IsShown = false; }
     }
 
-    public class ExternalEvent : IDisposable
+    public partial class ExternalEvent : IDisposable
     {
         private readonly IExternalEventHandler handler;
         private bool pending;
@@ -152,7 +152,7 @@ namespace Autodesk.Revit.UI
     public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8, CommandLink1 = 1001, CommandLink2 = 1002, CommandLink3 = 1003, CommandLink4 = 1004 }
 
     /// <summary>Writes title and text to standard output and answers with its first button.</summary>
-    public class TaskDialog
+    public partial class TaskDialog
     {
         public TaskDialog(string title) { Title = title; }
 
@@ -189,13 +189,13 @@ namespace Autodesk.Revit.UI
 
 namespace Autodesk.Revit.UI.Events
 {
-    public class IdlingEventArgs : EventArgs
+    public partial class IdlingEventArgs : EventArgs
     {
         public bool IsPendingEventArgs { get; }
         public void SetRaiseWithoutDelay() { }
     }
 
-    public class ViewActivatedEventArgs : EventArgs
+    public partial class ViewActivatedEventArgs : EventArgs
     {
         internal ViewActivatedEventArgs(View previous, View current) { PreviousActiveView = previous; CurrentActiveView = current; }
         public View PreviousActiveView { get; }
@@ -203,7 +203,7 @@ namespace Autodesk.Revit.UI.Events
         public Document Document => CurrentActiveView?.Document;
     }
 
-    public class TextBoxEnterPressedEventArgs : EventArgs { }
+    public partial class TextBoxEnterPressedEventArgs : EventArgs { }
 
-    public class ComboBoxCurrentChangedEventArgs : EventArgs { }
+    public partial class ComboBoxCurrentChangedEventArgs : EventArgs { }
 }

@@ -8,7 +8,7 @@ using Adw = Autodesk.Windows;
 
 namespace Autodesk.Revit.UI
 {
-    public class UIControlledApplication
+    public partial class UIControlledApplication
     {
         private readonly Dictionary<string, List<RibbonPanel>> tabs = new Dictionary<string, List<RibbonPanel>>();
 
@@ -64,14 +64,14 @@ namespace Autodesk.Revit.UI
 
     public enum ContextualHelpType { None, Url, ContextId, ChmFile }
 
-    public class ContextualHelp
+    public partial class ContextualHelp
     {
         public ContextualHelp(ContextualHelpType type, string path) { HelpType = type; HelpPath = path; }
         public ContextualHelpType HelpType { get; }
         public string HelpPath { get; }
     }
 
-    public abstract class RibbonItemData
+    public abstract partial class RibbonItemData
     {
         protected RibbonItemData(string name) { Name = name; }
         public string Name { get; }
@@ -79,12 +79,12 @@ namespace Autodesk.Revit.UI
         public string ToolTip { get; set; }
     }
 
-    public class ButtonData : RibbonItemData
+    public partial class ButtonData : RibbonItemData
     {
         public ButtonData(string name, string text) : base(name) { Text = text; }
     }
 
-    public class PushButtonData : ButtonData
+    public partial class PushButtonData : ButtonData
     {
         public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text)
         {
@@ -95,37 +95,37 @@ namespace Autodesk.Revit.UI
         public string ClassName { get; set; }
     }
 
-    public class ToggleButtonData : PushButtonData
+    public partial class ToggleButtonData : PushButtonData
     {
         public ToggleButtonData(string name, string text, string assemblyName, string className) : base(name, text, assemblyName, className) { }
     }
 
-    public class PulldownButtonData : ButtonData
+    public partial class PulldownButtonData : ButtonData
     {
         public PulldownButtonData(string name, string text) : base(name, text) { }
     }
 
-    public class SplitButtonData : PulldownButtonData
+    public partial class SplitButtonData : PulldownButtonData
     {
         public SplitButtonData(string name, string text) : base(name, text) { }
     }
 
-    public class RadioButtonGroupData : RibbonItemData
+    public partial class RadioButtonGroupData : RibbonItemData
     {
         public RadioButtonGroupData(string name) : base(name) { }
     }
 
-    public class ComboBoxData : RibbonItemData
+    public partial class ComboBoxData : RibbonItemData
     {
         public ComboBoxData(string name) : base(name) { }
     }
 
-    public class ComboBoxMemberData : RibbonItemData
+    public partial class ComboBoxMemberData : RibbonItemData
     {
         public ComboBoxMemberData(string name, string text) : base(name) { Text = text; }
     }
 
-    public class RibbonPanel
+    public partial class RibbonPanel
     {
         private readonly string tabName;
         private readonly Adw.RibbonPanel adwPanel;
@@ -158,7 +158,7 @@ namespace Autodesk.Revit.UI
         public void AddSeparator() { }
     }
 
-    public abstract class RibbonItem
+    public abstract partial class RibbonItem
     {
         internal Adw.RibbonItem AdwItem;
 
@@ -203,21 +203,21 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public class RibbonButton : RibbonItem
+    public partial class RibbonButton : RibbonItem
     {
         public ContextualHelp ContextualHelp { get; private set; }
         public void SetContextualHelp(ContextualHelp help) { ContextualHelp = help; }
     }
 
-    public class PushButton : RibbonButton
+    public partial class PushButton : RibbonButton
     {
         public string AssemblyName { get; internal set; }
         public string ClassName { get; internal set; }
     }
 
-    public class ToggleButton : PushButton { }
+    public partial class ToggleButton : PushButton { }
 
-    public class PulldownButton : RibbonButton
+    public partial class PulldownButton : RibbonButton
     {
         private readonly List<PushButton> buttons = new List<PushButton>();
 
@@ -233,12 +233,12 @@ namespace Autodesk.Revit.UI
         public void AddSeparator() { }
     }
 
-    public class SplitButton : PulldownButton
+    public partial class SplitButton : PulldownButton
     {
         public bool IsSynchronizedWithCurrentItem { get; set; }
     }
 
-    public class RadioButtonGroup : RibbonItem
+    public partial class RadioButtonGroup : RibbonItem
     {
         private readonly List<ToggleButton> buttons = new List<ToggleButton>();
 
@@ -250,7 +250,7 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public class ComboBox : RibbonItem
+    public partial class ComboBox : RibbonItem
     {
         private readonly List<ComboBoxMember> members = new List<ComboBoxMember>();
 
@@ -264,12 +264,12 @@ namespace Autodesk.Revit.UI
         public IList<ComboBoxMember> GetItems() => members.ToList();
     }
 
-    public class ComboBoxMember : RibbonItem
+    public partial class ComboBoxMember : RibbonItem
     {
         public string GroupName { get; set; }
     }
 
-    public class DockablePaneId
+    public partial class DockablePaneId
     {
         public DockablePaneId(Guid guid) { Guid = guid; }
         public Guid Guid { get; }
@@ -284,14 +284,14 @@ namespace Autodesk.Revit.UI
 
     public enum DockPosition { Top = 56, Left, Right, Bottom, Floating, Tabbed }
 
-    public class DockablePaneState
+    public partial class DockablePaneState
     {
         public DockPosition DockPosition { get; set; }
         public int MinimumWidth { get; set; }
         public int MinimumHeight { get; set; }
     }
 
-    public class DockablePaneProviderData
+    public partial class DockablePaneProviderData
     {
         private object element;
 
@@ -311,7 +311,7 @@ namespace Autodesk.Revit.UI
         Wall = 32802, Door, Window, Floor, Column, Grid, Level, Room, Dimension, Text, Purge
     }
 
-    public class RevitCommandId
+    public partial class RevitCommandId
     {
         private RevitCommandId(string name, int id) { Name = name; Id = id; }
 

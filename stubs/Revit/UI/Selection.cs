@@ -13,7 +13,7 @@ namespace Autodesk.Revit.UI.Selection
         bool AllowReference(Reference reference, XYZ position);
     }
 
-    public class Selection
+    public partial class Selection
     {
         private readonly UIDocument owner;
         private List<ElementId> selected = new List<ElementId>();

@@ -5,18 +5,18 @@ using System.Collections.ObjectModel;
 
 namespace Autodesk.Windows
 {
-    public static class ComponentManager
+    public static partial class ComponentManager
     {
         public static RibbonControl Ribbon { get; } = new RibbonControl();
     }
 
-    public class RibbonControl
+    public partial class RibbonControl
     {
         public ObservableCollection<RibbonTab> Tabs { get; } = new ObservableCollection<RibbonTab>();
         public Shortcuts Shortcuts { get; } = new Shortcuts();
     }
 
-    public class RibbonTab
+    public partial class RibbonTab
     {
         public string Id { get; set; }
         public string Title { get; set; }
@@ -27,27 +27,27 @@ namespace Autodesk.Windows
         internal string DocumentGroupName { get; set; } = Guid.Empty.ToString();
     }
 
-    public class RibbonPanelCollection : ObservableCollection<RibbonPanel> { }
+    public partial class RibbonPanelCollection : ObservableCollection<RibbonPanel> { }
 
-    public class RibbonPanel
+    public partial class RibbonPanel
     {
         public RibbonPanelSource Source { get; set; }
     }
 
-    public class RibbonPanelSource
+    public partial class RibbonPanelSource
     {
         public string Id { get; set; }
         public string Title { get; set; }
         public RibbonItemCollection Items { get; } = new RibbonItemCollection();
     }
 
-    public class RibbonSubPanelSource : RibbonPanelSource { }
+    public partial class RibbonSubPanelSource : RibbonPanelSource { }
 
-    public class RibbonItemCollection : List<RibbonItem> { }
+    public partial class RibbonItemCollection : List<RibbonItem> { }
 
     public enum RibbonItemSize { Standard, Large }
 
-    public class RibbonItem
+    public partial class RibbonItem
     {
         private object image;
 
@@ -67,7 +67,7 @@ namespace Autodesk.Windows
         }
     }
 
-    public class RibbonButton : RibbonItem
+    public partial class RibbonButton : RibbonItem
     {
         internal RibbonItemCollection SubItemList = new RibbonItemCollection();
 
@@ -75,16 +75,16 @@ namespace Autodesk.Windows
         internal RibbonItemCollection SubItems => SubItemList.Count == 0 ? null : SubItemList;
     }
 
-    public class RibbonRowPanel : RibbonItem
+    public partial class RibbonRowPanel : RibbonItem
     {
         public RibbonSubPanelSource Source { get; set; } = new RibbonSubPanelSource();
     }
 
-    public class RibbonRadioButtonGroup : RibbonItem { }
-    public class RibbonSplitButton : RibbonButton { }
-    public class RibbonCombo : RibbonItem { }
+    public partial class RibbonRadioButtonGroup : RibbonItem { }
+    public partial class RibbonSplitButton : RibbonButton { }
+    public partial class RibbonCombo : RibbonItem { }
 
-    public class RibbonToolTip
+    public partial class RibbonToolTip
     {
         public string Title { get; set; }
         public string Content { get; set; }
@@ -93,7 +93,7 @@ namespace Autodesk.Windows
         public override string ToString() => Content ?? Title ?? "";
     }
 
-    public class ShortcutItem
+    public partial class ShortcutItem
     {
         public string ElementPath { get; set; }
         public bool GroupEnabled { get; set; }
@@ -101,7 +101,7 @@ namespace Autodesk.Windows
         public string Key { get; set; }
     }
 
-    public class Shortcuts : List<ShortcutItem>
+    public partial class Shortcuts : List<ShortcutItem>
     {
         public bool IsListening { get; private set; }
         public void StartListening() { IsListening = true; }
@@ -113,5 +113,5 @@ namespace Autodesk.Windows
 namespace UIFrameworkServices
 {
     /// <summary>Revit's UI framework services; nothing of it is called here.</summary>
-    internal static class FrameworkServices { }
+    internal static partial class FrameworkServices { }
 }
