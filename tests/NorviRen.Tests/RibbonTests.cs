@@ -53,3 +53,76 @@ namespace NorviRen.Tests
         }
     }
 }
+
+namespace NorviRen.Tests
+{
+    public class RibbonMenuRuleTests : IDisposable
+    {
+        private readonly string folder = Path.GetDirectoryName(typeof(RibbonMenu).Assembly.Location);
+        private readonly string menuPath = Path.Combine(Path.GetTempPath(), "norviren-menu-" + Guid.NewGuid() + ".xml");
+        private readonly string iniPath = BRIRODORDesignAPIProject.BrirodorWorkEnvironment.IniFilePath;
+
+        public void Dispose()
+        {
+            File.Delete(menuPath);
+            File.Delete(iniPath);
+        }
+
+        private (UIControlledApplication app, RibbonMenu menu) Build(string tabName, string panelBody, string version = "2022")
+        {
+            File.WriteAllText(menuPath, "<RevitRibbon Name=\"" + tabName + "\"><Tab/><Panel Name=\"P\">" + panelBody + "</Panel></RevitRibbon>");
+            var app = new UIControlledApplication(new Application { VersionNumber = version });
+            var menu = new RibbonMenu(app, menuPath, folder, "");
+            menu.CreateMenu();
+            return (app, menu);
+        }
+
+        private static string Button(string name, string extra = "") =>
+            "<PushButton Name=\"" + name + "\" Text=\"" + name + "\" AssemblyName=\"NorviRen.dll\" ClassFullName=\"cmd405\" " + extra + "/>";
+
+        [Fact]
+        public void VersionFilterLeavesOutItemsMarkedForTheRunningVersionOnly()
+        {
+            var (app, _) = Build("VersionTab", "<PulldownButton Name=\"D\" Text=\"D\">" + Button("a", "R2022=\"true\"") + Button("b", "R2021=\"true\"") + Button("c") + "</PulldownButton>");
+            var names = ((PulldownButton)app.GetRibbonPanels("VersionTab").Single().GetItems().Single()).GetItems().Select(i => i.ItemText);
+            Assert.Equal(new[] { "b", "c" }, names);
+        }
+
+        [Fact]
+        public void ItemKindsBecomeTheirRibbonItems()
+        {
+            var (app, _) = Build("KindsTab",
+                "<Stack Name=\"S\">" + Button("s1") + Button("s2") + "</Stack>" +
+                "<SplitButton Name=\"Sp\" Text=\"Sp\">" + Button("x", "IsSeparator=\"true\"") + Button("y") + "</SplitButton>" +
+                "<ComboBox Name=\"C\"><ComboBoxMember Name=\"m\" Text=\"m\" GroupName=\"g\" ItemText=\"shown\"/></ComboBox>" +
+                "<Item Name=\"i\" Text=\"i\" AssemblyName=\"NorviRen.dll\" ClassFullName=\"cmd405\"/>");
+            var items = app.GetRibbonPanels("KindsTab").Single().GetItems();
+
+            Assert.Equal(new[] { typeof(PushButton), typeof(PushButton), typeof(SplitButton), typeof(ComboBox), typeof(PushButton) }, items.Select(i => i.GetType()));
+            Assert.Equal(2, ((SplitButton)items[2]).GetItems().Count);
+            Assert.Equal("shown", ((ComboBox)items[3]).GetItems().Single().ItemText);
+            Assert.Equal("g", ((ComboBox)items[3]).GetItems().Single().GroupName);
+        }
+
+        [Fact]
+        public void PanelsTakeOnlyItemKindsAndAButtonStopsTheMenuAtAnUnknownChild()
+        {
+            Assert.Single(Build("BadTab1", "<Widget Name=\"w\"/>" + Button("p") + "<Item Name=\"i\" Text=\"i\" AssemblyName=\"NorviRen.dll\" ClassFullName=\"cmd405\"/>").app.GetRibbonPanels("BadTab1").Single().GetItems());
+            Assert.Throws<ArgumentException>(() => Build("BadTab2", "<PulldownButton Name=\"D\" Text=\"D\"><Widget Name=\"w\"/></PulldownButton>"));
+        }
+
+        [Fact]
+        public void ShortcutsAreOnOnlyWhenTheIniSaysKM()
+        {
+            Assert.Equal("", Build("IniTab1", Button("a")).menu.brirodorSKSetting);
+
+            File.WriteAllText(iniPath, "[Other]\nShortcutOBVAZASetting=KM\n[Shortcut]\nShortcutOBVAZASetting = KM\n");
+            var (_, menu) = Build("IniTab2", Button("a"));
+            Assert.Equal("KM", menu.brirodorSKSetting);
+            menu.StartShortCut();
+            Assert.True(ComponentManager.Ribbon.Shortcuts.IsListening);
+            menu.StopShortCut();
+            Assert.False(ComponentManager.Ribbon.Shortcuts.IsListening);
+        }
+    }
+}

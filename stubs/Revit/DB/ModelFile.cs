@@ -58,7 +58,9 @@ namespace Autodesk.Revit.DB
                 case "ViewPlan": return new ViewPlan { ViewType = ViewTypeOf(item, ViewType.FloorPlan), Category = Categories.Get(BuiltInCategory.OST_Views) };
                 case "View3D": return new View3D { ViewType = ViewType.ThreeD, Category = Categories.Get(BuiltInCategory.OST_Views) };
                 case "View": return new View { ViewType = ViewTypeOf(item, ViewType.Section), Category = Categories.Get(BuiltInCategory.OST_Views) };
-                default: return new Element();
+                default:
+                    var type = typeof(Element).Assembly.GetType("Autodesk.Revit.DB." + (string)item["class"]) ?? typeof(Element);
+                    return (Element)Activator.CreateInstance(type, true);
             }
         }
 
