@@ -26,4 +26,13 @@ public enum ResultType
 	Succeed = 0,
 	Warning = 1,
 	ActionPrompt = 2,
+	Fail = 3,
+	Cancel = 4,
+	Info = 5,
+	Custom = 6,
+	NoSelection = 7,
+	NoTarget = 8,
+	NotApplicable = 9,
+	NoNewType = 10,
+	OtherIdea = 11,
 }

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
 using System.Drawing.Drawing2D;
-using BRIRODORMaterials;
-using BRIRODORExtensions;
+using Rectangle = System.Drawing.Rectangle;
 using System.Runtime.CompilerServices;
 
 public static class MakeupFormUtils

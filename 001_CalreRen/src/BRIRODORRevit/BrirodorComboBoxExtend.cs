@@ -11,6 +11,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using View = Autodesk.Revit.DB.View;
 using System.Windows.Forms;
+using ComboBox = System.Windows.Forms.ComboBox;
 using System.Drawing;
 namespace BRIRODORRevit
 {

@@ -19,6 +19,20 @@ namespace BRIRODORRevit
     public static class BrirodorXYZExtend
     {
         /// <summary>
+        /// Z轴方向
+        /// </summary>
+        public static XYZ XYZ_Z => XYZ.BasisZ;
+
+        /// <summary>
+        /// 按点到曲线起点（start 为 false 时为终点）的距离比较，近的在前
+        /// </summary>
+        public static int CompareTo(this XYZ first, XYZ second, Curve curve, bool start)
+        {
+            XYZ origin = curve.GetEndPoint(start ? 0 : 1);
+            return first.DistanceTo(origin).CompareTo(second.DistanceTo(origin));
+        }
+
+        /// <summary>
         /// IsInLine and IsInArc only forward to IsInCurve. The sign of the tolerance is ignored.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -48,6 +48,21 @@ namespace BRIRODORRevit
         }
 
         /// <summary>
+        /// 拾取多个引用；取消时返回 null
+        /// </summary>
+        public static IList<Reference> PickReferences(this UIApplication app, string strMessage, ISelectionFilter pSelFilter = null)
+        {
+            try
+            {
+                return app.ActiveUIDocument.Selection.PickObjects(ObjectType.Element, pSelFilter, strMessage);
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// 获取当前UIView
         /// </summary>
         /// <param name="uiapp"></param>
