@@ -137,3 +137,112 @@ namespace Autodesk.Revit.DB
         public ProjectInfo ProjectInformation => new FilteredElementCollector(this).OfClass(typeof(ProjectInfo)).FirstElement() as ProjectInfo;
     }
 }
+
+namespace Autodesk.Revit.DB
+{
+    public partial class SketchPlane : Element
+    {
+        private Plane plane;
+        public Plane GetPlane() => plane;
+
+        public static SketchPlane Create(Document document, Plane plane)
+        {
+            var s = new SketchPlane { plane = plane };
+            document.AddNew(s);
+            return s;
+        }
+    }
+
+    public partial class CurveElement : Element
+    {
+        public Curve GeometryCurve { get; internal set; }
+        public SketchPlane SketchPlane { get; internal set; }
+    }
+
+    public partial class ModelCurve : CurveElement { }
+
+    public partial class ModelCurveArray : System.Collections.IEnumerable
+    {
+        private readonly List<ModelCurve> items = new List<ModelCurve>();
+        public int Size => items.Count;
+        public bool IsEmpty => items.Count == 0;
+        public void Append(ModelCurve curve) => items.Add(curve);
+        public ModelCurve get_Item(int index) => items[index];
+        public System.Collections.IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    public partial class FamilyInstance : Instance
+    {
+        public FamilySymbol Symbol => Document?.GetElement(GetTypeId()) as FamilySymbol;
+        public Element Host { get; internal set; }
+        public XYZ HandOrientation => GetTransform().BasisX;
+        public XYZ FacingOrientation => GetTransform().BasisY;
+    }
+
+    public partial class GridType : ElementType { }
+
+    public partial class ElementType
+    {
+        /// <summary>A copy of the type under a new name, in the open transaction.</summary>
+        public ElementType Duplicate(string name)
+        {
+            if (new FilteredElementCollector(Document).OfClass(GetType()).Any(e => e.Name == name))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The name is already in use.");
+            }
+            var copy = (ElementType)Activator.CreateInstance(GetType(), true);
+            copy.SetNameSilently(name);
+            copy.FamilyName = FamilyName;
+            copy.Category = Category;
+            Document.AddNew(copy);
+            return copy;
+        }
+    }
+
+    public enum DuplicateTypeAction { UseDestinationTypes, Abort }
+
+    public partial class DuplicateTypeNamesHandlerArgs : EventArgs { }
+
+    public interface IDuplicateTypeNamesHandler
+    {
+        DuplicateTypeAction OnDuplicateTypeNamesFound(DuplicateTypeNamesHandlerArgs args);
+    }
+
+    public partial class BoundarySegment
+    {
+        private readonly Curve curve;
+        internal BoundarySegment(Curve curve, ElementId elementId) { this.curve = curve; ElementId = elementId; }
+        public Curve GetCurve() => curve;
+        public ElementId ElementId { get; }
+        public ElementId LinkElementId { get; internal set; } = ElementId.InvalidElementId;
+    }
+}
+
+namespace Autodesk.Revit.Creation
+{
+    using Autodesk.Revit.DB;
+
+    public partial class Document
+    {
+        /// <summary>A model line on the sketch plane, in the open transaction.</summary>
+        public ModelCurve NewModelCurve(Curve curve, SketchPlane sketchPlane)
+        {
+            var m = new ModelCurve { GeometryCurve = curve, SketchPlane = sketchPlane };
+            m.Category = Categories.Get(BuiltInCategory.OST_Lines);
+            Owner4.AddNew(m);
+            return m;
+        }
+
+        public ModelCurveArray NewModelCurveArray(CurveArray curves, SketchPlane sketchPlane)
+        {
+            var a = new ModelCurveArray();
+            foreach (Curve c in curves) a.Append(NewModelCurve(c, sketchPlane));
+            return a;
+        }
+    }
+
+    public partial class Application
+    {
+        public Options NewGeometryOptions() => new Options();
+    }
+}

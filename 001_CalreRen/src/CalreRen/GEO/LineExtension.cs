@@ -80,5 +80,42 @@ namespace CalreRen.GEO
             var ep = e + dir * length;
             return Line.CreateBound(sp, ep);
         }
-    }
+    
+        /// <summary>
+        /// 曲线与过 p1、p2 的直线在平面（XY）上的关系：3 为曲线两端分处直线两侧（相交），
+        /// 1 为起点在直线上，2 为终点在直线上，0 为两端在同一侧
+        /// </summary>
+        public static int CheckPointOnProjectPointAndLine(this Curve curve, XYZ p1, XYZ p2)
+        {
+            double side0 = Side(p1, p2, curve.GetEndPoint(0));
+            double side1 = Side(p1, p2, curve.GetEndPoint(1));
+            if (Math.Abs(side0) < 1e-9)
+                return 1;
+            if (Math.Abs(side1) < 1e-9)
+                return 2;
+            return side0 * side1 < 0 ? 3 : 0;
+        }
+
+        private static double Side(XYZ p1, XYZ p2, XYZ point)
+        {
+            return (p2.X - p1.X) * (point.Y - p1.Y) - (p2.Y - p1.Y) * (point.X - p1.X);
+        }
+
+        /// <summary>
+        /// 直线的中点
+        /// </summary>
+        public static XYZ GetMiddlePointUseIn(this Line line)
+        {
+            return (line.GetEndPoint(0) + line.GetEndPoint(1)) / 2;
+        }
+
+        /// <summary>
+        /// 直线在平面（XY）上的长度
+        /// </summary>
+        public static double Curve2Length(this Line line)
+        {
+            XYZ p0 = line.GetEndPoint(0), p1 = line.GetEndPoint(1);
+            return Math.Sqrt((p0.X - p1.X) * (p0.X - p1.X) + (p0.Y - p1.Y) * (p0.Y - p1.Y));
+        }
+}
 }

@@ -47,7 +47,7 @@ namespace CalreRen.GEO
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static long ConvertFeetToInt(this double d)
+        internal static long ConvertFeetToInt(this double d)
         {
             // The cast truncates toward zero: 1.5 ft becomes 457.2 and is stored as 457.
             return (long)(d * 304.8);

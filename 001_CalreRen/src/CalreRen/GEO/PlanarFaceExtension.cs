@@ -94,4 +94,13 @@ public static class PlanarFaceExtension
         transform.BasisX = transform.BasisY.CrossProduct(transform.BasisZ);
         return transform.Inverse;
     }
+
+    /// <summary>
+    /// 点是否在平面面上（在面所在平面上，且落在面的范围内）
+    /// </summary>
+    public static bool IsPointInPlanarFace(this PlanarFace face, XYZ point)
+    {
+        IntersectionResult result = face.Project(point);
+        return result != null && BRIRODORUtil.IsAlmostEqual(result.Distance, 0);
+    }
 }

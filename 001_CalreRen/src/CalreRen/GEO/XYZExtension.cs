@@ -45,4 +45,34 @@ public static class XYZExtension
     {
         return new XYZ(point0.X, point0.Y, 0);
     }
+
+    /// <summary>
+    /// 两点相减
+    /// </summary>
+    public static XYZ Minus(this XYZ first, XYZ second)
+    {
+        return first.Subtract(second);
+    }
+
+    /// <summary>
+    /// 从本点指向另一点的向量
+    /// </summary>
+    public static XYZ DirectionVector(this XYZ start, XYZ end)
+    {
+        return end.Subtract(start);
+    }
+
+    /// <summary>
+    /// 按 X、Y、Z 依次比较（容差见 DoubleExtensionClass），本点较小时为 true
+    /// </summary>
+    public static bool VecLessThan(this XYZ first, XYZ second)
+    {
+        if (!first.X.IsAlmostEqualTo(second.X))
+            return first.X < second.X;
+        if (!first.Y.IsAlmostEqualTo(second.Y))
+            return first.Y < second.Y;
+        if (!first.Z.IsAlmostEqualTo(second.Z))
+            return first.Z < second.Z;
+        return false;
+    }
 }

@@ -395,5 +395,24 @@ namespace CalreRen.GEO
                     break;
             }
         }
-    }
+    
+        /// <summary>
+        /// 按每组 count 个点把点集分段（最后一段可能不足 count 个）
+        /// </summary>
+        public static IEnumerable<List<XYZ>> SplitList(this List<XYZ> points, int count)
+        {
+            for (int i = 0; i < points.Count; i += count)
+            {
+                yield return points.GetRange(i, Math.Min(count, points.Count - i));
+            }
+        }
+
+        /// <summary>
+        /// Z 值最大的点
+        /// </summary>
+        public static XYZ MaxZPt(this List<XYZ> points)
+        {
+            return points.OrderByDescending(p => p.Z).First();
+        }
+}
 }
