@@ -80,7 +80,7 @@ namespace CalreRen.GEO
             var ep = e + dir * length;
             return Line.CreateBound(sp, ep);
         }
-    
+
         /// <summary>
         /// 曲线与过 p1、p2 的直线在平面（XY）上的关系：3 为曲线两端分处直线两侧（相交），
         /// 1 为起点在直线上，2 为终点在直线上，0 为两端在同一侧
@@ -117,5 +117,5 @@ namespace CalreRen.GEO
             XYZ p0 = line.GetEndPoint(0), p1 = line.GetEndPoint(1);
             return Math.Sqrt((p0.X - p1.X) * (p0.X - p1.X) + (p0.Y - p1.Y) * (p0.Y - p1.Y));
         }
-}
+    }
 }

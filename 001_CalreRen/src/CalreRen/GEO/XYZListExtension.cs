@@ -395,7 +395,7 @@ namespace CalreRen.GEO
                     break;
             }
         }
-    
+
         /// <summary>
         /// 按每组 count 个点把点集分段（最后一段可能不足 count 个）
         /// </summary>
@@ -414,5 +414,5 @@ namespace CalreRen.GEO
         {
             return points.OrderByDescending(p => p.Z).First();
         }
-}
+    }
 }
