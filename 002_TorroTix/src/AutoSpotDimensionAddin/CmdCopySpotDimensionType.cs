@@ -14,7 +14,7 @@ namespace AutoSpotDimensionAddin
     // own Transaction.
     [TransactionAttribute(TransactionMode.Manual)]
     #endregion
-    internal class CmdCopySpotDimensionType : IExternalCommand
+    public class CmdCopySpotDimensionType : IExternalCommand
     {
         private const string SpotDimensionTypeName = "三角形(相对)";
         private const string SpotDimensionTypeCopyName = "三角形(相对)_降板";
@@ -76,6 +76,7 @@ namespace AutoSpotDimensionAddin
                                 suffixParameter.Set("_降板");
                                 setTransaction.Commit();
                             }
+                            return Result.Succeeded;
                         }
                         else
                         {
