@@ -30,6 +30,14 @@ namespace AutoSpotDimensionAddin
         }
 
         /// <summary>
+        /// The dot product of two vectors.
+        /// </summary>
+        public static double Dot(this XYZ vector, XYZ other)
+        {
+            return vector.DotProduct(other);
+        }
+
+        /// <summary>
         /// The least distance between the two curves, measured from the points of each to the
         /// other.
         /// </summary>

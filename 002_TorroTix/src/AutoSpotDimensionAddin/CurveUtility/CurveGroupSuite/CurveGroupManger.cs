@@ -1,4 +1,4 @@
-using AutoSpotDimensionAddin.CompareUtility;
+using BeamUnderSlab1124;
 using AutoSpotDimensionAddin.CurveUtility.IntersectionUtility;
 using Autodesk.Revit.DB;
 using System;
