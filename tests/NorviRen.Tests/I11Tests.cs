@@ -64,12 +64,43 @@ namespace NorviRen.Tests
             var utils = new AutoSpotDimensionAddin.FilterUtils(doc);
             var levels = utils.CollectLevels();
             Assert.Equal(new[] { "Level 1", "Level 2" }, levels.Select(l => l.Name));
-            Assert.Equal(2, utils.CollectFloors().Count);
+            Assert.Equal(3, utils.CollectFloors().Count);
             var plan = utils.SelectViewPlan(levels[0]);
             Assert.Equal("Level 1", plan.Name);
-            Assert.Equal(new[] { "Slab 1" }, utils.CollectFloors(levels[0], plan).Select(f => f.Name));
+            Assert.Equal(new[] { "Slab 1", "Slab 3" }, utils.CollectFloors(levels[0], plan).Select(f => f.Name));
             Assert.Equal(110, utils.SelectSpotDimensionType("三角形(相对)").Id.IntegerValue);
             Assert.Null(utils.SelectSpotDimensionType("none"));
+        }
+
+        private static List<SpotDimension> RunAutoSpot(Document doc, IntermediateData data, params int[] selected)
+        {
+            var uidoc = new UIDocument(doc);
+            uidoc.Selection.SetElementIds(selected.Select(i => new ElementId(i)).ToList());
+            var before = doc.GetElement(new ElementId(220));
+            Assert.True(new AutoSpotDimension(uidoc).Execute(data) >= 0);
+            return new FilteredElementCollector(doc).OfClass(typeof(SpotDimension)).Cast<SpotDimension>().Where(s => s != before).ToList();
+        }
+
+        [Fact]
+        public void AutoSpotDimensionMarksTheTopOfEveryFloorInItsLevelPlan()
+        {
+            var doc = Open();
+            var spots = RunAutoSpot(doc, new IntermediateData { RangeType = RangeType.EntireProject });
+            Assert.Equal(new[] { "(5, 5, -0.164042)", "(25, 5, 0)", "(5, 5, 13.12336)" }, spots.Select(s => ((LocationPoint)s.Location).Point.ToString()));
+            Assert.Equal(new[] { 300, 300, 301 }, spots.Select(s => s.OwnerViewId.IntegerValue));
+            Assert.All(spots, s => Assert.Equal(110, s.GetTypeId().IntegerValue));
+        }
+
+        [Fact]
+        public void AutoSpotDimensionKeepsToTheRangeAndGivesDroppedSlabsTheirType()
+        {
+            Assert.Equal(new[] { 200, 202 }, RunAutoSpot(Open(), new IntermediateData()).Select(s => s.References.get_Item(0).ElementId.IntegerValue));
+            Assert.Equal(new[] { 201 }, RunAutoSpot(Open(), new IntermediateData { RangeType = RangeType.CurrentSelection }, 201, 210).Select(s => s.References.get_Item(0).ElementId.IntegerValue));
+            var dropped = Assert.Single(RunAutoSpot(Open(), new IntermediateData { IsOnlyLowerFloor = true, IsRelative = true }));
+            Assert.Equal(111, dropped.GetTypeId().IntegerValue);
+            var doc = Open();
+            InTransaction(doc, () => doc.GetElement(new ElementId(110)).Name = "Other");
+            Assert.Equal(-1, new AutoSpotDimension(new UIDocument(doc)).Execute(new IntermediateData()));
         }
 
         [Fact]
@@ -143,7 +174,7 @@ namespace NorviRen.Tests
         {
             var doc = new Application().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "examples", "RevitHost", "sample-model.json"));
             var source = Open();
-            Assert.Equal(new[] { "三角形(相对)", "Target", "Linear" }, doc.GetDimtypeList(source).Select(t => t.Name));
+            Assert.Equal(new[] { "三角形(相对)", "三角形(相对)_降板", "Linear" }, doc.GetDimtypeList(source).Select(t => t.Name));
             Assert.Empty(source.GetDimtypeList());
         }
 
