@@ -172,9 +172,9 @@ namespace NorviRen.Tests
         [Fact]
         public void DimDocumentQueryListsDimensionTypesMissingFromTheDocument()
         {
-            var doc = new Application().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "examples", "RevitHost", "sample-model.json"));
+            var doc = Open("plain.json");
             var source = Open();
-            Assert.Equal(new[] { "三角形(相对)", "三角形(相对)_降板", "Linear" }, doc.GetDimtypeList(source).Select(t => t.Name));
+            Assert.Equal(new[] { "三角形(相对)", "三角形(相对)_降板" }, doc.GetDimtypeList(source).Select(t => t.Name));
             Assert.Empty(source.GetDimtypeList());
         }
 
