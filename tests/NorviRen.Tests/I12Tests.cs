@@ -7,6 +7,7 @@ using Autodesk.Revit.UI;
 using BatchThinBody;
 using BeamUnderSlab1124;
 using CopyViewFilterStyle;
+using CropByLine;
 using Xunit;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 using View = Autodesk.Revit.DB.View;
@@ -200,6 +201,29 @@ namespace NorviRen.Tests
             };
             CopyFilterTool.DeleDocumentSeleFilter(dic, key);
             Assert.Equal(new[] { "楼板过滤器    [过滤器]" }, dic["楼层平面"].SelectMany(i => i.FilterDic.Keys));
+        }
+        // --- CropByLine: trim a wall by picked lines (the command waits for its dialog, Form1) ---
+
+        [Fact]
+        public void CropWallByLineCutsTheWallAtTheNearestLineOnItsLevelAndLeavesItWhenNoLineCrosses()
+        {
+            var (doc, uiapp) = Open("beams-under-slab.json");
+            var wall = doc.GetElement(new ElementId(70));
+            var lines = new List<Line>
+            {
+                Line.CreateBound(new XYZ(15, 25, 5), new XYZ(15, 35, 5)),
+                Line.CreateBound(new XYZ(12, 25, 5), new XYZ(12, 35, 5)),
+            };
+            using (var t = new Transaction(doc, "crop"))
+            {
+                t.Start();
+                new CropWallByLine(doc, wall, lines).executeCrop();
+                new CropWallByLine(doc, doc.GetElement(new ElementId(70)), new List<Line> { Line.CreateBound(new XYZ(30, 25, 0), new XYZ(30, 35, 0)) }).executeCrop();
+                t.Commit();
+            }
+            var curve = ((LocationCurve)wall.Location).Curve;
+            Assert.Equal(new XYZ(0, 30, 0).ToString(), curve.GetEndPoint(0).ToString());
+            Assert.Equal(new XYZ(12, 30, 0).ToString(), curve.GetEndPoint(1).ToString());
         }
     }
 }
