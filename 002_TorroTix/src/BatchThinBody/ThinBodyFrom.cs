@@ -495,6 +495,9 @@ namespace BatchThinBody
                 string fileName = "D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\record.txt";
                 // Overwrites any earlier record with only the header fields.
                 File.WriteAllText(fileName, contents);
+                // 勾选的文件交给外部事件逐个细化
+                this.data.AllFileName = this.treeView1.Nodes.Cast<TreeNode>().Where(n => n.Checked).Select(n => n.ToolTipText).ToList();
+                this.data.externalEvent.Raise();
             }
         }
 
