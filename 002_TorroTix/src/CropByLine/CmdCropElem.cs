@@ -79,6 +79,7 @@ namespace CropByLine
                 }
 
                 showForm = new Form1(this);
+                showForm.allLevelElems = allLevelElems;
                 dlgResult = showForm.ShowDialog() == DialogResult.OK;
                 if (dlgResult)
                 {
