@@ -124,6 +124,8 @@ namespace NorviRen.Tests
             var form = OpenForm(uiapp);
             try
             {
+                Assert.Equal(new[] { "Level 1", "Level 2" }, form.TreeView_Node.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "墙过滤器    [过滤器]" }, form.TreeView_Node.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(new[] { "墙过滤器" }, form.listView1.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal("实体填充", form.listView1.Items[0].SubItems[8].Text);
                 form.CopyOrPaste();
