@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Attributes;
+using Autodesk.Revit.Attributes;
 
 public partial class FormBeamInfoReplace : System.Windows.Forms.Form
 {

@@ -24,12 +24,12 @@ public class IpTool
             // through to false.
             if (datatype == "txt")
             {
-                URL = "http://2019.ip138.com/ic.asp";
+                URL = IpLookupUrl("Ip138Url", "http://localhost/ic.asp");
                 html = System.Text.Encoding.UTF8.GetString(myWebClient.DownloadData(URL));
             }
             else
             {
-                URL = "https://ip-lookup.example/ip/10.12.4.1_1";
+                URL = IpLookupUrl("IpLookupUrl", "http://localhost/ip");
                 html = System.Text.Encoding.UTF8.GetString(myWebClient.DownloadData(URL));
             }
 
@@ -57,6 +57,15 @@ public class IpTool
         ip = "0";
         cityDistric = "0";
         return false;
+    }
+
+    /// <summary>
+    /// The address of an IP look-up service: the [IpTool] key of NorviRen.ini, else this machine.
+    /// </summary>
+    private static string IpLookupUrl(string key, string onThisMachine)
+    {
+        string url = BRIRODORDesignAPIProject.BrirodorWorkEnvironment.ReadValueFromIni("IpTool", key);
+        return url == "" ? onThisMachine : url;
     }
 
     /// <summary>

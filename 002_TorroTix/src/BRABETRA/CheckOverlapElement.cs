@@ -14,7 +14,6 @@ using Autodesk.Revit.UI.Selection;
 using System.Management;
 using System.Web;
 using BIM.Net.Win32API;
-using BIM.IFC.Utility._LOG;
 using System.Windows.Controls;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI.Events;
@@ -106,10 +105,10 @@ namespace BRABETRA
         /// These flags default to false; each one that is set adds a check in Execute, and with
         /// none set Execute checks nothing.
         /// </summary>
-        public bool IsBeam { get; set; }
-        public bool IsColumn { get; set; }
-        public bool IsWall { get; set; }
-        public bool IsFloor { get; set; }
+        public bool IsBeam { get; set; } = true;
+        public bool IsColumn { get; set; } = true;
+        public bool IsWall { get; set; } = true;
+        public bool IsFloor { get; set; } = true;
         public bool IsAutomaticallydeleted { get; set; }
         /// <summary>
         /// When set, every checked element gets an arc drawn at the bottom of its bounding box.
@@ -118,10 +117,10 @@ namespace BRABETRA
         public bool IsDelete { get; set; }
         public bool IsJoined { get; set; }
 
-        public bool IsPipe { get; set; }
-        public bool IsDuct { get; set; }
+        public bool IsPipe { get; set; } = true;
+        public bool IsDuct { get; set; } = true;
 
-        public bool IsCarbleTray { get; set; }
+        public bool IsCarbleTray { get; set; } = true;
 
         /// <summary>
         /// Collects elements per category, runs one check with its own progress run for each flag
@@ -256,6 +255,7 @@ namespace BRABETRA
                 CheckElementInside(uiDoc, list,frmprogressbar, ref z);
                 frmprogressbar.Close();
             }
+            dupelist.AddRange(DeletList.Select(pair => pair[0] + "_" + pair[1]));
             // With dupelist empty no window opens and the command still succeeds.
             if (dupelist.Count > 0)
             {
@@ -293,7 +293,7 @@ namespace BRABETRA
                         return graphicsStyle;
                     }
                     Category lineCat;
-                    Categories lineCats = doc.Settings.Categories;
+                    var lineCats = doc.Settings.Categories;
                     try
                     {
                         // The new name appends red, blue and green in that order; for (255, 255,
@@ -1233,12 +1233,12 @@ namespace BRABETRA
                         // ExecuteBooleanOperationModifyingOriginalSolid changes sd1 in place, so
                         // each later operation starts from the sd1 left by the call before. None
                         // is returned when a union's volume exactly equals either input's volume.
-                        if (BooleanOperationsUtils.ExecuteBooleanOperationModifyingOriginalSolid(sd1, sd, type_1).Volume.Equals(sd1.Volume) || BooleanOperationsUtils.ExecuteBooleanOperationModifyingOriginalSolid(sd1, sd, type_1).Volume.Equals(sd.Volume))
+                        if (BooleanOperationsUtils.ExecuteBooleanOperation(sd1, sd, type_1).Volume.Equals(sd1.Volume) || BooleanOperationsUtils.ExecuteBooleanOperation(sd1, sd, type_1).Volume.Equals(sd.Volume))
                             return ElementRelation.None;
 
                         BooleanOperationsType type = BooleanOperationsType.Intersect;
 
-                        Solid sd3 = BooleanOperationsUtils.ExecuteBooleanOperationModifyingOriginalSolid(sd1, sd, type);
+                        Solid sd3 = BooleanOperationsUtils.ExecuteBooleanOperation(sd1, sd, type);
                         // Exact comparison with 0.0: any nonzero intersection volume, however
                         // small, returns 内含.
                         if (sd3.Volume.Equals(0.0))
@@ -1353,7 +1353,7 @@ namespace BRABETRA
                 {
                         // Each union changes sd1, which starts as solids[0], in place; sd1 after
                         // the last pass is returned.
-                        sd1 = BooleanOperationsUtils.ExecuteBooleanOperationModifyingOriginalSolid(sd1,
+                        sd1 = BooleanOperationsUtils.ExecuteBooleanOperation(sd1,
                        solids[i], BooleanOperationsType.Union);
                 }
                 return sd1;
