@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BRABETRA;
+using BRIRODOR.DataDAC;
+using RemoveOverLap;
+using Xunit;
+using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+
+namespace NorviRen.Tests
+{
+    public class I7Tests
+    {
+        private static Document Open() =>
+            new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(I7Tests).Assembly.Location), "data", "I7", "model.json"));
+
+        [Fact]
+        public void CheckOverlapElementFindsTheTwoOverlappingWallsAndListsThem()
+        {
+            var doc = Open();
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            string message = "";
+            var command = new CheckOverlapElement();
+            try
+            {
+                command.Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
+            }
+            catch (NullReferenceException)
+            {
+                // Mono's Form.Show(owner) needs the owner to be one of its own windows; the stand-in's Revit has no
+                // main window. The checks have run by then.
+            }
+
+            var pairs = (List<string>)typeof(CheckOverlapElement).GetField("dupelist", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(command);
+            Assert.Contains("200_201", pairs);
+            Assert.Contains("201_200", pairs);
+            Assert.DoesNotContain(pairs, p => p.Contains("202"));
+        }
+
+        [Fact]
+        public void CategoryFilterCountsTheActiveViewsElementsByCategory()
+        {
+            var doc = Open();
+            using (var form = new FormCategoryFilter(doc))
+            {
+                form.Show();
+                Assert.Equal("Total 3 Types / 6 Elements Found", form.Text);
+                var rows = form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+                Assert.Contains("墙(3)", rows);
+            }
+        }
+
+        [Fact]
+        public void AddLinksListsTheFilesGivenAndBeamInfoReplaceClosesWithOk()
+        {
+            using (var links = new FormAddLinks { fileNames = new List<string> { "a.rvt", "b.rfa" } })
+            {
+                links.Show();
+                Assert.Equal(new[] { "a.rvt", "b.rfa" }, links.Controls.OfType<ListBox>().Single().Items.Cast<string>());
+            }
+            using (var beams = new FormBeamInfoReplace())
+            {
+                beams.Show();
+                beams.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                Assert.Equal(DialogResult.OK, beams.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void LabelListsComeFromTheResourcesInEnumOrder()
+        {
+            Assert.Equal("墙中心线", new BRIRODORWallLocationLine().getOneAlignment(WallLocationLineType.WallCenterline));
+            Assert.Equal(6, new BRIRODORWallLocationLine().getAllAlignment().Count);
+            Assert.Equal("高程Z轴-顶", new BeamAlignment().getOneAlignment(BeamAlignmentType.Top));
+            Assert.Equal("", new WallAlignment().getOneAlignment((WallAlignmentType)7));
+            Assert.Null(RM.GetString("no such key"));
+        }
+
+        [Fact]
+        public void DimensionTypeByNameBeamHeightAndLevelOrder()
+        {
+            var doc = Open();
+            Assert.Equal(410, DimensionTool.GetDimTypeByName(doc, "Linear-3mm", DimensionStyleType.Linear).Id.IntegerValue);
+            Assert.Null(DimensionTool.GetDimTypeByName(doc, "Linear-3mm", DimensionStyleType.Angular));
+            Assert.Equal(1.5, BeamTool.GetBeamHeight((FamilyInstance)doc.GetElement(new ElementId(420))));
+            var levels = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().Reverse().ToList();
+            levels.Sort(new LevelComparer());
+            Assert.Equal(new[] { "Level 1", "Level 2" }, levels.Select(l => l.Name));
+        }
+
+        [Fact]
+        public void PolygonAndVectorRules()
+        {
+            var square = new List<XYZ> { new XYZ(0, 0, 0), new XYZ(1, 0, 0), new XYZ(1, 1, 0), new XYZ(0, 1, 0) };
+            Assert.True(PolygonTool.IsPtInPolygon(new XYZ(0.5, 0.5, 0), square, 4));
+            Assert.False(PolygonTool.IsPtInPolygon(new XYZ(2, 0.5, 0), square, 4));
+            Assert.True(PolygonTool.IsPtInPolygon(new XYZ(0.5, 0, 0), square, 4));
+            Assert.Equal(1, PolygonTool.PolygonArea(square, 4));
+            Assert.Equal(-60, VectorTool.GetVectorStartAngleForForm(new XYZ(1, 1, 1), PositiveAngle.ClockWise, 30));
+            Assert.Equal(120, VectorTool.GetVectorStartAngleForForm(new XYZ(1, 1, 1), PositiveAngle.Counterclockwise, 30));
+        }
+
+        [Fact]
+        public void ColourFileFreshnessAndAddressRules()
+        {
+            Assert.Equal(System.Drawing.Color.FromArgb(255, 128, 0), BrirodorColorTools.ToColor("#FF8000"));
+
+            string folder = Path.Combine(Path.GetTempPath(), "i7-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            string from = Path.Combine(folder, "a.rfa"), to = Path.Combine(folder, "b.rfa");
+            File.WriteAllText(from, "x");
+            var check = new CheckNeedCopyFile();
+            Assert.True(check.CheckNewFile(from, to));
+            File.WriteAllText(to, "x");
+            File.SetLastWriteTime(from, new DateTime(2024, 1, 1));
+            File.SetLastWriteTime(to, new DateTime(2024, 1, 1));
+            Assert.False(check.CheckNewFile(from, to));
+            File.SetLastWriteTime(from, new DateTime(2024, 1, 2));
+            Assert.True(check.CheckNewFile(from, to));
+            Directory.Delete(folder, true);
+
+            // No look-up service answers on this machine: the failure path gives "0".
+            Assert.False(IpTool.GetIPFromIP138(out string ip, out string city));
+            Assert.Equal("0", ip);
+        }
+
+        [Fact]
+        public void SelectionFiltersAndGridLabelSettings()
+        {
+            var doc = Open();
+            Assert.True(new SelectWalls().AllowElement(doc.GetElement(new ElementId(200))));
+            Assert.False(new SelectWalls().AllowElement(doc.GetElement(new ElementId(1))));
+            Assert.True(new BlockFilter().AllowElement(doc.GetElement(new ElementId(200))));
+
+            AxisNameSetting.Wipeout = true;
+            AxisNameSetting.color = "FF0000";
+            AxisNameSetting.hasCircle = false;
+            new AxisNameSetting().WriteSetting();
+            AxisNameSetting.Wipeout = false;
+            AxisNameSetting.color = null;
+            new AxisNameSetting().ReadSetting();
+            Assert.True(AxisNameSetting.Wipeout);
+            Assert.Equal("FF0000", AxisNameSetting.color);
+        }
+    }
+}
