@@ -76,7 +76,7 @@ public class SharedParameterTool
             //6. 检查参数中具体项目的定义，如：是否存在结构材质、结构裂缝编号参数
           
             //7. 参数为第6的返回的结果
-            Definition definition = defGroup.get_Item(paramName);
+            Definition definition = defGroup.Definitions.get_Item(paramName);
             if (definition == null)
             {
                 message = "定义的项目不存在, 族文件路径:" + sharedParamsFile.Filename;

@@ -48,7 +48,7 @@ namespace NorviRen.Tests
             using (var form = new FormCategoryFilter(doc))
             {
                 form.Show();
-                Assert.Equal("Total 3 Types / 6 Elements Found", form.Text);
+                Assert.Equal("Total 4 Types / 7 Elements Found", form.Text);
                 var rows = form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
                 Assert.Contains("墙(3)", rows);
             }
@@ -145,6 +145,90 @@ namespace NorviRen.Tests
             new AxisNameSetting().ReadSetting();
             Assert.True(AxisNameSetting.Wipeout);
             Assert.Equal("FF0000", AxisNameSetting.color);
+        }
+    }
+}
+
+namespace NorviRen.Tests
+{
+    public class I7ModelToolTests
+    {
+        private static Document Open() =>
+            new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(I7Tests).Assembly.Location), "data", "I7", "model.json"));
+
+        [Fact]
+        public void SharedParameterFileIsWrittenReadAndBoundToTheCategories()
+        {
+            var doc = Open();
+            string folder = Path.Combine(Path.GetTempPath(), "i7-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            SharedParameterTool.kSharedParamsPath = folder;
+            var file = SharedParameterTool.GetSharedParamsFile(doc.Application);
+            Assert.Equal(folder + "共享参数_22-04.ini", doc.Application.SharedParametersFilename);
+            Assert.NotNull(file.Groups.get_Item(SharedParameterTool.kSharedParamsGroupAPI).Definitions.get_Item("测试信息"));
+
+            var walls = doc.Application.Create.NewCategorySet();
+            walls.Insert(Category.GetCategory(doc, BuiltInCategory.OST_Walls));
+            string message;
+            // Binding changes the model: outside a transaction it fails.
+            Assert.False(SharedParameterTool.AddSharedParameter(walls, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message));
+            using (var t = new Transaction(doc, "bind"))
+            {
+                t.Start();
+                Assert.True(SharedParameterTool.AddSharedParameter(walls, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message));
+                Assert.False(SharedParameterTool.AddSharedParameter(walls, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message));
+                Assert.Equal("存在此参数！", message);
+                Assert.False(SharedParameterTool.AddSharedParameter(walls, doc, "other", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message));
+                Assert.StartsWith("定义的项目不存在", message);
+                t.Commit();
+            }
+            Assert.NotNull(doc.GetElement(new ElementId(200)).LookupParameter("测试信息"));
+            // The project information carries no such parameter: the look-up gives "".
+            Assert.Equal("", SharedParameterTool.GetMarkFromProjectInfo(doc));
+
+            var group = SharedParameterTool.GetOrCreateSharedParamsGroup(file, "新组");
+            Assert.Same(group, SharedParameterTool.GetOrCreateSharedParamsGroup(file, "新组"));
+            Assert.Equal("p", SharedParameterTool.GetOrCreateSharedParamsDefinition(group, ParameterType.Text, "p", true).Name);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void PipeSizesComeFromTheSegmentRulesAndConnectorsAreFoundAtTheirPoints()
+        {
+            var doc = Open();
+            var pipeType = (Autodesk.Revit.DB.Plumbing.PipeType)doc.GetElement(new ElementId(500));
+            var segment = (Segment)doc.GetElement(new ElementId(510));
+            foreach (double d in new[] { 0.04, 0.1, 0.2, 0.3 })
+            {
+                segment.AddSize(new MEPSize(d, d, d, true, true));
+            }
+            var rule = new RoutingPreferenceRule(segment.Id, "");
+            rule.AddCriterion(new PrimarySizeCriterion(0.05, 0.2));
+            pipeType.RoutingPreferenceManager.AddRule(RoutingPreferenceRuleGroupType.Segments, rule);
+            Assert.Equal(new[] { 0.1, 0.2 }, MEPTools.GetPipeSizeList(pipeType, doc).OrderBy(d => d));
+            Assert.Empty(MEPTools.GetAvailableSegmentSizes(null, doc));
+
+            var pipe = (Autodesk.Revit.DB.Plumbing.Pipe)doc.GetElement(new ElementId(520));
+            Assert.NotNull(MEPTools.FindPipeConnector(pipe, new XYZ(10, 60, 3)));
+            Assert.Null(MEPTools.FindPipeConnector(pipe, new XYZ(5, 60, 3)));
+        }
+
+        [Fact]
+        public void FloorsManagerReadsLevelsPlanesAndWallsAndOffsetsCurves()
+        {
+            var doc = Open();
+            var data = new ExternalCommandData(new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) });
+            var manager = new FloorsManager(ref data);
+            Assert.Equal(new[] { "Level 1", "Level 2" }, manager.Levels.Select(l => l.Name));
+            Assert.Equal(new[] { "G1" }, manager.ReferencePlanes.Select(p => p.Name));
+            Assert.Equal(new[] { "P02 外墙" }, manager.WallTypeNames);
+
+            var curves = new CurveArray();
+            manager.offSetCurve(doc, Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0)), 2, 3, ref curves);
+            Assert.True(curves.get_Item(0).GetEndPoint(0).IsAlmostEqualTo(new XYZ(10, -2, 3)));
+            Assert.True(curves.get_Item(0).GetEndPoint(1).IsAlmostEqualTo(new XYZ(0, -2, 3)));
+            Assert.True(FloorsManager.GetTransformPoint(new XYZ(0, 0, 5), 2, true, XYZ.BasisX).IsAlmostEqualTo(new XYZ(0, 2, 5)));
+            Assert.True(FloorsManager.ExistPoints(new XYZ(0, 0, 0.0005), new List<XYZ> { XYZ.Zero }));
         }
     }
 }

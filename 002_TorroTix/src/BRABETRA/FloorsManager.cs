@@ -261,7 +261,7 @@ namespace BRABETRA
                                 Solid solid = solidobj as Solid;
                                 // Solids taken from an instance's symbol geometry are kept
                                 // whenever they have surface area.
-                                if (null != solid && solid.Area > 0)
+                                if (null != solid && solid.SurfaceArea > 0)
                                 {
                                     solidList.Add(solid);
                                 }
