@@ -42,6 +42,36 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void AddBeamInWallPutsABeamAlongTheTopOfEachWallOfTheNeededTypes()
+        {
+            var doc = Open();
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            string message = "";
+            AddBeamInWall.m_isBeam = true;
+            AddBeamInWall.m_length_out = 1;
+            try
+            {
+                AddBeamInWall.m_wallTypeNeeded = new List<string> { "other" };
+                Assert.Equal(Result.Succeeded, new AddBeamInWall().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+                Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Where(e => e.Name == "300x600"));
+
+                AddBeamInWall.m_wallTypeNeeded = new List<string> { "Generic - 200mm" };
+                Assert.Equal(Result.Succeeded, new AddBeamInWall().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+                var beams = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Where(e => e.Name == "300x600").ToList();
+                Assert.Equal(3, beams.Count);
+                var line = ((LocationCurve)beams[2].Location).Curve;
+                Assert.True(line.GetEndPoint(0).IsAlmostEqualTo(new XYZ(-1, 20, 10)));
+                Assert.True(line.GetEndPoint(1).IsAlmostEqualTo(new XYZ(11, 20, 10)));
+            }
+            finally
+            {
+                AddBeamInWall.m_isBeam = false;
+                AddBeamInWall.m_length_out = 0;
+                AddBeamInWall.m_wallTypeNeeded = null;
+            }
+        }
+
+        [Fact]
         public void CategoryFilterCountsTheActiveViewsElementsByCategory()
         {
             var doc = Open();

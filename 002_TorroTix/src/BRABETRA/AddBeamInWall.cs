@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
@@ -74,5 +76,88 @@ namespace BRABETRA
         private string m_strCannotCreateBeam = "";
         private List<BeamHostClass> beamHostList;
         public bool beamHostInWall;
+
+        /// <summary>
+        /// Puts a beam along the top of each wall (m_isBeam) and a lintel over each door, window or opening in it
+        /// (m_isYD with m_isDoor, m_isWindow, m_isOpening). The walls are picked (m_isPick) or are all walls of the
+        /// needed types (m_wallTypeNeeded) on the chosen levels (m_levelNums). Beams reach m_length_out, lintels
+        /// m_length_out_yd past each end (feet). The first structural framing type is used.
+        /// </summary>
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            UIDocument uiDoc = commandData.Application.ActiveUIDocument;
+            Document doc = uiDoc.Document;
+            List<Wall> walls;
+            try
+            {
+                walls = m_isPick
+                    ? uiDoc.Selection.PickObjects(ObjectType.Element, new SelectWalls(), "选择墙").Select(r => doc.GetElement(r) as Wall).Where(w => w != null).ToList()
+                    : new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>()
+                        .Where(w => m_wallTypeNeeded == null || m_wallTypeNeeded.Count == 0 || m_wallTypeNeeded.Contains(w.WallType.Name))
+                        .Where(w => m_levelNums == null || m_levelNums.Count == 0 || m_levelNums.Any(l => l.Id == w.LevelId)).ToList();
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return Result.Cancelled;
+            }
+            FamilySymbol beamType = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).OfCategory(BuiltInCategory.OST_StructuralFraming).Cast<FamilySymbol>().FirstOrDefault();
+            m_isCannotCreateBeam = beamType == null;
+            if (m_isCannotCreateBeam)
+            {
+                m_strCannotCreateBeam = "项目中没有结构框架族, 无法创建梁";
+                message = m_strCannotCreateBeam;
+                return Result.Failed;
+            }
+            beamHostList = new List<BeamHostClass>();
+            using (Transaction trans = new Transaction(doc, "墙内加梁"))
+            {
+                trans.Start();
+                foreach (Wall wall in walls)
+                {
+                    Curve wallLine = (wall.Location as LocationCurve)?.Curve;
+                    if (!(wallLine is Line))
+                    {
+                        continue;
+                    }
+                    m_level = doc.GetElement(wall.LevelId) as Level;
+                    XYZ dir = (wallLine as Line).Direction;
+                    if (m_isBeam)
+                    {
+                        double top = wall.get_BoundingBox(null).Max.Z;
+                        XYZ start = wallLine.GetEndPoint(0) - dir * m_length_out;
+                        XYZ end = wallLine.GetEndPoint(1) + dir * m_length_out;
+                        m_len_beam = start.DistanceTo(end);
+                        doc.Create.NewFamilyInstance(Line.CreateBound(new XYZ(start.X, start.Y, top), new XYZ(end.X, end.Y, top)), beamType, m_level, StructuralType.Beam);
+                        beamHostList.Add(new BeamHostClass());
+                    }
+                    m_isDoYD = m_isYD;
+                    if (!m_isDoYD)
+                    {
+                        continue;
+                    }
+                    foreach (ElementId id in wall.FindInserts(true, false, false, false))
+                    {
+                        Element insert = doc.GetElement(id);
+                        int category = insert.Category?.Id.IntegerValue ?? 0;
+                        bool wanted = (m_isDoor && category == (int)BuiltInCategory.OST_Doors) || (m_isWindow && category == (int)BuiltInCategory.OST_Windows) || (m_isOpening && insert is Opening);
+                        BoundingBoxXYZ box = insert.get_BoundingBox(null);
+                        if (!wanted || box == null)
+                        {
+                            continue;
+                        }
+                        // The insert's extent along the wall, measured from the wall's start.
+                        XYZ origin = wallLine.GetEndPoint(0);
+                        double a = (box.Min - origin).DotProduct(dir), b = (box.Max - origin).DotProduct(dir);
+                        XYZ from = origin + dir * (Math.Min(a, b) - m_length_out_yd);
+                        XYZ to = origin + dir * (Math.Max(a, b) + m_length_out_yd);
+                        double z = box.Max.Z + m_height_yd;
+                        doc.Create.NewFamilyInstance(Line.CreateBound(new XYZ(from.X, from.Y, z), new XYZ(to.X, to.Y, z)), beamType, m_level, StructuralType.Beam);
+                    }
+                }
+                trans.Commit();
+            }
+            beamHostInWall = beamHostList.Count > 0;
+            return Result.Succeeded;
+        }
     }
 }
