@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using TELVOTO;
 
 /// <summary>
 /// Level picker for batch room work. The caller reads selectedLevels, selectMode and minRoomArea

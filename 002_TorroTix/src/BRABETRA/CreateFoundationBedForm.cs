@@ -125,7 +125,7 @@ namespace BRABETRA
                 }
                 if (m_Data.createWaterProof) { 
                 oldWallType = m_Data.wallT_W;
-                oldFloorType = m_Data.floorT;
+                oldFloorType = m_Data.floorT_W;
                 oldLevel =m_Data.levTrenT_W;
 
                 foreach (var item in comboBox_WaterProofLevel.Items)

@@ -41,6 +41,10 @@ namespace BRABETRA
         /// </summary>
         public ReadOnlyCollection<Level> Levels { get { return new ReadOnlyCollection<Level>(m_levels); } }
         public List<string> WallTypeNames { get { return m_wallTypeNames; } set { m_wallTypeNames = value; } }
+        /// <summary>
+        /// The outline walls that the split form offers: the "P02" walls found in the model.
+        /// </summary>
+        public List<string> Walkouts { get { return m_wallTypeNames; } }
         public List<string> WallTypeNeeded { get { return m_wallTypeNeeded; } set { m_wallTypeNeeded = value; } }
         public double Floor_Offset { get { return floor_offset; } set { floor_offset = value; } }
 

@@ -7,6 +7,7 @@ using Autodesk.Revit.UI;
 
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Events;
+using Floor = BRABETRA.FloorSplit.Floor;
 
 namespace BRABETRA
 {
