@@ -102,8 +102,8 @@ namespace BRABETRA
             set { m_neededLevels = value; }
         }
         /// <summary>
-        /// These flags default to false; each one that is set adds a check in Execute, and with
-        /// none set Execute checks nothing.
+        /// Each category flag that is set adds a check in Execute; no window chooses them here, so
+        /// they default to true and every category is checked.
         /// </summary>
         public bool IsBeam { get; set; } = true;
         public bool IsColumn { get; set; } = true;
@@ -1230,9 +1230,9 @@ namespace BRABETRA
 
                         BooleanOperationsType type_1 = BooleanOperationsType.Union;
 
-                        // ExecuteBooleanOperationModifyingOriginalSolid changes sd1 in place, so
-                        // each later operation starts from the sd1 left by the call before. None
-                        // is returned when a union's volume exactly equals either input's volume.
+                        // ExecuteBooleanOperation leaves sd1 and sd as they are and returns the
+                        // result. None is returned when a union's volume exactly equals either
+                        // input's volume.
                         if (BooleanOperationsUtils.ExecuteBooleanOperation(sd1, sd, type_1).Volume.Equals(sd1.Volume) || BooleanOperationsUtils.ExecuteBooleanOperation(sd1, sd, type_1).Volume.Equals(sd.Volume))
                             return ElementRelation.None;
 
@@ -1351,8 +1351,8 @@ namespace BRABETRA
                 Solid sd1 = solids[0];
                 for (int i = 1; i < solids.Count; i++)
                 {
-                        // Each union changes sd1, which starts as solids[0], in place; sd1 after
-                        // the last pass is returned.
+                        // Each union replaces sd1, which starts as solids[0]; sd1 after the last
+                        // pass is returned.
                         sd1 = BooleanOperationsUtils.ExecuteBooleanOperation(sd1,
                        solids[i], BooleanOperationsType.Union);
                 }

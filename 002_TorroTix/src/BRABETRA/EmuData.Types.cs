@@ -13,11 +13,4 @@ namespace BRABETRA
     public class FormDeleteList : System.Windows.Forms.Form
     {
     }
-
-    /// <summary>
-    /// A wall that hosts a beam made by AddBeamInWall.
-    /// </summary>
-    public class BeamHostClass
-    {
-    }
 }

@@ -1,0 +1,9 @@
+namespace BRABETRA
+{
+    /// <summary>
+    /// A wall that hosts a beam made by AddBeamInWall.
+    /// </summary>
+    public class BeamHostClass
+    {
+    }
+}
