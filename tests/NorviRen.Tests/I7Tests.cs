@@ -192,7 +192,21 @@ namespace NorviRen.Tests
             var doc = Open();
             string folder = Path.Combine(Path.GetTempPath(), "i7-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
+            string shippedPath = SharedParameterTool.kSharedParamsPath;
             SharedParameterTool.kSharedParamsPath = folder;
+            try
+            {
+                CheckSharedParameters(doc, folder);
+            }
+            finally
+            {
+                SharedParameterTool.kSharedParamsPath = shippedPath;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private static void CheckSharedParameters(Document doc, string folder)
+        {
             var file = SharedParameterTool.GetSharedParamsFile(doc.Application);
             Assert.Equal(folder + "共享参数_22-04.ini", doc.Application.SharedParametersFilename);
             Assert.NotNull(file.Groups.get_Item(SharedParameterTool.kSharedParamsGroupAPI).Definitions.get_Item("测试信息"));
@@ -219,7 +233,6 @@ namespace NorviRen.Tests
             var group = SharedParameterTool.GetOrCreateSharedParamsGroup(file, "新组");
             Assert.Same(group, SharedParameterTool.GetOrCreateSharedParamsGroup(file, "新组"));
             Assert.Equal("p", SharedParameterTool.GetOrCreateSharedParamsDefinition(group, ParameterType.Text, "p", true).Name);
-            Directory.Delete(folder, true);
         }
 
         [Fact]
