@@ -16,8 +16,17 @@ namespace Autodesk.Revit.UI.Selection
     public partial class Selection
     {
         private readonly UIDocument owner;
-        private List<ElementId> selected = new List<ElementId>();
-        private readonly List<ElementId> picked = new List<ElementId>();
+        /// <summary>The selection belongs to the document, as in Revit: every UIDocument of it sees the same one.</summary>
+        private sealed class State
+        {
+            public List<ElementId> Selected = new List<ElementId>();
+            public readonly List<ElementId> Picked = new List<ElementId>();
+        }
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Document, State> states = new System.Runtime.CompilerServices.ConditionalWeakTable<Document, State>();
+        private State state => states.GetOrCreateValue(owner.Document);
+        private List<ElementId> selected => state.Selected;
+        private List<ElementId> picked => state.Picked;
         private static readonly Queue<XYZ> points = new Queue<XYZ>();
 
         internal Selection(UIDocument owner) { this.owner = owner; }
@@ -26,7 +35,7 @@ namespace Autodesk.Revit.UI.Selection
 
         public void SetElementIds(ICollection<ElementId> ids)
         {
-            selected = ids.ToList();
+            state.Selected = ids.ToList();
             picked.Clear();
         }
 
