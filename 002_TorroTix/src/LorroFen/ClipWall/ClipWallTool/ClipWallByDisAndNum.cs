@@ -8,6 +8,7 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using System.Windows.Controls;
 using PvLogiciels.dotNetProtector.Runtime;
+using LorroVel.ClipFloor;
 
 namespace LorroFen.ClipWall.ClipWallTool
 {

@@ -5,6 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using PvLogiciels.dotNetProtector.Runtime;
+using LorroVel.ClipFloor;
 
 namespace LorroFen.ClipWall.ClipWallTool
 {
