@@ -1,0 +1,152 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using LorroFen.ClipWall.ClipWallTool;
+using LorroFen.ClipWall.SelectionFilter;
+using Xunit;
+
+namespace NorviRen.Tests
+{
+    public class I14Tests
+    {
+        private static Document OpenWalls()
+        {
+            string folder = Path.GetDirectoryName(typeof(I14Tests).Assembly.Location);
+            var doc = new Application().OpenDocumentFile(Path.Combine(folder, "data", "I14", "walls.json"));
+            // The base constraint is an element id, which the model file cannot write: set it as Revit would have it.
+            using (var t = new Transaction(doc, "base constraint"))
+            {
+                t.Start();
+                foreach (Wall w in new FilteredElementCollector(doc).OfClass(typeof(Wall)))
+                {
+                    w.LookupParameter("底部限制条件").Set(new ElementId(1));
+                }
+                t.Commit();
+            }
+            return doc;
+        }
+
+        private static Wall WallNamed(Document doc, string name) => new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>().Single(w => w.Name == name);
+
+        private static double[] Lengths(Document doc) => new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>()
+            .Select(w => ((LocationCurve)w.Location).Curve).Where(c => c.GetEndPoint(0).Y == 0).Select(c => System.Math.Round(c.Length, 6)).OrderBy(l => l).ToArray();
+
+        /// <summary>
+        /// ClipWall's constructor names WPF's MessageBox, which Mono cannot load, so the split is made here as that
+        /// constructor leaves it for an unlinked wall (wall and document set) and with the input that the dialog gives.
+        /// </summary>
+        private static T Clip<T>(Wall wall, string field, object value) where T : ClipWall
+        {
+            var clip = (T)FormatterServices.GetUninitializedObject(typeof(T));
+            clip.mywall = wall;
+            clip.mydoc = wall.Document;
+            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(clip, value);
+            return clip;
+        }
+
+        private static ClipWallByDisAndNum WithNumber(ClipWallByDisAndNum clip, int number)
+        {
+            typeof(ClipWallByDisAndNum).GetField("clipNumber", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(clip, number);
+            return clip;
+        }
+
+        private static void Run(Document doc, ClipWall clip)
+        {
+            using (var t = new Transaction(doc, "Clip Wall"))
+            {
+                t.Start();
+                clip.Execute();
+                t.Commit();
+            }
+        }
+
+        [Fact]
+        public void ClipWallByNumberSplitsTheWallIntoEqualPiecesAndRemovesIt()
+        {
+            var doc = OpenWalls();
+            var wall = WallNamed(doc, "W12");
+            Run(doc, Clip<ClipWallByNumber>(wall, "clipNum", 4));
+
+            Assert.Null(doc.GetElement(new ElementId(200)));
+            Assert.Equal(new[] { 3.0, 3.0, 3.0, 3.0 }, Lengths(doc));
+            var piece = new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>().First(w => w.Id.IntegerValue > 300);
+            Assert.Equal(100, piece.GetTypeId().IntegerValue);
+            Assert.Equal(0.5, piece.LookupParameter("顶部偏移").AsDouble());
+            Assert.Equal(9.0, piece.LookupParameter("无连接高度").AsDouble());
+        }
+
+        [Fact]
+        public void ClipWallByDistanceMakesWholePiecesOfTheWidthAndDropsTheRest()
+        {
+            var doc = OpenWalls();
+            var wall = WallNamed(doc, "W12");
+            Run(doc, Clip<ClipWallByDistance>(wall, "clipLength", 5.0));
+
+            Assert.Equal(new[] { 5.0, 5.0 }, Lengths(doc));
+        }
+
+        [Fact]
+        public void ClipWallByDisAndNumMakesTheGivenNumberOfPiecesOfTheWidth()
+        {
+            var doc = OpenWalls();
+            var wall = WallNamed(doc, "W12");
+            Run(doc, WithNumber(Clip<ClipWallByDisAndNum>(wall, "clipLength", 2.0), 3));
+
+            Assert.Equal(new[] { 2.0, 2.0, 2.0 }, Lengths(doc));
+        }
+
+        [Fact]
+        public void ClipWallByPointSplitsAtThePointProjectedOnTheLocationLine()
+        {
+            var doc = OpenWalls();
+            var wall = WallNamed(doc, "W12");
+            Run(doc, Clip<ClipWallByPoint>(wall, "clipPoint", new XYZ(4, 1.5, 0)));
+
+            Assert.Equal(new[] { 4.0, 8.0 }, Lengths(doc));
+        }
+
+        [Fact]
+        public void ASingleWholePieceLeavesTheOriginalWallInPlace()
+        {
+            // No count, or a wall no longer than the width, gives the whole line as one piece: a new wall on top, the original kept.
+            var doc = OpenWalls();
+            Run(doc, Clip<ClipWallByNumber>(WallNamed(doc, "W12"), "clipNum", 0));
+            Run(doc, Clip<ClipWallByDistance>(WallNamed(doc, "W10"), "clipLength", 20.0));
+
+            Assert.NotNull(doc.GetElement(new ElementId(200)));
+            Assert.NotNull(doc.GetElement(new ElementId(201)));
+            Assert.Equal(4, new FilteredElementCollector(doc).OfClass(typeof(Wall)).GetElementCount());
+        }
+
+        [Fact]
+        public void EdgePickFilterTakesOnlyTheGivenWallAndRefusesWholeElementReferences()
+        {
+            var doc = OpenWalls();
+            var wall = WallNamed(doc, "W12");
+            var filter = new VertEdgeInWallSelectionFilter(doc, wall);
+
+            Assert.True(filter.AllowElement(wall));
+            Assert.False(filter.AllowElement(WallNamed(doc, "W10")));
+            Assert.False(filter.AllowReference(new Reference(wall), XYZ.Zero));
+            Assert.False(new PtInWallSelectionFilter(doc).AllowElement(wall));
+        }
+
+        [Fact]
+        public void WallSplitCommandsRefuseWithoutALicenceAndLeaveTheModel()
+        {
+            var doc = OpenWalls();
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(200) });
+            string message = "";
+
+            var result = new LorroFen.ClipWall.CmdByPoint().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
+
+            Assert.Equal(Result.Failed, result);
+            Assert.Equal(2, new FilteredElementCollector(doc).OfClass(typeof(Wall)).GetElementCount());
+        }
+    }
+}
