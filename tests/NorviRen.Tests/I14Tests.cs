@@ -148,5 +148,31 @@ namespace NorviRen.Tests
             Assert.Equal(Result.Failed, result);
             Assert.Equal(2, new FilteredElementCollector(doc).OfClass(typeof(Wall)).GetElementCount());
         }
+        private static Document Open(string name)
+        {
+            string folder = Path.GetDirectoryName(typeof(I14Tests).Assembly.Location);
+            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "I14", name));
+        }
+
+        [Fact]
+        public void BeamParameterFillTakesThePickedBeamsValuesFromTheirTypeAndSkipsOtherCategories()
+        {
+            var doc = Open("beams.json");
+            var uidoc = new UIDocument(doc);
+            uidoc.Selection.SetElementIds(new[] { new ElementId(60), new ElementId(61), new ElementId(70) });
+            using (var t = new Transaction(doc, "SelectBeamAndInstanceParameterFill"))
+            {
+                t.Start();
+                new RenroNor.SelectByMousePick().SelectMepBeamlLineAndInstanceParameterFill(uidoc, "ClearHeight");
+                // Nothing is left to pick: the next fill ends as Esc does, and fills nothing.
+                new RenroNor.SelectByMousePick().SelectMepBeamlLineAndInstanceParameterFill(uidoc, "FrontMark");
+                t.Commit();
+            }
+
+            Assert.Equal(2.5, doc.GetElement(new ElementId(60)).LookupParameter("ClearHeight").AsDouble());
+            Assert.Equal(2.5, doc.GetElement(new ElementId(61)).LookupParameter("ClearHeight").AsDouble());
+            Assert.Equal(0.0, doc.GetElement(new ElementId(70)).LookupParameter("ClearHeight").AsDouble());
+            Assert.Equal("", doc.GetElement(new ElementId(60)).LookupParameter("FrontMark").AsString());
+        }
     }
 }

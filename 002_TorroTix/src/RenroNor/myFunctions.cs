@@ -15,7 +15,7 @@ namespace RenroNor {
     /// Shared working state for the clear-height check. Each public m_ field and the property of
     /// the same name are separate stores, so code must read the member it wrote.
     /// </summary>
-    public class myFunctions {
+    public partial class myFunctions {
 
         /// <summary>
         /// Assigning m_doc leaves the doc property unchanged, and the reverse holds too.
