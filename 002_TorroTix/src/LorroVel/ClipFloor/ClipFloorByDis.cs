@@ -15,6 +15,26 @@ namespace LorroVel.ClipFloor
 
         private double length;
 
+        public ClipFloorByDis()
+        {
+        }
+
+        public ClipFloorByDis(Floor f) : base(f)
+        {
+        }
+
+        /// <summary>
+        /// 按距离切割楼板：以选中的边为起始边，每隔len生成一条切割线后切割
+        /// </summary>
+        public void ClipFloorByDisFun(Autodesk.Revit.UI.UIDocument uidoc, Floor f, Edge edge, double len)
+        {
+            ClipFloorByDis clip = new ClipFloorByDis(f);
+            clip.edgeline = edge.AsCurve() as Line;
+            clip.length = len;
+            clip.clipLines = clip.GetClipLine();
+            clip.Execute();
+        }
+
 
         /// <summary>
         /// 获取生成直线

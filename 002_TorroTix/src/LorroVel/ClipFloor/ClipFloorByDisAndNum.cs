@@ -17,6 +17,27 @@ namespace LorroVel.ClipFloor
 
         private int num;
 
+        public ClipFloorByDisAndNum()
+        {
+        }
+
+        public ClipFloorByDisAndNum(Floor f) : base(f)
+        {
+        }
+
+        /// <summary>
+        /// 按距离和段数切割楼板：以选中的边为起始边，每隔len生成一条切割线，共n条，然后切割
+        /// </summary>
+        public void ClipFloorByDisAndNumFun(Autodesk.Revit.UI.UIDocument uidoc, Floor f, Edge edge, double len, int n)
+        {
+            ClipFloorByDisAndNum clip = new ClipFloorByDisAndNum(f);
+            clip.edgeline = edge.AsCurve() as Line;
+            clip.length = len;
+            clip.num = n;
+            clip.clipLines = clip.GetClipLine();
+            clip.Execute();
+        }
+
         /// <summary>
         /// 获取生成直线
         /// </summary>

@@ -15,6 +15,26 @@ namespace LorroVel.ClipFloor
 
         private int num;
 
+        public ClipFloorByNum()
+        {
+        }
+
+        public ClipFloorByNum(Floor f) : base(f)
+        {
+        }
+
+        /// <summary>
+        /// 按段数切割楼板：以选中的边为起始边，生成num条切割线后切割
+        /// </summary>
+        public void ClipFloorByNumFun(Autodesk.Revit.UI.UIDocument uidoc, Floor f, Edge edge, int n)
+        {
+            ClipFloorByNum clip = new ClipFloorByNum(f);
+            clip.edgeline = edge.AsCurve() as Line;
+            clip.num = n;
+            clip.clipLines = clip.GetClipLine();
+            clip.Execute();
+        }
+
         /// <summary>
         /// 获取生成直线
         /// </summary>

@@ -9,6 +9,25 @@ namespace LorroVel.ClipFloor
         private XYZ point;
 
         public double LineOffset { get; set; }
+
+        public ClipFloorBypt()
+        {
+        }
+
+        public ClipFloorBypt(Floor f) : base(f)
+        {
+        }
+
+        /// <summary>
+        /// 按点切割楼板：沿离点最近的边切一刀（num为切割次数，这里只切一刀）
+        /// </summary>
+        public void ClipFloorBypt_Fun(Autodesk.Revit.UI.UIDocument uidoc, Floor f, Edge edge, XYZ pt, int num)
+        {
+            ClipFloorBypt clip = new ClipFloorBypt(f);
+            clip.point = pt;
+            clip.clipLines = clip.GetClipLine();
+            clip.Execute();
+        }
         /// <summary>
         /// 获取生成直线
         /// </summary>

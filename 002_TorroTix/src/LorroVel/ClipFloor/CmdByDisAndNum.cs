@@ -53,6 +53,8 @@ namespace LorroVel.ClipFloor
                         // The edge pick is restricted by a filter built from the floor picked
                         // above.
                         Reference reference = uidoc.Selection.PickObject(ObjectType.Edge, slcOnFloorFlt, "选择SnapTo平行边");
+                        floor = uidoc.Document.GetElement(eleRef) as Floor;
+                        edge = floor.GetGeometryObjectFromReference(reference) as Edge;
                         // Revit stores lengths in feet, so the dialog value is divided by 304.8 mm
                         // per foot. For example, 600 / 304.8 = 1.969 ft.
                         double offset = frm.Length / 304.8;

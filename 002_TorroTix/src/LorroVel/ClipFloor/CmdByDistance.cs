@@ -53,6 +53,8 @@ namespace LorroVel.ClipFloor
                         // Only edges accepted by the filter for the picked floor can be chosen
                         // here.
                         Reference reference = uidoc.Selection.PickObject(ObjectType.Edge, slcOnFloorFlt, "选择SnapTo平行边");
+                        floor = uidoc.Document.GetElement(eleRef) as Floor;
+                        edge = floor.GetGeometryObjectFromReference(reference) as Edge;
                         // Converts the dialog value from millimetres to Revit's feet. For example,
                         // 1000 / 304.8 = 3.281 ft.
                         double offset = frm.ClipLength / 304.8;

@@ -47,7 +47,9 @@ namespace LorroVel.ClipFloor
                     if (doIt)
                     {
                         Reference reference = uidoc.Selection.PickObject(ObjectType.Edge, slcOnFloorFlt, "选择SnapTo平行边");
-                        int num = frm.Number;
+                        int num = frm.ClipNum;
+                        floor = uidoc.Document.GetElement(eleRef) as Floor;
+                        edge = floor.GetGeometryObjectFromReference(reference) as Edge;
                         Transaction trans = new Transaction(doc);
                         trans.Start("Clip Floor");
                         ClipFloorByNum clip = new ClipFloorByNum();

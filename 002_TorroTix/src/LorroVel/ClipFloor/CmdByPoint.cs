@@ -39,7 +39,7 @@ namespace LorroVel.ClipFloor
                     Floor floor = uidoc.Document.GetElement(eleRef) as Floor;
                     // Uses OnFloorSelectionFilter, unlike the other commands, which use
                     // OnGivenFloorSelectionFilter.
-                    LorroVel.ClipFloor.SelectionFilter.OnFloorSelectionFilter slcOnFloorFlt = new SelectionFilter.OnFloorSelectionFilter(floor);
+                    LorroVel.ClipFloor.SelectionFilter.OnFloorSelectionFilter slcOnFloorFlt = new SelectionFilter.OnFloorSelectionFilter(floor.Document);
                     bool doIt = false;
                     doIt = slcFloorFlt.AllowElement(uidoc.Document.GetElement(eleRef));
                     if (doIt)

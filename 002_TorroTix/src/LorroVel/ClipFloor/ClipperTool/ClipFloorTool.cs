@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using NorviRen.ClipperLib;
+using ClipperLib;
+using PartialCut;
 
 namespace LorroVel.ClipFloor.ClipperTool
 {
@@ -22,9 +23,13 @@ namespace LorroVel.ClipFloor.ClipperTool
         protected List<Line> clipLines = new List<Line>();
         protected double scale;
         //最终确认的精度误差值
-        private int offset;
+        private int offset = 10000;
         //这是给dynamo用的函数
         public abstract List<Line> GetClipLine();
+
+        protected ClipFloorTool()
+        {
+        }
 
         public ClipFloorTool(Floor f)
         {
