@@ -174,5 +174,48 @@ namespace NorviRen.Tests
             Assert.Equal(0.0, doc.GetElement(new ElementId(70)).LookupParameter("ClearHeight").AsDouble());
             Assert.Equal("", doc.GetElement(new ElementId(60)).LookupParameter("FrontMark").AsString());
         }
+        [Fact]
+        public void BeamClearHeightGoesFromTheBeamUndersideToTheSlabOrLevelBelowIntoBeamClear()
+        {
+            var doc = Open("beams.json");
+            var ids = new System.Collections.Generic.Dictionary<Document, System.Collections.Generic.IList<ElementId>> { [doc] = new[] { new ElementId(60), new ElementId(61) } };
+            var heights = new RenroNor.ContextInfo(doc).ComputeClearHeight(ids);
+            RenroNor.App.dialog = null;
+            using (var t = new Transaction(doc, "Batch ChangeBeamClear"))
+            {
+                t.Start();
+                RenroNor.ChangeClearHeightOfBeams.ChangeParametersValues_do(doc, ids[doc], heights, "BeamClear", new System.Collections.Generic.List<RenroNor.ExcelInfo>(),
+                    true, false, false, 2500, out var levels);
+                t.Commit();
+                Assert.Equal(new[] { "F2: 2" }, levels);
+            }
+
+            // Both beams' undersides are at 9.84 ft: KL1 lies over the slab (top 1 ft), KL2 over nothing, so down to level F1 (0 ft).
+            Assert.Equal("2694 300x600", doc.GetElement(new ElementId(60)).LookupParameter("BeamClear").AsString());
+            Assert.Equal("2999 300x600", doc.GetElement(new ElementId(61)).LookupParameter("BeamClear").AsString());
+            Assert.Empty(RenroNor.App.dialog.BTSBuilders);
+        }
+
+        [Fact]
+        public void SpreadsheetHeightsWinLowHeightsAreReportedAndUnwritableOnesLogged()
+        {
+            var doc = Open("beams.json");
+            var ids = new[] { new ElementId(60), new ElementId(61), new ElementId(70) };
+            var heights = new System.Collections.Generic.Dictionary<int, double> { [60] = 10.0, [70] = 10.0 };
+            RenroNor.App.dialog = null;
+            RenroNor.App.log = null;
+            using (var t = new Transaction(doc, "Batch ChangeBeamClear"))
+            {
+                t.Start();
+                RenroNor.ChangeClearHeightOfBeams.ChangeParametersValues_do(doc, ids, heights, "BeamClear",
+                    new System.Collections.Generic.List<RenroNor.ExcelInfo> { new RenroNor.ExcelInfo("60", "2000", "F2") }, false, false, false, 2500, out var levels);
+                t.Commit();
+            }
+
+            Assert.Equal("2000", doc.GetElement(new ElementId(60)).LookupParameter("BeamClear").AsString());
+            Assert.Equal(new[] { 60 }, RenroNor.App.dialog.BTSBuilders.Select(b => b.Id.IntegerValue));
+            Assert.Equal(new[] { 61 }, RenroNor.App.dialog.BESBuilders.Select(b => b.Id.IntegerValue));
+            Assert.Equal(new[] { 70 }, RenroNor.App.log.Di.Keys);
+        }
     }
 }

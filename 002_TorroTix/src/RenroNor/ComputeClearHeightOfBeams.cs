@@ -8,8 +8,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.ApplicationServices;
-using BRIRODOR_DssPalletSystem;
-using BIM_ComGuide.Helper;
 
 namespace RenroNor
 {
@@ -835,6 +833,36 @@ namespace RenroNor
         newView3D = View3D.CreateIsometric(doc, type.Id);
       }
       return newView3D;
+    }
+
+    /// <summary>
+    /// Reads the user's clear heights from the spreadsheet's first sheet: one row per element, columns ID, BCH (mm)
+    /// and Level, the first row the header. Returns "not exist" for no file, "exist but empty" for no rows, else
+    /// "exist".
+    /// </summary>
+    private string GetUserSpecifiedClearHeights(string filePath, out List<ExcelInfo> infos)
+    {
+      infos = new List<ExcelInfo>();
+      if (string.IsNullOrEmpty(filePath) || !System.IO.File.Exists(filePath))
+      {
+        return "not exist";
+      }
+      using (OfficeOpenXml.ExcelPackage package = new OfficeOpenXml.ExcelPackage(new System.IO.FileInfo(filePath)))
+      {
+        OfficeOpenXml.ExcelWorksheet sheet = package.Workbook.Worksheets.FirstOrDefault();
+        if (sheet != null && sheet.Dimension != null)
+        {
+          for (int r = 2; r <= sheet.Dimension.End.Row; r++)
+          {
+            string id = sheet.Cells[r, 1].Text;
+            if (id != "")
+            {
+              infos.Add(new ExcelInfo(id, sheet.Cells[r, 2].Text, sheet.Cells[r, 3].Text));
+            }
+          }
+        }
+      }
+      return infos.Count == 0 ? "exist but empty" : "exist";
     }
 
     /// <summary>

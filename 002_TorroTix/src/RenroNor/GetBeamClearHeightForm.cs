@@ -10,6 +10,7 @@ using CalreRen;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using RenroNor.Properties;
+using Settings = RenroNor.Properties.Settings;
 
 namespace RenroNor
 {
