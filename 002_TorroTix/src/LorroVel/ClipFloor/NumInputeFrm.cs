@@ -65,12 +65,13 @@ namespace LorroVel.ClipFloor
             else
             {
                 this.ClipNum = a;
+                this.DialogResult = DialogResult.OK;
             }
         }
 
         private void btnConcel_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.OK;
+            this.DialogResult = DialogResult.Cancel;
         }
 
         protected override void Dispose(bool disposing)
