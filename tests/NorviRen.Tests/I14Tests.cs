@@ -15,8 +15,7 @@ namespace NorviRen.Tests
     {
         private static Document OpenWalls()
         {
-            string folder = Path.GetDirectoryName(typeof(I14Tests).Assembly.Location);
-            var doc = new Application().OpenDocumentFile(Path.Combine(folder, "data", "I14", "walls.json"));
+            var doc = Open("walls.json");
             // The base constraint is an element id, which the model file cannot write: set it as Revit would have it.
             using (var t = new Transaction(doc, "base constraint"))
             {
