@@ -216,5 +216,30 @@ namespace NorviRen.Tests
             Assert.Equal(new[] { 61 }, RenroNor.App.dialog.BESBuilders.Select(b => b.Id.IntegerValue));
             Assert.Equal(new[] { 70 }, RenroNor.App.log.Di.Keys);
         }
+        [Fact]
+        public void FloorGeometryGivesTheTopFaceItsEdgesAndCorners()
+        {
+            var doc = Open("beams.json");
+            var floor = (Floor)doc.GetElement(new ElementId(80));
+            var geometry = new LorroVel.ClipFloor.FloorGeometry(floor);
+
+            Assert.True(geometry.GetFace().ComputeNormal(new UV()).IsAlmostEqualTo(XYZ.BasisZ));
+            Assert.Equal(4, geometry.GetEdge().Count);
+            Assert.All(geometry.GetPoint(), p => Assert.Equal(1.0, p.Z, 6));
+        }
+
+        [Fact]
+        public void FloorPickFiltersTakeFloorsOnlyAndTheGivenFloorsEdges()
+        {
+            var doc = Open("beams.json");
+            var floor = (Floor)doc.GetElement(new ElementId(80));
+            var beam = doc.GetElement(new ElementId(60));
+
+            Assert.True(new LorroVel.ClipFloor.SelectionFilter.FloorSelectionFilter().AllowElement(floor));
+            Assert.False(new LorroVel.ClipFloor.SelectionFilter.FloorSelectionFilter().AllowElement(beam));
+            Assert.False(new LorroVel.ClipFloor.SelectionFilter.FloorSelectionFilter().AllowReference(new Reference(floor), XYZ.Zero));
+            Assert.True(new LorroVel.ClipFloor.SelectionFilter.OnGivenFloorSelectionFilter(floor).AllowElement(floor));
+            Assert.True(new LorroVel.ClipFloor.SelectionFilter.OnFloorSelectionFilter(doc).AllowReference(new Reference(floor), XYZ.Zero));
+        }
     }
 }
