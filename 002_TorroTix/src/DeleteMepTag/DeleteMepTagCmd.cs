@@ -3,8 +3,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using CalreRen.Common;
-using LorraVia;
 
 namespace DeleteMepTag
 {

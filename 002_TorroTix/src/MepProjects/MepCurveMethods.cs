@@ -9,7 +9,7 @@ namespace MepProjects
     /// <summary>
     /// Connector集合扩展方法
     /// </summary>
-    internal static class MepCurveMethods
+    internal static partial class MepCurveMethods
     {
         /// <summary>
         /// 链接Connector集合
@@ -196,7 +196,7 @@ namespace MepProjects
             List<XYZ> pts = l.Tessellate().ToList();
             Line l1 = Line.CreateBound(pts[0],breakPt);
             Line l2 = Line.CreateBound(breakPt, pts[1]);
-            List<MEPCurve> list =MEPCurveMethods.DuplicateMEPCurves(doc, oldMep, oldMep.GetTypeId().IntegerValue, new List<Line>{ l1,l2});
+            List<MEPCurve> list =MepCurveMethods.DuplicateMEPCurves(doc, oldMep, oldMep.GetTypeId().IntegerValue, new List<Line>{ l1,l2});
             // list[0] and list[1] are read as the curves for l1 and l2, and c1 and c2 are their
             // first end connectors.
             Connector c1 = list[0].ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue!=oldMep.Id.IntegerValue).ToList()[0];
@@ -279,7 +279,7 @@ namespace MepProjects
             // stable, so at equal Z the new segment is breakPt1 to breakPt2.
             list=list.OrderBy(p => p.Z).ToList();
            Line l1 = Line.CreateBound(list[2],list[3]);
-            List<MEPCurve> list1 = MEPCurveMethods.DuplicateMEPCurves(doc, oldMep, oldMep.GetTypeId().IntegerValue, new List<Line> { l1 });
+            List<MEPCurve> list1 = MepCurveMethods.DuplicateMEPCurves(doc, oldMep, oldMep.GetTypeId().IntegerValue, new List<Line> { l1 });
             // c1 and c2 are the first and second end connectors of the single new curve.
             Connector c1 = list1[0].ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue != oldMep.Id.IntegerValue).ToList()[0];
             Connector c2 = list1[0].ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue != oldMep.Id.IntegerValue).ToList()[1];
@@ -383,13 +383,13 @@ namespace MepProjects
                             XYZ center2 = l2.GetIntersectWithPlane(doc.ActiveView.Origin, doc.ActiveView.ViewDirection);
                             if (center1 != null)
                             {
-                                MEPCurveMethods.Add(lines, center1);
+                                MepCurveMethods.Add(lines, center1);
                             }
                             if (center2 != null)
                             {
-                                MEPCurveMethods.Add(lines, center2);
+                                MepCurveMethods.Add(lines, center2);
                             }
-                            List<MEPCurve> newmeps = MEPCurveMethods.DuplicateMEPCurves(doc, mep1, mep1.GetTypeId().IntegerValue, lines);
+                            List<MEPCurve> newmeps = MepCurveMethods.DuplicateMEPCurves(doc, mep1, mep1.GetTypeId().IntegerValue, lines);
                             newmeps[0].ConnectorManager.Connectors.OfType<Connector>().Where(c =>c.Owner.Id.IntegerValue != mep1.Id.IntegerValue).ToList()[0].ConnectTo(connectors[0]);
                             newmeps[0].ConnectorManager.Connectors.OfType<Connector>().Where(c =>c.Owner.Id.IntegerValue != mep1.Id.IntegerValue).ToList()[1].ConnectTo(connectors[1]);
                              foreach (Element item in newmeps)

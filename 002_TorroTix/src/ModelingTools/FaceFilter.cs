@@ -33,9 +33,9 @@ namespace ModelingTools
                     result = true;
                 }
             }
-            else if (refer.GeometryObject is Face)
+            else if (element.GetGeometryObjectFromReference(refer) is Face)
             {
-                Face face = refer.GeometryObject as Face;
+                Face face = element.GetGeometryObjectFromReference(refer) as Face;
                 // Curved faces are rejected, so callers can treat every picked host face as a
                 // PlanarFace.
                 if (face is PlanarFace) result = true;

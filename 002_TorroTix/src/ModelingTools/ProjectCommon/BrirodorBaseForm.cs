@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
-using BRIRODOR.Solid;
 
 namespace ModelingTools.ProjectCommon
 {
