@@ -57,6 +57,7 @@ namespace DeleteMepTag
             // 
             // DeleteMepTagForm
             // 
+            this.AcceptButton = this.button1;
             this.ClientSize = new System.Drawing.Size(240, 112);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.textBox1);

@@ -51,7 +51,13 @@ namespace SlopeSettings
             levels = new FilteredElementCollector(uidoc.Document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
             comboLevel.Items.AddRange(levels.Select(l => (object)l.Name).ToArray());
             if (levels.Count > 0) comboLevel.SelectedIndex = 0;
-            executeEvent = new ExecuteEvent(app => CreateFunction().pipeSlope(this));
+            AcceptButton = buttonOk;
+            // One pipe per start: the form closes once the picked pipe is adjusted.
+            executeEvent = new ExecuteEvent(app =>
+            {
+                CreateFunction().pipeSlope(this);
+                Close();
+            });
             buttonOk.Click += (s, e) => executeEvent.apply();
         }
 
