@@ -155,5 +155,21 @@ namespace NorviRen.Tests
             }
             Assert.Equal(10, ((doc.GetElement(new ElementId(10)).Location as LocationCurve).Curve).GetEndPoint(0).Z);
         }
+        [Fact]
+        public void ModelingToolsMapsScreenPixelsToTheModelAndBack()
+        {
+            var uiapp = Open(out var doc);
+            var pointMethods = typeof(ModelingTools.Quartile).Assembly.GetType("ModelingTools.PointMethods");
+            var toRevit = pointMethods.GetMethod("ToRevitPt");
+            var toWindows = pointMethods.GetMethod("ToWindowsPt");
+
+            var centre = (XYZ)toRevit.Invoke(null, new object[] { new System.Drawing.Point(640, 400), uiapp.ActiveUIDocument });
+            var right = (XYZ)toRevit.Invoke(null, new object[] { new System.Drawing.Point(768, 272), uiapp.ActiveUIDocument });
+            var back = (System.Drawing.Point)toWindows.Invoke(null, new object[] { right, uiapp.ActiveUIDocument });
+
+            Assert.True(centre.IsAlmostEqualTo(XYZ.Zero));
+            Assert.True(right.IsAlmostEqualTo(new XYZ(10, 10, 0)));
+            Assert.Equal(new System.Drawing.Point(768, 272), back);
+        }
     }
 }
