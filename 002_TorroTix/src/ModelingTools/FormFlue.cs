@@ -6,6 +6,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
+using Autodesk.Revit.Attributes;
 using CalreRen;
 using ModelingTools.ProjectCommon;
 using ModelingTools.Properties;
@@ -17,7 +18,7 @@ namespace ModelingTools
     /// ExternalEventUtils, since a modeless form runs outside the Revit API context.
     /// </summary>
     [Autodesk.Revit.Attributes.TransactionAttribute(TransactionMode.Manual)]
-    internal class CmdFlue : IExternalCommand
+    public class CmdFlue : IExternalCommand
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
