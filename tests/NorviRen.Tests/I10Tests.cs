@@ -63,6 +63,18 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void DeleteMepTagKeepsTheTagsOfCurvesBelowTheDiameterThreshold()
+        {
+            var uiapp = Open(out var doc);
+            var onCapillary = Tag(doc, 12);
+            var handler = new DeleteMepTag.ExternalEventHandler { ids = new List<ElementId> { new ElementId(12) } };
+
+            handler.Execute(uiapp);
+
+            Assert.NotNull(doc.GetElement(onCapillary));
+        }
+
+        [Fact]
         public void DeleteMepTagFormStartsFromTheSelectionAndAddsWhatIsCreatedLater()
         {
             var uiapp = Open(out var doc);
