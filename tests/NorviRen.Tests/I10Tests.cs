@@ -118,6 +118,18 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void MepLineTagHandlerDeletesAnOwnerThatIsNotALinearFamily()
+        {
+            var uiapp = Open(out var doc);
+            var handler = new MepLineTag.ExternalEventHandler { _id1 = new ElementId(20), _dimSetting = 1 };
+
+            handler.Execute(uiapp);
+
+            Assert.Null(doc.GetElement(new ElementId(20)));
+            Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)));
+        }
+
+        [Fact]
         public void RiserBreakHelpersCutCopyAndCrossCurves()
         {
             Open(out var doc);
