@@ -130,6 +130,32 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void RiserBreakFindsItsFittingAndSlicesAtTheBranchLevel()
+        {
+            Open(out var doc);
+            var riser = doc.GetElement(new ElementId(11)) as MEPCurve;
+            var pipe = doc.GetElement(new ElementId(10)) as MEPCurve;
+            var command = new VerticalMepBreak.VerticalMepBreakCmd();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (var t = new Transaction(doc, "break"))
+            {
+                t.Start();
+                doc.Create.NewElbowFitting(riser.ConnectorManager.Lookup(0), pipe.ConnectorManager.Lookup(0));
+
+                var fittings = (List<FamilyInstance>)typeof(VerticalMepBreak.VerticalMepBreakCmd).GetMethod("GetMepFittings", flags).Invoke(command, new object[] { doc, riser });
+                var args = new object[] { riser, fittings, 0 };
+                var points = (List<XYZ>)typeof(VerticalMepBreak.VerticalMepBreakCmd).GetMethod("getAllpoints", flags).Invoke(command, args);
+                var pieces = (List<MEPCurve>)typeof(VerticalMepBreak.VerticalMepBreakCmd).GetMethod("SliceMEPCurve", flags).Invoke(command, new object[] { riser, points, doc, args[2] });
+                t.Commit();
+
+                Assert.Single(fittings);
+                Assert.Equal(1, args[2]);
+                Assert.Null(doc.GetElement(new ElementId(11)));
+                Assert.Equal(new[] { "0-10", "0-20", "10-20" }, pieces.Select(m => ((m.Location as LocationCurve).Curve.GetEndPoint(0).Z + "-" + (m.Location as LocationCurve).Curve.GetEndPoint(1).Z)));
+            }
+        }
+
+        [Fact]
         public void RiserBreakHelpersCutCopyAndCrossCurves()
         {
             Open(out var doc);
