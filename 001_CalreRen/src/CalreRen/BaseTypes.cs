@@ -5,6 +5,8 @@ namespace CalreRen
 		Origin = 0,
 		Traditional = 1,
 		ClassificationNew = 2,
+		Ribbon = 3,
+		Normal = 4,
 	}
 
 	public enum JigType

@@ -43,6 +43,21 @@ namespace CalreRen
         }
 
         /// <summary>
+        /// 是否监听光标位置：设为 true 开始，设为 false 停止
+        /// </summary>
+        public bool Enabled
+        {
+            get { return m_hk != null; }
+            set
+            {
+                if (value)
+                    StartFocusAutoSwitchMode();
+                else
+                    StopFocusAutoSwitchMode();
+            }
+        }
+
+        /// <summary>
         /// 【当非模式窗体为BIMStruct特色的Form时，需要监听光标位置】
         /// </summary>
         public void StartFocusAutoSwitchMode()

@@ -23,7 +23,7 @@ namespace CalreRen
             DialogResult result;
             try
             {
-                FormResultTip frm = new FormResultTip(msg, rt, ShowLife);
+                FormResultTip frm = new FormResultTip(msg, uiDoc, rt, ShowLife);
                 result = frm.ShowDialog();
             }
             catch (Exception)

@@ -4,7 +4,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using System.Drawing;
 using Point = System.Drawing.Point;
-using Rectangle = Autodesk.Revit.UI.Rectangle;
+using Rectangle = Autodesk.Revit.DB.Rectangle;
 
 namespace CalreRen
 {

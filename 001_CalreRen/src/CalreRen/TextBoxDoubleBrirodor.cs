@@ -184,6 +184,26 @@ namespace CalreRen
                 }
             }
         }
+        /// <summary>
+        /// Lets through digits and editing keys, one decimal point when the box is not IsInt, and a
+        /// minus sign as the first character.
+        /// </summary>
+        private void textBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (char.IsDigit(e.KeyChar) || char.IsControl(e.KeyChar))
+            {
+                return;
+            }
+            if (e.KeyChar == '.' && !this._isInt && !this.Text.Contains("."))
+            {
+                return;
+            }
+            if (e.KeyChar == '-' && this.SelectionStart == 0 && !this.Text.Contains("-"))
+            {
+                return;
+            }
+            e.Handled = true;
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void textBox_Leave(object sender, EventArgs e)
         {

@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using unvell.ReoGrid;
-using unvell.ReoGrid.DataFormat;
 using Form = System.Windows.Forms.Form;
 using CalreRen.UI;
 using ComboBox = System.Windows.Forms.ComboBox;

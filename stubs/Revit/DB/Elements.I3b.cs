@@ -1,0 +1,81 @@
+// A stand-in for Revit's API, written for this project's callers: 001_CalreRen's core and UI helpers (CAD imports, categories, curved faces).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class CategorySet : IEnumerable
+    {
+        private readonly List<Category> items = new List<Category>();
+        public int Size => items.Count;
+        public bool IsEmpty => items.Count == 0;
+        public bool Insert(Category category) { if (items.Contains(category)) return false; items.Add(category); return true; }
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    /// <summary>An imported or linked CAD drawing placed in the model.</summary>
+    public partial class ImportInstance : Instance { }
+
+    /// <summary>A curved face: the stand-in has no kernel, so it answers with the plainest values.</summary>
+    public partial class CylindricalFace : Face
+    {
+        public XYZ Axis { get; internal set; } = XYZ.BasisZ;
+        public XYZ Origin { get; internal set; } = XYZ.Zero;
+        public override double Area => 0;
+        public override XYZ ComputeNormal(UV point) => XYZ.BasisX;
+        public override XYZ Evaluate(UV point) => Origin;
+        public override IntersectionResult Project(XYZ point) => null;
+        public override Transform ComputeDerivatives(UV point) => Transform.Identity;
+    }
+
+    /// <summary>The type of an imported or linked CAD drawing.</summary>
+    public partial class CADLinkType : ElementType { }
+
+    /// <summary>A chain of straight segments through its points.</summary>
+    public partial class PolyLine : GeometryObject
+    {
+        private readonly List<XYZ> points;
+        internal PolyLine(IEnumerable<XYZ> points) { this.points = points.ToList(); }
+        public int NumberOfCoordinates => points.Count;
+        public IList<XYZ> GetCoordinates() => points.ToList();
+        public XYZ GetCoordinate(int index) => points[index];
+        public static PolyLine Create(IList<XYZ> coordinates) => new PolyLine(coordinates);
+    }
+
+    public partial class Element
+    {
+        /// <summary>The stand-in keeps no sub-element geometry behind a reference: none is found.</summary>
+        public GeometryObject GetGeometryObjectFromReference(Reference reference) => null;
+    }
+
+    public partial class Reference
+    {
+        /// <summary>"uniqueId:0:KIND", KIND from the reference type (INSTANCE, SURFACE, LINEAR, ...).</summary>
+        public string ConvertToStableRepresentation(Document document)
+        {
+            var e = document.GetElement(ElementId);
+            string kind = ElementReferenceType.ToString().Replace("REFERENCE_TYPE_", "");
+            return (e == null ? ElementId.ToString() : e.UniqueId) + ":0:" + kind;
+        }
+
+        /// <summary>Reads a stable representation back: the first field that names an element of the document, and the reference type from the last field.</summary>
+        public static Reference ParseFromStableRepresentation(Document document, string representation)
+        {
+            var fields = (representation ?? "").Split(':', '\\', '/');
+            var e = fields.Select(f => document.GetElement(f)).FirstOrDefault(x => x != null);
+            if (e == null)
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The representation does not name an element of the document.");
+            }
+            var r = new Reference(e);
+            ElementReferenceType t;
+            if (Enum.TryParse("REFERENCE_TYPE_" + fields.Last(), out t))
+            {
+                r.ElementReferenceType = t;
+            }
+            return r;
+        }
+    }
+}
