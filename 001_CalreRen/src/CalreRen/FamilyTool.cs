@@ -221,7 +221,7 @@ namespace CalreRen
                 // In both branches OK reopens the folder dialog and Cancel returns the empty name.
                 if (isok)
                 {
-                    MessageBoxResult r2 = UI.MessageBox(ERROR.ERR, "该目录已经选择过\r\n请重新选择目录", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
+                    MessageBoxResult r2 = UI.MessageBoxUI.MessageBox(ERROR.ERR, "该目录已经选择过\r\n请重新选择目录", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
                     if (r2 == MessageBoxResult.OK)
                     {
                         continue;
@@ -234,7 +234,7 @@ namespace CalreRen
                 else
                 {
 
-                    MessageBoxResult r1 = UI.MessageBox(ERROR.ERR,
+                    MessageBoxResult r1 = UI.MessageBoxUI.MessageBox(ERROR.ERR,
                         "您是否已经选择了文件?\r\n"+ProgDllNames.是否已经选择了文件, MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
                     if (r1 == MessageBoxResult.OK)
                     {

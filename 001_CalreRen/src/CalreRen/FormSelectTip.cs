@@ -292,7 +292,7 @@ namespace CalreRen
             //以提示条框为参照，将bar放置个视图框的左上方
             if (haveMyview == true)
             {
-                Autodesk.Revit.UI.Rectangle viewRect = myview.GetWindowRectangle();
+                Autodesk.Revit.DB.Rectangle viewRect = myview.GetWindowRectangle();
                 // The view rectangle is used only when the view lies wholly inside the primary
                 // screen's working area.
                 if (desktopWindow == Screen.PrimaryScreen

@@ -18,16 +18,96 @@ namespace Autodesk.Revit.DB
     /// <summary>An imported or linked CAD drawing placed in the model.</summary>
     public partial class ImportInstance : Instance { }
 
-    /// <summary>A curved face: the stand-in has no kernel, so it answers with the plainest values.</summary>
-    public partial class CylindricalFace : Face
+    /// <summary>A curved face: the stand-in has no kernel, so it answers with the plainest values. Element boxes never have one.</summary>
+    public abstract partial class CurvedFaceI3b : Face
     {
-        public XYZ Axis { get; internal set; } = XYZ.BasisZ;
         public XYZ Origin { get; internal set; } = XYZ.Zero;
         public override double Area => 0;
         public override XYZ ComputeNormal(UV point) => XYZ.BasisX;
         public override XYZ Evaluate(UV point) => Origin;
         public override IntersectionResult Project(XYZ point) => null;
         public override Transform ComputeDerivatives(UV point) => Transform.Identity;
+    }
+
+    public partial class CylindricalFace : CurvedFaceI3b
+    {
+        public XYZ Axis { get; internal set; } = XYZ.BasisZ;
+    }
+
+    public partial class ConicalFace : CurvedFaceI3b { }
+    public partial class RuledFace : CurvedFaceI3b { }
+    public partial class HermiteFace : CurvedFaceI3b { }
+    public partial class RevolvedFace : CurvedFaceI3b { }
+
+    public partial class Element
+    {
+        /// <summary>The view that owns a view-specific element; model elements have none.</summary>
+        public ElementId OwnerViewId { get; internal set; } = ElementId.InvalidElementId;
+        public ElementId TypeId => GetTypeId();
+    }
+
+    public partial class Grid
+    {
+        public Reference Reference => new Reference(this) { ElementReferenceType = ElementReferenceType.REFERENCE_TYPE_LINEAR };
+    }
+
+    public partial class View
+    {
+        /// <summary>The view's crop region; the stand-in's views show 200 x 125 feet around the origin (the 1280 x 800 window's shape).</summary>
+        public BoundingBoxXYZ CropBox { get; set; } = new BoundingBoxXYZ { Min = new XYZ(-100, -62.5, 0), Max = new XYZ(100, 62.5, 0) };
+    }
+
+    public partial class Arc
+    {
+        public static Arc Create(Plane plane, double radius, double startAngle, double endAngle)
+        {
+            return Create(plane.Origin, radius, startAngle, endAngle, plane.XVec, plane.YVec);
+        }
+    }
+
+    /// <summary>Reads a parameter of an element for a filter rule.</summary>
+    public partial class ParameterValueProvider
+    {
+        public ParameterValueProvider(ElementId parameter) { Parameter = parameter; }
+        public ElementId Parameter { get; }
+        internal string StringValue(Element e) => e.get_Parameter((BuiltInParameter)Parameter.IntegerValue)?.AsString();
+    }
+
+    public abstract partial class FilterStringRuleEvaluator
+    {
+        internal abstract bool Evaluate(string value, string ruleString, bool caseSensitive);
+    }
+
+    public partial class FilterStringEquals : FilterStringRuleEvaluator
+    {
+        internal override bool Evaluate(string value, string ruleString, bool caseSensitive)
+            => string.Equals(value, ruleString, caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+    }
+
+    public partial class FilterStringRule
+    {
+        private readonly ParameterValueProvider provider;
+        private readonly FilterStringRuleEvaluator evaluator;
+        private readonly string ruleString;
+        private readonly bool caseSensitive;
+
+        public FilterStringRule(ParameterValueProvider valueProvider, FilterStringRuleEvaluator evaluator, string ruleString, bool caseSensitive)
+        {
+            provider = valueProvider; this.evaluator = evaluator; this.ruleString = ruleString; this.caseSensitive = caseSensitive;
+        }
+
+        internal bool Passes(Element e)
+        {
+            var v = provider.StringValue(e);
+            return v != null && evaluator.Evaluate(v, ruleString, caseSensitive);
+        }
+    }
+
+    public partial class ElementParameterFilter : ElementFilter
+    {
+        private readonly FilterStringRule rule;
+        public ElementParameterFilter(FilterStringRule rule) { this.rule = rule; }
+        public override bool PassesFilter(Element element) => rule.Passes(element);
     }
 
     /// <summary>The type of an imported or linked CAD drawing.</summary>

@@ -41,7 +41,7 @@ public static class BRIRODORGeoUtil
         Element selEle = doc.GetElement(selectFace);
         // A reference to a host element resolves directly. Otherwise it is read as pointing into a
         // linked model.
-        if (selEle != null) return selEle.GetSolidListByElement();
+        if (selEle != null) return selEle.GetSolidList(new Options());
         var transform = Transform.Identity;
         var isLink = false;
         // The linked element is looked up in the link document, and its solids are moved into host
@@ -53,7 +53,7 @@ public static class BRIRODORGeoUtil
             isLink = true;
         }
 
-        return selEle.GetSolidListByElement(isLink, transform);
+        return selEle.GetSolidList(new Options(), transform);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -148,7 +148,7 @@ public static class BRIRODORGeoUtil
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<Face> GetFaceListByReference(Element elem)
     {
-        List<Solid> eleSolids = elem.GetSolidListByElement();
+        List<Solid> eleSolids = elem.GetSolidList(new Options());
         var rList = new List<Face>();
         foreach (Solid s in eleSolids)
         foreach (Face face in s.Faces)

@@ -453,9 +453,9 @@ namespace CalreRen.GEO
 					foreach (IntersectionResult item in resultArray)
 					{
 						GridNetPoint gp = new GridNetPoint();
-						gp.point = item.XYZPoint;
-						gp.Grid = grid;
-						gp.otherGrid = otherGrid;
+						gp.pt = item.XYZPoint;
+						gp.GridX = grid;
+						gp.GridY = otherGrid;
 						gnetpoints.Add(gp);
 					}
 				}
@@ -929,7 +929,7 @@ namespace CalreRen.GEO
 
 			// When pt lies on the line through basePoint, no side exists and basePoint is returned
 			// unchanged.
-			if (vec2.IsAlmostEqualTo(XYZ.Zero, CalreRen.FastMath.epsilon))
+			if (vec2.IsAlmostEqualTo(XYZ.Zero, CalreRen.GeoHelper.Eps))
 			{
 				return basePoint;
 			}
