@@ -58,6 +58,18 @@ namespace CalreRen
         }
 
         /// <summary>
+        /// 【空闲时调用】光标已离开非模式窗体而窗体仍在前台时，把焦点还给 Revit 主窗口
+        /// </summary>
+        /// <param name="uiapp">UIApplication</param>
+        public void EventModelessActionHandler(Autodesk.Revit.UI.UIApplication uiapp)
+        {
+            if (cursorStayForm && modelessForm != null && GetForegroundWindow() == modelessForm.Handle)
+            {
+                SetActiveWindow(uiapp.MainWindowHandle);
+            }
+        }
+
+        /// <summary>
         /// 【当非模式窗体为BIMStruct特色的Form时，需要监听光标位置】
         /// </summary>
         public void StartFocusAutoSwitchMode()
