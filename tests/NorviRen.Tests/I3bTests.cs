@@ -315,5 +315,22 @@ namespace NorviRen.Tests
             var loops = GeoHelper.GetMostOutSideBoundary(null);
             Assert.Null(loops);
         }
+
+        // Screen and model points
+
+        [Fact]
+        public void ScreenPointMapsIntoTheActiveViewsShownRegion()
+        {
+            var uidoc = UIModel();
+            var rubber = typeof(BRIRODORBaseForm).Assembly.GetType("CalreRen.RubberTool");
+            var args = new object[] { uidoc, null };
+            Assert.True((bool)rubber.GetMethod("FindActiveUIView").Invoke(null, args));
+            var view = (UIView)args[1];
+            var toModel = rubber.GetMethod("ConvertScreenPt2RevitPt");
+            var centre = (XYZ)toModel.Invoke(null, new object[] { uidoc.Document, view, new System.Drawing.Point(640, 400) });
+            Assert.True(centre.IsAlmostEqualTo(XYZ.Zero));
+            var corner = (XYZ)toModel.Invoke(null, new object[] { uidoc.Document, view, new System.Drawing.Point(0, 0) });
+            Assert.True(corner.IsAlmostEqualTo(new XYZ(-100, 62.5, 0)));
+        }
     }
 }
