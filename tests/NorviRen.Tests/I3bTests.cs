@@ -332,5 +332,16 @@ namespace NorviRen.Tests
             var corner = (XYZ)toModel.Invoke(null, new object[] { uidoc.Document, view, new System.Drawing.Point(0, 0) });
             Assert.True(corner.IsAlmostEqualTo(new XYZ(-100, 62.5, 0)));
         }
+
+        [Fact]
+        public void FaceReferenceIsRebuiltFromItsStableForm()
+        {
+            var doc = Model();
+            var column = (FamilyInstance)doc.GetElement(new ElementId(500));
+            var face = column.get_Geometry(new Options()).OfType<Solid>().SelectMany(x => x.Faces.Cast<Face>()).OfType<PlanarFace>().First();
+            var reference = face.GetRef(column, doc);
+            Assert.Equal(500, reference.ElementId.IntegerValue);
+            Assert.Equal(ElementReferenceType.REFERENCE_TYPE_SURFACE, reference.ElementReferenceType);
+        }
     }
 }
