@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: command availability that 001_CalreRen's command base answers.
+// A stand-in for Revit's API, written for this project's callers: command availability, expanded dialog text and view zoom corners for 001_CalreRen's core.
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using View = Autodesk.Revit.DB.View;
@@ -15,7 +15,7 @@ namespace Autodesk.Revit.UI
 {
     public partial class TaskDialog
     {
-        /// <summary>The text shown when the dialog is expanded; the stand-in prints it with the dialog.</summary>
+        /// <summary>The text shown when the dialog is expanded.</summary>
         public string ExpandedContent { get; set; }
     }
 
