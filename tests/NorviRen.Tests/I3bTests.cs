@@ -343,5 +343,19 @@ namespace NorviRen.Tests
             Assert.Equal(500, reference.ElementId.IntegerValue);
             Assert.Equal(ElementReferenceType.REFERENCE_TYPE_SURFACE, reference.ElementReferenceType);
         }
+
+        [Fact]
+        public void RoundGroupBoxDrawsItsBorderInTheBorderColour()
+        {
+            var box = new GroupBoxRound { Size = new System.Drawing.Size(120, 80), BorderColor = System.Drawing.Color.Red, BorderThickness = 3F, BackgroundColor = System.Drawing.Color.White, RoundCorners = GroupBoxRound.RoundingFlags.None };
+            using (var bmp = new System.Drawing.Bitmap(120, 80))
+            {
+                box.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, 120, 80));
+                var edge = bmp.GetPixel(60, 79 - box.ShadowSize - 1);
+                var inside = bmp.GetPixel(60, 40);
+                Assert.True(edge.R > 200 && edge.G < 80, edge.ToString());
+                Assert.Equal(System.Drawing.Color.White.ToArgb(), inside.ToArgb());
+            }
+        }
     }
 }
