@@ -357,5 +357,22 @@ namespace NorviRen.Tests
                 Assert.Equal(System.Drawing.Color.White.ToArgb(), inside.ToArgb());
             }
         }
+
+        [Fact]
+        public void MessageTipTellsWhetherOkWasPressed()
+        {
+            var tip = new FormResultTip { Messages = "请至少选中一个标高", isShowCancel = true };
+            tip.Show();
+            Assert.Equal(2, tip.Controls.OfType<Button>().Count(b => b.Visible));
+            ((Button)tip.AcceptButton).PerformClick();
+            Assert.True(tip.isOK);
+            Assert.False(tip.Visible);
+
+            var refused = new FormResultTip { Messages = "只能选择标高" };
+            refused.Show();
+            Assert.Single(refused.Controls.OfType<Button>(), b => b.Visible);
+            refused.Close();
+            Assert.False(refused.isOK);
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace CalreRen
     /// ResultType. It hides on a click or after a delay, and is hidden and reused rather than
     /// closed.
     /// </summary>
-    public class FormResultTip : Form
+    public partial class FormResultTip : Form
     {
         public UIDocument mUiDoc;
         public UIApplication mUiApp;
