@@ -11,7 +11,7 @@ namespace CalreRen
     /// ResultType. It hides on a click or after a delay, and is hidden and reused rather than
     /// closed.
     /// </summary>
-    public class FormResultTip : Form
+    public partial class FormResultTip : Form
     {
         public UIDocument mUiDoc;
         public UIApplication mUiApp;
@@ -323,7 +323,7 @@ namespace CalreRen
             //以提示条框为参照，将bar放置个视图框的左上方
             if (haveMyview == true)
             {
-                Autodesk.Revit.UI.Rectangle viewRect = myview.GetWindowRectangle();
+                Autodesk.Revit.DB.Rectangle viewRect = myview.GetWindowRectangle();
                 // The view rectangle is used only on the primary screen and only when the view
                 // lies wholly inside its working area. Otherwise the fallback stays.
                 if (desktopWindow == Screen.PrimaryScreen
