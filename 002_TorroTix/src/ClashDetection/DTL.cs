@@ -4,6 +4,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using SourceGrid;
 using Autodesk.Revit.ApplicationServices;
+using NetHEightAnalysis2016;
 
 namespace ClashDetection
 {
