@@ -2,8 +2,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using System.Collections.Generic;
-using RsProjectS;
-using RsFamilyInterface;
+using NetHEightAnalysis2016;
 using Autodesk.Revit.UI;
 
 namespace ClashDetection {
@@ -11,7 +10,7 @@ namespace ClashDetection {
     /// Settings holder without logic; the lists and form stay null and ifRef false until a caller
     /// assigns them.
     /// </summary>
-    class BLLHardClashDetection {
+    partial class BLLHardClashDetection {
         public IList<CateType> catetypesCheck { get; set; }
         public IList<CateType> catetypesDetect { get; set; }
         public List<ElementId> checkIds { get; set; }

@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
+using NetHEightAnalysis2016;
 
 namespace ClashDetection
 {
@@ -7,7 +8,7 @@ namespace ClashDetection
     /// Holds settings only, with no logic; unassigned lists and strings stay null, and d stays 0
     /// until set.
     /// </summary>
-    class BLLSoftClashDetection
+    partial class BLLSoftClashDetection
     {
         public IList<CateType> catetypesCheck { get; set; }
         public IList<CateType> catetypesDetect { get; set; }

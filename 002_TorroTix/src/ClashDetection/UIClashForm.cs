@@ -11,6 +11,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using NetHEightAnalysis2016;
 
 namespace ClashDetection
 {

@@ -16,9 +16,14 @@ namespace ClashDetection
         private System.Windows.Forms.Button hardoutput;
         private System.Windows.Forms.SaveFileDialog ExcelSaveFileDialog;
 
+        /// <summary>
+        /// The grid of the last hard grid form made is DTL.hardgrid, where the hard clash check
+        /// paints its results.
+        /// </summary>
         public UIHardGridForm()
         {
             InitializeComponent();
+            DTL.hardgrid = this.grid;
         }
 
         private void hardoutput_Click(object sender, EventArgs e)

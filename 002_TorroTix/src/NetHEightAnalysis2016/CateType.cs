@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 
 namespace NetHEightAnalysis2016
 {
-    class CateType
+    public class CateType
     {
         public string categoryName;
         /// <summary>
