@@ -178,5 +178,98 @@ namespace NorviRen.Tests
             var walls = (List<Element>)Call("DTL", "GetThingsOfCategoryNoType", BuiltInCategory.OST_Walls, doc);
             Assert.Equal(new[] { 200, 201, 202, 203, 204 }, walls.Select(w => w.Id.IntegerValue));
         }
+        private static object New(string type) => Activator.CreateInstance(AddIn.GetType("ClashDetection." + type), true);
+
+        private static object Invoke(object target, string method, params object[] args) => target.GetType().GetMethod(method).Invoke(target, args);
+
+        [Fact]
+        public void HardGridExportsItsRowsUnderTheHeaderToExcel()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "I8-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var form = new UIHardGridForm())
+            {
+                form.grid.Columns.Add("c1", "参考图元Id");
+                form.grid.Columns.Add("c2", "待测图元Id");
+                form.grid.Rows.Add("200", "201");
+                form.grid.Rows.Add("200", "204");
+
+                form.ExportExcel(path);
+                form.ExportExcel(path);   // an existing file is replaced
+            }
+
+            using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(path)))
+            {
+                var sheet = package.Workbook.Worksheets.Single();
+                Assert.Equal("Grid1", sheet.Name);
+                Assert.Equal(new[] { "参考图元Id", "200", "200" }, new[] { sheet.Cells[1, 1].Text, sheet.Cells[2, 1].Text, sheet.Cells[3, 1].Text });
+                Assert.Equal("204", sheet.Cells[3, 2].Text);
+            }
+        }
+
+        [Fact]
+        public void TreeListsOneCategoryPerNodeWithItsTypesLessTheExceptions()
+        {
+            var doc = Open().ActiveUIDocument.Document;
+            var getElements = New("BLLGetElements");
+            var names = Invoke(getElements, "GetFamilyTypeNames", doc);
+            var elements = (IList<Element>)Invoke(getElements, "GetElements", doc, names);
+            Assert.Equal(new[] { 200, 201, 202, 203, 204 }, elements.Select(e => e.Id.IntegerValue));   // model elements only
+            var link = Open().ActiveUIDocument.Document;
+            var exceptions = new List<string> { "Clash[链接]:Generic - 200mm:" + elements[0].Category.Name };
+            Func<Document, IList<NetHEightAnalysis2016.CateType>> cateTypes = host =>
+                (IList<NetHEightAnalysis2016.CateType>)Invoke(getElements, "GetCategory_FamilyTypeNames", host, doc, elements, names, exceptions);
+
+            var walls = cateTypes(doc).Single();   // the host's own document: no [链接], no exception
+            Assert.Equal(elements[0].Category.Name, walls.categoryName);
+            Assert.Equal(new[] { "Generic - 200mm" }, walls.typeColletionNames);
+            Assert.Equal(200, walls.currentElem.IntegerValue);
+            Assert.Empty(cateTypes(link));   // seen as a link: its only type is excepted, the category goes
+        }
+
+        [Fact]
+        public void LevelCombosListTheEntryDocumentsLevelsFromTheLowestUp()
+        {
+            var uiapp = Open();
+            var dtl = AddIn.GetType("ClashDetection.DTL");
+            dtl.GetProperty("uidoc").SetValue(null, uiapp.ActiveUIDocument);
+            var combo = new System.Windows.Forms.ComboBox();
+            combo.Items.Add("stale");
+
+            Invoke(New("BLLPaintLevelCombobox"), "PaintLevelComboBox", combo);
+
+            Assert.Equal(new[] { "Level 1", "Level 3", "Level 2" }, combo.Items.Cast<string>());
+            var map = (Dictionary<string, Level>)dtl.GetProperty("mapNametoLevel").GetValue(null);
+            Assert.Equal(6, map["Level 3"].Elevation);
+        }
+
+        [Fact]
+        public void SoftDistanceBoxTakesDigitsAndPointAndStaysWithin0To500()
+        {
+            var judger = New("NumJudger");
+            Func<char, bool> dropped = c => (bool)Invoke(judger, "NumJudger_hm", new KeyPressEventArgs(c));
+            Assert.False(dropped('7'));
+            Assert.False(dropped('.'));
+            Assert.False(dropped('\b'));
+            Assert.True(dropped('a'));
+            Assert.True(dropped('-'));
+
+            var numClash = New("NumClash");
+            Assert.Equal(0.0, Invoke(numClash, "NumClash_hm", -5.0));
+            Assert.Equal(120.5, Invoke(numClash, "NumClash_hm", 120.5));
+            Assert.Equal(500.0, Invoke(numClash, "NumClash_hm", 800.0));
+        }
+
+        [Fact]
+        public void SelectElementsKeepsThePickedIdsAndCancelThrows()
+        {
+            var uiapp = Open(200, 201);
+
+            new SelectElements().Execute(uiapp);
+
+            var kept = (List<ElementId>)AddIn.GetType("ClashDetection.DTL").GetProperty("selectElements").GetValue(null);
+            Assert.Equal(new[] { 200, 201 }, kept.Select(id => id.IntegerValue));
+            Assert.Throws<Autodesk.Revit.Exceptions.OperationCanceledException>(() => new SelectElements().Execute(Open()));
+        }
     }
 }
+
