@@ -47,7 +47,7 @@ namespace ClashDetection
         /// <summary>
         /// Checks every ticked element of checkDoc against every ticked element of detectDoc and
         /// writes into result each pair whose boxes are no further apart than result.d (boxes that
-        /// meet are 0 apart); d of a record is that distance in mm.
+        /// meet are 0 apart), each pair once; d of a record is that distance in mm.
         /// </summary>
         public void SoftclashDetect(BLLSoftClashDetection result, Document checkDoc, Document detectDoc, TreeView treeViewCheck, TreeView treeViewDetect, List<CateType> checkCateTypes, List<CateType> detectCateTypes)
         {
@@ -57,6 +57,7 @@ namespace ClashDetection
             List<Element> detects = BLLHardClashDetection.CheckedElements(detectDoc, treeViewDetect, detectCateTypes, false);
             result.checkIds = checks.Select(e => e.Id).ToList();
             result.detectIds = detects.Select(e => e.Id).ToList();
+            HashSet<string> pairs = new HashSet<string>();
             foreach (Element check in checks)
             {
                 BoundingBoxXYZ cbox = check.get_BoundingBox(null);
@@ -69,7 +70,7 @@ namespace ClashDetection
                     double dy = Math.Max(0, Math.Max(cbox.Min.Y - dbox.Max.Y, dbox.Min.Y - cbox.Max.Y));
                     double dz = Math.Max(0, Math.Max(cbox.Min.Z - dbox.Max.Z, dbox.Min.Z - cbox.Max.Z));
                     double gap = Math.Sqrt(dx * dx + dy * dy + dz * dz);
-                    if (gap > result.d)
+                    if (gap > result.d || !pairs.Add(BLLHardClashDetection.PairKey(check, detect)))
                         continue;
                     XYZ point = ((cbox.Min + cbox.Max) / 2 + (dbox.Min + dbox.Max) / 2) / 2;
                     CrashInfo info = BLLHardClashDetection.NewCrashInfo(check, detect, point, "软碰撞", Math.Round(gap * 304.8, 2));

@@ -14,7 +14,6 @@ namespace ClashDetection
     using SourceGrid.Cells;
     using Autodesk.Revit.DB.Architecture;
     using CaculateNetheight;
-    using CalreRen.DataTypes;
     using TrieNet;
     using System.Runtime.InteropServices;
 
@@ -22,7 +21,7 @@ namespace ClashDetection
     /// Modeless form for soft clash results. Work on the Revit model is posted through the
     /// ExternalEvent members, because Revit accepts API calls only from its own context.
     /// </summary>
-    public class UISoftGridForm : System.Windows.Forms.Form
+    public partial class UISoftGridForm : System.Windows.Forms.Form
     {
         public IntPtr mainWindowHandle;
         private BLLRowSoftSelectEventElement ClickGrid;
