@@ -207,6 +207,28 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void HardGridDoubleClickShowsTheRowsPairInTheClashView()
+        {
+            var uiapp = Open();
+            var dtl = AddIn.GetType("ClashDetection.DTL");
+            dtl.GetProperty("uidoc").SetValue(null, uiapp.ActiveUIDocument);
+            dtl.GetProperty("showhardview").SetValue(null, ExternalEvent.Create(Handler("BLLHardshowviewhandler")));
+            ExternalEvent.Host = uiapp;
+            using (var form = new UIHardGridForm())
+            {
+                form.grid.Columns.Add("c1", "参考图元Id");
+                form.grid.Columns.Add("c2", "待测图元Id");
+                form.grid.Rows.Add("200", "201");
+
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form.grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
+            }
+
+            Assert.Equal("Clash上层样例视图", uiapp.ActiveUIDocument.ActiveView.Name);
+            Assert.Equal(70, uiapp.ActiveUIDocument.ActiveView.GetElementOverrides(new ElementId(202)).Transparency);
+        }
+
+        [Fact]
         public void TreeListsOneCategoryPerNodeWithItsTypesLessTheExceptions()
         {
             var doc = Open().ActiveUIDocument.Document;

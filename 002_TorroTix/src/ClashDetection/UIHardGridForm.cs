@@ -1,4 +1,6 @@
+using Autodesk.Revit.DB;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
@@ -7,7 +9,7 @@ namespace ClashDetection
 {
     /// <summary>
     /// Modeless form for hard clash results: the grid, Excel export, and a double click on a row
-    /// that raises DTL.showhardview to show the clashing pair in the clash 3D view.
+    /// that shows the clashing pair in the clash 3D view.
     /// </summary>
     public class UIHardGridForm : System.Windows.Forms.Form
     {
@@ -59,11 +61,25 @@ namespace ClashDetection
             }
         }
 
+        /// <summary>
+        /// Selects the row's two elements (columns 参考图元Id and 待测图元Id) in the entry document
+        /// and raises DTL.showhardview, whose handler picks them and shows them in the clash view.
+        /// </summary>
         private void grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex < 0)
                 return;
             DTL.GridRow = e.RowIndex;
+            List<ElementId> ids = new List<ElementId>();
+            foreach (DataGridViewColumn column in this.grid.Columns)
+            {
+                int id;
+                if ((column.HeaderText == "参考图元Id" || column.HeaderText == "待测图元Id")
+                    && int.TryParse(this.grid.Rows[e.RowIndex].Cells[column.Index].Value?.ToString(), out id))
+                    ids.Add(new ElementId(id));
+            }
+            if (DTL.uidoc != null && ids.Count > 0)
+                DTL.uidoc.Selection.SetElementIds(ids);
             DTL.showhardview?.Raise();
         }
 
