@@ -85,7 +85,7 @@ namespace ClashDetection
         /// </summary>
         private void DeleteRow_Click(object sender, EventArgs e)
         {
-            foreach (DataGridViewRow row in this.grid.SelectedRows.Cast<DataGridViewRow>().ToList())
+            foreach (DataGridViewRow row in this.grid.Rows.Cast<DataGridViewRow>().Where(r => r.Selected).ToList())
             {
                 this.grid.Rows.Remove(row);
             }
