@@ -229,6 +229,22 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void ContinuePromptIsTrueOnlyThroughContinue()
+        {
+            Func<string, UIContinueForm> press = button =>
+            {
+                var form = new UIContinueForm();
+                typeof(UIContinueForm).GetMethod(button + "_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                return form;
+            };
+
+            var continued = press("continuebutton");
+            Assert.True(continued.iscontinue);
+            Assert.True(continued.IsDisposed);
+            Assert.False(press("cancel").iscontinue);
+        }
+
+        [Fact]
         public void TreeListsOneCategoryPerNodeWithItsTypesLessTheExceptions()
         {
             var doc = Open().ActiveUIDocument.Document;
