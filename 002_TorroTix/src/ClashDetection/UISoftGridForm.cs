@@ -9,12 +9,9 @@ namespace ClashDetection
     using System;
     using CalreRen.UI;
     using OfficeOpenXml;
-    using SourceGrid.Selection;
     using Autodesk.Revit.Attributes;
     using SourceGrid.Cells;
     using Autodesk.Revit.DB.Architecture;
-    using CaculateNetheight;
-    using TrieNet;
     using System.Runtime.InteropServices;
 
     /// <summary>
