@@ -1,6 +1,5 @@
 // The clash form and what only it reaches: UIClashForm waits for CalreRen.UI.GroupBoxRound (issue 3).
 // Once the ClashDetection files leave the Compile Remove list, drop this #if.
-#if CLASH_FORM_BUILDS
 using System;
 using System.IO;
 using System.Linq;
@@ -122,4 +121,3 @@ namespace NorviRen.Tests
         }
     }
 }
-#endif
