@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using CalreRen.DataTypes;
 using System.Collections.Generic;
 
 namespace CaculateNetheight

@@ -44,6 +44,14 @@ namespace NetHeightAnalysis
             this.EleGrid = EleGrid;
         }
 
+        public EleInfo()
+        {
+        }
+
+        public ElementId Id { get; set; }
+        public string Name { get; set; }
+        public int CateId { get; set; }
+
         public Element Ele { get; set; }
 
         public Transform EleTransform { get; set; }

@@ -20,6 +20,19 @@ namespace NetHeightAnalysis
                 + "/Project/编辑工具套装/其他/Tool_Analysis/HeightLineFam/HeightAlmitry_4.0.rfa";
             this.languageType = languageType;//判断中英文版
         }
+        /// <summary>
+        /// True when the element's bounding box lies at or above the level's elevation; an element
+        /// without a box is not above it.
+        /// </summary>
+        public static bool Isfloorabovesomelevel(Element ele, Level level)
+        {
+            BoundingBoxXYZ box = ele == null ? null : ele.get_BoundingBox(null);
+            if (box == null || level == null)
+            {
+                return false;
+            }
+            return box.Min.Z >= level.Elevation;
+        }
         Family markFamily;
         string familyDir;
         Document Doc;

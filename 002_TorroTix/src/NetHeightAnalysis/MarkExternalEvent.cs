@@ -10,6 +10,11 @@ namespace NetHeightAnalysis
     /// </summary>
     class MarkExternalEvent : IExternalEventHandler
     {
+        public static MarkExternalEvent CreateNew()
+        {
+            return new MarkExternalEvent();
+        }
+
         public void Execute(UIApplication app)
         {
             try

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using CaculateNetheight.Common;
-using CaculateNetheight.Trusteeship.ShowWindow;
-using CaculateNetheight.Utility;
 using Document = Autodesk.Revit.DB.Document;
 
 namespace CaculateNetheight.Trusteeship
