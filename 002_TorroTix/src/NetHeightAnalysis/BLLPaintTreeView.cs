@@ -16,6 +16,45 @@ namespace NetHeightAnalysis
         public LanguageType LanguageType { get; set; }
         public Autodesk.Revit.DB.Document Doc { get; set; }
 
+        public IList<Reference> Refs { get; set; }
+
+        /// <summary>
+        /// The category tree of the floor form: the categories analysed, with those of the picked
+        /// elements checked.
+        /// </summary>
+        public BLLPaintTreeView(IList<Reference> refs, Document doc, TreeView treeview)
+        {
+            this.Refs = refs;
+            this.Doc = doc;
+            this.TreeView = treeview;
+        }
+
+        /// <summary>
+        /// One root node whose children are the analysed categories, under the names the form
+        /// looks up: 楼板, 屋脊, 楼梯, 天花板, 屋顶底.
+        /// </summary>
+        public void PaintTreeView()
+        {
+            var categories = new Dictionary<string, BuiltInCategory>
+            {
+                { "楼板", BuiltInCategory.OST_Floors },
+                { "屋脊", BuiltInCategory.OST_Roofs },
+                { "楼梯", BuiltInCategory.OST_Stairs },
+                { "天花板", BuiltInCategory.OST_Ceilings },
+                { "屋顶底", BuiltInCategory.OST_RoofSoffit },
+            };
+            var picked = Refs.Select(r => Doc.GetElement(r.ElementId)).Where(e => e != null && e.Category != null)
+                .Select(e => e.Category.Id.IntegerValue).ToList();
+            TreeNode root = new TreeNode("类别");
+            foreach (var kv in categories)
+            {
+                root.Nodes.Add(new TreeNode(kv.Key) { Checked = picked.Contains((int)kv.Value) });
+            }
+            TreeView.Nodes.Clear();
+            TreeView.Nodes.Add(root);
+            TreeView.ExpandAll();
+        }
+
         public BLLPaintTreeView(TreeView treeview, LanguageType languageType, Document doc)
         {
             //构造函数用于初始化树状图

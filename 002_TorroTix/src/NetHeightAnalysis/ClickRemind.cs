@@ -13,6 +13,9 @@ namespace NetHeightAnalysis
     {
         private CalreRen.FormResultTip tip;
         private Autodesk.Revit.UI.UIDocument uidoc;
+        public ClickRemind()
+        {
+        }
         public ClickRemind(Autodesk.Revit.UI.UIDocument uidoc)
         {
             this.uidoc = uidoc;

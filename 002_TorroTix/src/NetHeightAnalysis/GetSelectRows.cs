@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace NetHeightAnalysis
 {
@@ -9,6 +10,17 @@ namespace NetHeightAnalysis
     class GetSelectRows
     {
         SourceGrid.Grid grid;
+
+        /// <summary>
+        /// The form's result rows are marked: its element grid goes to the marking event, which
+        /// is raised.
+        /// </summary>
+        public GetSelectRows(System.Windows.Forms.Form form, bool isRoom, bool isLinked, Autodesk.Revit.UI.ExternalEvent exEvent, Autodesk.Revit.DB.Document doc, List<Autodesk.Revit.DB.RevitLinkInstance> rvtInsList)
+        {
+            grid = form.Controls.Find("grid_ele", true).OfType<SourceGrid.Grid>().FirstOrDefault();
+            Graphic.Graphic.floorGrid = grid;
+            exEvent.Raise();
+        }
         public GetSelectRows(SourceGrid.Grid GRID)
         {
             grid = GRID;

@@ -185,7 +185,7 @@ namespace NetHeightAnalysis
         #region 窗口控件功能
         private void button_mark_Click(object sender, EventArgs e)
         {
-          var rtd= new GetSelectRows(this, false, false, screeShootEvent, doc, rvtInsList);
+          var rtd= new GetSelectRows(this, false, false, exevent, doc, rvtInsList);
         }
         #endregion
         private void button_analysisLevel_Click(object sender, EventArgs e)
