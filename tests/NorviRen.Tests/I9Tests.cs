@@ -51,20 +51,52 @@ namespace NorviRen.Tests
             return grid;
         }
 
+        // --- the analysis: clear heights under the floors of a level ---
+
+        [Fact]
+        public void AnalysisGroupsTheElementsBelowTheRequiredClearHeightUnderTheFloorAboveThem()
+        {
+            var (doc, _) = Open();
+            var level = (Level)doc.GetElement(new ElementId(1));
+            var map = new Dictionary<ElementId, List<EleInfo>>();
+            foreach (var id in new[] { 50, 53, 54, 55 })
+                doc.GetElement(new ElementId(id)).SingleWorkBounsAnalysisData(map, level, null, new List<Element>(), 2.5);
+
+            // The slab starts its group at its own clear height (9 ft); the duct bank (7 ft) is too low and
+            // must rise 0.366 m; the high duct is clear enough; the stray duct lies under no floor.
+            var group = map[new ElementId(50)];
+            Assert.Single(map);
+            Assert.Equal(new[] { 50, 53 }, group.Select(i => i.Id.IntegerValue));
+            Assert.Equal(new[] { 2.743, 2.134 }, group.Select(i => i.EleHeight));
+            Assert.Equal(0.366, group[1].MoveHeight);
+            // The grid line nearest the duct's centre (5, 2) is B at x = 9.
+            Assert.Equal("B", group[1].EleGrid);
+        }
+
+        [Fact]
+        public void CategoryTreeListsTheAnalysedCategoriesWithThoseOfThePicksChecked()
+        {
+            var (doc, _) = Open();
+            var tree = new TreeView();
+            new BLLPaintTreeView(new List<Reference> { new Reference(doc.GetElement(new ElementId(50))) }, doc, tree).PaintTreeView();
+
+            var nodes = tree.Nodes[0].Nodes.Cast<TreeNode>().ToList();
+            Assert.Equal(new[] { "楼板", "屋脊", "楼梯", "天花板", "屋顶底" }, nodes.Select(n => n.Text));
+            Assert.Equal(new[] { "楼板" }, nodes.Where(n => n.Checked).Select(n => n.Text));
+        }
+
         // --- marking: the grid's selected floors get elevation marks ---
 
         [Fact]
-        public void MarkEventPlacesOneElevationMarkPerSelectedFloorRowWithItsHeight()
+        public void MarkingTheGridPlacesOneElevationMarkPerSelectedFloorRowWithItsHeight()
         {
             var (doc, uiapp) = Open();
             var grid = Paint(doc, (50, 2.5), (52, 3.14159265));
-            Graphic.Graphic.floorGrid = grid;
             grid.Rows[1].Selected = true;
             grid.Rows[2].Selected = true;
 
-            var handler = (IExternalEventHandler)AddIn.GetType("NetHeightAnalysis.MarkExternalEvent")
-                .GetMethod("CreateNew").Invoke(null, null);
-            handler.Execute(uiapp);
+            ExternalEvent.Host = uiapp;
+            new MarkTreeId(grid, new List<ElementId>(), 2).GetExternalEvent().Raise();
 
             var marks = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
                 .OrderBy(m => ((LocationPoint)m.Location).Point.Y).ToList();
