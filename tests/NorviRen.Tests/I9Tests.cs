@@ -202,5 +202,26 @@ namespace NorviRen.Tests
             Activator.CreateInstance(AddIn.GetType("NetHeightAnalysis.JudgeNumber"), null, e, new TextBox { Text = text });
             Assert.Equal(refused, e.Handled);
         }
+
+        // --- the view picker ---
+
+        [Fact]
+        public void ViewPickerPreselectsTheFirstViewAndOkReturnsTheChosenOneWhileCancelReturnsNone()
+        {
+            void Click(Form form, string handler) => form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { null, EventArgs.Empty });
+
+            var form = new UIJumpViewForm(new List<string> { "Section 1", "Level 1" });
+            var list = form.Controls.OfType<ListBox>().Single();
+            Assert.Equal(0, list.SelectedIndex);
+            list.SelectedIndex = 1;
+            Click(form, "Ok_button_Click");
+            Assert.True(form.isPressOK);
+            Assert.Equal(1, form.outSelViewIndex);
+
+            form = new UIJumpViewForm(new List<string> { "Section 1" });
+            Click(form, "Cancel_button_Click");
+            Assert.False(form.isPressOK);
+        }
     }
 }
