@@ -74,6 +74,36 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void WordReportListsEachAnalysedElementUnderItsFloor()
+        {
+            var (doc, _) = Open();
+            var level = (Level)doc.GetElement(new ElementId(1));
+            var map = new Dictionary<ElementId, List<EleInfo>>();
+            foreach (var id in new[] { 50, 53 })
+                doc.GetElement(new ElementId(id)).SingleWorkBounsAnalysisData(map, level, null, new List<Element>(), 2.5);
+            var dir = Path.Combine(Path.GetTempPath(), "i9-report-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                new TransLetGround().transLet(dir, "Clear heights局部净高分析", map, 2.5, "Li", doc);
+
+                using (var word = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(Path.Combine(dir, "Clear heights局部净高分析.docx"), false))
+                {
+                    var body = word.MainDocumentPart.Document.Body;
+                    Assert.Contains("复核人:Li", body.InnerText);
+                    var rows = body.Descendants<DocumentFormat.OpenXml.Wordprocessing.TableRow>()
+                        .Select(r => r.Descendants<DocumentFormat.OpenXml.Wordprocessing.TableCell>().Select(c => c.InnerText).ToArray()).ToList();
+                    Assert.Equal(3, rows.Count);
+                    Assert.Equal(new[] { "Slab A", "Duct bank", "风管", "2.134", "0.366", "B" }, rows[2]);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void CategoryTreeListsTheAnalysedCategoriesWithThoseOfThePicksChecked()
         {
             var (doc, _) = Open();
