@@ -16,8 +16,17 @@ namespace Autodesk.Revit.UI.Selection
     public partial class Selection
     {
         private readonly UIDocument owner;
-        private List<ElementId> selected = new List<ElementId>();
-        private readonly List<ElementId> picked = new List<ElementId>();
+        /// <summary>The selection belongs to the document, as in Revit: every UIDocument of it sees the same one.</summary>
+        private sealed class State
+        {
+            public List<ElementId> Selected = new List<ElementId>();
+            public readonly List<ElementId> Picked = new List<ElementId>();
+        }
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Document, State> states = new System.Runtime.CompilerServices.ConditionalWeakTable<Document, State>();
+        private State state => states.GetOrCreateValue(owner.Document);
+        private List<ElementId> selected => state.Selected;
+        private List<ElementId> picked => state.Picked;
         private static readonly Queue<XYZ> points = new Queue<XYZ>();
 
         internal Selection(UIDocument owner) { this.owner = owner; }
@@ -26,7 +35,7 @@ namespace Autodesk.Revit.UI.Selection
 
         public void SetElementIds(ICollection<ElementId> ids)
         {
-            selected = ids.ToList();
+            state.Selected = ids.ToList();
             picked.Clear();
         }
 
@@ -48,7 +57,7 @@ namespace Autodesk.Revit.UI.Selection
                 throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
             }
             picked.Add(e.Id);
-            return new Reference(e);
+            return new Reference(e) { GlobalPoint = PointOn(e) };
         }
 
         public Reference PickObject(ObjectType type, string prompt) => PickObject(type, null, prompt);
@@ -62,7 +71,7 @@ namespace Autodesk.Revit.UI.Selection
                 throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
             }
             picked.AddRange(found.Select(e => e.Id));
-            return found.Select(e => new Reference(e)).ToList();
+            return found.Select(e => new Reference(e) { GlobalPoint = PointOn(e) }).ToList();
         }
 
         public IList<Reference> PickObjects(ObjectType type, string prompt) => PickObjects(type, null, prompt);
@@ -77,6 +86,12 @@ namespace Autodesk.Revit.UI.Selection
             }
             picked.AddRange(found.Select(e => e.Id));
             return found;
+        }
+
+        /// <summary>Where the pick lands on an element: the middle of its location.</summary>
+        private static XYZ PointOn(Element e)
+        {
+            return e.Location is LocationCurve lc ? lc.Curve.Evaluate(0.5, true) : (e.Location as LocationPoint)?.Point;
         }
 
         public XYZ PickPoint(string prompt)
