@@ -2,6 +2,7 @@
 using Autodesk.Revit.Attributes;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
+using BRIRODORRevit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;
@@ -21,7 +22,7 @@ namespace TorroTix
     [Transaction(TransactionMode.Manual)]
     public class CommandBeam : IExternalCommand
     {
-        private static FormBeam m_frm;
+        private static frmBeam m_frm;
         private ModalLessEventWrap m_modelLessEvent;
 
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)

@@ -2,6 +2,7 @@
 using Autodesk.Revit.Attributes;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
+using BRIRODORRevit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;
@@ -23,7 +24,7 @@ namespace TorroTix
     [Transaction(TransactionMode.Manual)]
     public class CommandColumn : IExternalCommand
     {
-        private static FormColumn m_frm;
+        private static frmColumn m_frm;
         private ModalLessEventWrap m_modelLessEvent;
 
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)

@@ -1,6 +1,7 @@
 #region Namespaces
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
+using BRIRODORRevit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;

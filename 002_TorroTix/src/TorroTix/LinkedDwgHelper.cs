@@ -76,5 +76,74 @@ namespace TorroTix
             m_bAutoCalc = false;
             m_InputOffset = 0;
         }
+
+        public ImportInstance GetImportinstance()
+        {
+            return m_linkedDwginst;
+        }
+
+        /// <summary>
+        /// 链接图纸的图层名（图纸中曲线所在的图层），按名称排序。
+        /// </summary>
+        public List<string> GetLayerNames()
+        {
+            List<string> names = new List<string>();
+            foreach (Curve curve in GetCurves())
+            {
+                string name = GetLayerName(curve);
+                if (name != null && !names.Contains(name))
+                {
+                    names.Add(name);
+                }
+            }
+            names.Sort();
+            return names;
+        }
+
+        /// <summary>
+        /// 图层上的曲线，已变换到项目坐标。
+        /// </summary>
+        public List<Curve> GetLayerCurves(string layerName)
+        {
+            List<Curve> curves = new List<Curve>();
+            foreach (Curve curve in GetCurves())
+            {
+                if (GetLayerName(curve) == layerName)
+                {
+                    curves.Add(curve);
+                }
+            }
+            return curves;
+        }
+
+        private IEnumerable<Curve> GetCurves()
+        {
+            foreach (GeometryObject geoobj in m_symbolGeoElem)
+            {
+                GeometryInstance geoinst = geoobj as GeometryInstance;
+                if (geoinst == null)
+                {
+                    continue;
+                }
+                foreach (GeometryObject obj in geoinst.GetInstanceGeometry())
+                {
+                    Curve curve = obj as Curve;
+                    if (curve != null)
+                    {
+                        yield return curve;
+                    }
+                }
+            }
+        }
+
+        private string GetLayerName(GeometryObject obj)
+        {
+            GraphicsStyle style = m_doc.GetElement(obj.GraphicsStyleId) as GraphicsStyle;
+            if (style == null || style.GraphicsStyleCategory == null)
+            {
+                return null;
+            }
+            return style.GraphicsStyleCategory.Name;
+        }
     }
 }
