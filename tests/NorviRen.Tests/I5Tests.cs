@@ -143,6 +143,54 @@ namespace NorviRen.Tests
             Assert.Equal(new[] { "1", "2" }, All<Grid>(doc).Select(g => g.Name).OrderBy(n => n));
         }
 
+        [Fact]
+        public void TableDialogShowsTheCadTablePickedByBoxWithMergedCellsSplit()
+        {
+            var (app, doc, uiapp) = Open();
+            Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(30, 30, 0));
+            Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(12, 1, 0));
+            var table = CADTable.GetTableData(doc.ActiveView);
+            using (var frm = new FormTable(uiapp, table))
+            {
+                Assert.Equal(new[] { "户型", "户型", "A", "90㎡" }, new[] { table.GetCell(0, 0), table.GetCell(0, 1), table.GetCell(1, 0), table.GetCell(1, 1) }.Select(c => c.Text));
+                Assert.Equal(2, table.GetRow(1).Count);
+            }
+        }
+
+        [Fact]
+        public void CadTableReadGivesNothingWithoutATableInTheBoxOrACadInTheView()
+        {
+            var (app, doc, uiapp) = Open();
+            Assert.Null(CADTable.GetTableData(new XYZ(100, 100, 0), new XYZ(120, 120, 0), doc.ActiveView));
+            using (var t = new Transaction(doc, "delete the drawing"))
+            {
+                t.Start();
+                doc.Delete(new ElementId(80));
+                t.Commit();
+            }
+            Assert.Null(CADTable.GetTableData(new XYZ(12, 1, 0), new XYZ(30, 30, 0), doc.ActiveView));
+        }
+
+        [Fact]
+        public void CadCellDigitsAreTheFirstRunOfDigits()
+        {
+            Assert.Equal("150", new CADCell { Text = "DN150x3" }.GetDigits());
+            Assert.Equal("", new CADCell { Text = "无" }.GetDigits());
+            Assert.Equal("", new CADCell().GetDigits());
+        }
+
+        [Fact]
+        public void TextDialogLabelsEachPipeInTheViewWithItsDiameter()
+        {
+            var (app, doc, uiapp) = Open();
+            using (var frm = new FormText(uiapp))
+            {
+                Assert.Equal(1, frm.CreatePipeText(Get<TextNoteType>(doc, 30)));
+            }
+            var note = All<TextNote>(doc).Single();
+            Assert.Equal("DN100", note.Text);
+        }
+
         // --- the modeless plumbing ---
 
         [Fact]

@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using RevitAddInUtility;
 
 
 using Autodesk.Revit.DB;
@@ -75,6 +79,114 @@ namespace TorroTix
             // Automatic calculation starts off, with a zero offset.
             m_bAutoCalc = false;
             m_InputOffset = 0;
+        }
+
+        public LinkedDwgHelper(Document doc)
+        {
+            m_doc = doc;
+            m_angle = 0;
+            m_strTransName = "BRIRODOR:绕Z轴旋转" + m_angle.ToString() + "度";
+            m_view3D = null;
+            m_bAutoCalc = false;
+            m_InputOffset = 0;
+        }
+
+        /// <summary>
+        /// 图纸文件：导入实例的类型所载入的文件（本机路径）；bCopy 为 true 时复制到临时目录再返回。没有文件时为 ""。
+        /// </summary>
+        public string ExportCADFile(ImportInstance inst, FilePathMapType mapType, bool bCopy)
+        {
+            string strFile;
+            try
+            {
+                ExternalFileReference extRef = ExternalFileUtils.GetExternalFileReference(m_doc, inst.GetTypeId());
+                strFile = ModelPathUtils.ConvertModelPathToUserVisiblePath(extRef.GetAbsolutePath());
+            }
+            catch (Autodesk.Revit.Exceptions.InvalidOperationException)
+            {
+                // 导入（非链接）的图纸没有外部文件。
+                return "";
+            }
+            if (!File.Exists(strFile))
+            {
+                return "";
+            }
+            if (bCopy)
+            {
+                string strCopy = Path.Combine(Path.GetTempPath(), Path.GetFileName(strFile));
+                File.Copy(strFile, strCopy, true);
+                strFile = strCopy;
+            }
+            return strFile;
+        }
+
+        /// <summary>
+        /// 框选（从右至左，相交即选中）到的第一个 CAD 表格的 ID；没有时为 ""。
+        /// 图纸中的表格由 DWG 读取器导出到图纸旁的 {图纸名}.tables.xml（ITEM NAME="ACAD_TABLE"，属性 ID、MINPT、MAXPT）。
+        /// </summary>
+        public string GetTableID(ImportInstance inst, XYZ p1, XYZ p2)
+        {
+            string strFile = ExportCADFile(inst, FilePathMapType.Local, false);
+            if (strFile == "")
+            {
+                return "";
+            }
+            string strXmlFile = Path.ChangeExtension(strFile, ".tables.xml");
+            string strMessage;
+            CGLSReaderWrap.ExportTable(strFile, "", strXmlFile, "", out strMessage, "ACAD_TABLE", 0, "ID,MINPT,MAXPT");
+            XDocument xdoc = OpenXMLDoc(strXmlFile);
+            if (xdoc == null)
+            {
+                return "";
+            }
+            Transform tr = inst.GetTransform();
+            double minX = Math.Min(p1.X, p2.X), maxX = Math.Max(p1.X, p2.X), minY = Math.Min(p1.Y, p2.Y), maxY = Math.Max(p1.Y, p2.Y);
+            foreach (XElement item in xdoc.Root.Elements("ITEM").Where(x => x.Attr("NAME") == "ACAD_TABLE"))
+            {
+                XYZ tmin = tr.OfPoint(ParsePoint(item.Attr("MINPT")));
+                XYZ tmax = tr.OfPoint(ParsePoint(item.Attr("MAXPT")));
+                if (Math.Min(tmin.X, tmax.X) <= maxX && Math.Max(tmin.X, tmax.X) >= minX && Math.Min(tmin.Y, tmax.Y) <= maxY && Math.Max(tmin.Y, tmax.Y) >= minY)
+                {
+                    return item.Attr("ID");
+                }
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// DWG 读取器把表格 strTableID 的图元（框 listP 内，经 tr 旋转）导出到图纸旁的 {图纸名}.{ID}.xml，返回该文件；没有导出时为 ""。
+        /// </summary>
+        public string ExportCADTable(string strFile, string strTableID, List<XYZ> listP, Transform tr)
+        {
+            string strXmlFile = Path.ChangeExtension(strFile, "." + strTableID + ".xml");
+            string strMessage;
+            CGLSReaderWrap.ExportTable(strFile, "", strXmlFile, strTableID, out strMessage, "ACAD_TABLE", 1, "");
+            return File.Exists(strXmlFile) ? strXmlFile : "";
+        }
+
+        /// <summary>
+        /// 打开 xml 文件；文件不在或无法读取时为 null。
+        /// </summary>
+        public XDocument OpenXMLDoc(string strXmlFile)
+        {
+            if (string.IsNullOrEmpty(strXmlFile) || !File.Exists(strXmlFile))
+            {
+                return null;
+            }
+            try
+            {
+                return XDocument.Load(strXmlFile);
+            }
+            catch (System.Xml.XmlException)
+            {
+                return null;
+            }
+        }
+
+        private static XYZ ParsePoint(string text)
+        {
+            double[] v = text.Split(',').Select(s => double.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            return new XYZ(v[0], v[1], v.Length > 2 ? v[2] : 0);
         }
 
         public ImportInstance GetImportinstance()
