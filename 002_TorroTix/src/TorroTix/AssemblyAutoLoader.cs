@@ -28,6 +28,7 @@ namespace TorroTix
         {
             Assembly ExecuteDLL = Assembly.GetExecutingAssembly();
             AppDomain CurrentAppDomain = AppDomain.CurrentDomain;//获取当前应用程序域。
+            m_DllFileDir = strDlLFileDir ?? Path.GetDirectoryName(ExecuteDLL.Location);
 
             // 程序集处理事件
             CurrentAppDomain.AssemblyResolve += new ResolveEventHandler(AssemblyAutoLoader.ResolveEventHandler);
