@@ -4,6 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BRIRODOR.BaseImpl;
+using BRIRODORConstructionModel.Method.Tools;
 using BRIRODORRevit;
 using TorroTix;
 using Xunit;
@@ -60,6 +61,17 @@ namespace NorviRen.Tests
             Assert.False(License.IsActiveRevit());
             Assert.False(new License(uiapp).Register(mset));
             Assert.Equal(new[] { "专业版未授权：-247", "本机未注册" }, mset.Messages);
+        }
+
+        [Fact]
+        public void LevelParameterCopyStopsWithoutTheLicensedHandleData()
+        {
+            var (app, doc, uiapp) = Open();
+            var wall = Get<Wall>(doc, 70);
+            Assert.Null(BaseMethod.GetHandleData(out bool begin));
+            Assert.False(begin);
+            new ProjectSharedParaMgr(Get<Level>(doc, 1)).SetGPSSharedParameters(wall);
+            Assert.Equal("", wall.LookupParameter("Bui_ProjectBlock").AsString());
         }
 
         // --- behind the check: the dialogs' model generation from the CAD drawing's layers ---
@@ -189,6 +201,26 @@ namespace NorviRen.Tests
             }
             var note = All<TextNote>(doc).Single();
             Assert.Equal("DN100", note.Text);
+        }
+
+        [Fact]
+        public void SharedParametersAreBoundToTheCategoriesOnlyWithASharedParameterFileOpen()
+        {
+            var (app, doc, uiapp) = Open();
+            var paras = new Dictionary<string, ParameterType> { { "Bui_ExtProjectBackage", ParameterType.Text } };
+            var walls = new List<Category> { Category.GetCategory(doc, BuiltInCategory.OST_Walls) };
+            using (var t = new Transaction(doc, "bind"))
+            {
+                t.Start();
+                app.SharedParametersFilename = "";
+                Assert.False(CommFuncHelper.BindingSharedParameters(t, doc, "TorroTix", paras, walls, BuiltInParameterGroup.PG_DATA));
+                app.SharedParametersFilename = Path.Combine(Path.GetTempPath(), "i5-shared.txt");
+                File.WriteAllText(app.SharedParametersFilename, "");
+                Assert.True(CommFuncHelper.BindingSharedParameters(t, doc, "TorroTix", paras, walls, BuiltInParameterGroup.PG_DATA));
+                t.Commit();
+            }
+            Assert.NotNull(Get<Wall>(doc, 70).LookupParameter("Bui_ExtProjectBackage"));
+            Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "sharedparameters.txt")));
         }
 
         // --- the modeless plumbing ---

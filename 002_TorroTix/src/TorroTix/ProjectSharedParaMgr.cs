@@ -7,6 +7,7 @@ using Autodesk.Revit.DB;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using BRIRODORConstructionModel.Method.Tools;
+using RevitAddInUtility;
 
 namespace TorroTix
 {

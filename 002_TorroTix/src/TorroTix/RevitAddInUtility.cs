@@ -18,6 +18,37 @@ namespace RevitAddInUtility
         {
             return new FilteredElementCollector(view.Document, view.Id).OfClass(typeof(ImportInstance)).Cast<ImportInstance>().ToList();
         }
+
+        /// <summary>
+        /// Revit 当前使用的共享参数文件。
+        /// </summary>
+        public static string GetSharedParameterFile(Document doc)
+        {
+            return doc.Application.SharedParametersFilename;
+        }
+
+        /// <summary>
+        /// 文档中某类的元素里满足条件的。
+        /// </summary>
+        public static List<Element> GetElementsBy(Document doc, Func<Element, bool> filter, Type type)
+        {
+            return new FilteredElementCollector(doc).OfClass(type).Where(filter).ToList();
+        }
+
+        /// <summary>
+        /// 类别表：先列自定义（非内置）类别，Revit 内置的类别在后。未填写时为空。
+        /// </summary>
+        public static List<CategoryTypeItem> CategoryTypeModel { get; } = new List<CategoryTypeItem>();
+    }
+
+    /// <summary>
+    /// 类别表的一项。
+    /// </summary>
+    public class CategoryTypeItem
+    {
+        public Category Cat { get; set; }
+
+        public bool bIsBulitIn { get; set; }
     }
 
     /// <summary>
