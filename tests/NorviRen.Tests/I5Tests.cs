@@ -223,6 +223,15 @@ namespace NorviRen.Tests
             Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "sharedparameters.txt")));
         }
 
+        [Fact]
+        public void TextModelDoesNothingWithoutADrawingAndStopsWithoutItsTableInfoFile()
+        {
+            var (app, doc, uiapp) = Open();
+            new TextModel().CreateModel(uiapp, new System.Windows.Forms.TextBox { Tag = "" }, out string strRet);
+            Assert.Equal("", strRet);
+            Assert.ThrowsAny<IOException>(() => new TextModel().CreateModel(uiapp, new System.Windows.Forms.TextBox { Tag = DataFile("plan.dwg") }, out strRet));
+        }
+
         // --- the modeless plumbing ---
 
         [Fact]

@@ -81,6 +81,15 @@ namespace TorroTix
             m_InputOffset = 0;
         }
 
+        /// <summary>
+        /// 文档中载入图纸文件 strDwgFile 的导入实例。
+        /// </summary>
+        public LinkedDwgHelper(Document doc, string strDwgFile)
+            : this(new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)).Cast<ImportInstance>()
+                  .First(inst => string.Equals(new LinkedDwgHelper(doc).ExportCADFile(inst, FilePathMapType.Local, false), Path.GetFullPath(strDwgFile), StringComparison.OrdinalIgnoreCase)))
+        {
+        }
+
         public LinkedDwgHelper(Document doc)
         {
             m_doc = doc;
