@@ -60,7 +60,7 @@ namespace ZenneTix
             var ymax2 = xyzMaxRevit.Y;
 
             /*将屏幕上的点换成revit中的视图坐标*/
-            var view3d = uiView.View;
+            var view3d = (View)document.GetElement(uiView.ViewId);
             var left = default(XYZ);
             var right = default(XYZ);
             // The view must be open in the UI. Otherwise left and right stay null and the
@@ -109,7 +109,7 @@ namespace ZenneTix
             var xmax = (double)rect.Right;
             var ymin = (double)rect.Bottom;
             var ymax = (double)rect.Top;
-            var view3d = uiView.View;
+            var view3d = (View)document.GetElement(uiView.ViewId);
             var center = default(XYZ);
             var direction = default(XYZ);
             foreach (var iview2 in uiDoc.GetOpenUIViews())
