@@ -31,7 +31,7 @@ namespace MellaLia
                 {
                     // 这边通过获取FailureSeverity发现其为warning而非error，这样就避免了删除我们不想删除的东西
                     // 我们感兴趣的warning的elementids添加到列表中
-                    if (failuresAccessor.DeleteWarning(fma))
+                    failuresAccessor.DeleteWarning(fma);
                     {
                         foreach (ElementId item in fma.GetFailingElementIds())
                         {

@@ -12,6 +12,7 @@ namespace MellaLia
 
         public bool AllowElement(Element element)
         {
+            m_doc = element.Document;
             ElementId lineId = element.GetTypeId();
             Element eleType = m_doc.GetElement(lineId);
             // 不允许镜像

@@ -2,8 +2,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using BRIRODOR.Common.Enum;
-using MEPLibrary.Model;
 using System.ComponentModel;
 using System.Data.Common;
 using DataTable = System.Data.DataTable;
@@ -38,6 +36,7 @@ namespace MellaLia
         /// <returns></returns>
         public bool AllowElement(Element element)
         {
+            m_doc = element.Document;
             ElementId lineId = element.GetTypeId();
             Element eleType = m_doc.GetElement(lineId);
             // 在族环境中允许选择模型线

@@ -8,6 +8,7 @@ namespace MellaLia
         private Document m_doc;
         public bool AllowElement(Element element)
         {
+            m_doc = element.Document;
             ElementId lineId = element.GetTypeId();
             Element eleType = m_doc.GetElement(lineId);
             // 一定要判断如果是族文档，则只允许选择模型线

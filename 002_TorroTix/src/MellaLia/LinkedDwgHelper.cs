@@ -7,7 +7,7 @@ namespace MellaLia
     /// <summary>
     /// 识别CAD图纸的块转化成具有构件属性的族实例
     /// </summary>
-    public class LinkedDwgHelper
+    public partial class LinkedDwgHelper
     {
         Document m_doc;//当前项目文件
         ImportInstance m_linkedDwginst;//当前处理的DWG实例

@@ -14,6 +14,7 @@ namespace MellaLia
 
 		public bool AllowElement(Element element)
 		{
+			m_doc = element.Document;
 			if (element.Category.Id.IntegerValue != (int)BuiltInCategory.OST_ImportObjectStyles)
 			{
 				return true;

@@ -2,7 +2,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using MellaLia;
-using TorroTix;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace MellaLia
+{
+    /// <summary>
+    /// 选择要识别的CAD块：选中的块（图层与块名）供BlockFilter判断可选的块
+    /// </summary>
+    public class CADBlockFilterForm : System.Windows.Forms.Form
+    {
+        private static CADBlockFilterForm instance;
+
+        /// <summary>
+        /// 选中的CAD块
+        /// </summary>
+        public List<CADBlockInfo> cadBlockInfo = new List<CADBlockInfo>();
+
+        /// <summary>
+        /// 唯一的窗体实例
+        /// </summary>
+        public static CADBlockFilterForm NewClass()
+        {
+            if (instance == null || instance.IsDisposed)
+            {
+                instance = new CADBlockFilterForm();
+            }
+            return instance;
+        }
+    }
+}
