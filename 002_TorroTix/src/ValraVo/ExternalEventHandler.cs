@@ -24,6 +24,9 @@ namespace ValraVo
         {
             this.uimlData = uimlData;
         }
+        public ExternalEventHandler() : this(new UIData { UiApp = UIData.App })
+        {
+        }
 
         /// <summary>
         /// Door/window or floor/ceiling text runs skip the user pick and take the first id as

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using UIFrameworkServices;
 
 using Autodesk.Revit.DB;
+using CalreRen;
 
 namespace ValraVo
 {
@@ -77,6 +78,14 @@ namespace ValraVo
             this.uiData = _uIData;
             string icoPath = PathTool.GetImagePath("c:\\torteza\\OBVAZA\\Images\\") + "brirodor_Apparent.ico";
             this.Icon = new Icon(icoPath);
+        }
+
+        /// <summary>
+        /// 命令打开的窗体：按钮经外部事件交给处理对齐的外部事件响应对象
+        /// </summary>
+        public FormTools(Autodesk.Revit.UI.ExternalEvent externalEvent, ExternalEventHandler handler)
+            : this(new UIData { UiApp = UIData.App, ExternalEvent = externalEvent })
+        {
         }
 
         internal FormTools()

@@ -1,10 +1,8 @@
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using CalreRen;
-using CalreRen.SelectionHelper;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB.Architecture;
-using model;
 using Autodesk.Revit.UI.Selection;
 using System.Windows.Threading;
 using Application = Autodesk.Revit.ApplicationServices.Application;
