@@ -180,6 +180,18 @@ namespace NorviRen.Tests
             Assert.Equal(40, box.GetMaxPlanarFace().Area, 9);
         }
 
+        [Fact]
+        public void PartialCutSeesNoCompleteHoleWhenTheCutSolidHasOneFaceAlongTheDirection()
+        {
+            // A wall box crossed along Y by a duct box: each box has a single face facing +Y.
+            var wall = Box(XYZ.Zero, new XYZ(10, 1, 3));
+            var duct = Box(new XYZ(4, -2, 1), new XYZ(6, 3, 2));
+            HoleInfo hole = null;
+
+            Assert.False(GeometryHelp.IsSolidIntersectComplete(null, XYZ.BasisY, wall, wall.GetIntersectSolid(duct), duct, ref hole));
+            Assert.Null(hole);
+        }
+
         // --- FaceGenElement: settings shown in the dialog, quartiles, face loops ---
 
         [Fact]
