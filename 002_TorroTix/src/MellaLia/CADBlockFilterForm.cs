@@ -5,7 +5,7 @@ namespace MellaLia
     /// <summary>
     /// 选择要识别的CAD块：选中的块（图层与块名）供BlockFilter判断可选的块
     /// </summary>
-    public class CADBlockFilterForm : System.Windows.Forms.Form
+    public class CADBlockFilterForm
     {
         private static CADBlockFilterForm instance;
 
@@ -15,11 +15,11 @@ namespace MellaLia
         public List<CADBlockInfo> cadBlockInfo = new List<CADBlockInfo>();
 
         /// <summary>
-        /// 唯一的窗体实例
+        /// 唯一的实例
         /// </summary>
         public static CADBlockFilterForm NewClass()
         {
-            if (instance == null || instance.IsDisposed)
+            if (instance == null)
             {
                 instance = new CADBlockFilterForm();
             }
