@@ -217,6 +217,20 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void FaceGenElementLoopsDropShortCurvesAndCloseOverTheGap()
+        {
+            var corners = new[] { new XYZ(0, 0, 0), new XYZ(10, 0, 0), new XYZ(10, 10, 0), new XYZ(0, 10, 0), new XYZ(0, 0.002, 0) };
+            var loop = CurveLoop.Create(Enumerable.Range(0, 5).Select(i => (Curve)Line.CreateBound(corners[i], corners[(i + 1) % 5])).ToList());
+
+            var result = ((CurveLoop)Call("FaceGenElement.CurveLoopMethods", "RemoveShortCurves", loop)).ToList();
+
+            // The 2 mm edge goes; the first edge now starts where the last kept one ends.
+            Assert.Equal(4, result.Count);
+            Assert.True(result[0].GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 0.002, 0)));
+            Assert.True(result[3].GetEndPoint(1).IsAlmostEqualTo(result[0].GetEndPoint(0)));
+        }
+
+        [Fact]
         public void FaceGenElementQuartileOfAVerticalNormalIsNinetyElseTheAngleFromUpToRight()
         {
             object Angle(object quartile) => quartile.GetType().GetProperty("Angle").GetValue(quartile);
