@@ -57,7 +57,7 @@ namespace Autodesk.Revit.UI.Selection
                 throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
             }
             picked.Add(e.Id);
-            return new Reference(e);
+            return new Reference(e) { GlobalPoint = PointOn(e) };
         }
 
         public Reference PickObject(ObjectType type, string prompt) => PickObject(type, null, prompt);
@@ -71,7 +71,7 @@ namespace Autodesk.Revit.UI.Selection
                 throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
             }
             picked.AddRange(found.Select(e => e.Id));
-            return found.Select(e => new Reference(e)).ToList();
+            return found.Select(e => new Reference(e) { GlobalPoint = PointOn(e) }).ToList();
         }
 
         public IList<Reference> PickObjects(ObjectType type, string prompt) => PickObjects(type, null, prompt);
@@ -86,6 +86,12 @@ namespace Autodesk.Revit.UI.Selection
             }
             picked.AddRange(found.Select(e => e.Id));
             return found;
+        }
+
+        /// <summary>Where the pick lands on an element: the middle of its location.</summary>
+        private static XYZ PointOn(Element e)
+        {
+            return e.Location is LocationCurve lc ? lc.Curve.Evaluate(0.5, true) : (e.Location as LocationPoint)?.Point;
         }
 
         public XYZ PickPoint(string prompt)
