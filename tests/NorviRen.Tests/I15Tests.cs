@@ -63,21 +63,22 @@ namespace NorviRen.Tests
         // --- MellaLia: room tags from the texts of a drawing layer ---
 
         [Fact]
-        public void TextModelTagsEachRoomThatHoldsATextOfTheDrawingOnce()
+        public void RoomTagCommandTagsEachRoomThatHoldsATextOfThePickedTextsLayerOnce()
         {
             var (doc, uiapp) = Open("dwg-room-texts.json");
-            var import = (ImportInstance)doc.GetElement(new ElementId(21));
             Room office, store;
-            string strRet;
             using (var t = new Transaction(doc, "rooms"))
             {
                 t.Start();
                 var level = (Level)doc.GetElement(new ElementId(1));
                 office = doc.Create.NewRoom(level, new UV(5, 5));
                 store = doc.Create.NewRoom(level, new UV(15, 5));
-                new TextModel().CreateModel(uiapp, import, "ROOM-NAME", new XYZ(-5, -5, 0), out strRet);
                 t.Commit();
             }
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(21) });
+            string message = "";
+
+            Assert.Equal(Result.Succeeded, new CommandRoomTag().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
 
             // The title outside the rooms is the text nearest the pick and gets no tag; "Store 2" lies
             // within 150 mm of "Store" and is skipped.
@@ -85,7 +86,15 @@ namespace NorviRen.Tests
             Assert.Equal(new[] { office.Id, store.Id }, tags.Select(t => t.Room.Id).OrderBy(id => id.IntegerValue));
             Assert.True(tags.Single(t => t.Room.Id == office.Id).TagHeadPosition.IsAlmostEqualTo(new XYZ(5, 5, 0)));
             Assert.All(tags, t => Assert.Equal("Room Tag", t.Name));
-            Assert.StartsWith("No DWG reader here", strRet);
+        }
+
+        [Fact]
+        public void RoomTagCommandWithNothingToPickIsCancelled()
+        {
+            var (_, uiapp) = Open("dwg-room-texts.json");
+            string message = "";
+
+            Assert.Equal(Result.Cancelled, new CommandRoomTag().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
         }
 
         [Fact]
