@@ -1,4 +1,3 @@
-using CalreRen.WinFormUtility;
 using Autodesk.Revit.DB;
 using System;
 using System.IO.MemoryMappedFiles;

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System.Windows.Forms;
-using BRIRODOR.Family.Core.Context;
 
 
 namespace XMLDatas

@@ -5,6 +5,7 @@ using Autodesk.Revit.UI.Selection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RevitAddInUtility;
 
 namespace ZaldaRex
 {
@@ -38,6 +39,8 @@ namespace ZaldaRex
             bool isCatSheet = isSheet && ((ViewSheet)activeView).SheetNumber.Contains("CAT");
             if (isSheet && isCatSheet)
             {
+                Transaction transaction = new Transaction(doc, "CAT视图命名");
+                transaction.Start();
                 // PickObject throws when the user presses Esc; the empty catch turns that, or any
                 // other failure here, into the sheet-wide pass below.
                 try
@@ -67,6 +70,7 @@ namespace ZaldaRex
                     // Returning here means the sheet-wide pass below runs only when picking was
                     // cancelled or failed.
                     Result picked = Result.Succeeded;
+                    transaction.Commit();
                     return picked;
                 }
                 catch { }
@@ -117,6 +121,7 @@ namespace ZaldaRex
                     }
                 }
                 Result succeeded = Result.Succeeded;
+                transaction.Commit();
                 return succeeded;
             }
             else
