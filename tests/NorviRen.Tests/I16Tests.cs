@@ -1,4 +1,7 @@
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ManageElementExplain;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -71,6 +74,98 @@ namespace NorviRen.Tests
 
             Assert.Equal(name, doc.ActiveView.Name);
             Assert.Equal("", Text(doc, 410, "ViewNameCAT"));
+        }
+    
+        // --- ManageElementExplain: replacement-info checker ---
+
+        [Fact]
+        public void ReplacementInfoCheckerRefusesWithoutALicence()
+        {
+            var (doc, uiapp) = Open("replace-info.json");
+
+            Assert.Equal(Result.Cancelled, Run(new Command(), uiapp));
+        }
+
+        [Fact]
+        public void ReplacementInfoFormListsTheCheckedElementsWhoseNameHoldsTheChosenCheck()
+        {
+            var (doc, uiapp) = Open("replace-info.json");
+            var form = new FormManage(uiapp);
+            try
+            {
+                form.ShowForm();
+                var grid = (DataGridView)typeof(FormManage).GetField("dgv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+                Assert.Equal(new[] { "门窗缺少替换 M1021" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[0].Value));
+                Assert.Equal("Level 1", grid.Rows[0].Cells[2].Value);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AChangedCheckedElementIsNumberedAndNotedAndDeletingTheNoteEndsTheCheck()
+        {
+            var (doc, uiapp) = Open("replace-info.json");
+            var data = new Data(uiapp);
+            data.execute = new DoExecute(data);
+            data.execute.GetElmenetColl();
+            var handler = new CancellEvent(data);
+
+            using (var t = new Transaction(doc, "edit"))
+            {
+                t.Start();
+                doc.GetElement(new ElementId(502)).LookupParameter("Comments").Set("x");
+                doc.GetElement(new ElementId(500)).LookupParameter("Comments").Set("x");
+                t.Commit();
+            }
+            Assert.Equal(500, data.LocationElementId.IntegerValue);
+
+            handler.Execute(uiapp);
+
+            Assert.Equal("C-3", Text(doc, 500, "NO"));
+            var note = (TextNote)doc.GetElement(data.ChangeElementId);
+            Assert.Equal("Replace Info", note.Text);
+            Assert.Equal(3 * 0.268, note.Coord.X, 6);
+            Assert.Null(data.LocationElementId);
+
+            using (var t = new Transaction(doc, "delete"))
+            {
+                t.Start();
+                doc.Delete(note.Id);
+                t.Commit();
+            }
+            Assert.Null(data.execute.State);
+            Assert.Null(data.ChangeElementId);
+        }
+
+        [Fact]
+        public void UncheckedOrUnwatchedChangesQueueNothing()
+        {
+            var (doc, uiapp) = Open("replace-info.json");
+            var data = new Data(uiapp);
+            data.execute = new DoExecute(data);
+            new CancellEvent(data);
+
+            using (var t = new Transaction(doc, "edit"))
+            {
+                t.Start();
+                doc.GetElement(new ElementId(500)).LookupParameter("Comments").Set("x");
+                t.Commit();
+            }
+            Assert.Null(data.LocationElementId);
+
+            data.execute.GetElmenetColl();
+            data.Monitor = false;
+            using (var t = new Transaction(doc, "edit"))
+            {
+                t.Start();
+                doc.GetElement(new ElementId(500)).LookupParameter("Comments").Set("y");
+                t.Commit();
+            }
+            Assert.Null(data.LocationElementId);
         }
     }
 }

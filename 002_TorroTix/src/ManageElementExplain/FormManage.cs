@@ -27,6 +27,7 @@ namespace ManageElementExplain
             this.uidoc = uiApp.ActiveUIDocument;
             this.uiapp = uiApp;
             this.data = new Data(uiApp);
+            this.data.execute = new DoExecute(this.data);
             CancellEvent canctellEvent = new CancellEvent(this.data);
             // ExternalEvent.Create needs API context; the form is built inside Command.Execute,
             // which provides it.

@@ -28,7 +28,7 @@ namespace ManageElementExplain
 
 		private void FormSetting_Load(object sender, EventArgs e)
 		{
-			Categories categories = uidoc.Document.Settings.Categories;
+			var categories = uidoc.Document.Settings.Categories;
 			Dictionary<string, BuiltInCategory> dictionary = new Dictionary<string, BuiltInCategory>();
 			// Keys are the document's category display names; values are the built-in categories
 			// returned through ValueMember.
