@@ -167,5 +167,38 @@ namespace NorviRen.Tests
             }
             Assert.Null(data.LocationElementId);
         }
+    
+        // --- WallAlign: walls to a column's centre line ---
+
+        private static (XYZ, XYZ) Ends(Document doc, int id)
+        {
+            var curve = ((LocationCurve)doc.GetElement(new ElementId(id)).Location).Curve;
+            return (curve.GetEndPoint(0), curve.GetEndPoint(1));
+        }
+
+        [Fact]
+        public void WallAlignMovesEachPickedWallAcrossOntoTheColumnCentre()
+        {
+            var (doc, uiapp) = Open("column-walls.json");
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new[] { 601, 600, 602 }.Select(i => new ElementId(i)).ToList());
+
+            Assert.Equal(Result.Succeeded, WallAlign.CmdColumnCutWalls.AlignWalls(uiapp.ActiveUIDocument, true));
+
+            var (a, b) = Ends(doc, 601);
+            Assert.Equal(new[] { 0.0, 5, 20, 5 }, new[] { a.X, a.Y, b.X, b.Y });
+            (a, b) = Ends(doc, 602);
+            Assert.Equal(new[] { 10.0, 0, 10, 30 }, new[] { a.X, a.Y, b.X, b.Y });
+        }
+
+        [Fact]
+        public void WallAlignWithoutAColumnPickedStopsBeforeTheWalls()
+        {
+            var (doc, uiapp) = Open("column-walls.json");
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(601) });
+
+            Assert.Throws<Autodesk.Revit.Exceptions.OperationCanceledException>(() => WallAlign.CmdColumnCutWalls.AlignWalls(uiapp.ActiveUIDocument, true));
+
+            Assert.Equal(6, Ends(doc, 601).Item1.Y);
+        }
     }
 }

@@ -16,5 +16,26 @@ namespace WallAlign
         /// Defaults to true; the designer leaves both radio buttons unchecked initially.
         /// </summary>
         public Boolean isPresentOrIsLink = true;
+
+        public FormColumnCutWalls()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 确定: the link choice is taken only when its radio button is checked.
+        /// </summary>
+        private void button_OK_Click(object sender, EventArgs e)
+        {
+            isPresentOrIsLink = !radioButton_LinkColumn.Checked;
+            result = DialogResult.OK;
+            Close();
+        }
+
+        private void button_Cancel_Click(object sender, EventArgs e)
+        {
+            result = DialogResult.Cancel;
+            Close();
+        }
     }
 }
