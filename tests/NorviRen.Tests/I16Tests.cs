@@ -1,6 +1,7 @@
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 using ManageElementExplain;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -199,6 +200,44 @@ namespace NorviRen.Tests
             Assert.Throws<Autodesk.Revit.Exceptions.OperationCanceledException>(() => WallAlign.CmdColumnCutWalls.AlignWalls(uiapp.ActiveUIDocument, true));
 
             Assert.Equal(6, Ends(doc, 601).Item1.Y);
+        }
+    
+        // --- SystemManagerRevise: duct and pipe system types ---
+
+        [Fact]
+        public void SystemManagerShowsTheDuctAndPipeSystemTypes()
+        {
+            var (doc, uiapp) = Open("system-types.json");
+
+            Assert.Equal(Result.Succeeded, Run(new SystemManagerRevise.SystemManager(), uiapp));
+
+            var form = Application.OpenForms.OfType<SystemManagerRevise.FormManager>().Single();
+            form.Close();
+            Assert.Equal(new[] { "送风:SA:镀锌钢板:3:0,128,255", "排风:EA::1:" }, form.MechDatas.Select(m => $"{m.Name}:{m.ABB}:{m.MaterialName}:{m.LineWei}:{m.LineColor}"));
+            Assert.Equal((int)MEPSystemClassification.SupplyAir, form.MechDatas[0].Classification);
+            Assert.Equal(new[] { "家用冷水:J" }, form.PipeDates.Select(p => $"{p.Name}:{p.ABB}"));
+        }
+
+        [Fact]
+        public void SystemManagerWritesBackOnlyTheCheckedRows()
+        {
+            var (doc, uiapp) = Open("system-types.json");
+            var form = new SystemManagerRevise.FormManager(uiapp.Application, doc);
+            form.MechDatas[1].ABB = "PF";
+            form.MechDatas[1].LineColor = "255,0,0";
+            form.MechDatas[1].IsCheck = true;
+            form.MechDatas[0].ABB = "XX";
+            form.PipeDates[0].LineWei = 5;
+            form.PipeDates[0].IsCheck = true;
+
+            Assert.Equal(2, form.ApplyChecked(doc));
+
+            var exhaust = (MEPSystemType)doc.GetElement(new ElementId(701));
+            Assert.Equal("PF", exhaust.Abbreviation);
+            Assert.Equal(255, exhaust.LineColor.Red);
+            Assert.Equal("SA", ((MEPSystemType)doc.GetElement(new ElementId(700))).Abbreviation);
+            Assert.Equal(5, ((MEPSystemType)doc.GetElement(new ElementId(710))).LineWeight);
+            form.Dispose();
         }
     }
 }
