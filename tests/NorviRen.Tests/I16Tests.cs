@@ -239,5 +239,41 @@ namespace NorviRen.Tests
             Assert.Equal(5, ((MEPSystemType)doc.GetElement(new ElementId(710))).LineWeight);
             form.Dispose();
         }
+    
+        // --- MiviRel: hole and casing check handlers and filters ---
+
+        [Fact]
+        public void ShowElementEventSelectsTheElementAndBoxesItIn3D()
+        {
+            var (doc, uiapp) = Open("hole-check.json");
+            var view = (View3D)doc.ActiveView;
+
+            new MiviRel.ShowEleEvent { elementId = 800, isSectionbox = true, ActiveView = view }.Execute(uiapp);
+
+            Assert.Equal(new[] { 800 }, uiapp.ActiveUIDocument.Selection.GetElementIds().Select(i => i.IntegerValue));
+            Assert.True(view.IsSectionBoxActive);
+        }
+
+        [Fact]
+        public void DeleteViewEventDeletesTheCheckView()
+        {
+            var (doc, uiapp) = Open("hole-check.json");
+            var handler = new MiviRel.DeleteViewEvent { ActiveView = (View)doc.GetElement(new ElementId(300)) };
+
+            handler.Execute(uiapp);
+
+            Assert.Null(doc.GetElement(new ElementId(300)));
+            Assert.Null(handler.ActiveView);
+        }
+
+        [Fact]
+        public void HoleCheckFiltersTellCrossingCurvesFromHosts()
+        {
+            var (doc, uiapp) = Open("hole-check.json");
+            Element E(int id) => doc.GetElement(new ElementId(id));
+
+            Assert.Equal(new[] { true, true, false, false }, new[] { 800, 801, 601, 802 }.Select(i => new MiviRel.CTFilter().AllowElement(E(i))));
+            Assert.Equal(new[] { false, false, true, false }, new[] { 800, 801, 601, 802 }.Select(i => new MiviRel.CTFilter1().AllowElement(E(i))));
+        }
     }
 }
