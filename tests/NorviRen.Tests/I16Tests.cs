@@ -275,5 +275,33 @@ namespace NorviRen.Tests
             Assert.Equal(new[] { true, true, false, false }, new[] { 800, 801, 601, 802 }.Select(i => new MiviRel.CTFilter().AllowElement(E(i))));
             Assert.Equal(new[] { false, false, true, false }, new[] { 800, 801, 601, 802 }.Select(i => new MiviRel.CTFilter1().AllowElement(E(i))));
         }
+    
+        // --- Component_ReName: names by axis, level and type ---
+
+        [Fact]
+        public void RenameGivesTheChosenKindsTheirAxisNumber()
+        {
+            var (doc, uiapp) = Open("rename.json");
+
+            Assert.Equal(2, Component_ReName.ReName_main.ReName(doc, new Component_ReName.ReName_main.FormDatas()));
+
+            Assert.Equal(new[] { "1-B", "2-A", "" }, new[] { 601, 602, 800 }.Select(i => Text(doc, i, "Mark")));
+        }
+
+        [Fact]
+        public void RenameJoinsLevelAxisAndTypeBetweenPrefixAndSuffixPerRule()
+        {
+            var (doc, uiapp) = Open("rename.json");
+            var datas = new Component_ReName.ReName_main.FormDatas
+            {
+                WallPrefix = "Q-", WallSuffix = "#", IsColumn = false,
+                NameTypeArch = Component_ReName.ReName_main.NameRule.LevelName_AxisNumber_TypeName,
+                IsPipe = true, NameTypeMep = Component_ReName.ReName_main.NameRule.AxisNumber_TypeName
+            };
+
+            Component_ReName.ReName_main.ReName(doc, datas);
+
+            Assert.Equal(new[] { "Q-Level 1_1-B_200#", "", "1-A_PVC" }, new[] { 601, 602, 800 }.Select(i => Text(doc, i, "Mark")));
+        }
     }
 }

@@ -2,7 +2,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
-using EllaTor;
 using System.Windows.Forms;
 using Autodesk.Revit.DB.Structure;
 
