@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
@@ -15,7 +16,6 @@ using Newtonsoft.Json;
 using Document = Autodesk.Revit.DB.Document;
 using Autodesk.Revit.DB.Structure;
 using System.Security.Policy;
-using static CalreRen.XMLHelp;
 using File = System.IO.File;
 using DuctInfor = CommonWay.DuctInfor;
 using CalreRen;
@@ -55,6 +55,14 @@ namespace CommonWay
         /// Public and never set here, so it holds null until assigned.
         /// </summary>
         public FormHole form;
+
+        /// <summary>
+        /// 检查文档中是否已载入所需的族：任一名称的族已载入即为真
+        /// </summary>
+        public bool CheckFamily(Document doc, params string[] familyNames)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(Family)).Any(f => familyNames.Contains(f.Name));
+        }
     }
 
     /// <summary>

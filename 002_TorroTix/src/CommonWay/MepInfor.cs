@@ -74,5 +74,10 @@ namespace CommonWay
             this.mepLine = mepLine;
             this.hostIsLink = hostIsLink;
         }
+
+        internal IEnumerable<XYZ> GetXYZS()
+        {
+            return new List<XYZ> { pt1, pt2, ptInsert };
+        }
     }
 }

@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows;
 using Color = System.Drawing.Color;
-using NETAPIUtility;
+using CommonWay;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using Autodesk.Revit.DB.Structure;
