@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace NorviRen
+namespace CommonWay
 {
     /// <summary>
     /// 预埋块模块的云授权：授权文本须经云授权 SDK（YunSDK）验证

@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using CommonWay;
+using Xunit;
+
+namespace NorviRen.Tests
+{
+    public class I13Tests
+    {
+        private static Document Open(string name)
+        {
+            string folder = Path.GetDirectoryName(typeof(I13Tests).Assembly.Location);
+            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "I13", name));
+        }
+
+        /// <summary>A family library folder holding the named (empty) family files, and the text file that points at it.</summary>
+        private static string Library(params string[] families)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "i13-lib-" + Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            foreach (string name in families)
+            {
+                File.WriteAllText(Path.Combine(folder, name + ".rfa"), "");
+            }
+            string txt = folder + ".txt";
+            File.WriteAllText(txt, folder);
+            return txt;
+        }
+
+        [Fact]
+        public void HoleBlockCommandRefusesWithoutALicence()
+        {
+            var doc = Open("walls.json");
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            string message = "";
+
+            var result = new cmd911().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
+
+            Assert.Equal(Result.Failed, result);
+            Assert.Equal(0, new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).GetElementCount());
+            Assert.False(License.loadTxt("able"));
+            Assert.False(new License("", "", "", "", "", "", "").LicenseLimit("900", "暖集7.15", "2023-12-31 00:00:00", out bool res, out string text));
+            Assert.Contains("到期", text);
+        }
+
+        [Fact]
+        public void HoleFormPlacesTheLibraryBlockAtEachWallsMiddleOnTheLevel()
+        {
+            var doc = Open("walls.json");
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            bool found = false;
+            string path = XZPadFamilyLib.LoadTxt(Library("XZ预埋块-Door"), doc, ref found);
+            var families = XZPadFamilyLib.FindAllElements(doc, path);
+            var walls = new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>().ToList();
+            var levels = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().OrderByDescending(l => l.ProjectElevation).ToList();
+
+            Assert.True(found);
+            Assert.True(new CreateHandle().CheckFamily(doc, "XZ预埋块-Door", "Door_Garage"));
+            Assert.False(new CreateHandle().CheckFamily(doc, "XZ预埋块-圆形", "圆洞"));
+            using (var form = new FormHole(uiapp, doc, levels, families, null, true, new List<RevitLinkInstance>(), true, false, false, true, path))
+            {
+                var blocks = form.PlaceBlocks((FamilySymbol)families["XZ预埋块-Door"][0], levels[1], walls);
+
+                Assert.Equal(2, blocks.Count);
+                Assert.Equal(200, blocks[0].Host.Id.IntegerValue);
+                Assert.True(((LocationPoint)blocks[0].Location).Point.IsAlmostEqualTo(new XYZ(6, 0, 0)));
+                Assert.True(((LocationPoint)blocks[1].Location).Point.IsAlmostEqualTo(new XYZ(5, 20, 0)));
+            }
+        }
+
+        [Fact]
+        public void HoleFormPlacesOnlyInTheWallsTheLicenceAllows()
+        {
+            var doc = Open("walls.json");
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            bool found = false;
+            var families = XZPadFamilyLib.FindAllElements(doc, XZPadFamilyLib.LoadTxt(Library("XZ预埋块-Round"), doc, ref found));
+            var walls = new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>().ToList();
+            var level = (Level)doc.GetElement(new ElementId(1));
+
+            using (var form = new FormHole(uiapp, doc, new List<Level> { level }, families, walls.Take(1).ToList(), false, new List<RevitLinkInstance>(), true, true, true, true, ""))
+            {
+                var blocks = form.PlaceBlocks((FamilySymbol)families["XZ预埋块-Round"][0], level, walls);
+
+                Assert.Single(blocks);
+                Assert.Equal(200, blocks[0].Host.Id.IntegerValue);
+            }
+        }
+
+        [Fact]
+        public void FamilyLibraryPathIsNullWhenTheTextFileOrItsFolderIsMissing()
+        {
+            var doc = Open("walls.json");
+            bool found = false;
+            string txt = Path.Combine(Path.GetTempPath(), "i13-" + Path.GetRandomFileName() + ".txt");
+
+            Assert.Null(XZPadFamilyLib.LoadTxt(txt, doc, ref found));
+            File.WriteAllText(txt, Path.Combine(Path.GetTempPath(), "i13-no-such-folder"));
+            Assert.Null(XZPadFamilyLib.LoadTxt(txt, doc, ref found));
+            Assert.False(found);
+        }
+
+        [Fact]
+        public void SelectionFiltersKeepTheHostKindAndTheChosenHoleCategory()
+        {
+            var doc = Open("walls.json");
+            var wall = doc.GetElement(new ElementId(200));
+            var level = doc.GetElement(new ElementId(1));
+
+            Assert.True(new SelectFilter { hostType = HostType.Wall }.AllowElement(wall));
+            Assert.False(new SelectFilter { hostType = HostType.Floor }.AllowElement(wall));
+            Assert.False(new SelectFilter { hostType = HostType.Wall }.AllowElement(level));
+            RebarHoleCasingCommand.m_findElement.CATEGORY = null;
+            Assert.False(new HoleCasingSelectFilter().AllowElement(wall));
+        }
+    }
+}
