@@ -4,7 +4,7 @@ using System.Linq;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Utils;
+using CalreRen.GEO;
 using Autodesk.Revit.DB.Structure;
 namespace KMAPPMaster
 {

@@ -1,6 +1,7 @@
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using CalreRen.GEO;
 
 namespace KMAPPMaster
 {

@@ -1,0 +1,9 @@
+namespace EllaTor
+{
+    /// <summary>
+    /// 开启方式
+    /// </summary>
+    public enum OpenMode
+    {
+    }
+}
