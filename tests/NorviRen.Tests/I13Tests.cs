@@ -117,5 +117,83 @@ namespace NorviRen.Tests
             RebarHoleCasingCommand.m_findElement.CATEGORY = null;
             Assert.False(new HoleCasingSelectFilter().AllowElement(wall));
         }
+            private sealed class ProbeFreeCommand : EllaTor.ExternalCommandFree
+        {
+            public bool Ran;
+            public override void Execute(ExternalCommandData commandData) { Ran = true; }
+        }
+
+        private sealed class ProbeMepCommand : EllaTor.ExternalCommandMEP
+        {
+            public bool Ran;
+            public override void Execute(ExternalCommandData commandData) { Ran = true; }
+        }
+
+        [Fact]
+        public void LicensedCommandBasesRefuseWithoutALoggedInUserAndRunNothing()
+        {
+            var doc = Open("walls.json");
+            var data = new ExternalCommandData(new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) });
+            string message = "";
+            var free = new ProbeFreeCommand();
+            var mep = new ProbeMepCommand();
+
+            Assert.Equal(Result.Cancelled, free.Execute(data, ref message, new ElementSet()));
+            Assert.Equal(Result.Cancelled, mep.Execute(data, ref message, new ElementSet()));
+            Assert.False(free.Ran || mep.Ran);
+        }
+
+        [Fact]
+        public void CommandDataDrawsAnOpenChainOfModelLinesAndTheEventRunsTheStoredActionOnce()
+        {
+            var doc = Open("walls.json");
+            var data = new EllaTor.CmdData(new ExternalCommandData(new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) }));
+            var points = new List<XYZ> { new XYZ(0, 0, 0), new XYZ(10, 0, 0), new XYZ(10, 5, 0), new XYZ(0, 5, 0) };
+            int runs = 0;
+
+            using (var t = new Transaction(doc, "model lines"))
+            {
+                t.Start();
+                data.CreateModelLine(points, XYZ.Zero, XYZ.BasisX, XYZ.BasisY);
+                t.Commit();
+            }
+            data.ExternalEvent.Raise(() => runs++);
+            data.ExternalEvent.Execute(data.UiApp);
+            data.ExternalEvent.Execute(data.UiApp);
+
+            Assert.Equal(3, new FilteredElementCollector(doc).OfClass(typeof(ModelCurve)).GetElementCount());
+            Assert.Equal(1, runs);
+        }
+
+        [Fact]
+        public void WallAndColumnFiltersKeepTheirModeAndBearingWalls()
+        {
+            var doc = Open("walls.json");
+            var wall = (Wall)doc.GetElement(new ElementId(200));
+
+            Assert.True(new KMAPPMaster.WallColumnFilter { way = 0 }.AllowElement(wall));
+            Assert.False(new KMAPPMaster.WallColumnFilter { way = 1 }.AllowElement(wall));
+            Assert.False(new KMAPPMaster.StructWallFilter().AllowElement(wall));
+            wall.StructuralUsage = Autodesk.Revit.DB.Structure.StructuralWallUsage.Bearing;
+            Assert.True(new KMAPPMaster.StructWallFilter().AllowElement(wall));
+        }
+
+        [Fact]
+        public void OutlineOfOnlyShortEdgesComesBackEmpty()
+        {
+            double mm = 1 / 304.8;
+            var loop = new CurveLoop();
+            loop.Append(Line.CreateBound(new XYZ(0, 0, 0), new XYZ(0.5 * mm, 0, 0)));
+            loop.Append(Line.CreateBound(new XYZ(0.5 * mm, 0, 0), new XYZ(0.5 * mm, 0.5 * mm, 0)));
+            loop.Append(Line.CreateBound(new XYZ(0.5 * mm, 0.5 * mm, 0), new XYZ(0, 0, 0)));
+
+            Assert.Empty(KMAPPMaster.Geogeo.RemoveShortCurves(loop));
+        }
+
+        [Fact]
+        public void DongleLibraryCannotLoadWithoutItsRuntime()
+        {
+            Assert.ThrowsAny<System.Exception>(() => new Com.BitAnswer.Library.BitAnswerX86().Login(null, "", 0));
+        }
     }
 }
