@@ -195,5 +195,13 @@ namespace NorviRen.Tests
         {
             Assert.ThrowsAny<System.Exception>(() => new Com.BitAnswer.Library.BitAnswerX86().Login(null, "", 0));
         }
+            [Fact]
+        public void LoginToThisMachineFailsThroughTheErrorCodeAndNoPasswordIsKept()
+        {
+            var rest = new BRIRODORFamilyInterFace.BRIRODORFamilyRest { RestUrl = "http://127.0.0.1:9/" };
+
+            Assert.NotEqual(0, rest.PostLogin(rest.RestUrl, "user", "password", "").Code);
+            Assert.Equal("", TalteNix.BRIRODORFileFunction.TextDecrypt(TalteNix.BRIRODORFileFunction.TextEncrypt("password")));
+        }
     }
 }
