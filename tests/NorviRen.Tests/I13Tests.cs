@@ -203,5 +203,18 @@ namespace NorviRen.Tests
             Assert.NotEqual(0, rest.PostLogin(rest.RestUrl, "user", "password", "").Code);
             Assert.Equal("", TalteNix.BRIRODORFileFunction.TextDecrypt(TalteNix.BRIRODORFileFunction.TextEncrypt("password")));
         }
+
+        [Fact]
+        public void FamilyLibraryLoginFailsOnlineAndOffline()
+        {
+            var rest = new BRIRODORFamilyInterFace.BRIRODORFamilyRest("http://127.0.0.1:9/", Path.GetTempPath(), "", null);
+            var login = new BRIRODORFamilyInterFace.ELogin("user", "password", System.DateTime.Now, "");
+            var offline = new BRIRODORFamilyInterFace.MyDatabaseManagerLib(Path.GetTempPath(), Path.GetTempPath(), "", new BRIRODORFamilyInterFace.AppResources()) { DATABASE_PWD = "password" };
+
+            Assert.NotEqual(System.Net.HttpStatusCode.Unauthorized, rest.GetStatusService("Meta/GetStatusService", "rest/pvsstatus/services/", "&keyString=tata"));
+            Assert.Equal(System.Net.WebExceptionStatus.ConnectFailure, rest.Authenticate(login, "LoadLogin", ""));
+            Assert.Equal(System.Net.WebExceptionStatus.ConnectFailure, (System.Net.WebExceptionStatus)offline.LoadLogin("envDesignFamilyDataDbPath.txt", ref login, ""));
+            Assert.Null(rest.GetPasswordString(FamilyExplorer.FormLogin.CommonLibKey_PwdKey));
+        }
     }
 }

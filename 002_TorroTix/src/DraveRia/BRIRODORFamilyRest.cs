@@ -9,7 +9,7 @@ namespace BRIRODORFamilyInterFace
     /// <summary>
     /// 登录服务的 REST 客户端。地址取设置 BRIRODOR_REST_URL（环境变量），否则为本机的服务
     /// </summary>
-    public class BRIRODORFamilyRest
+    public partial class BRIRODORFamilyRest
     {
         /// <summary>
         /// 服务地址
@@ -87,7 +87,7 @@ namespace BRIRODORFamilyInterFace
     /// <summary>
     /// 登录结果
     /// </summary>
-    public class ELogin
+    public partial class ELogin
     {
         /// <summary>
         /// 0 为成功，其他为错误码
