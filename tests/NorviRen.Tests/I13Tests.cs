@@ -216,5 +216,24 @@ namespace NorviRen.Tests
             Assert.Equal(System.Net.WebExceptionStatus.ConnectFailure, (System.Net.WebExceptionStatus)offline.LoadLogin("envDesignFamilyDataDbPath.txt", ref login, ""));
             Assert.Null(rest.GetPasswordString(FamilyExplorer.FormLogin.CommonLibKey_PwdKey));
         }
+            [Fact]
+        public void PolyTreeGivesEachOutlineWithItsHolesAndNestedIslandsFirst()
+        {
+            var island = new global::ClipperLib.PolyNode();
+            island.Contour.Add(new global::ClipperLib.IntPoint(4, 4));
+            var hole = new global::ClipperLib.PolyNode();
+            hole.Contour.Add(new global::ClipperLib.IntPoint(2, 2));
+            hole.Childs.Add(island);
+            var outer = new global::ClipperLib.PolyNode();
+            outer.Contour.Add(new global::ClipperLib.IntPoint(0, 0));
+            outer.Childs.Add(hole);
+            var groups = new List<List<List<global::ClipperLib.IntPoint>>>();
+
+            NorviRen.ClipperLibExpand.GetPolyTree.GetLoopsFromPolyTree(outer, groups);
+
+            Assert.Equal(2, groups.Count);
+            Assert.Same(island.Contour, groups[0].Single());
+            Assert.Equal(new[] { outer.Contour, hole.Contour }, groups[1]);
+        }
     }
 }

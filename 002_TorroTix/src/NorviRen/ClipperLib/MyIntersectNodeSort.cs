@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PvLogiciels.dotNetProtector.Runtime;
+using IntersectNode = global::ClipperLib.IntersectNode;
 
 namespace NorviRen.ClipperLib
 {

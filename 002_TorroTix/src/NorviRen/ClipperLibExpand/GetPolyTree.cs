@@ -8,16 +8,16 @@ namespace NorviRen.ClipperLibExpand
 		/// Each closed node gives one group: its own contour plus its direct children's contours.
 		/// Deeper nodes recurse into groups of their own.
 		/// </summary>
-		public static void GetLoopsFromPolyTree(NorviRen.ClipperLib.PolyNode pyNode, List<List<List<NorviRen.ClipperLib.IntPoint>>> pygsList)
+		public static void GetLoopsFromPolyTree(global::ClipperLib.PolyNode pyNode, List<List<List<global::ClipperLib.IntPoint>>> pygsList)
 		{
-			List<List<NorviRen.ClipperLib.IntPoint>> lilpList = new List<List<NorviRen.ClipperLib.IntPoint>>();
+			List<List<global::ClipperLib.IntPoint>> lilpList = new List<List<global::ClipperLib.IntPoint>>();
 			if (!pyNode.IsOpen)
 			{
 				lilpList.Add(pyNode.Contour);
-				foreach (NorviRen.ClipperLib.PolyNode pnode in pyNode.Childs)
+				foreach (global::ClipperLib.PolyNode pnode in pyNode.Childs)
 				{
 					lilpList.Add(pnode.Contour);
-					foreach (NorviRen.ClipperLib.PolyNode polynode in pnode.Childs)
+					foreach (global::ClipperLib.PolyNode polynode in pnode.Childs)
 					{
 						GetLoopsFromPolyTree(polynode, pygsList);
 					}
