@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 
 using CalreRen.UI;
+using ColumnType = XMLDatas.ColumnType;
 
 namespace NorviRen
 {
@@ -15,7 +16,7 @@ namespace NorviRen
     /// switches, the beam offset, and the placement and alignment points. The private fields are
     /// its controls.
     /// </summary>
-    public class FormDWG2Rvt : System.Windows.Forms.Form
+    public partial class FormDWG2Rvt : System.Windows.Forms.Form
     {
         /// <summary>
         /// These detected-type lists are fields with no initializer, so they stay null until

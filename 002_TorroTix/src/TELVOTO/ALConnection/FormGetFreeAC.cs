@@ -264,7 +264,7 @@ namespace TELVOTO.ALConnection
                 string val1 = App.NorviRen.CurrentVersionFullName;
                 // Shown before the request is sent, so it appears even when the send then fails.
                 MessageBox.Show("인증번호를 " + TBCellphone.Text + " 번호로 발송했습니다.", App.NorviRen.CurrentVersionName + " 인증", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
-                System.Net.HttpWebRequest httpWebRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("https://sms.example/auth/send.php");
+                System.Net.HttpWebRequest httpWebRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(BRIRODORCommon.SmsUrl);
                 string val2 = "cellphone=" + BRIRODORCommon.SetURLEncode(briroDorCommon.CheckPhoneNumber(TBCellphone.Text)) + "&value=" + BRIRODORCommon.SetURLEncode(val1 + " 인증번호는 " + val + " 입니다.");
                 byte[] bytes2 = new System.Text.UTF8Encoding().GetBytes(val2);
 
