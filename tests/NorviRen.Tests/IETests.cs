@@ -148,5 +148,50 @@ namespace NorviRen.Tests
             // The send signs its request with the hidden 84-character key; none is decoded here, so the send fails before any request.
             Assert.Throws<ArgumentOutOfRangeException>(() => MOArch.BRIRODORCommon1.BRIRODORCommon.GetURLKey().Substring(0, 52));
         }
+
+        [Fact]
+        public void LevelCutterChecksThePlansLevelAndOnOkGivesWallAndColumnWithGapAndOffset()
+        {
+            var doc = Open("views.json");
+            new UIDocument(doc).ActiveView = (View)doc.GetElement(new ElementId(300));
+            using (var form = new TELVOTO.FormLevelCutter(doc))
+            {
+                form.Show();
+                var list = Field<CheckedListBox>(form, "CLBLevel");
+                Assert.Equal(new[] { "Level 1" }, list.CheckedItems.Cast<Level>().Select(l => l.Name));
+                Field<CheckBox>(form, "CBWall").Checked = true;
+                Field<CheckBox>(form, "CBColumn").Checked = true;
+                Field<TextBox>(form, "tbGap").Text = "20";
+                Field<TextBox>(form, "tbOffset").Text = "5";
+
+                Call(form, "btnOK_Click", form, EventArgs.Empty);
+
+                Assert.Equal(TELVOTO.CutObjectType.WallColumn, form.cutObjectType);
+                Assert.Equal(20.0, form.mGap);
+                Assert.Equal(5.0, form.mOffset);
+                Assert.Equal(new[] { "Level 1" }, form.selectedLevels.Select(l => l.Name));
+            }
+        }
+
+        [Fact]
+        public void RoomTagLevelsOutsideAPlanStartUncheckedWithTheCurrentViewChoiceHidden()
+        {
+            var doc = Open("views.json");
+            using (var form = new TELVOTO.FormRoomTagCentral(doc))
+            {
+                form.Show();
+                var list = Field<CheckedListBox>(form, "CLBLevel");
+                Assert.Equal(2, list.Items.Count);
+                Assert.Empty(list.CheckedItems);
+                Assert.False(list.Enabled);
+                Assert.False(Field<RadioButton>(form, "radioCurrent").Visible);
+                Field<CheckBox>(form, "chkTagAllRoom").Checked = true;
+
+                Call(form, "btnOK_Click", form, EventArgs.Empty);
+
+                Assert.True(form.tagAllRoom);
+                Assert.Empty(form.selectedLevels);
+            }
+        }
     }
 }

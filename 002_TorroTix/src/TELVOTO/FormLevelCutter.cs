@@ -46,6 +46,7 @@ namespace TELVOTO
         {
             InitializeComponent();
             mDoc = doc;
+            mLevels = doc.GetLevels();
         }
 
         /// <summary>

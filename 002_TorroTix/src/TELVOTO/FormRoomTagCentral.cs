@@ -45,6 +45,7 @@ namespace TELVOTO
         {
             InitializeComponent();
             mDoc = doc;
+            mLevels = doc.GetLevels();
             // With -1, EnableSelectedMode leaves radioCurrent alone. A value of 1 makes Load leave
             // every level unchecked and the list enabled.
             this.showBox = -1;
