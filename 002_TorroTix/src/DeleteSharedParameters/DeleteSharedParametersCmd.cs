@@ -100,7 +100,7 @@ namespace DeleteSharedParameters
                     TaskDialog taskDialog = new TaskDialog("Revit");
                     taskDialog.MainInstruction = string.Format("此参数{0}存在实例图元，确定要删除参数吗？可能会丢失一些数据", definition.Name);
                     taskDialog.CommonButtons =
-                        (TaskDialogCommonButtons.Continue | TaskDialogCommonButtons.Cancel);
+                        (TaskDialogCommonButtons.Ok | TaskDialogCommonButtons.Cancel);
                     if (taskDialog.Show() == TaskDialogResult.Cancel)
                     {
                         return Result.Failed;
@@ -135,7 +135,7 @@ namespace DeleteSharedParameters
         /// <returns></returns>
         private bool HaveInstance(Definition definition)
         {
-            CategorySet categorySet = m_doc.Settings.Categories;
+            CategoryNameMap categorySet = m_doc.Settings.Categories;
             foreach (Category category in categorySet)
             {
                 IList<Element> emlist = new FilteredElementCollector(m_doc).OfCategory(

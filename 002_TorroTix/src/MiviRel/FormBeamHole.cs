@@ -5,7 +5,6 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using System.IO;
 using File = System.IO.File;
-using CalreRen.Windows.Forms;
 
 namespace MiviRel
 {

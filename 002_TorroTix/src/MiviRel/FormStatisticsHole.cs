@@ -8,7 +8,6 @@ using MessageBox = System.Windows.Forms.MessageBox;
 using Autodesk.Revit.Exceptions;
 using Environment = System.Environment;
 using File = System.IO.File;
-using CalreRen.Windows.Forms;
 
 
 namespace MiviRel

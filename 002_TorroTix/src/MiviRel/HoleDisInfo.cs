@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
+using PartialCut;
 
 namespace MiviRel
 {

@@ -3,24 +3,17 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Structure.StructuralSections;
 using Autodesk.Revit.UI;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Autodesk.Revit.UI.Selection;
 using CalreRen;
-using CalreRen.Utility;
 using CalreRen.UI;
 using System.Reflection.Emit;
 using System.Windows.Media;
-using Autodesk.Revit.DB.Structure.StructuralMaterialTypes;
 using Color = System.Drawing.Color;
 using System.Windows;
-using ClassLibrary1.BrirodorBeamColumn;
-using CalreRen.BrirodorBeamColumn;
-using ClassLibrary1.PluginForm;
 using Application = Autodesk.Revit.ApplicationServices.Application;
-using Control = Autodesk.Revit.UI.Selection.Control;
 
 namespace ClassLibrary1.AlmeTo
 {
