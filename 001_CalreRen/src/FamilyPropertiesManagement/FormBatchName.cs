@@ -2,12 +2,11 @@ using System;
 using System.Windows.Forms;
 using CalreRen;
 using System.Collections.Generic;
-using unvell.ReoGrid.Data;
 using unvell.ReoGrid;
 using Autodesk.Revit.DB;
 using RevitCore;
 using System.Linq;
-using FormFamilyPropertiesManagement;
+using static FamilyPropertiesManagement.FormFamilyPropertiesManagement;
 using BRIRODORExtensions;
 using System.Runtime.CompilerServices;
 

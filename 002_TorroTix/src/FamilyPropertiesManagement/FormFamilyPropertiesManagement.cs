@@ -8,9 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using unvell.ReoGrid;
-using unvell.ReoGrid.Actions;
-using unvell.ReoGrid.CellTypes;
-using unvell.ReoGrid.DataFormat;
 using unvell.ReoGrid.Events;
 using unvell.ReoGrid.Graphics;
 
@@ -56,7 +53,7 @@ namespace FamilyPropertiesManagement
             Copy, //复制
         }
         //工作表记录类
-        public class FamilyTypeData
+        public partial class FamilyTypeData
         {
             public bool isRead;//是否为只读
             public bool iScopy; //是否复制
