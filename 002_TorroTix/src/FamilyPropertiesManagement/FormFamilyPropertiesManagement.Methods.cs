@@ -141,7 +141,7 @@ namespace FamilyPropertiesManagement
         {
             foreach (ElementType type in types)
             {
-                if (!string.IsNullOrEmpty(familyName) && type.FamilyName != familyName) continue;
+                if (!string.IsNullOrEmpty(familyName) && FamilyNameOf(type) != familyName) continue;
                 list.Add(TypeData(type, dataTy));
             }
         }
@@ -156,13 +156,18 @@ namespace FamilyPropertiesManagement
                 Orname = type.Name,
                 TypeName = type.Name,
                 Category = type.Category?.Name,
-                FamilyName = type.FamilyName,
+                FamilyName = FamilyNameOf(type),
                 Family = type,
                 TypeId = type.Id,
                 id = type.Id,
                 dataType = DataType.Normal,
                 atlist = new List<AttributeData>()
             };
+        }
+
+        private static string FamilyNameOf(ElementType type)
+        {
+            return type.get_Parameter(BuiltInParameter.SYMBOL_FAMILY_NAME_PARAM).AsString();
         }
 
         /// <summary>
@@ -210,7 +215,7 @@ namespace FamilyPropertiesManagement
         }
 
         /// <summary>
-        /// 树与表格绑定: selecting a family node lists its types in the sheet, row 0 the header and
+        /// 树与表格绑定: selecting a family node (named by its text) lists its types in the sheet, row 0 the header and
         /// row r the type family[r-1]; the node's Tag then holds that list.
         /// </summary>
         private void SheetBinding(TreeView treeView)
@@ -224,10 +229,8 @@ namespace FamilyPropertiesManagement
             List<FamilyTypeData> family = node.Tag as List<FamilyTypeData>;
             if (family == null)
             {
-                string familyName = node.Tag is ElementType elementType ? elementType.FamilyName : node.Tag is Family f ? f.Name : null;
-                if (familyName == null) return;
                 family = new FilteredElementCollector(uiDoc.Document).WhereElementIsElementType().Cast<ElementType>()
-                    .Where(t => t.FamilyName == familyName).Select(t => TypeData(t, DataTy.type)).ToList();
+                    .Where(t => FamilyNameOf(t) == node.Text).Select(t => TypeData(t, DataTy.type)).ToList();
                 node.Tag = family;
                 AllList.AddRange(family);
             }

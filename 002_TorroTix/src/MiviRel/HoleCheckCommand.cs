@@ -51,7 +51,7 @@ namespace MiviRel
             return Result.Succeeded;
         }
 
-        internal static HoleDisInfo GetHoleDisInfo(Element hole, List<Element> holes)
+        public static HoleDisInfo GetHoleDisInfo(Element hole, List<Element> holes)
         {
             HoleDisInfo info = new HoleDisInfo { NearHoleList = new List<Element>() };
             BoundingBoxXYZ box = hole.get_BoundingBox(null);
@@ -83,7 +83,7 @@ namespace MiviRel
             return info;
         }
 
-        internal static CasingDisInfo GetCasingDisInfo(Element casing, List<Element> casings)
+        public static CasingDisInfo GetCasingDisInfo(Element casing, List<Element> casings)
         {
             HoleDisInfo sides = GetHoleDisInfo(casing, casings);
             CasingDisInfo info = new CasingDisInfo
