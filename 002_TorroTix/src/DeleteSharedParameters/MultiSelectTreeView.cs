@@ -32,24 +32,24 @@ namespace SelectTreeView
                 if (m_SelectedNodes.Contains(e.Node))
                 {
                     m_SelectedNodes.Remove(e.Node);
-                    Paint(e.Node, false);
+                    PaintNode(e.Node, false);
                 }
                 else
                 {
                     m_SelectedNodes.Add(e.Node);
-                    Paint(e.Node, true);
+                    PaintNode(e.Node, true);
                 }
             }
             else
             {
-                foreach (TreeNode node in m_SelectedNodes) Paint(node, false);
+                foreach (TreeNode node in m_SelectedNodes) PaintNode(node, false);
                 m_SelectedNodes.Clear();
                 m_SelectedNodes.Add(e.Node);
-                Paint(e.Node, true);
+                PaintNode(e.Node, true);
             }
         }
 
-        private void Paint(TreeNode node, bool selected)
+        private void PaintNode(TreeNode node, bool selected)
         {
             node.BackColor = selected ? SystemColors.Highlight : BackColor;
             node.ForeColor = selected ? SystemColors.HighlightText : ForeColor;

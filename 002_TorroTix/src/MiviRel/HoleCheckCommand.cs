@@ -97,7 +97,9 @@ namespace MiviRel
             BoundingBoxXYZ box = casing.get_BoundingBox(null);
             foreach (Element near in sides.NearHoleList)
             {
-                info.NearCasingList[near] = near.get_BoundingBox(null).Min.DistanceTo(box.Min);
+                // 中心距
+                BoundingBoxXYZ nearBox = near.get_BoundingBox(null);
+                info.NearCasingList[near] = ((nearBox.Min + nearBox.Max) / 2).DistanceTo((box.Min + box.Max) / 2);
             }
             info.HasNearCasing = info.NearCasingList.Count > 0;
             return info;
