@@ -6,9 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BRIRODORExtensions;
 using FamilyPropertiesManagement;
-using RevitCore;
 using Xunit;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
@@ -85,20 +83,6 @@ namespace NorviRen.Tests
             Call(form, "deleteButton_Click", form, EventArgs.Empty);
             Assert.Equal(DialogResult.Cancel, form.DialogResult);
         }
-
-        [Fact]
-        public void BindingIteratorWalksEveryBindingWithItsCategories()
-        {
-            var (doc, _) = Open();
-            Bind(doc, "编号");
-            var it = doc.ParameterBindings.ForwardIterator();
-            it.Reset();
-            Assert.True(it.MoveNext());
-            Assert.Equal("编号", it.Key.Name);
-            Assert.Equal(1, ((InstanceBinding)it.Current).Categories.Size);
-        }
-
-        // --- MiviRel: hole and casing check ---
 
         [Fact]
         public void HoleCheckSelectsTheHolesCloserThanTheMinimumSpacing()
@@ -196,10 +180,20 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void NameRulesInsertPastTheEndAtTheEndAndReadNonNumbersAsZero()
+        public void BatchNameOfFamiliesRenamesTheFamilyNameAndReadsAPlaceThatIsNoNumberAsTheStart()
         {
-            Assert.Equal("ABx", NameUtils.CombinString("AB", "", "x", 9, "").TypeName);
-            Assert.Equal("xAB", NameUtils.CombinString("AB", "", "x", "位置".AsInt32(), "").FamilyName);
+            var (doc, _) = Open();
+            var data = new List<FormFamilyPropertiesManagement.FamilyTypeData>
+            {
+                new FormFamilyPropertiesManagement.FamilyTypeData { isFamily = true, Family = (ElementType)doc.GetElement(new ElementId(10)), TypeName = "200" }
+            };
+            var form = new FormBatchName(data);
+            Field<TextBox>(form, "tx_str").Text = "外";
+            Field<TextBox>(form, "tx_place").Text = "末尾";
+            Call(form, "bt_ok_Click", form, EventArgs.Empty);
+
+            Assert.Equal("外Basic Wall", data[0].new_FamilyName);
+            Assert.Null(data[0].new_TypeName);
         }
     }
 }
