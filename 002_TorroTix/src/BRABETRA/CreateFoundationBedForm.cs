@@ -6,7 +6,7 @@ using Autodesk.Revit.DB;
 
 namespace BRABETRA
 {
-    public partial class CreateFoundationBedForm : BrabeTra.BRIRODORBaseForm
+    public partial class CreateFoundationBedForm : CalreRen.BRIRODORBaseForm
     {
         /// <summary>
         /// Must be set before the form loads; every type and level list is collected from this

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
-using NorviRen.ClipperLib;
+using ClipperLib;
 
 namespace CropByLine
 {

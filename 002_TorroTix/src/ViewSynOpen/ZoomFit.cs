@@ -2,11 +2,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System;
 using System.Collections.Generic;
-using BRIRODORLib.ClipperLib;
+using ClipperLib;
 using BRIRODORRevit;
 using System.Linq;
 using Autodesk.Revit.DB.Structure;
-using BRIRODORRevit.StructureUnit;
 
 namespace ViewSynOpen
 {

@@ -17,8 +17,199 @@ namespace ClipperLib
         internal static IntPoint From(Point64 p) => new IntPoint(p.X, p.Y);
     }
 
+    /// <summary>A node of a clipping result: an outline (or an open path) and, below it, its holes, whose children are the islands inside them.</summary>
+    /// <remarks>Contour, Childs and IsOpen are declared in the shared folder's PolyTree.I13.cs (issue 13's part of this class).</remarks>
+    public partial class PolyNode
+    {
+        public PolyNode Parent { get; internal set; }
+        public int ChildCount => Childs.Count;
+
+        /// <summary>True for the holes: the nodes at odd depth below the tree.</summary>
+        public bool IsHole
+        {
+            get
+            {
+                bool result = true;
+                for (PolyNode node = Parent; node != null; node = node.Parent)
+                {
+                    result = !result;
+                }
+                return result;
+            }
+        }
+
+        internal void AddChild(PolyNode child)
+        {
+            child.Parent = this;
+            Childs.Add(child);
+        }
+    }
+
+    /// <summary>The root of a clipping result: its children are the outer outlines and the open paths.</summary>
+    public partial class PolyTree : PolyNode
+    {
+        public void Clear() => Childs.Clear();
+
+        public int Total
+        {
+            get
+            {
+                int count = 0;
+                var stack = new Stack<PolyNode>(Childs);
+                while (stack.Count > 0)
+                {
+                    var node = stack.Pop();
+                    count++;
+                    foreach (var child in node.Childs) stack.Push(child);
+                }
+                return count;
+            }
+        }
+    }
+
     public class Clipper
     {
+        private readonly Paths64 subjects = new Paths64();
+        private readonly Paths64 openSubjects = new Paths64();
+        private readonly Paths64 clips = new Paths64();
+
+        /// <summary>Adds a subject or clip path; open paths can only be subjects (false for an open clip, as in Clipper 6).</summary>
+        public bool AddPath(List<IntPoint> pg, PolyType polyType, bool closed)
+        {
+            if (!closed && polyType == PolyType.ptClip) return false;
+            if (pg == null || pg.Count < (closed ? 3 : 2)) return false;
+            var path = ToPath(pg);
+            if (!closed) openSubjects.Add(path);
+            else if (polyType == PolyType.ptSubject) subjects.Add(path);
+            else clips.Add(path);
+            return true;
+        }
+
+        public bool AddPaths(List<List<IntPoint>> ppg, PolyType polyType, bool closed)
+        {
+            bool result = false;
+            foreach (var pg in ppg)
+            {
+                if (AddPath(pg, polyType, closed)) result = true;
+            }
+            return result;
+        }
+
+        public void Clear()
+        {
+            subjects.Clear();
+            openSubjects.Clear();
+            clips.Clear();
+        }
+
+        /// <summary>The closed result as plain paths (open subjects are left out, as in Clipper 6).</summary>
+        public bool Execute(ClipType clipType, List<List<IntPoint>> solution, PolyFillType subjFillType = PolyFillType.pftEvenOdd, PolyFillType clipFillType = PolyFillType.pftEvenOdd)
+        {
+            var closed = new Paths64();
+            var open = new Paths64();
+            Run(clipType, subjFillType).Execute(Clip(clipType), Fill(subjFillType), closed, open);
+            solution.Clear();
+            solution.AddRange(closed.Select(FromPath));
+            return true;
+        }
+
+        /// <summary>The result as a tree: outlines with their holes, and the clipped open paths as open children of the tree.</summary>
+        public bool Execute(ClipType clipType, PolyTree polytree, PolyFillType subjFillType = PolyFillType.pftEvenOdd, PolyFillType clipFillType = PolyFillType.pftEvenOdd)
+        {
+            var tree = new PolyTree64();
+            var open = new Paths64();
+            Run(clipType, subjFillType).Execute(Clip(clipType), Fill(subjFillType), tree, open);
+            polytree.Clear();
+            AddNodes(polytree, tree);
+            foreach (var path in open)
+            {
+                var node = new PolyNode { IsOpen = true };
+                node.Contour.AddRange(FromPath(path));
+                polytree.AddChild(node);
+            }
+            return true;
+        }
+
+        /// <summary>The form BRIRODORLib's copy has: the result's closed and open paths, returned.</summary>
+        public List<List<IntPoint>> Execute(ClipType clipType)
+        {
+            var closed = new Paths64();
+            var open = new Paths64();
+            Run(clipType, PolyFillType.pftEvenOdd).Execute(Clip(clipType), FillRule.EvenOdd, closed, open);
+            return closed.Concat(open).Select(FromPath).ToList();
+        }
+
+        public static List<List<IntPoint>> OpenPathsFromPolyTree(PolyTree polytree)
+        {
+            return polytree.Childs.Where(node => node.IsOpen).Select(node => node.Contour).ToList();
+        }
+
+        public static List<List<IntPoint>> ClosedPathsFromPolyTree(PolyTree polytree)
+        {
+            var result = new List<List<IntPoint>>();
+            AddClosed(polytree, result);
+            return result;
+        }
+
+        public static List<List<IntPoint>> PolyTreeToPaths(PolyTree polytree)
+        {
+            var result = OpenPathsFromPolyTree(polytree);
+            AddClosed(polytree, result);
+            return result;
+        }
+
+        private static void AddClosed(PolyNode node, List<List<IntPoint>> result)
+        {
+            foreach (var child in node.Childs.Where(c => !c.IsOpen))
+            {
+                result.Add(child.Contour);
+                AddClosed(child, result);
+            }
+        }
+
+        private Clipper64 Run(ClipType clipType, PolyFillType fillType)
+        {
+            var clipper = new Clipper64();
+            clipper.AddSubject(subjects);
+            clipper.AddOpenSubject(openSubjects);
+            clipper.AddClip(clips);
+            return clipper;
+        }
+
+        private static void AddNodes(PolyNode node, PolyPath64 path)
+        {
+            for (int i = 0; i < path.Count; i++)
+            {
+                var child = (PolyPath64)path[i];
+                var childNode = new PolyNode();
+                childNode.Contour.AddRange(FromPath(child.Polygon));
+                node.AddChild(childNode);
+                AddNodes(childNode, child);
+            }
+        }
+
+        private static Clipper2Lib.ClipType Clip(ClipType clipType)
+        {
+            switch (clipType)
+            {
+                case ClipType.ctIntersection: return Clipper2Lib.ClipType.Intersection;
+                case ClipType.ctUnion: return Clipper2Lib.ClipType.Union;
+                case ClipType.ctDifference: return Clipper2Lib.ClipType.Difference;
+                default: return Clipper2Lib.ClipType.Xor;
+            }
+        }
+
+        private static FillRule Fill(PolyFillType fillType)
+        {
+            switch (fillType)
+            {
+                case PolyFillType.pftNonZero: return FillRule.NonZero;
+                case PolyFillType.pftPositive: return FillRule.Positive;
+                case PolyFillType.pftNegative: return FillRule.Negative;
+                default: return FillRule.EvenOdd;
+            }
+        }
+
         internal static Path64 ToPath(List<IntPoint> poly) => new Path64(poly.Select(p => p.ToPoint64()));
         internal static List<IntPoint> FromPath(Path64 path) => path.Select(IntPoint.From).ToList();
 

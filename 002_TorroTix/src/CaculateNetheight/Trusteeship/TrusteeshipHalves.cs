@@ -93,3 +93,69 @@ namespace CaculateNetheight.Trusteeship
         }
     }
 }
+
+namespace CaculateNetheight.Trusteeship
+{
+    public partial class ExternalEventHandler
+    {
+        /// <summary>
+        /// Redraws the temporary lines while the pointer moves: the lines drawn last time are
+        /// deleted; unless the drawing is over (IsTempDelete), the model lines of each group in
+        /// MLs are turned into closed loops and drawn again as detail lines in the active view.
+        /// </summary>
+        public void Execute(Autodesk.Revit.UI.UIApplication app)
+        {
+            EEHData.IsIdling = true;
+            Autodesk.Revit.DB.Document doc = EEHData.Document ?? app.ActiveUIDocument.Document;
+            if (EEHData.TempElements == null)
+                EEHData.TempElements = new System.Collections.Generic.List<Autodesk.Revit.DB.ElementId>();
+            using (Autodesk.Revit.DB.Transaction t = new Autodesk.Revit.DB.Transaction(doc, GetName()))
+            {
+                t.Start();
+                if (EEHData.TempElements.Count > 0)
+                {
+                    doc.Delete(EEHData.TempElements);
+                    EEHData.TempElements.Clear();
+                }
+                if (!EEHData.IsTempDelete && EEHData.MLs != null)
+                {
+                    System.Collections.Generic.List<System.Collections.Generic.List<Autodesk.Revit.DB.Curve>> curvess = new System.Collections.Generic.List<System.Collections.Generic.List<Autodesk.Revit.DB.Curve>>();
+                    foreach (System.Collections.Generic.List<Autodesk.Revit.DB.ElementId> ids in EEHData.MLs)
+                    {
+                        System.Collections.Generic.List<Autodesk.Revit.DB.Curve> curves = new System.Collections.Generic.List<Autodesk.Revit.DB.Curve>();
+                        foreach (Autodesk.Revit.DB.ElementId id in ids)
+                        {
+                            Autodesk.Revit.DB.LocationCurve lc = doc.GetElement(id)?.Location as Autodesk.Revit.DB.LocationCurve;
+                            if (lc != null) curves.Add(lc.Curve);
+                        }
+                        if (curves.Count > 0) curvess.Add(curves);
+                    }
+                    if (curvess.Count > 0)
+                    {
+                        System.Collections.Generic.List<Autodesk.Revit.DB.XYZ> roomPoints = new System.Collections.Generic.List<Autodesk.Revit.DB.XYZ>();
+                        foreach (Autodesk.Revit.DB.CurveLoop loop in GetLopByLine(curvess, ref roomPoints))
+                        {
+                            foreach (Autodesk.Revit.DB.Curve c in loop)
+                                EEHData.TempElements.Add(doc.Create.NewDetailCurve(doc.ActiveView, c).Id);
+                        }
+                    }
+                }
+                t.Commit();
+            }
+            EEHData.IsIdling = false;
+        }
+
+        public string GetName()
+        {
+            return "CaculateNetheight.Trusteeship";
+        }
+
+        /// <summary>
+        /// True for a straight line; arcs and other curves take the other branch of GetLopByLine.
+        /// </summary>
+        private bool IsLineCurve(Autodesk.Revit.DB.Curve curve)
+        {
+            return curve is Autodesk.Revit.DB.Line;
+        }
+    }
+}
