@@ -97,7 +97,7 @@ namespace CaculateNetheight.Trusteeship
             // into the tree.
             clipper.AddPath(points, ClipperLib.PolyType.ptSubject, true);
             clipper.Execute(ClipperLib.ClipType.ctUnion, poly);
-            List<List<ClipperLib.IntPoint>> list = ClipperLib.Clipper.OpenPathsFromPolyTree(poly);
+            List<List<ClipperLib.IntPoint>> list = ClipperLib.Clipper.ClosedPathsFromPolyTree(poly);
             List<CurveLoop> CurveLoops = new List<CurveLoop>();
             foreach (List<Curve> curves in curvess)
             {
