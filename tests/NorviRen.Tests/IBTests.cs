@@ -207,5 +207,22 @@ namespace NorviRen.Tests
             Assert.Equal(Result.Failed, result);
             Assert.Single(Floors(doc));
         }
+
+        [Fact]
+        public void BeamParameterRestoreFillsEachParameterOfTheBeamsPickedForItAfterTheNotice()
+        {
+            var doc = Open("room.json");
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(60) });
+            string message = "";
+
+            var result = new RenroNor.RestoreForBeamClearHeightCompute().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
+
+            var beam = doc.GetElement(new ElementId(60));
+            Assert.True(result == Result.Succeeded, result.ToString());
+            // Each of the four fills asks for its own pick: the selection goes to the first (ExtensionHeight); the others end as Esc does.
+            Assert.Equal(3.0, beam.LookupParameter("ExtensionHeight").AsDouble());
+            Assert.Equal("", beam.LookupParameter("FrontMark").AsString());
+        }
     }
 }
