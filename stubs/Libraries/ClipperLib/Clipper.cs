@@ -107,7 +107,7 @@ namespace ClipperLib
         {
             var closed = new Paths64();
             var open = new Paths64();
-            Run(clipType, subjFillType).Execute(Clip(clipType), Fill(subjFillType), closed, open);
+            Run().Execute(Clip(clipType), Fill(subjFillType), closed, open);
             solution.Clear();
             solution.AddRange(closed.Select(FromPath));
             return true;
@@ -118,7 +118,7 @@ namespace ClipperLib
         {
             var tree = new PolyTree64();
             var open = new Paths64();
-            Run(clipType, subjFillType).Execute(Clip(clipType), Fill(subjFillType), tree, open);
+            Run().Execute(Clip(clipType), Fill(subjFillType), tree, open);
             polytree.Clear();
             AddNodes(polytree, tree);
             foreach (var path in open)
@@ -135,7 +135,7 @@ namespace ClipperLib
         {
             var closed = new Paths64();
             var open = new Paths64();
-            Run(clipType, PolyFillType.pftEvenOdd).Execute(Clip(clipType), FillRule.EvenOdd, closed, open);
+            Run().Execute(Clip(clipType), FillRule.EvenOdd, closed, open);
             return closed.Concat(open).Select(FromPath).ToList();
         }
 
@@ -167,7 +167,7 @@ namespace ClipperLib
             }
         }
 
-        private Clipper64 Run(ClipType clipType, PolyFillType fillType)
+        private Clipper64 Run()
         {
             var clipper = new Clipper64();
             clipper.AddSubject(subjects);
