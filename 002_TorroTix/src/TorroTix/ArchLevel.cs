@@ -1,4 +1,4 @@
-using BrabeTra;
+using CalreRen;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.ComponentModel;

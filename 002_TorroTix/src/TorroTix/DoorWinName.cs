@@ -1,4 +1,4 @@
-using BrabeTra;
+using CalreRen;
 using System;
 using System.ComponentModel;
 using System.Drawing;

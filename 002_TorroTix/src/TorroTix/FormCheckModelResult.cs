@@ -15,7 +15,7 @@ namespace TorroTix
     /// Modeless tool window that lists model-check results as a tree; ShowElement acts on whichever
     /// node was last highlighted.
     /// </summary>
-    public class FormCheckModelResult : BrabeTra.BRIRODORBaseForm
+    public class FormCheckModelResult : CalreRen.BRIRODORBaseForm
     {
         /// <summary>
         /// The expand and collapse handlers let a change through only while this is true. It flips

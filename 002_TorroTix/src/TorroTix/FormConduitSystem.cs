@@ -4,7 +4,7 @@ using CalreRen;
 
 namespace TorroTix
 {
-    public partial class FormConduitSystem : BrabeTra.BRIRODORBaseForm
+    public partial class FormConduitSystem : CalreRen.BRIRODORBaseForm
     {
         private Document m_doc;
         private ModalLessEventWrap m_modelLessEvent;

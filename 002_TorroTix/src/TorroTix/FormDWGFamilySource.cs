@@ -12,7 +12,7 @@ using Autodesk.Revit.UI;
 
 namespace TorroTix
 {
-    public partial class FormDWGFamilySource : BrabeTra.BRIRODORBaseForm
+    public partial class FormDWGFamilySource : CalreRen.BRIRODORBaseForm
     {
         /// <summary>
         /// 型材的类型

@@ -4,7 +4,7 @@ using CalreRen;
 
 namespace TorroTix
 {
-    public partial class FormDiNuanSystem : BrabeTra.BRIRODORBaseForm
+    public partial class FormDiNuanSystem : CalreRen.BRIRODORBaseForm
     {
         private Document m_doc;
         private ModalLessEventWrap m_modelLessEvent;

@@ -4,7 +4,7 @@ using CalreRen;
 
 namespace TorroTix
 {
-    public partial class FormDuct : BrabeTra.BRIRODORBaseForm
+    public partial class FormDuct : CalreRen.BRIRODORBaseForm
     {
         /// <summary>
         /// All three Add buttons share one click handler, and all three Delete buttons share

@@ -16,7 +16,7 @@ using Autodesk.Revit.DB.Mechanical;
 
 namespace TorroTix
 {
-    public partial class FormDuctCreate : BrabeTra.BRIRODORBaseForm
+    public partial class FormDuctCreate : CalreRen.BRIRODORBaseForm
     {
         /// <summary>
         /// Set through ActiveDoc. Load and the generate handler both query it, so it must be

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using BRIRODOR_PlugIn.ToolTips;
-using BrabeTra;
+using CalreRen;
 using TorroTix.Common;
 using CalreRen;
 

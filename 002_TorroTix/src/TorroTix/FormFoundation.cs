@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace TorroTix
 {
-    public partial class FormFoundation : BrabeTra.BRIRODORBaseForm
+    public partial class FormFoundation : CalreRen.BRIRODORBaseForm
     {
         /// <summary>
         /// Set through ActiveDoc. ActiveView and SelectLayer dereference it.

@@ -1,6 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BrabeTra;
+using CalreRen;
 using CalreRen;
 using CalreRen.UI;
 using TorroTix;

@@ -16,7 +16,7 @@ namespace TorroTix
     /// Dialog that picks a DWG file and the name of a target floor to link it to. When IsAdd is
     /// true, the PlanViewName setter locks both choices.
     /// </summary>
-    public class FormModifyLinkDwg : BrabeTra.BRIRODORBaseForm
+    public class FormModifyLinkDwg : CalreRen.BRIRODORBaseForm
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ComboBox comboBox_PlanView;
@@ -26,6 +26,7 @@ namespace TorroTix
         private System.Windows.Forms.Button button_SelFile;
         private System.Windows.Forms.TextBox textBox_FileName;
         private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.ToolStripPanel TopToolStripPanel = new System.Windows.Forms.ToolStripPanel();
 
         public FormModifyLinkDwg()
         {

@@ -16,7 +16,7 @@ using BRIRODORRevitDAC;
 
 namespace TorroTix
 {
-    public partial class FormPipeFujian : BrabeTra.BRIRODORBaseForm
+    public partial class FormPipeFujian : CalreRen.BRIRODORBaseForm
     {
         private System.ComponentModel.IContainer components = null;
         public FormPipeFujian()

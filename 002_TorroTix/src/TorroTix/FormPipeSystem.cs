@@ -4,7 +4,7 @@ using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using BrabeTra;
+using CalreRen;
 using CalreRen;
 using CalreRen.UI;
 using Application = System.Windows.Forms.Application;

@@ -4,7 +4,7 @@ using System.Timers;
 using Cursor = System.Windows.Forms.Cursor;
 using System.Threading;
 using System.Threading.Tasks;
-using BrabeTra;
+using CalreRen;
 
 namespace TorroTix
 {

@@ -1,4 +1,4 @@
-using BrabeTra;
+using CalreRen;
 using BRIRODORRevit;
 using CalreRen;
 using System;
@@ -7,10 +7,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using RevitDuct;
 using Application = System.Windows.Forms.Application;
 using System.Windows;
-using IOUtility = BrabeTra.IOUtility;
 
 namespace TorroTix
 {

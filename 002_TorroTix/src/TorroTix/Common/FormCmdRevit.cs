@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using CalreRen;
 
 namespace TorroTix.Common
 {

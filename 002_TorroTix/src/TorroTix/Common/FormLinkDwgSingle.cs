@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Runtime.Remoting.Contexts;
 using System.Windows.Forms;
 
-using BrabeTra;
+using CalreRen;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Events;
