@@ -8,7 +8,6 @@ using Autodesk.Revit.DB.Plumbing;
 
 using CalreRen;
 using CalreRen.UI;
-using CalreRen.Helper;
 
 namespace TorroTix
 {

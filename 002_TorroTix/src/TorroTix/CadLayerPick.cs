@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Linq;
+using ComboBox = System.Windows.Forms.ComboBox;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
+
+namespace TorroTix
+{
+    /// <summary>
+    /// CAD 布线窗体共用：点选链接图纸与图纸图层，填写下拉框，按图层的线求管线端点。
+    /// </summary>
+    internal static class CadLayerPick
+    {
+        /// <summary>
+        /// 点选链接的 CAD 图纸。
+        /// </summary>
+        public static ImportInstance PickDwg(UIDocument uidoc)
+        {
+            Reference refer = uidoc.Selection.PickObject(ObjectType.Element, new LinkedDwgFilter(), "请选择CAD图纸");
+            return uidoc.Document.GetElement(refer) as ImportInstance;
+        }
+
+        /// <summary>
+        /// 点选图纸上的一根线，返回它所在的图层名。
+        /// </summary>
+        public static string PickLayer(UIDocument uidoc, ImportInstance dwgInst)
+        {
+            Reference refer = uidoc.Selection.PickObject(ObjectType.PointOnElement, new LinkedDwgFilter(), "请选择图纸图层上的线");
+            GeometryObject obj = dwgInst.GetGeometryObjectFromReference(refer);
+            GraphicsStyle style = uidoc.Document.GetElement(obj.GraphicsStyleId) as GraphicsStyle;
+            return style.GraphicsStyleCategory.Name;
+        }
+
+        /// <summary>
+        /// 下拉框列出元素名称；selected 为空时选第一项。
+        /// </summary>
+        public static void Fill(ComboBox combo, IEnumerable<Element> elements, ElementId selected)
+        {
+            combo.Items.Clear();
+            combo.DisplayMember = "Name";
+            foreach (Element e in elements)
+            {
+                combo.Items.Add(e);
+                if (selected != null && e.Id == selected)
+                {
+                    combo.SelectedItem = e;
+                }
+            }
+            if (combo.SelectedIndex < 0 && combo.Items.Count > 0)
+            {
+                combo.SelectedIndex = 0;
+            }
+        }
+
+        /// <summary>
+        /// 文档中的标高，按高程排序。
+        /// </summary>
+        public static IEnumerable<Element> Levels(Document doc)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).Cast<Element>();
+        }
+
+        /// <summary>
+        /// 图层上每根线的两端点，放到标高之上 offset（英尺）的高度。
+        /// </summary>
+        public static List<XYZ[]> LayerSegments(ImportInstance dwgInst, string layerName, Level level, double offset)
+        {
+            double z = level.Elevation + offset;
+            List<XYZ[]> segments = new List<XYZ[]>();
+            foreach (Curve curve in new LinkedDwgHelper(dwgInst).GetLayerCurves(layerName))
+            {
+                XYZ p0 = curve.GetEndPoint(0), p1 = curve.GetEndPoint(1);
+                segments.Add(new[] { new XYZ(p0.X, p0.Y, z), new XYZ(p1.X, p1.Y, z) });
+            }
+            return segments;
+        }
+    }
+}
