@@ -149,28 +149,27 @@ namespace TorroTix
         }
 
         /// <summary>
-        /// 按管线图层的线在一个事务中生成管线（直径、偏移以毫米输入），返回生成的个数。
+        /// 按管线图层的线在一个事务中生成线管（偏移以毫米输入），返回生成的个数。
         /// </summary>
         public int GenModel()
         {
             Level level = comboBox_Level.SelectedItem as Level;
             Element curveType = comboBox_CurveType.SelectedItem as Element;
-            double offset, diameter;
+            double offset;
             if (m_dwgInst == null || string.IsNullOrEmpty(textBox_Layer.Text) || level == null || curveType == null
-                || !double.TryParse(textBox_AllOffset.Text, out offset) || !double.TryParse(textBox_AllDiameter.Text, out diameter))
+                || !double.TryParse(textBox_AllOffset.Text, out offset))
             {
-                textBox_ProgressInfo.Text = "请导入图纸，选择管线图层、标高和类型，并输入偏移和直径。";
+                textBox_ProgressInfo.Text = "请导入图纸，选择管线图层、标高和类型，并输入偏移。";
                 return 0;
             }
-            diameter /= 304.8;
             List<XYZ[]> segments = CadLayerPick.LayerSegments(m_dwgInst, textBox_Layer.Text, level, offset / 304.8);
             using (Transaction trans = new Transaction(m_doc, Text))
             {
                 trans.Start();
                 foreach (XYZ[] seg in segments)
                 {
-                    Conduit conduit = Conduit.Create(m_doc, curveType.Id, seg[0], seg[1], level.Id);
-                    conduit.get_Parameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).Set(diameter);
+                    // 线管的管径取自其类型（本窗体的直径框未放到界面上）。
+                    Conduit.Create(m_doc, curveType.Id, seg[0], seg[1], level.Id);
                 }
                 trans.Commit();
             }
