@@ -66,6 +66,23 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void DuctDialogMakesADuctBetweenEachPairOfParallelSideLines()
+        {
+            var (app, doc, uiapp) = Open();
+            using (var frm = new frmDuct())
+            {
+                frm.UpApplication = app;
+                frm.DwgInstance = Get<ImportInstance>(doc, 80);
+                frm.SideLayers.Add("DUCT");
+                Assert.Equal(1, frm.GenModel());
+            }
+            var duct = All<Duct>(doc).Single();
+            Assert.Equal(2, duct.Width, 6);
+            Assert.True(CurveOf(duct).GetEndPoint(0).IsAlmostEqualTo(new XYZ(5, 21, 10)));
+            Assert.True(CurveOf(duct).GetEndPoint(1).IsAlmostEqualTo(new XYZ(30, 21, 10)));
+        }
+
+        [Fact]
         public void RiserPipeDialogRaisesAVerticalPipeAtEachSymbolCentre()
         {
             var (app, doc, uiapp) = Open();
