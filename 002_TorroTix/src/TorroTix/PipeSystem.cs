@@ -5,6 +5,7 @@ using Autodesk.Revit.Exceptions;
 
 using CalreRen.Common;
 using CalreRen;
+using InstanceParameter = MellaLia.InstanceParameter;
 
 namespace TorroTix
 {
