@@ -13,10 +13,9 @@ using Category = Autodesk.Revit.DB.Category;
 using ComboBox = System.Windows.Forms.ComboBox;
 
 
-using Revit.BRIRODOR.FamilySDK;
-using GlSUIForm;
 using NorviRen;
 using Autodesk.Revit.Exceptions;
+using InstanceParameter = MellaLia.InstanceParameter;
 
 namespace TorroTix
 {
