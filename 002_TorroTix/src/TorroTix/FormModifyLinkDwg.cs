@@ -192,6 +192,7 @@ namespace TorroTix
             // button_GenLevel
             // 
             this.button_GenLevel.Location = new System.Drawing.Point(59, 49);
+            this.button_GenLevel.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.button_GenLevel.Name = "button_GenLevel";
             this.button_GenLevel.Size = new System.Drawing.Size(75, 23);
             this.button_GenLevel.TabIndex = 10;
