@@ -83,6 +83,19 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void WireDialogDrawsAWireInTheActiveViewThroughEachLine()
+        {
+            var (app, doc, uiapp) = Open();
+            using (var frm = new FormWire(uiapp))
+            {
+                Assert.Equal(2, frm.GenModel(Get<ImportInstance>(doc, 80), "PIPE", Get<WireType>(doc, 17), Get<Level>(doc, 2), 0));
+            }
+            var wire = All<Wire>(doc).Last();
+            Assert.Equal(17, wire.GetTypeId().IntegerValue);
+            Assert.True(wire.Vertices[1].IsAlmostEqualTo(new XYZ(20, 10, 0)));
+        }
+
+        [Fact]
         public void RiserPipeDialogRaisesAVerticalPipeAtEachSymbolCentre()
         {
             var (app, doc, uiapp) = Open();
