@@ -4,7 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Events;
 using DocGarvotia;
-using GeoGetCurveCenter;
+using BRIRODORRevit;
 namespace Dim
 {
     /// <summary>

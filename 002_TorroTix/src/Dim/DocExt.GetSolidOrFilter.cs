@@ -49,7 +49,7 @@ namespace Dim
                 }
                 catch (Exception e)
                 {
-                    BrirodorMessageErr.ShowDialog(e, "查询其他链接文档中的图元失败", true);
+                    BrirodorMessageShow.Show(e, "查询其他链接文档中的图元失败", true);
                 }
             }
             return eles;

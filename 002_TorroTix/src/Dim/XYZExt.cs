@@ -1,4 +1,5 @@
 using Autodesk.Revit.DB;
+using CalreRen.GEO;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LorraVia;
+using FaceGenElement;
 namespace FixedDimension
 {
     /// <summary>

@@ -56,7 +56,10 @@ namespace MepLineTag
             ExternalEventHandler handler = new ExternalEventHandler();
             ExternalEvent exEvent = ExternalEvent.Create(handler);
 
-            MepLineTagForm form = new MepLineTagForm(names, exEvent, handler);
+            // The form lists the MEP tag types (the tag categories the handler checks) by name and tags with the chosen one.
+            var tagCategories = new List<int> { (int)BuiltInCategory.OST_PipeTags, (int)BuiltInCategory.OST_FlexDuctTags, (int)BuiltInCategory.OST_ElectricalCircuitTags };
+            List<Element> tagTypesEle = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Where(t => t.Category != null && tagCategories.Contains(t.Category.Id.IntegerValue)).ToList();
+            MepLineTagForm form = new MepLineTagForm(uiDoc, tagTypesEle.ConvertAll(t => t.Name), tagTypesEle, names, mepTypes, handler, exEvent);
             // Centres the form on the primary screen.
             System.Drawing.Point p = new System.Drawing.Point(Convert.ToInt32(System.Windows.SystemParameters.PrimaryScreenWidth / 2 - form.Width / 2),
                 Convert.ToInt32(System.Windows.SystemParameters.PrimaryScreenHeight / 2 - form.Height / 2));
