@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Dim;
+using Xunit;
+using RevitApp = Autodesk.Revit.ApplicationServices.Application;
+
+namespace NorviRen.Tests
+{
+    public class ICTests
+    {
+        private static UIApplication Open(out Document doc)
+        {
+            var app = new RevitApp();
+            doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "IC", "model.json"));
+            return new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+        }
+
+        private static T InTransaction<T>(Document doc, Func<T> action)
+        {
+            using (var t = new Transaction(doc, "test"))
+            {
+                t.Start();
+                var result = action();
+                t.Commit();
+                return result;
+            }
+        }
+
+        private static Dimension Dimension(Document doc, int from, int to, double y)
+        {
+            var refs = new ReferenceArray();
+            refs.Append(new Reference(doc.GetElement(new ElementId(from))));
+            refs.Append(new Reference(doc.GetElement(new ElementId(to))));
+            return InTransaction(doc, () => doc.Create.NewDimension(doc.ActiveView, Line.CreateBound(new XYZ(-5, y, 0), new XYZ(5, y, 0)), refs));
+        }
+
+        private static object Call(object target, string name, params object[] args)
+        {
+            var type = target as Type ?? target.GetType();
+            return type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(target is Type ? null : target, args);
+        }
+
+        // ---- MepLineTag: the form tags pipes with the chosen tag type ----
+
+        private static MepLineTag.MepLineTagForm TagForm(UIApplication uiapp, Document doc)
+        {
+            var tagTypes = new List<Element> { doc.GetElement(new ElementId(6)) };
+            var handler = new MepLineTag.ExternalEventHandler();
+            var form = new MepLineTag.MepLineTagForm(uiapp.ActiveUIDocument, new List<string> { "Pipe Tag" }, tagTypes,
+                new List<string> { "--pipe--" }, new List<Element>(), handler, ExternalEvent.Create(handler));
+            var combo = (System.Windows.Forms.ComboBox)typeof(MepLineTag.MepLineTagForm).GetField("comboBox1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            combo.SelectedIndex = 0;
+            return form;
+        }
+
+        [Fact]
+        public void MepLineTagFormTagsThePickedPipeWithTheChosenType()
+        {
+            var uiapp = Open(out var doc);
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(10) });
+            Call(TagForm(uiapp, doc), "button1_Click", null, EventArgs.Empty);
+            var tag = new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)).Cast<IndependentTag>().Single();
+            Assert.Equal(6, tag.GetTypeId().IntegerValue);
+            Assert.Equal(new[] { 10 }, tag.GetTaggedLocalElementIds().Select(i => i.IntegerValue));
+        }
+
+        [Fact]
+        public void MepLineTagBatchSkipsPipesAlreadyTaggedWithThatTypeAndWallsAreNotPicked()
+        {
+            var uiapp = Open(out var doc);
+            var sel = uiapp.ActiveUIDocument.Selection;
+            sel.SetElementIds(new List<ElementId> { new ElementId(10) });
+            Call(TagForm(uiapp, doc), "button1_Click", null, EventArgs.Empty);
+            sel.SetElementIds(new List<ElementId> { new ElementId(10), new ElementId(11), new ElementId(20) });
+            Call(TagForm(uiapp, doc), "button2_Click", null, EventArgs.Empty);
+            var tagged = new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)).Cast<IndependentTag>()
+                .SelectMany(t => t.GetTaggedLocalElementIds()).Select(i => i.IntegerValue).OrderBy(i => i);
+            Assert.Equal(new[] { 10, 11 }, tagged);
+        }
+
+        // ---- NetHeightAnalysis: the Word report (Novacode DocX over OpenXml) ----
+
+        private static string Png(string dir, string name)
+        {
+            var path = Path.Combine(dir, name);
+            using (var bmp = new System.Drawing.Bitmap(4, 4)) bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            return path;
+        }
+
+        private static string DocumentXml(string docx)
+        {
+            using (var w = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(docx, false))
+                return w.MainDocumentPart.Document.OuterXml;
+        }
+
+        private static string WriteReport(Document doc, string dir, string checker, Action<string> prepare = null)
+        {
+            var info = new NetHeightAnalysis.EleInfo { EleGrid = "A-1", EleHeight = 2.8, SectionPicturePath = Png(dir, "s.png"), PlanePicturePath = Png(dir, "p.png") };
+            var bll = new NetHeightAnalysis.BLLHeightScreenShoot { docPath = dir, checker = checker, level = doc.GetElement(new ElementId(1)) as Level };
+            var map = new Dictionary<ElementId, List<NetHeightAnalysis.EleInfo>> { { new ElementId(20), new List<NetHeightAnalysis.EleInfo> { info } } };
+            var file = Path.Combine(dir, Path.GetFileNameWithoutExtension(doc.PathName), "20-1.docx");
+            prepare?.Invoke(file);
+            Call(bll, "WriteWord", Autodesk.Revit.ApplicationServices.LanguageType.English_USA, doc, 2.5, map, 1);
+            return file;
+        }
+
+        [Fact]
+        public void NetHeightReportWritesOneLandscapeDocumentPerElementWithItsPicturesAndHeights()
+        {
+            Open(out var doc);
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "wC-report-" + Guid.NewGuid())).FullName;
+            var xml = DocumentXml(WriteReport(doc, dir, "Li"));
+            Assert.Contains("Level:Level 1", xml);
+            Assert.Contains("Grid:A-1", xml);
+            Assert.Contains("CheckRange:2.5m", xml);
+            Assert.Equal(2, xml.Split(new[] { "<a:blip " }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("w:orient=\"landscape\"", xml);
+        }
+
+        [Fact]
+        public void NetHeightReportFillsTheBookmarksOfAnExistingDocumentAndDropsTheCheckersHash()
+        {
+            Open(out var doc);
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "wC-report-" + Guid.NewGuid())).FullName;
+            var file = WriteReport(doc, dir, "#Wang", path =>
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (var w = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+                {
+                    var body = new DocumentFormat.OpenXml.Wordprocessing.Body();
+                    int id = 0;
+                    foreach (var name in new[] { "documentName", "checker", "datatime" })
+                    {
+                        body.Append(new DocumentFormat.OpenXml.Wordprocessing.Paragraph(
+                            new DocumentFormat.OpenXml.Wordprocessing.BookmarkStart { Name = name, Id = (++id).ToString() },
+                            new DocumentFormat.OpenXml.Wordprocessing.BookmarkEnd { Id = id.ToString() }));
+                    }
+                    w.AddMainDocumentPart().Document = new DocumentFormat.OpenXml.Wordprocessing.Document(body);
+                }
+            });
+            var xml = DocumentXml(file);
+            Assert.Contains(">Wang<", xml);
+            Assert.DoesNotContain("#Wang", xml);
+            Assert.Contains(">" + DateTime.Now.ToString("yyyy-MM-dd"), xml);
+        }
+
+        // ---- FixedDimension: dimensions redrawn as detail lines and a text ----
+
+        private static Result RunFixedDimension(UIApplication uiapp, int picked, out string message)
+        {
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(picked) });
+            message = "";
+            return new FixedDimension.FixedDimensionCmd().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
+        }
+
+        // The tick lookup (CreateVerticalline) keys its corners at 0, π/2, π and 3π/2 but asks for
+        // keys a multiple of π/4 off them, so every dimension ends in the command's catch.
+        [Fact]
+        public void FixedDimensionFailsWithTheLookupMessageOnADimensionAndDrawsNothingForOtherPicks()
+        {
+            var uiapp = Open(out var doc);
+            var dim = Dimension(doc, 31, 32, 30);
+            Assert.Equal(Result.Failed, RunFixedDimension(uiapp, dim.Id.IntegerValue, out var message));
+            Assert.Contains("not present in the dictionary", message);
+            Assert.Equal(Result.Succeeded, RunFixedDimension(uiapp, 20, out _));
+            Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(TextNote)).ToElements());
+        }
+
+        // ---- Dim library: one test per purpose group ----
+
+        [Fact]
+        public void DimXyzMathMeasuresProjectsAndMovesInMillimetres()
+        {
+            Assert.True(XYZ.BasisX.IsPerpendicular(XYZ.BasisY));
+            Assert.False(XYZ.BasisX.IsPerpendicular(new XYZ(1, 1, 0)));
+            Assert.Equal(3.0, new XYZ(2, 3, 0).DistanceToLine(Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0))), 6);
+            Assert.Equal(1.0, new XYZ(0, 0, 0).MoveByX(304.8).X, 6);
+            Assert.True(new XYZ(1, 1, 0).IsParallelWithXoy());
+            Assert.False(XYZ.BasisZ.IsParallelWithXoy());
+        }
+
+        [Fact]
+        public void DimLinesFindCrossingsCollinearityAndTheFarthestPoints()
+        {
+            var lines = new[] { Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0)), Line.CreateBound(new XYZ(5, -5, 0), new XYZ(5, 5, 0)) };
+            var crossing = lines.GetAllIntersectPts().Single();
+            Assert.True(crossing.IsAlmostEqualTo(new XYZ(5, 0, 0)));
+            Assert.True(lines[0].IsAlmostCollinear(Line.CreateBound(new XYZ(20, 0.01, 0), new XYZ(30, 0.01, 0)), 10));
+            Assert.False(lines[0].IsAlmostCollinear(lines[1], 10));
+            var far = new[] { new XYZ(0, 0, 0), new XYZ(3, 0, 0), new XYZ(9, 0, 0) }.GetMaxDistancePts();
+            Assert.Contains(far, p => p.X == 0);
+            Assert.Contains(far, p => p.X == 9);
+        }
+
+        [Fact]
+        public void DimFacesAndElementsGiveTheUpFacesAndKnowWalls()
+        {
+            Open(out var doc);
+            var wall = doc.GetElement(new ElementId(20));
+            var up = wall.GetToUpFace();
+            Assert.NotEmpty(up);
+            Assert.All(up, f => Assert.True(f.FaceNormal.IsAlmostEqualTo(XYZ.BasisZ)));
+            Assert.Equal(4, up[0].Pts().Count);
+            Assert.True(wall.IsWall());
+            Assert.False(doc.GetElement(new ElementId(10)).IsWall());
+        }
+
+        [Fact]
+        public void DimComparersGroupCollinearDimensionsAndKeepOthersApart()
+        {
+            Open(out var doc);
+            var a = Dimension(doc, 20, 21, 30);
+            var b = Dimension(doc, 20, 21, 30);
+            var c = Dimension(doc, 20, 21, 60);
+            var comparer = new CollinearEqualityComparer();
+            Assert.True(comparer.Equals(a, b));
+            Assert.False(comparer.Equals(a, c));
+        }
+    }
+}
