@@ -222,5 +222,86 @@ namespace NorviRen.Tests
             Assert.True(comparer.Equals(a, b));
             Assert.False(comparer.Equals(a, c));
         }
+        // ---- ValraVo: the "Align" handler moves the chosen elements ----
+
+        [Fact]
+        public void AlignHandlerMovesTheElementsOntoTheTargetsLineAndClearsTheStatus()
+        {
+            var uiapp = Open(out var doc);
+            ValraVo.UIData.App = uiapp;
+            ValraVo.UIData.Document = doc;
+            var status = ValraVo.AlignClass.GetStatus();
+            status.elementids = new List<ElementId> { new ElementId(21) };
+            status.alignType = ValraVo.AlignType.Horizontal;
+            status.isAligned = true;
+            status.MovePoints.AddRange(new[] { new XYZ(0, 20, 0), new XYZ(5, 12, 0) });
+            new ValraVo.ExternalEventHandler().Execute(uiapp);
+            var line = ((LocationCurve)doc.GetElement(new ElementId(21)).Location).Curve;
+            Assert.Equal(12.0, line.GetEndPoint(0).Y, 6);
+            Assert.Equal(0.0, line.GetEndPoint(0).X, 6);
+            Assert.Empty(ValraVo.AlignClass.GetStatus().elementids);
+        }
+
+        // ---- AutoSpotDimension: the form hands its choices to the command ----
+
+        [Fact]
+        public void SpotDimensionFormConfirmsWithTheFloorChoicesAndRefusesWithoutAType()
+        {
+            var uiapp = Open(out _);
+            var data = new AutoSpotDimensionAddin.IntermediateData();
+            var form = new AutoSpotDimensionAddin.FrmSpotDimension(uiapp, data);
+            var onlyLower = (System.Windows.Forms.CheckBox)typeof(AutoSpotDimensionAddin.FrmSpotDimension).GetField("chkbx_OnlyLowerFloor", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            onlyLower.Checked = true;
+            var typeName = AutoSpotDimensionAddin.GlobalParam.SpotDimensionTypeName;
+            try
+            {
+                AutoSpotDimensionAddin.GlobalParam.SpotDimensionTypeName = "";
+                Call(form, "btn_OK_Click", null, EventArgs.Empty);
+                Assert.NotEqual(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                AutoSpotDimensionAddin.GlobalParam.SpotDimensionTypeName = typeName;
+                Call(form, "btn_OK_Click", null, EventArgs.Empty);
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                Assert.True(data.IsOnlyLowerFloor);
+            }
+            finally
+            {
+                AutoSpotDimensionAddin.GlobalParam.SpotDimensionTypeName = typeName;
+            }
+        }
+
+        [Fact]
+        public void CurveGroupsJoinCrossingCurvesAndKeepALoneCurveApart()
+        {
+            var a = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0));
+            var b = Line.CreateBound(new XYZ(5, -5, 0), new XYZ(5, 5, 0));
+            var c = Line.CreateBound(new XYZ(0, 50, 0), new XYZ(10, 50, 0));
+            var groups = AutoSpotDimensionAddin.CurveUtility.CurveGroupSuite.CurveGroupManger.GroupCurvesByIntersection(new List<Curve> { a, b, c });
+            Assert.Equal(2, groups.Count);
+            Assert.Equal(2, groups[0].Count);
+            Assert.Same(c, groups[1].Single());
+        }
+
+        // ---- ModelingTools: the flue form lists the levels from lowest to highest ----
+
+        [Fact]
+        public void FlueCommandOpensItsFormWithTheLowestAndHighestLevelsChosen()
+        {
+            var uiapp = Open(out var doc);
+            string message = "";
+            Assert.Equal(Result.Succeeded, new ModelingTools.CmdFlue().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+            var form = System.Windows.Forms.Application.OpenForms.OfType<ModelingTools.FormFlue>().Single();
+            try
+            {
+                var field = typeof(ModelingTools.FormFlue).GetField("cbTopLevels", BindingFlags.Instance | BindingFlags.NonPublic);
+                var top = (System.Windows.Forms.ComboBox)field.GetValue(form);
+                var bottom = (System.Windows.Forms.ComboBox)typeof(ModelingTools.FormFlue).GetField("cbBottomLevels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Assert.Equal("Level 1", bottom.SelectedItem);
+                Assert.Equal(1, top.SelectedIndex);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
     }
 }
