@@ -150,6 +150,21 @@ namespace NorviRen.Tests
             Assert.Contains(">" + DateTime.Now.ToString("yyyy-MM-dd"), xml);
         }
 
+        [Fact]
+        public void WordSettingsProposeTheModelsReportNameAndHandBackTheChoices()
+        {
+            var uiapp = Open(out var doc);
+            var form = new NetHeightAnalysis.FormWordSettng { uiDoc = uiapp.ActiveUIDocument };
+            Call(form, "FormWordSettng_Load", null, EventArgs.Empty);
+            T Box<T>(string name) => (T)typeof(NetHeightAnalysis.FormWordSettng).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            Assert.Equal(doc.Title.Split('.')[0] + "局部净高分析", Box<System.Windows.Forms.TextBox>("textBox_WordName").Text);
+            Box<System.Windows.Forms.TextBox>("textBox_Path").Text = "/tmp/reports";
+            Box<System.Windows.Forms.TextBox>("textBox_Checker").Text = "Li";
+            Call(form, "button_Ok_Click", null, EventArgs.Empty);
+            Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+            Assert.Equal(("/tmp/reports", doc.Title.Split('.')[0] + "局部净高分析", "Li"), (form.path, form.docName, form.checker));
+        }
+
         // ---- FixedDimension: dimensions redrawn as detail lines and a text ----
 
         private static Result RunFixedDimension(UIApplication uiapp, int picked, out string message)
