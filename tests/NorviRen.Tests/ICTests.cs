@@ -257,6 +257,15 @@ namespace NorviRen.Tests
             Assert.Empty(ValraVo.AlignClass.GetStatus().elementids);
         }
 
+        [Fact]
+        public void AlignToolsCommandIsRefusedWithoutThePermissionAndOpensNoForm()
+        {
+            var uiapp = Open(out _);
+            string message = "";
+            Assert.Equal(Result.Cancelled, new ValraVo.cmd_AlignTools().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+            Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<ValraVo.FormTools>());
+        }
+
         // ---- AutoSpotDimension: the form hands its choices to the command ----
 
         [Fact]
