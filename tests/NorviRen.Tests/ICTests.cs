@@ -165,6 +165,40 @@ namespace NorviRen.Tests
             Assert.Equal(("/tmp/reports", doc.Title.Split('.')[0] + "局部净高分析", "Li"), (form.path, form.docName, form.checker));
         }
 
+        // ---- MellaLia: the winder options and their reference line ----
+
+        [Fact]
+        public void WinderCommandOpensItsOptionsForTheViewLevelAndThePlatformLinesGetAStairsSubcategory()
+        {
+            var uiapp = Open(out var doc);
+            string message = "";
+            Assert.Equal(Result.Succeeded, new MellaLia.command().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+            var form = System.Windows.Forms.Application.OpenForms.OfType<MellaLia.WinderOptions>().Single();
+            form.Close();
+            Assert.Equal(1, form.ViewLevel.Id.IntegerValue);
+            var sub = InTransaction(doc, () => MellaLia.DrawLine0.AddCategory(doc, Revit.SDK.Samples.WinderStairs.CS.Winder.Bcsx, BuiltInCategory.OST_Stairs));
+            Assert.Equal((Revit.SDK.Samples.WinderStairs.CS.Winder.Bcsx, (int)BuiltInCategory.OST_Stairs), (sub.Name, sub.Parent.Id.IntegerValue));
+        }
+
+        [Fact]
+        public void WinderReferenceLineIsDrawnAndItsLengthShownAsRunOrWidth()
+        {
+            var uiapp = Open(out var doc);
+            var form = new MellaLia.WinderOptions(new ExternalCommandData(uiapp), "", new ElementSet(), null);
+            var draw = new MellaLia.DrawLine0 { createList = new List<ElementId>(), winder = form };
+            Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(0, 0, 0));
+            Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(10, 0, 0));
+            draw.Execute(uiapp);
+            Assert.Equal("3048", form.labelforlength.Text);
+            Assert.IsAssignableFrom<ModelCurve>(doc.GetElement(draw.createList.Single()));
+            draw.isWidth = true;
+            Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(0, 0, 0));
+            Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(0, 5, 0));
+            draw.Execute(uiapp);
+            Assert.Equal("1524", form.labelforwidth.Text);
+            Assert.Equal(2, draw.createList.Count);
+        }
+
         // ---- FixedDimension: dimensions redrawn as detail lines and a text ----
 
         private static Result RunFixedDimension(UIApplication uiapp, int picked, out string message)

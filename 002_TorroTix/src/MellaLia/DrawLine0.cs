@@ -4,7 +4,6 @@ using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using System.Runtime.Remoting.Contexts;
 using Autodesk.Revit.Attributes;
-using static Autodesk.Revit.DB.SpecTypeId;
 
 namespace MellaLia
 {

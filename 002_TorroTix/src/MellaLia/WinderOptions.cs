@@ -1,12 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using CalreRen;
-using CalreRen.Core;
-using CalreRen.Core.Base;
-using CalreRen.Core.enumList;
-using BRIRODORRevitModule;
-using BRIRODORRevitSystem.BRIRODORRevitFamilyData.FamilyModel;
-using BRIRODORRevitSystem.BRIRODORRevitFamilyData.FamilyModel.DataEntity;
 using Revit.SDK.Samples.WinderStairs.CS;
 using System;
 using System.Collections.Generic;
@@ -155,7 +149,7 @@ namespace MellaLia
             try
             {
                 transaction.Start();
-                DrawLine0.AddCategory(doc, Winder.Bcsx, BuiltInCategory.OST_Stairs);
+                DrawLine0.AddCategory(document, Winder.Bcsx, BuiltInCategory.OST_Stairs);
                 transaction.Commit();
             }
             catch (Exception ex)

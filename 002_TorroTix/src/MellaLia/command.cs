@@ -2,13 +2,10 @@
 
 //这是C#的系统自带的工具，就像C++中的Std、C中的stdio.h等库一样 
 //导入Revit中的基本类，如 Document、XYZ等等各种操作必备工具
-using Plugin.Application;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB.Architecture;
-using Architecture;
-using Codes;
 using System.Windows.Forms;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Creation;
