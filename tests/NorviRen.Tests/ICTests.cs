@@ -256,6 +256,9 @@ namespace NorviRen.Tests
             Assert.NotEmpty(up);
             Assert.All(up, f => Assert.True(f.FaceNormal.IsAlmostEqualTo(XYZ.BasisZ)));
             Assert.Equal(4, up[0].Pts().Count);
+            var cut = wall.CurvesInPlane(Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, 20)), doc, Transform.Identity);
+            Assert.NotEmpty(cut);
+            Assert.All(cut, c => Assert.Equal(20.0, c.GetEndPoint(0).Z, 6));
             Assert.True(wall.IsWall());
             Assert.False(doc.GetElement(new ElementId(10)).IsWall());
         }
