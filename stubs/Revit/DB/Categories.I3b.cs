@@ -1,0 +1,85 @@
+// A stand-in for Revit's API, written for this project's callers: CAD layers (subcategories, graphics styles, per-view visibility) and external file paths for 001_CalreRen's DWG layer screen.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class Category
+    {
+        private readonly List<Category> subCategories = new List<Category>();
+        private readonly HashSet<int> hiddenInViews = new HashSet<int>();
+
+        /// <summary>The layers of an imported drawing are subcategories of its category.</summary>
+        public CategoryNameMap SubCategories => new CategoryNameMap(subCategories);
+
+        internal Category AddSubCategoryI3b(string name)
+        {
+            var c = new Category(BuiltInCategory.INVALID, name) { Parent = this };
+            subCategories.Add(c);
+            return c;
+        }
+
+
+        public bool get_AllowsVisibilityControl(View view) => view != null;
+
+        public bool get_Visible(View view) => !hiddenInViews.Contains(view.Id.IntegerValue);
+
+        public void set_Visible(View view, bool visible)
+        {
+            view.Document?.EnsureTransaction();
+            if (visible) hiddenInViews.Remove(view.Id.IntegerValue); else hiddenInViews.Add(view.Id.IntegerValue);
+            view.Document?.MarkModified(view.Id);
+        }
+    }
+
+    public partial class CategoryNameMap : IEnumerable
+    {
+        private readonly List<Category> items;
+        internal CategoryNameMap(IEnumerable<Category> items) { this.items = items.ToList(); }
+        public int Size => items.Count;
+        public bool IsEmpty => items.Count == 0;
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    /// <summary>A line style; a CAD layer's style names the layer's subcategory.</summary>
+    public partial class GraphicsStyle : Element
+    {
+    }
+
+    public abstract partial class GeometryObject
+    {
+    }
+
+    public partial class ModelPath
+    {
+        internal string UserVisiblePath => Path15;
+        /// <summary>Empty for a file that is not on a server.</summary>
+        public string CentralServerPath => "";
+    }
+
+    public static partial class ModelPathUtils
+    {
+    }
+
+    public partial class ExternalFileReference
+    {
+        internal ExternalFileReference(string path) : this(new ModelPath(path)) { }
+    }
+
+    public partial class ImportInstance
+    {
+        /// <summary>The file the drawing was linked from; an imported drawing has none.</summary>
+        internal string LinkPathI3b { get; set; }
+
+        public ExternalFileReference GetExternalFileReference()
+        {
+            if (string.IsNullOrEmpty(LinkPathI3b))
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("The element is not an external file reference.");
+            }
+            return new ExternalFileReference(LinkPathI3b);
+        }
+    }
+}

@@ -1,0 +1,206 @@
+// A stand-in for Revit's API, written for this project's callers: families, links, filters and creation objects that 001_CalreRen's helpers call.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public enum ProductType { Unknown, Revit, MEP, Architecture, Structure, LT }
+
+    /// <summary>A filter over elements; the stand-in's filters test one element at a time.</summary>
+    public abstract partial class ElementFilter
+    {
+        public bool PassesFilter(Element element) => Passes(element);
+        public bool PassesFilter(Document document, ElementId id) => PassesFilter(document.GetElement(id));
+    }
+
+    public partial class FilteredElementCollector
+    {
+    }
+
+    public partial class Family : Element
+    {
+        internal List<ElementId> SymbolIds { get; } = new List<ElementId>();
+        public ISet<ElementId> GetFamilySymbolIds() => new HashSet<ElementId>(SymbolIds);
+        public Category FamilyCategory { get; internal set; }
+    }
+
+    public partial class FamilySymbol : ElementType
+    {
+        public Family Family => Document?.GetElement(FamilyId4) as Family;
+        internal ElementId FamilyId4 { get; set; } = ElementId.InvalidElementId;
+
+        /// <summary>The stand-in has no previews to render: a blank image of the asked size.</summary>
+        public Bitmap GetPreviewImage(Size size) => new Bitmap(size.Width, size.Height);
+    }
+
+    public partial class DimensionType : ElementType { }
+
+    public partial class Instance : Element
+    {
+        internal Transform Transform4 { get; set; }
+    }
+
+    public partial class RevitLinkInstance : Instance
+    {
+        internal Document LinkDocument4 { get; set; }
+    }
+
+    public partial class Document
+    {
+        private Autodesk.Revit.Creation.Document create4;
+
+        /// <summary>Loads a family file: the stand-in reads no .rfa content, so the family is named from the file and gets one type of that name.</summary>
+        public bool LoadFamily(string filename, out Family family)
+        {
+            family = null;
+            var name = Path.GetFileNameWithoutExtension(filename.Replace('\\', Path.DirectorySeparatorChar));
+            if (!File.Exists(filename) || new FilteredElementCollector(this).OfClass(typeof(Family)).Any(f => f.Name == name))
+            {
+                return false;
+            }
+            EnsureTransaction();
+            family = new Family();
+            family.SetNameSilently(name);
+            AddNew(family);
+            var symbol = new FamilySymbol { FamilyName = name };
+            symbol.SetNameSilently(name);
+            AddNew(symbol);
+            symbol.FamilyId4 = family.Id;
+            family.SymbolIds.Add(symbol.Id);
+            return true;
+        }
+
+        public bool LoadFamily(string filename) => LoadFamily(filename, out _);
+    }
+}
+
+namespace Autodesk.Revit.DB.ExtensibleStorage
+{
+    /// <summary>Named by a using line only.</summary>
+    public partial class Schema { }
+}
+
+namespace Autodesk.Revit.DB.Structure
+{
+}
+
+namespace Autodesk.Revit.ApplicationServices
+{
+    public partial class Application
+    {
+        private Autodesk.Revit.Creation.Application create4;
+        public Autodesk.Revit.DB.ProductType Product => Autodesk.Revit.DB.ProductType.Revit;
+    }
+}
+
+namespace Autodesk.Revit.Creation
+{
+    public partial class Application { }
+
+    public partial class Document
+    {
+        internal Autodesk.Revit.DB.Document Owner4 { get; }
+    }
+}
+
+namespace Autodesk.Revit.DB
+{
+    public partial class SpatialElement : Element { }
+}
+
+namespace Autodesk.Revit.DB.Architecture
+{
+    public partial class Room { }
+}
+
+namespace Autodesk.Revit.DB
+{
+    public partial class ProjectInfo : Element { }
+
+    public partial class Document
+    {
+    }
+}
+
+namespace Autodesk.Revit.DB
+{
+    public partial class SketchPlane : Element
+    {
+
+    }
+
+    public partial class CurveElement : Element
+    {
+        public Curve GeometryCurve { get; internal set; }
+        public SketchPlane SketchPlane { get; internal set; }
+    }
+
+    public partial class ModelCurve { }
+
+    public partial class ModelCurveArray : System.Collections.IEnumerable
+    {
+        private readonly List<ModelCurve> items = new List<ModelCurve>();
+        public int Size => items.Count;
+        public bool IsEmpty => items.Count == 0;
+        public void Append(ModelCurve curve) => items.Add(curve);
+        public ModelCurve get_Item(int index) => items[index];
+        public System.Collections.IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    public partial class FamilyInstance
+    {
+        public FamilySymbol Symbol => Document?.GetElement(GetTypeId()) as FamilySymbol;
+        public Element Host { get; internal set; }
+        public Transform GetTransform() => Location is LocationPoint lp ? Transform.CreateTranslation(lp.Point) : Transform.Identity;
+        public XYZ HandOrientation => GetTransform().BasisX;
+        public XYZ FacingOrientation => GetTransform().BasisY;
+    }
+
+    public partial class GridType : ElementType { }
+
+    public partial class ElementType
+    {
+    }
+
+    public enum DuplicateTypeAction { UseDestinationTypes, Abort }
+
+    public partial class DuplicateTypeNamesHandlerArgs : EventArgs { }
+
+    public interface IDuplicateTypeNamesHandler
+    {
+        DuplicateTypeAction OnDuplicateTypeNamesFound(DuplicateTypeNamesHandlerArgs args);
+    }
+
+    public partial class BoundarySegment
+    {
+        private readonly Curve curve;
+        internal BoundarySegment(Curve curve, ElementId elementId) { this.curve = curve; ElementId = elementId; }
+        public Curve GetCurve() => curve;
+        public ElementId ElementId { get; }
+        public ElementId LinkElementId { get; internal set; } = ElementId.InvalidElementId;
+    }
+}
+
+namespace Autodesk.Revit.Creation
+{
+    using Autodesk.Revit.DB;
+
+    public partial class Document
+    {
+
+        public ModelCurveArray NewModelCurveArray(CurveArray curves, SketchPlane sketchPlane)
+        {
+            var a = new ModelCurveArray();
+            foreach (Curve c in curves) a.Append(NewModelCurve(c, sketchPlane));
+            return a;
+        }
+    }
+
+    public partial class Application
+    {
+        public Options NewGeometryOptions() => new Options();
+    }
+}
