@@ -5,6 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Events;
 using DocGarvotia;
 using BRIRODORRevit;
+using NorviRen;
 namespace Dim
 {
     /// <summary>

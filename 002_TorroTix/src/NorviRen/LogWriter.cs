@@ -24,6 +24,14 @@ namespace NorviRen
         }
 
         /// <summary>
+        /// 追加一行带时间的日志
+        /// </summary>
+        public static void AppendToLog(string text)
+        {
+            logString("logs", text);
+        }
+
+        /// <summary>
         /// 公共日志行
         /// </summary>
         public static void pubString(string name, string text)
