@@ -77,5 +77,16 @@ namespace NorviRen.Tests
             Assert.False(shortDim.IsDimMarkVisible());
             Assert.False(shortDim.IsInvalidDim());
         }
+
+        [Fact]
+        public void GetRefersExtLeavesOutReferencesOnDetailLinesThatGetReferencesExtKeeps()
+        {
+            var doc = Open();
+            var dim = Dimension(doc, 32, 40, 30);
+            Assert.Equal(2, dim.GetReferencesExt().Size);
+            var refs = dim.GetRefersExt();
+            Assert.Equal(1, refs.Size);
+            Assert.Equal(32, refs.get_Item(0).ElementId.IntegerValue);
+        }
     }
 }
