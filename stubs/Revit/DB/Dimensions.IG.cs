@@ -4,7 +4,6 @@ namespace Autodesk.Revit.DB
     /// <summary>A point in a geometry: what a reference to a point resolves to.</summary>
     public partial class Point : GeometryObject
     {
-        public XYZ Coord { get; internal set; }
     }
 
     public partial class Dimension
