@@ -79,7 +79,7 @@ namespace MellaLia
 
         public object ParaValue { get; set; }
     }
-    public struct CADBlockInfo
+    public partial struct CADBlockInfo
     {
         public string m_LayerName;
         public string m_BlockName;

@@ -15,8 +15,12 @@ namespace TorroTix
     /// Runs only the trial, edition and Register checks. It opens no window and returns Succeeded
     /// on every path.
     /// </summary>
-    class CommonFoundation : IExternalCommand
+    public class CommonFoundation : IExternalCommand
     {
+        public CommonFoundation()
+        {
+        }
+
         private static FormFoundation m_frm;
         private ModalLessEventWrap m_modelLessEvent;
         private int m_nType;

@@ -1,6 +1,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriroDorRevitDWG;
+using MellaLia;
 using CalreRen;
 using System;
 using System.Collections.Generic;
@@ -144,6 +145,12 @@ namespace TorroTix
         {
 
             InitializeComponent();
+        }
+
+        public FormFoundation(UIApplication uiapp, int nType) : this()
+        {
+            m_doc = uiapp.ActiveUIDocument.Document;
+            m_nType = nType;
         }
 
         protected override void Dispose(bool disposing)
@@ -314,6 +321,7 @@ namespace TorroTix
             {
                 m_modelLessEvent = new ModalLessEventWrap();
             }
+            m_modelLessEvent.ExecuteStandBy(SelectLayer);
 
             DialogResult = DialogResult.OK;
         }
