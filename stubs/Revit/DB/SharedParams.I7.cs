@@ -10,7 +10,7 @@ namespace Autodesk.Revit.DB
 {
     public enum ParameterType { Invalid, Text, Integer, Number, Length, Area, Volume, Angle, URL, Material, YesNo }
 
-    public enum BuiltInParameterGroup { INVALID = -1, PG_DATA, PG_TEXT, PG_IDENTITY_DATA, PG_CONSTRAINTS, PG_GEOMETRY }
+    public enum BuiltInParameterGroup { INVALID = -1, PG_DATA, PG_TEXT, PG_IDENTITY_DATA, PG_CONSTRAINTS, PG_GEOMETRY, PG_GENERAL }
 
     public partial class CategorySet : IEnumerable
     {
