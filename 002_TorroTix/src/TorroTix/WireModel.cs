@@ -97,7 +97,7 @@ namespace TorroTix
                     }
                     if (boundingBoxXYZ != null)
                     {
-                        Outline item2 = new Outline(price.ProjectOnto(boundingBoxXYZ.Min), price.ProjectOnto(boundingBoxXYZ.Max));
+                        Outline item2 = new Outline(CalreRen.GeoHelper.ProjectOnto(price, boundingBoxXYZ.Min), CalreRen.GeoHelper.ProjectOnto(price, boundingBoxXYZ.Max));
                         this.m_familyOutlineList.Add(new Tuple<FamilyInstance, Outline>(item, item2));
                     }
                 }
@@ -132,7 +132,7 @@ namespace TorroTix
         private Connector GetConnector(XYZ pt, double tolerance)
         {
             Plane plane = UtilKm.CreatePlane(UtilKm.viewDirection, UtilKm.viewRightDirection, UtilKm.origin);
-            XYZ projectpt = plane.ProjectOnto(pt);
+            XYZ projectpt = CalreRen.GeoHelper.ProjectOnto(plane, pt);
             FamilyInstance item3 = m_familyOutlineList.Where(delegate (Tuple<FamilyInstance, Outline> item)
             {
                 return item.Item2.Contains(projectpt, tolerance);
