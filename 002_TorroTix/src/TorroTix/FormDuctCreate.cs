@@ -7,8 +7,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using BriroDorRevitPipe;
-using BriroDorRevitCable;
 using CalreRen.UI;
 using System.IO;
 using System.Xml;

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace TorroTix
+{
+    /// <summary>
+    /// 机电族的种类。
+    /// </summary>
+    public enum FamilyType
+    {
+        Conduit,
+        CableTray,
+        Duct,
+        ElectricalCabinet,
+        LampSource,
+        ElectricalDistrBoard
+    }
+
+    /// <summary>
+    /// 某类机电族，或某文档中的族与标高。
+    /// </summary>
+    public partial class FamilyHelper
+    {
+        private FamilyType m_familyType;
+        private Document m_doc;
+
+        public FamilyHelper(FamilyType familyType)
+        {
+            m_familyType = familyType;
+        }
+
+        public FamilyHelper(Document doc)
+        {
+            m_doc = doc;
+        }
+
+        /// <summary>
+        /// 文档的全部标高，按高度排序。
+        /// </summary>
+        public List<Level> GetLevelList()
+        {
+            return new FilteredElementCollector(m_doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(lv => lv.Elevation).ToList();
+        }
+    }
+}
