@@ -65,5 +65,49 @@ namespace NorviRen.Tests
             Assert.Equal("", ret);
             Assert.Empty(All<Wire>(doc));
         }
+
+        // --- FormDuctCreate: the duct dialog's inputs, from the model's levels, supply-air system and BRIRODOR duct types ---
+
+        [Fact]
+        public void DuctCreateDialogGivesTheDuctInputsAndSavesThem()
+        {
+            var (app, doc, uiapp) = Open("duct-plan.json");
+            DuctSystem.BRIRODOR_DuctType = "BRIRODOR风管";
+            using (var frm = new FormDuctCreate { ActiveDoc = doc })
+            {
+                frm.Show();
+                var system = (System.Windows.Forms.ComboBox)frm.Controls.Find("comboBox_SystemType", true).Single();
+                Assert.Equal(1, system.SelectedIndex);
+                Assert.False(system.Enabled);
+                var types = (System.Windows.Forms.ComboBox)frm.Controls.Find("comboBox_DuctType", true).Single();
+                Assert.Equal(new[] { "400x200", "500x250" }, types.Items.Cast<string>().ToArray());
+                frm.Controls.Find("textBox_FgDefaultOffset", true).Single().Text = "150";
+                ((System.Windows.Forms.Button)frm.Controls.Find("button_GenRevitModel", true).Single()).PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, frm.DialogResult);
+                var paras = frm.CreateDuctPara;
+                Assert.Equal("SupplyAir", paras.SystemType.Name);
+                Assert.Equal(21, paras.DuctType.Id.IntegerValue);
+                Assert.Equal("Level 1", paras.Level.Name);
+                Assert.Equal(150, paras.OffsetDefault);
+                Assert.Equal(3000, paras.DefaultHeight);
+                Assert.True(paras.DuctAlignmentDefault);
+            }
+            var saved = System.Xml.Linq.XDocument.Load(BriroDorRevitDWG.AddinConfig.instance.LocalAPPCfgPath + "FormDuctCreate.xml").Root;
+            Assert.Equal("150", saved.Element("DefaultOffset").Value);
+            Assert.Equal("True", saved.Element("defaultHeight").Value);
+        }
+
+        [Fact]
+        public void DuctCreateDialogOffersNoDuctTypeWhileTheBrirodorNameIsUnset()
+        {
+            var (app, doc, uiapp) = Open("duct-plan.json");
+            DuctSystem.BRIRODOR_DuctType = null;
+            using (var frm = new FormDuctCreate { ActiveDoc = doc })
+            {
+                frm.Show();
+                var box = (System.Windows.Forms.ComboBox)frm.Controls.Find("comboBox_DuctType", true).Single();
+                Assert.Empty(box.Items);
+            }
+        }
     }
 }

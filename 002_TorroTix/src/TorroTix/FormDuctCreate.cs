@@ -150,6 +150,7 @@ namespace TorroTix
                 }
                 index++;
             }
+            if (index == ductTypList.Count) index = 0;
 
             if (index < ductTypList.Count)
             {
