@@ -109,5 +109,38 @@ namespace NorviRen.Tests
                 Assert.Empty(box.Items);
             }
         }
+
+        // --- the duct equipment / air terminal / accessory commands: the licence gate, then FormDuctSystem ---
+
+        [Fact]
+        public void DuctSystemCommandsStopAtTheLicenceCheck()
+        {
+            var (app, doc, uiapp) = Open("duct-plan.json");
+            var count = new FilteredElementCollector(doc).ToElementIds().Count;
+            foreach (IExternalCommand command in new IExternalCommand[] { new CommandDuctModelSheBei(), new CommandDuctModelFengKou(), new CommandDuctModelFuJian() })
+            {
+                string message = "";
+                Assert.Equal(Result.Succeeded, command.Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+                Assert.Equal("", message);
+            }
+            Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<FormDuctSystem>());
+            Assert.Equal(count, new FilteredElementCollector(doc).ToElementIds().Count);
+        }
+
+        [Fact]
+        public void DuctSystemDialogHoldsABlockPanelInItsBlockTabs()
+        {
+            var (app, doc, uiapp) = Open("duct-plan.json");
+            using (var frm = new FormDuctSystem { UpApplication = app })
+            {
+                frm.Show();
+                var tabs = (System.Windows.Forms.TabControl)frm.Controls.Find("tabControl_Main", true).Single();
+                Assert.Equal(new[] { "设备", "风管", "风口", "附件" }, tabs.TabPages.Cast<System.Windows.Forms.TabPage>().Select(t => t.Text).ToArray());
+                foreach (var holder in new[] { "panel_SheBeiHolder", "panel_FenKouHolder", "panel_FuJianHolder" })
+                {
+                    Assert.IsType<TorroTix.Common.BlockGenElementControl>(frm.Controls.Find(holder, true).Single().Controls[0]);
+                }
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@
 using Autodesk.Revit.Attributes;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
+using BRIRODORRevit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;
@@ -44,7 +45,7 @@ namespace TorroTix
             // anything, and any other value sets message.
             if(m_RunTyppe == 0)
             {
-                using(frmDuctSystem frm = new frmDuctSystem())
+                using(FormDuctSystem frm = new FormDuctSystem())
                 {
                     frm.UpApplication = up;
                     frm.ShowDialog();

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BRIRODOR_PlugIn.ToolTips;
 using CalreRen;
 using TorroTix.Common;
 using CalreRen;
@@ -17,7 +17,7 @@ namespace TorroTix
     /// <summary>
     /// 选择tg cad底图，生成模型
     /// </summary>
-    public class FormDuctSystem : BRIRODORBaseForm
+    public partial class FormDuctSystem : BRIRODORBaseForm
     {
         /// <summary>
         /// Revit only accepts changes to this document inside an API context, so a modeless form
@@ -46,6 +46,25 @@ namespace TorroTix
         private List<string> m_HideLayers;          //顺序保存显示、隐藏的图层名
         //运行类型，生成、快速布局堆叠
         public int RunType { get; set; }
+
+        public FormDuctSystem()
+        {
+            InitializeComponent();
+            m_SheBeiControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill };
+            panel_SheBeiHolder.Controls.Add(m_SheBeiControl);
+            m_FengKouControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill };
+            panel_FenKouHolder.Controls.Add(m_FengKouControl);
+            m_FuJianControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill };
+            panel_FuJianHolder.Controls.Add(m_FuJianControl);
+        }
+
+        public Autodesk.Revit.ApplicationServices.Application UpApplication
+        {
+            set
+            {
+                m_doc = value.Documents.Cast<Document>().FirstOrDefault(d => !d.IsFamilyDocument && !d.IsLinked);
+            }
+        }
 
         /// <summary>
         /// Designer container; components added to it are disposed when it is disposed.
