@@ -1,22 +1,41 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
 
 namespace TorroTix
 {
     /// <summary>
-    /// 默认族的种类：机柜、线槽、风管、管道、灯具、电箱。
+    /// 机电族的种类。
     /// </summary>
     public enum FamilyType
     {
-        ElectricalCabinet,
+        Conduit,
         CableTray,
         Duct,
-        Conduit,
+        ElectricalCabinet,
         LampSource,
         ElectricalDistrBoard
     }
 
-    public static partial class FamilyHelper
+    /// <summary>
+    /// 某类机电族，或某文档中的族与标高。
+    /// </summary>
+    public partial class FamilyHelper
     {
+        private FamilyType m_familyType;
+        private Document m_doc;
+
+        public FamilyHelper(FamilyType familyType)
+        {
+            m_familyType = familyType;
+        }
+
+        public FamilyHelper(Document doc)
+        {
+            m_doc = doc;
+        }
+
         /// <summary>
         /// 某种默认族所在的文件夹：插件旁的 Family\{种类}。
         /// </summary>
@@ -24,6 +43,14 @@ namespace TorroTix
         {
             string dir = Path.GetDirectoryName(typeof(FamilyHelper).Assembly.Location);
             return Path.Combine(dir, "Family", type.ToString());
+        }
+
+        /// <summary>
+        /// 文档的全部标高，按高度排序。
+        /// </summary>
+        public List<Level> GetLevelList()
+        {
+            return new FilteredElementCollector(m_doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(lv => lv.Elevation).ToList();
         }
     }
 }

@@ -7,8 +7,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using BriroDorRevitPipe;
-using BriroDorRevitCable;
 using CalreRen.UI;
 using System.IO;
 using System.Xml;
@@ -152,6 +150,7 @@ namespace TorroTix
                 }
                 index++;
             }
+            if (index == ductTypList.Count) index = 0;
 
             if (index < ductTypList.Count)
             {
