@@ -10,7 +10,7 @@ namespace TorroTix
     /// One cell of a table read from a CAD drawing. Indices are zero-based, and the spans count the
     /// rows and columns the cell covers.
     /// </summary>
-    public class CADCell
+    public partial class CADCell
     {
         //单元格(行 列)
         public int RowIndex { get; set; }

@@ -13,7 +13,7 @@ namespace TorroTix
     /// <summary>
     /// Cells are kept in one flat list, and every lookup scans it.
     /// </summary>
-    public class CADTable
+    public partial class CADTable
     {
         //行
         public int RowCount { get; set; }

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SourceGrid.Cells.Editors;
 using SourceGrid.Cells;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;

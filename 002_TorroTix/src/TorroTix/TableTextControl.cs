@@ -312,8 +312,8 @@ namespace TorroTix
                 else
                    item.CreateCheckbox(item.Col - 1,item.Row, bChecked);
                 // The controller goes only on grid cells that exist at this row.
-                if (this.m_grid[j, colIndex] != null)
-                    this.m_grid[j, colIndex].AddController(m_GridCellController);
+                if (this.m_grid[j, colIndex - 1] != null)
+                    this.m_grid[j, colIndex - 1].AddController(m_GridCellController);
             }
         }
         /// <summary>
