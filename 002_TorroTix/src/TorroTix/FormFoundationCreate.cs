@@ -18,7 +18,7 @@ namespace TorroTix
     /// Dialog for placing foundations from a drawing's table at a chosen level. The fields keep its
     /// settings, lookup lists and controls.
     /// </summary>
-    public class FormFoundationCreate : BRIRODORBaseForm
+    public partial class FormFoundationCreate : BRIRODORBaseForm
     {
         private TableTextControl m_TableControl;
         private SourceGrid.Grid m_grid;
