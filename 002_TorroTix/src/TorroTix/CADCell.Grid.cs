@@ -38,6 +38,7 @@ namespace TorroTix
                 if (this.m_cell == null)
                 {
                     this.m_cell = new SourceGrid.Cells.Cell(this.Text);
+                    this.m_cell.View = SourceGrid.Cells.Views.Cell.Default;
                     this.m_cell.Model.AddModel(this);
                 }
                 return this.m_cell;
@@ -50,6 +51,7 @@ namespace TorroTix
             SourceGrid.Grid grid = this.m_cell == null ? null : this.m_cell.DataGridView as SourceGrid.Grid;
 
             SourceGrid.Cells.CheckBox checkBox = new SourceGrid.Cells.CheckBox(null, bChecked);
+            checkBox.View = SourceGrid.Cells.Views.Cell.Default;
             checkBox.Model.AddModel(this);
             this.m_cell = checkBox;
 

@@ -172,6 +172,9 @@ namespace SourceGrid.Cells.Views
 
     public partial class Cell : IView
     {
+        /// <summary>The view cells take when none is given.</summary>
+        public static readonly Cell Default = new Cell();
+
         public Color ForeColor { get; set; }
         public DevAge.Drawing.RectangleBorder Border { get; set; }
         public DevAge.Drawing.ContentAlignment TextAlignment { get; set; }
