@@ -16,7 +16,7 @@ namespace NetHeightAnalysis
 {
     /// <summary>
     /// Grid row controller. Double-clicking a result row isolates the element whose id is in column
-    /// 0 in the active 3D view, then zooms to it.
+    /// 3 (where BLLPaintGrid writes it and GetSelectRows reads it) in the active 3D view, then zooms to it.
     /// </summary>
     internal class RowSelectEventElement : SourceGrid.Cells.Controllers.RowSelector
     {
@@ -31,9 +31,9 @@ namespace NetHeightAnalysis
         public override void OnDoubleClick(SourceGrid.CellContext sender, EventArgs e)
         {
             int rowindex = sender.Position.Row;
-            var cell = ((SourceGrid.Grid)sender.Grid)[rowindex, 0];
+            var cell = ((SourceGrid.Grid)sender.Grid)[rowindex, 3];
             int idValue;
-            // Rows whose first cell is empty or not an integer are ignored.
+            // Rows whose id cell is empty or not an integer are ignored.
             if (cell == null || !int.TryParse(Convert.ToString(cell.Value), out idValue))
                 return;
             var vElementId = new ElementId(idValue);

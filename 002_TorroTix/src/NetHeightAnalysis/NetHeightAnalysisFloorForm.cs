@@ -428,8 +428,40 @@ namespace NetHeightAnalysis
                     }
                 }
             }
-
+            PaintEleGrid();
         }
+
+        /// <summary>
+        /// The result rows go into the element grid: row 0 is the header ("全选" selects all),
+        /// then per analysed group its elements as name, category, height, id (column 3), grid.
+        /// </summary>
+        private void PaintEleGrid()
+        {
+            grid_ele.AllowUserToAddRows = false;
+            grid_ele.Rows.Clear();
+            grid_ele.ColumnCount = 5;
+            grid_ele.Rows.Add();
+            string[] head = { "全选", "类别", "净高", "ID", "轴网" };
+            for (int c = 0; c < head.Length; c++)
+                grid_ele[0, c] = new SourceGrid.Cells.Cell(head[c]);
+            foreach (ElementId floorId in mapFloorIdToALLElementId.Where(kv => kv.Value.All(i => i.Ele != null)).Select(kv => kv.Key).ToList())
+                BLLPaintGrid.paintElementsGrid(floorId, mapFloorIdToALLElementId, doc, grid_ele, UseHeight);
+        }
+        #region 行选择控制器所用成员
+        public Dictionary<ElementId, List<EleInfo>> mapToFloorElement { get { return mapFloorIdToALLElementId; } }
+        public SourceGrid.Grid Grid2 { get { return grid_ele; } }
+        public double height { get { return UseHeight; } }
+        public UIDocument uidoc { get { return uiapp.ActiveUIDocument; } }
+        /// <summary>
+        /// Sets EleIds to the ids of the result: 1 gives the floors (the map's keys), any other
+        /// value every element listed under them.
+        /// </summary>
+        public ICollection<ElementId> SetEleIds(int mode)
+        {
+            EleIds = mode == 1 ? mapFloorIdToALLElementId.Keys.ToList() : mapFloorIdToALLElementId.Values.SelectMany(a => a.Select(i => i.Id)).ToList();
+            return EleIds;
+        }
+        #endregion
 
         private void button_exportWord_Click(object sender, EventArgs e)
         {
@@ -624,7 +656,7 @@ namespace NetHeightAnalysis
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.TextBox textBox_userSetHeight;
-        private System.Windows.Forms.Label label1;
+        public System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox comboBox_level;
         private System.Windows.Forms.Label label3;
