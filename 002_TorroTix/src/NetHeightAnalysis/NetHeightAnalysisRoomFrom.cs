@@ -88,7 +88,7 @@ namespace NetHeightAnalysis
             lic.UseLicenseFile = true;
             if (lic.Valid() == false && lic.Validate() != 5)
             {
-                MessageBox.Show("授权文件无效!如有疑问请联系管理员.\n", "提示");
+                TaskDialog.Show("提示", "授权文件无效!如有疑问请联系管理员.");
                 return Result.Cancelled;
             }
             UIDocument uidoc = commandData.Application.ActiveUIDocument;
