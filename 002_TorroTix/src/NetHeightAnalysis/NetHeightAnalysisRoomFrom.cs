@@ -32,6 +32,9 @@ namespace NetHeightAnalysis
             EleIds = refs.Select(a => a.ElementId).ToList();
             Room room = EleIds.Select(a => uidoc.Document.GetElement(a)).OfType<Room>().FirstOrDefault();
             level = room == null ? null : room.Level;
+            // As in the floor form, link instances are used only when the document reports IsLinked;
+            // then the grid gets the linked row controller.
+            rvtInsList = uidoc.Document.IsLinked ? new FilteredElementCollector(uidoc.Document).OfClass(typeof(RevitLinkInstance)).Cast<RevitLinkInstance>().ToList() : null;
             Text = "房间净高分析";
             Grid2.Dock = DockStyle.Fill;
             label1.Dock = DockStyle.Bottom;
