@@ -40,7 +40,7 @@ namespace CopyViewFilterStyle
     /// <summary>
     /// Summary description for BatchDeleteForm.
     /// </summary>
-    public class BatchDeleteForm : BRIRODORBaseForm
+    public partial class BatchDeleteForm : BRIRODORBaseForm
     {
         /// <summary>
         /// Lists tagged names: "[过滤器]" marks a parameter filter, "[材质]" a material, "[过滤器/材质]"

@@ -18,6 +18,20 @@ namespace CopyViewFilterStyle
 
         public Document doc { get; set; }
 
+        public Document Document { get => doc; }
+
+        /// <summary>
+        /// 批量删除界面中勾选的序号
+        /// </summary>
+        public List<int> FilterChecked { get; set; } = new List<int>();
+
+        public Dictionary<string, List<ViewFamilyTypeInfo>> ViewFamilyTypeDic { get; set; }
+
+        /// <summary>
+        /// 视图及其过滤器（材质）名称
+        /// </summary>
+        public Dictionary<View, List<string>> ViewFilterDic { get; set; }
+
         //修改过滤器样式的执行
         private ExecuteTransaction setExecute;
 

@@ -47,6 +47,7 @@ namespace CopyViewFilterStyle
         public ListView listView2;
         private Button button1;
         private Button button2;
+        private Button button3;
 
         public CopyViewFilter()
         {
@@ -118,6 +119,24 @@ namespace CopyViewFilterStyle
             Close();
         }
 
+        /// <summary>
+        /// 批量删除过滤器（及材质）：各视图的过滤器名称交给 BatchDeleteForm
+        /// </summary>
+        public BatchDeleteForm OpenBatchDelete()
+        {
+            if (data.ViewFilterDic == null)
+                data.ViewFilterDic = Dictionary_ViewType.Values.SelectMany(l => l)
+                    .ToDictionary(i => (View)data.doc.GetElement(i.ViewId), i => i.FilterDic.Values.Select(f => f.GetFilter.Name).ToList());
+            BatchDeleteForm form = new BatchDeleteForm(data, this, Location, Dictionary_ViewType, data.ViewFilterDic);
+            form.Show();
+            return form;
+        }
+
+        private void button3_Click(object sender, System.EventArgs e)
+        {
+            OpenBatchDelete();
+        }
+
         private void InitializeComponent()
         {
             this.treeView1 = new BaseTreeView();
@@ -125,6 +144,7 @@ namespace CopyViewFilterStyle
             this.listView2 = new ListView();
             this.button1 = new Button();
             this.button2 = new Button();
+            this.button3 = new Button();
             this.SuspendLayout();
             // 
             // treeView1
@@ -174,6 +194,15 @@ namespace CopyViewFilterStyle
             this.button2.Text = "关闭";
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
+            // button3
+            // 
+            this.button3.Location = new System.Drawing.Point(667, 424);
+            this.button3.Name = "button3";
+            this.button3.Size = new System.Drawing.Size(75, 25);
+            this.button3.TabIndex = 5;
+            this.button3.Text = "批量删除";
+            this.button3.Click += new System.EventHandler(this.button3_Click);
+            // 
             // CopyViewFilter
             // 
             this.ClientSize = new System.Drawing.Size(916, 461);
@@ -182,6 +211,7 @@ namespace CopyViewFilterStyle
             this.Controls.Add(this.listView2);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.button2);
+            this.Controls.Add(this.button3);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.Name = "CopyViewFilter";

@@ -237,5 +237,33 @@ namespace CopyViewFilterStyle
 
         public Dictionary<string, BrirodorFilter> FilterDic { get; set; } = new Dictionary<string, BrirodorFilter>();
 
+        /// <summary>
+        /// 不作为材质过滤器列出的材质名称
+        /// </summary>
+        public static List<string> MaterialType = new List<string>();
+
+        private List<ElementId> viewFilterId;
+
+        /// <summary>
+        /// 视图的过滤器Id
+        /// </summary>
+        public List<ElementId> ViewFilterId { get => viewFilterId ?? (viewFilterId = FilterDic.Values.Select(f => f.FilterId).ToList()); }
+
+        /// <summary>
+        /// 视图及其过滤器的显示名称
+        /// </summary>
+        public string ViewFilterName { get; set; }
+
+        /// <summary>
+        /// 移除该名称的过滤器，视图已无过滤器时返回 true
+        /// </summary>
+        public bool RemoveFilter(Document doc, string filterName)
+        {
+            ViewFilterId.RemoveAll(id => doc.GetElement(id)?.Name == filterName);
+            foreach (string key in FilterDic.Keys.Where(k => FilterDic[k].GetFilter.Name == filterName).ToList())
+                FilterDic.Remove(key);
+            return FilterDic.Count == 0;
+        }
+
     }
 }
