@@ -24,7 +24,7 @@ namespace ClassLibrary1.AlmeTo
         /// <summary>
         /// 界面所需的类型与外部事件
         /// </summary>
-        internal static TwoRunData CreateData(ExternalCommandData commandData)
+        public static TwoRunData CreateData(ExternalCommandData commandData)
         {
             TwoRunData data = new TwoRunData();
             data.CommandData = commandData;
