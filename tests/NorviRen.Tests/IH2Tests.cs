@@ -85,13 +85,15 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void TwoRunStairsMakesTwoRunsALandingBetweenAndARailing()
+        public void TwoRunStairsMakesTwoRunsALandingBetweenARailingAndTheLandingBeamAndColumn()
         {
             var (doc, uiapp) = Open();
             var (data, form) = TwoRun(uiapp);
             using (form)
             {
                 ((System.Windows.Forms.CheckBox)Get(form, "checkBoxRailingOutside")).Checked = true;
+                form.checkBox_SecondBeam.Checked = true;
+                form.checkBox_SecondColumn.Checked = true;
                 Assert.True((bool)Call(form, "ReadData"));
                 Autodesk.Revit.UI.Selection.Selection.QueuePoint(XYZ.Zero);
 
@@ -109,6 +111,13 @@ namespace NorviRen.Tests
                 Assert.True(runs[1].GetEndPoint(1).IsAlmostEqualTo(new XYZ(0, y2, 11 * 150 / 304.8)));
                 Assert.Single(stairs.GetStairsLandings());
                 Assert.Single(new FilteredElementCollector(doc).OfClass(typeof(Railing)).ToElements());
+                // 次梁在平台外边、平台高度，次柱在平台外角
+                var beam = new FilteredElementCollector(doc).OfCategory(BuiltInCategory.OST_StructuralFraming).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Single();
+                var q2 = new XYZ(10 * deep + 1200 / 304.8, 0, 11 * 150 / 304.8);
+                Assert.True(((LocationCurve)beam.Location).Curve.GetEndPoint(0).IsAlmostEqualTo(q2));
+                Assert.True(((LocationCurve)beam.Location).Curve.GetEndPoint(1).IsAlmostEqualTo(q2 + new XYZ(0, 2 * width + 100 / 304.8, 0)));
+                var column = new FilteredElementCollector(doc).OfCategory(BuiltInCategory.OST_StructuralColumns).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Single();
+                Assert.True(((LocationPoint)column.Location).Point.IsAlmostEqualTo(new XYZ(q2.X, 2 * width + 100 / 304.8, 0)));
             }
         }
 
