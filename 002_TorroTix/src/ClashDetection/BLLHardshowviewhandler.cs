@@ -14,13 +14,19 @@ namespace ClashDetection
     /// </summary>
     class BLLHardshowviewhandler : IExternalEventHandler
     {
-        
+        /// <summary>
+        /// Keeps the zoom of the view the pair was picked in and of the clash view in step; the
+        /// previous pair's link is stopped when the next pair is shown.
+        /// </summary>
+        static LinkViews linkViews;
+
         public void Execute(UIApplication app)
         {
             try
             {
                 UIDocument uidoc = app.ActiveUIDocument;
                 Document doc = uidoc.Document;
+                View pickView = uidoc.ActiveView;
                 View3D view3d = null;
                 string checkelevalue="";
                 string ellevalue = "";
@@ -122,6 +128,9 @@ namespace ClashDetection
                     // transaction is open.
                     app.ActiveUIDocument.ActiveView = view3d;
                 }
+                linkViews?.Stop(app);
+                linkViews = new LinkViews(new List<View> { pickView, view3d });
+                linkViews.Start(app);
                 
                 
             }

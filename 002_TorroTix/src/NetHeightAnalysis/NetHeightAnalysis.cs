@@ -256,6 +256,7 @@ namespace NetHeightAnalysis
                             NetHeightAnalysisFloorForm nafWpf = new NetHeightAnalysisFloorForm(app, uplist);
                             nafWpf.mainWindowHandle = mainWindowHandle;
                             nafWpf.screeShootEvent = outExEvent;
+                            nafWpf.screeShoot = screeShoot;
                             nafWpf.exevent = extenalEvent;
                             DialogResult result = nafWpf.ShowDialog();
                             if (result == DialogResult.Retry)
@@ -284,6 +285,7 @@ namespace NetHeightAnalysis
                             NetHeightAnalysisFloorForm nafWpf = new NetHeightAnalysisFloorForm(app, nPickedRef);
                             nafWpf.mainWindowHandle = mainWindowHandle;
                             nafWpf.screeShootEvent = outExEvent;
+                            nafWpf.screeShoot = screeShoot;
                             nafWpf.exevent = extenalEvent;
                             DialogResult result = nafWpf.ShowDialog();
                             if (result == DialogResult.Retry)

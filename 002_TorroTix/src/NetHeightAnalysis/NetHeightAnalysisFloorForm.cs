@@ -88,7 +88,8 @@ namespace NetHeightAnalysis
         private void NetHeightAnalysisForm_Load(object sender, EventArgs e)
         {
             remindEvent = new ClickRemind();
-            screeShoot = new BLLHeightScreenShoot();
+            // The command hands in the handler its screenshot event raises.
+            screeShoot = screeShoot ?? new BLLHeightScreenShoot();
             using (var fec = new FilteredElementCollector(doc))
             {
                 var q_do = uiapp.ActiveUIDocument.Document.IsLinked;
@@ -474,6 +475,18 @@ namespace NetHeightAnalysis
                 // The map is passed as it stands, so an export before any analysis receives an
                 // empty map.
                 tG.transLet(formWordSet.path, formWordSet.docName, mapFloorIdToALLElementId, UseHeight, formWordSet.checker, doc);
+                // Then the section and plan pictures of each element with their Word pages,
+                // written by the screenshot event under the same folder and checker.
+                screeShoot.form = this;
+                screeShoot.tip = tip;
+                screeShoot.hostDoc = doc;
+                screeShoot.hostTransform = trasf ?? Transform.Identity;
+                screeShoot.mapRoomIdToALLElementId = mapFloorIdToALLElementId;
+                screeShoot.level = level;
+                screeShoot.useHeight = UseHeight;
+                screeShoot.docPath = formWordSet.path;
+                screeShoot.checker = formWordSet.checker;
+                screeShootEvent.Raise();
             }
         }
         protected override void Dispose(bool disposing)
