@@ -160,7 +160,17 @@ namespace TorroTix
 
         private void button_GenRevitModel_Click(object sender, EventArgs e)
         {
-            int count = GenModel();
+            // 生成前由 FormDuctCreate 选定系统、风管类型和标高（其结果 DuctInputParas）。
+            DuctInputParas paras;
+            using (FormDuctCreate frmCreate = new FormDuctCreate { ActiveDoc = m_doc })
+            {
+                if (frmCreate.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                paras = frmCreate.CreateDuctPara;
+            }
+            int count = GenModel(paras);
             MessageBox.Show("已生成 " + count + " 段风管。", Text);
         }
 
@@ -168,7 +178,7 @@ namespace TorroTix
         /// 平面框线图层上两两平行、相距不超过分管段最大距离的线是一根风管的两侧：
         /// 沿两线重叠部分的中线、在当前视图的标高上，以两线间距为宽生成风管（一个事务），返回生成的段数。
         /// </summary>
-        public int GenModel()
+        public int GenModel(DuctInputParas paras = null)
         {
             double maxDistance;
             if (m_dwgInst == null || listBox_SideLayer.Items.Count == 0 || !double.TryParse(textBox_FenGuanMaxLength.Text, out maxDistance))
@@ -177,9 +187,9 @@ namespace TorroTix
             }
             maxDistance /= 304.8;
             View view = m_doc.ActiveView;
-            Level level = view.GenLevel ?? new FilteredElementCollector(m_doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).First();
-            ElementId ductTypeId = new FilteredElementCollector(m_doc).OfClass(typeof(DuctType)).FirstElementId();
-            ElementId systemTypeId = new FilteredElementCollector(m_doc).OfClass(typeof(MechanicalSystemType)).FirstElementId();
+            Level level = paras != null ? paras.Level : view.GenLevel ?? new FilteredElementCollector(m_doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).First();
+            ElementId ductTypeId = paras != null ? paras.DuctType.Id : new FilteredElementCollector(m_doc).OfClass(typeof(DuctType)).FirstElementId();
+            ElementId systemTypeId = paras != null ? paras.SystemType.Id : new FilteredElementCollector(m_doc).OfClass(typeof(MechanicalSystemType)).FirstElementId();
             LinkedDwgHelper helper = new LinkedDwgHelper(m_dwgInst);
             List<Line> lines = new List<Line>();
             foreach (string layer in listBox_SideLayer.Items)

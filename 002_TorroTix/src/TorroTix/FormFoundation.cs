@@ -280,6 +280,12 @@ namespace TorroTix
             object modelParas= ModelParas;
 
             FoundationModel mFCModel = modelParas as FoundationModel;
+
+            // 基础生成：选标高，并在图纸的表中确认基础。
+            using (FormFoundationCreate frm = new FormFoundationCreate(m_doc, m_nType) { ZHIsBlock = radioButton_Block.Checked })
+            {
+                frm.ShowDialog();
+            }
         }
 
         #region 辅助函数
