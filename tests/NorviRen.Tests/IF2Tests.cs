@@ -61,6 +61,7 @@ namespace NorviRen.Tests
                 string message = null;
                 DwgXmlParser.GetBlockXmlByLayer(doc, new ElementId(81), "ZH", ref message);
 
+                IJ3Tests.CloseWhenShown<FormFoundationCreate>(); // the generate step opens FormFoundationCreate (modal)
                 typeof(FormFoundation).GetMethod("button_OK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
