@@ -18,7 +18,7 @@ namespace TorroTix
     /// Modeless dialog. Button handlers never touch the document themselves: they store a code in
     /// m_buttonClickIndex and pass a VerifyModelLessEvent to the wrapper, which reads ModelParas.
     /// </summary>
-    public class FormPipeFire : CalreRen.BRIRODORBaseForm
+    public partial class FormPipeFire : CalreRen.BRIRODORBaseForm
     {
         private System.ComponentModel.IContainer components = null;
         public FormPipeFire()
