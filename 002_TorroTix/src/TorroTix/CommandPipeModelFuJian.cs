@@ -2,6 +2,7 @@
 using Autodesk.Revit.Attributes;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
+using BRIRODORRevit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;

@@ -13,6 +13,8 @@ using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI.Selection;
 using CalreRen;
 using BRIRODORRevitDAC;
+using MellaLia;
+using TorroTix.Common;
 
 namespace TorroTix
 {
@@ -68,6 +70,7 @@ namespace TorroTix
             }
 
             m_FuJianControl = new BlockGenElementControl(FormHeight, true);
+            m_FuJianControl.ActiveDoc = m_doc;
             m_FuJianControl.Dock = DockStyle.Fill;
             this.panel_pipeFujianHolder.Controls.Add(m_FuJianControl);
             this.MaximizeBox = false;
@@ -116,7 +119,7 @@ namespace TorroTix
         /// Layers are shown again while m_dwgInst is still set; the document and event references
         /// are cleared only after that.
         /// </summary>
-        private void CloseForm(UIApplication uiapp)
+        internal void CloseForm(UIApplication uiapp)
         {
             UnHideLayers(uiapp);
 

@@ -22,7 +22,7 @@ namespace TorroTix
     /// <summary>
     /// Wraps one linked DWG instance and the settings for placing family instances from its blocks.
     /// </summary>
-    public class LinkedDwgHelper
+    public partial class LinkedDwgHelper
     {
         public delegate string LastedNewInstanceCommit(FamilyInstance newInst, ReferenceWithContext result, CADBlockEntity blockInst);
         public event LastedNewInstanceCommit LastedNewInstanceCommitHandle;

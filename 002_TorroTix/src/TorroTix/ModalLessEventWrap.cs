@@ -9,7 +9,7 @@ namespace TorroTix
     /// <summary>
     /// 非模态窗体与 Revit 之间的外部事件包装：窗体的模型操作经外部事件在 Revit 空闲时执行。
     /// </summary>
-    public class ModalLessEventWrap : IDisposable
+    public partial class ModalLessEventWrap : IDisposable
     {
         private Form m_form;
         private EventImpl m_handler;

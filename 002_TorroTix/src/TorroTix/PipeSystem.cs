@@ -13,7 +13,7 @@ namespace TorroTix
     /// 管道材料环境设置信息
     /// 1、管道类型(Pipe Segment)
     /// </summary>
-    public class PipeSystem
+    public partial class PipeSystem
     {
         /// <summary>
         /// 链接文件辅助对象

@@ -5,7 +5,7 @@ namespace TorroTix.Common
     /// <summary>
     /// 由 CAD 块生成构件的参数面板：构件的放置标高（默认为给定的高度），双头时另有前端一组。
     /// </summary>
-    public class BlockGenElementControl : UserControl
+    public partial class BlockGenElementControl : UserControl
     {
         private double m_Elevation;
         private bool m_bDouble;

@@ -1,0 +1,20 @@
+// A stand-in for Revit's API, written for this project's callers: hiding elements in a view (issue 6, wave 6 J1).
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class View
+    {
+        private readonly HashSet<ElementId> hiddenIds = new HashSet<ElementId>();
+
+        public void HideElements(ICollection<ElementId> elementIdSet)
+        {
+            foreach (var id in elementIdSet) hiddenIds.Add(id);
+        }
+
+        public void UnhideElements(ICollection<ElementId> elementIdSet)
+        {
+            foreach (var id in elementIdSet) hiddenIds.Remove(id);
+        }
+    }
+}
