@@ -5,18 +5,29 @@ using System.IO;
 namespace BRIRODORRevitDAC
 {
     /// <summary>
-    /// 数据访问日志：写到临时目录 BRIRODOR\DataAccess.log。
+    /// 数据访问的处理对象：日志。
     /// </summary>
-    public class ModelDataAccessHandler
+    public static class ModelDataAccessHandler
     {
-        public static ModelDataAccessHandler LogAccessHandler = new ModelDataAccessHandler();
+        public static LogHandler LogAccessHandler { get; } = new LogHandler();
 
-        public string LogFile => Path.Combine(Path.GetTempPath(), "BRIRODOR", "DataAccess.log");
-
-        public void WriteLog(string message, TraceEventType type)
+        /// <summary>
+        /// 日志写到临时目录下的 BRIRODOR\DataAccess.log，每行一条：时间、级别、消息。
+        /// </summary>
+        public class LogHandler
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(LogFile));
-            File.AppendAllText(LogFile, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + type + "\t" + message + Environment.NewLine);
+            public string LogFile => Path.Combine(Path.GetTempPath(), "BRIRODOR", "DataAccess.log");
+
+            public void WriteLog(string message)
+            {
+                WriteLog(message, TraceEventType.Information);
+            }
+
+            public void WriteLog(string message, TraceEventType eventType)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(LogFile));
+                File.AppendAllText(LogFile, string.Join("\t", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), eventType.ToString(), message) + Environment.NewLine);
+            }
         }
     }
 }
