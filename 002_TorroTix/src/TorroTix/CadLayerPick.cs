@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using ComboBox = System.Windows.Forms.ComboBox;
+using MessageBox = System.Windows.Forms.MessageBox;
+using TextBox = System.Windows.Forms.TextBox;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
@@ -30,6 +32,36 @@ namespace TorroTix
             GeometryObject obj = dwgInst.GetGeometryObjectFromReference(refer);
             GraphicsStyle style = uidoc.Document.GetElement(obj.GraphicsStyleId) as GraphicsStyle;
             return style.GraphicsStyleCategory.Name;
+        }
+
+        /// <summary>
+        /// 布线窗体按钮的一次点选：index 1 点选图纸（提示写入 progress）；2、3、其余分别把所点线的图层写入
+        /// layerBoxes[0]、[1]、[2]，须先有图纸。按 Esc 取消不做任何事。返回（可能新选的）图纸。
+        /// </summary>
+        public static ImportInstance PickForButton(UIDocument uidoc, int index, ImportInstance dwgInst, TextBox progress, string title, params TextBox[] layerBoxes)
+        {
+            try
+            {
+                if (index == 1)
+                {
+                    dwgInst = PickDwg(uidoc);
+                    progress.Text = "已选择图纸：" + dwgInst.Name;
+                }
+                else if (dwgInst == null)
+                {
+                    MessageBox.Show("请先导入CAD建筑图！", title);
+                }
+                else
+                {
+                    string layer = PickLayer(uidoc, dwgInst);
+                    TextBox box = index == 2 ? layerBoxes[0] : index == 3 ? layerBoxes[1] : layerBoxes[2];
+                    box.Text = layer;
+                }
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+            }
+            return dwgInst;
         }
 
         /// <summary>

@@ -71,28 +71,8 @@ namespace TorroTix
             m_modelLessEvent = m_modelLessEvent ?? new ModalLessEventWrap(this);
             m_modelLessEvent.ExecuteStandBy(app =>
             {
-                try
-                {
-                    UIDocument uidoc = app.ActiveUIDocument;
-                    if (m_buttonClickIndex == 1)
-                    {
-                        m_dwgInst = CadLayerPick.PickDwg(uidoc);
-                        textBox_ProgressInfo.Text = "已选择图纸：" + m_dwgInst.Name;
-                    }
-                    else if (m_dwgInst == null)
-                    {
-                        MessageBox.Show("请先导入CAD建筑图！", Text);
-                    }
-                    else
-                    {
-                        string layer = CadLayerPick.PickLayer(uidoc, m_dwgInst);
-                        TextBox box = m_buttonClickIndex == 2 ? textBox_Layer : m_buttonClickIndex == 3 ? textBox_TextLayer : textBox_LineTextLayer;
-                        box.Text = layer;
-                    }
-                }
-                catch (Autodesk.Revit.Exceptions.OperationCanceledException)
-                {
-                }
+                m_dwgInst = CadLayerPick.PickForButton(app.ActiveUIDocument, m_buttonClickIndex, m_dwgInst, textBox_ProgressInfo, Text,
+                    textBox_Layer, textBox_TextLayer, textBox_LineTextLayer);
                 m_buttonClickIndex = EventImpl.DefaultIndex;
                 Show();
             });
