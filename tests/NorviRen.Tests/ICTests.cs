@@ -303,6 +303,77 @@ namespace NorviRen.Tests
             Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<ValraVo.FormTools>());
         }
 
+        private static ValraVo.FormTools AlignForm(out Document doc, params int[] selected)
+        {
+            var uiapp = new UIApplication(new RevitApp());
+            doc = uiapp.Application.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "IC", "align.json"));
+            uiapp.ActiveUIDocument = new UIDocument(doc);
+            uiapp.ActiveUIDocument.Selection.SetElementIds(selected.Select(id => new ElementId(id)).ToList());
+            ExternalEvent.Host = uiapp;
+            ValraVo.UIData.App = uiapp;
+            ValraVo.UIData.Document = doc;
+            var handler = new ValraVo.ExternalEventHandler();
+            return new ValraVo.FormTools(ExternalEvent.Create(handler), handler);
+        }
+
+        private static void SetText(ValraVo.FormTools form, string field, string text)
+        {
+            ((System.Windows.Forms.Control)typeof(ValraVo.FormTools).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text = text;
+        }
+
+        private static XYZ At(Document doc, int id) => ((LocationPoint)doc.GetElement(new ElementId(id)).Location).Point;
+
+        [Fact]
+        public void AlignFormTopAlignsTheSelectionThroughTheHandlerAndUndoAsksForOneStep()
+        {
+            var form = AlignForm(out var doc, 401, 402, 403);
+            form.Show();
+            SetText(form, "tbAlignOffset", "0");
+            Call(form, "topBtn_Click", null, EventArgs.Empty);
+            Call(form, "returnBtn_Click", null, EventArgs.Empty);
+            form.Close();
+            Assert.All(new[] { 401, 402, 403 }, id => Assert.Equal(5.0, At(doc, id).Y, 6));
+            Assert.Equal(10.0, At(doc, 403).X, 6);
+            Assert.Equal((true, 1), UIFrameworkServices.QuickAccessToolBarService.Requests.Last());
+            Assert.Equal(3, ValraVo.UIData.App.ActiveUIDocument.Selection.GetElementIds().Count);
+        }
+
+        [Fact]
+        public void AlignFormAlignsToThePickedElementWithTheOffsetOrToTheCentreOfTheWholeSelection()
+        {
+            var form = AlignForm(out var doc, 401, 402, 403);
+            ((System.Windows.Forms.CheckBox)typeof(ValraVo.FormTools).GetField("isSelectElementChecked", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+            SetText(form, "tbAlignOffset", "304.8");
+            Call(form, "leftBtn_Click", null, EventArgs.Empty);
+            Assert.Equal(0.0, At(doc, 401).X, 6);
+            Assert.Equal(1.0, At(doc, 402).X, 6);
+            Assert.Equal(1.0, At(doc, 403).X, 6);
+
+            form = AlignForm(out doc, 401, 402, 403);
+            SetText(form, "tbAlignOffset", "304.8");
+            Call(form, "centerHBtn_Click", null, EventArgs.Empty);
+            Assert.All(new[] { 401, 402, 403 }, id => Assert.Equal(2.5, At(doc, id).Y, 6));
+        }
+
+        [Fact]
+        public void AlignFormDistributesEvenlyOrByTheGivenSpacingAndUntangleMovesOnlyOverlaps()
+        {
+            var form = AlignForm(out var doc, 403, 401, 402);
+            SetText(form, "tbEvenDistance", "0");
+            Call(form, "distributeHBtn_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { 0.0, 5.0, 10.0 }, new[] { 401, 402, 403 }.Select(id => Math.Round(At(doc, id).X, 6)));
+
+            form = AlignForm(out doc, 401, 402, 403);
+            ((System.Windows.Forms.CheckBox)typeof(ValraVo.FormTools).GetField("isSelectElementChecked", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+            SetText(form, "tbEvenDistance", "304.8");
+            Call(form, "distributeVBtn_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { 0.0, 2.0, 4.0 }, new[] { 401, 402, 403 }.Select(id => Math.Round(At(doc, id).Y, 6)));
+
+            form = AlignForm(out doc, 401, 404, 402, 403);
+            Call(form, "splitHBtn_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { 0.0, 1.0, 3.0, 10.0 }, new[] { 401, 404, 402, 403 }.Select(id => Math.Round(At(doc, id).X, 6)));
+        }
+
         // ---- AutoSpotDimension: the form hands its choices to the command ----
 
         [Fact]

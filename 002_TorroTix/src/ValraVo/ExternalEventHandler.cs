@@ -19,7 +19,7 @@ namespace ValraVo
     public class ExternalEventHandler : IExternalEventHandler
     {
         AlignType alignType;
-        UIData uimlData { get; set; }
+        internal UIData uimlData { get; set; }
         public ExternalEventHandler(UIData uimlData)
         {
             this.uimlData = uimlData;
@@ -35,6 +35,12 @@ namespace ValraVo
         /// </summary>
         public void Execute(UIApplication app)
         {
+            //窗体的对齐、分布与打散：对当前选中的元件
+            if (AlignClass.GetStatus().alignType < AlignType.Horizontal)
+            {
+                AlignSelection(app);
+                return;
+            }
             List<ElementId> elementIds = AlignClass.GetStatus().elementids;
             Element moveElement = null;
             double distance = 0;
@@ -237,6 +243,24 @@ namespace ValraVo
         public string GetName()
         {
             return "Align";
+        }
+
+        /// <summary>
+        /// 窗体按钮的对齐：勾选"选择移动的元件"时，对齐按钮先点选参照元件（不动），其他元件对齐到它并偏移
+        /// </summary>
+        private void AlignSelection(UIApplication app)
+        {
+            AlignType type = AlignClass.GetStatus().alignType;
+            List<ElementId> elementIds = new List<ElementId>(app.ActiveUIDocument.Selection.GetElementIds());
+            AlignClass.GetStatus().elementids = elementIds;
+            Element reference = uimlData.IsSelectElement && type <= AlignType.Right ? GetUserSelectElement(app.ActiveUIDocument, elementIds) : null;
+            using (TransactionGroup transactionGroup = new TransactionGroup(app.ActiveUIDocument.Document))
+            {
+                transactionGroup.Start("对齐");
+                AlignClass.GetStatus().GetAlignClass().AlignSelection(type, reference, uimlData);
+                transactionGroup.Assimilate();
+            }
+            AlignClass.GetStatus().Clear();
         }
 
         /// <summary>

@@ -84,8 +84,9 @@ namespace ValraVo
         /// 命令打开的窗体：按钮经外部事件交给处理对齐的外部事件响应对象
         /// </summary>
         public FormTools(Autodesk.Revit.UI.ExternalEvent externalEvent, ExternalEventHandler handler)
-            : this(new UIData { UiApp = UIData.App, ExternalEvent = externalEvent })
+            : this(handler.uimlData)
         {
+            this.uiData.ExternalEvent = externalEvent;
         }
 
         internal FormTools()
