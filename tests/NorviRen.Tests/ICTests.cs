@@ -331,7 +331,7 @@ namespace NorviRen.Tests
             SetText(form, "tbAlignOffset", "0");
             Call(form, "topBtn_Click", null, EventArgs.Empty);
             Call(form, "returnBtn_Click", null, EventArgs.Empty);
-            form.Close();
+            form.Dispose();
             Assert.All(new[] { 401, 402, 403 }, id => Assert.Equal(5.0, At(doc, id).Y, 6));
             Assert.Equal(10.0, At(doc, 403).X, 6);
             Assert.Equal((true, 1), UIFrameworkServices.QuickAccessToolBarService.Requests.Last());
