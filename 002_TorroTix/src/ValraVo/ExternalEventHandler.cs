@@ -14,7 +14,9 @@ namespace ValraVo
 {
     /// <summary>
     /// Runs the alignment through an ExternalEvent so it executes inside a valid Revit API context.
-    /// All input comes from the shared AlignClass status, which is cleared at the end.
+    /// The form's align, distribute and untangle buttons act on the current selection with the form's
+    /// UIData; the anchor alignments take their input from the shared AlignClass status. The status is
+    /// cleared at the end.
     /// </summary>
     public class ExternalEventHandler : IExternalEventHandler
     {
