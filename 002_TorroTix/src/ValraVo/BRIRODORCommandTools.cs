@@ -13,7 +13,7 @@ namespace ValraVo
         {
             if (!ProHand.GetJurisdiction(1))
             {
-                TaskDialog.Show("Notice", "许可权类型：" + ProHand._wl.WLType_Text + ",不包含插件的使用权限，请联系广联达工作人员增加许可权");
+                TaskDialog.Show("Notice", "许可权类型：" + ProHand._wl.WLType_Text + ",不包含插件的使用权限，请联系工作人员增加许可权");
                 return Result.Cancelled;
             }
             return (Result)command.GetType().GetMethod("ExecuteCommand").Invoke(command, new object[] { commandData.Application });
