@@ -1,9 +1,7 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.Selection;
 using LorroFen.ClipWall.ClipWallTool;
-using LorroFen.ClipWall.SelectionFilter;
 using LorroVel.ClipFloor;
 using System;
 
@@ -17,31 +15,13 @@ namespace LorroFen.ClipWall
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            UIApplication uiapp = commandData.Application;
-            UIDocument uidoc = uiapp.ActiveUIDocument;
-            Document doc = uidoc.Document;
-
             //弹出输入距离和段数对话框
             var frm = new DisAndNumInputeFrm();
             if (frm.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return Result.Failed;
             try
             {
-                if (!new License().Check_License())
-                {
-                    GetLicense.GetLi(uiapp.Application);
-                    return Result.Failed;
-                }
-                //选择墙，再选择与墙定位线平行的起始边
-                Reference eleRef = uidoc.Selection.PickObject(ObjectType.Element, new WallSelectionFilter(), "选择墙");
-                Wall wall = doc.GetElement(eleRef) as Wall;
-                Reference reference = uidoc.Selection.PickObject(ObjectType.Edge, new VertEdgeInWallSelectionFilter(doc, wall), "选择SnapTo平行边");
-                Edge edge = wall.GetGeometryObjectFromReference(reference) as Edge;
-                Transaction trans = new Transaction(doc);
-                trans.Start("Clip Wall");
-                new ClipWallByDisAndNum(wall, edge?.AsCurve() as Line, frm).Execute();
-                trans.Commit();
-                return Result.Succeeded;
+                return ClipWallCommand.Run(commandData.Application, (uidoc, wall) => new ClipWallByDisAndNum(wall, ClipWallCommand.PickStartEdge(uidoc, wall), frm));
             }
             catch (Exception ex)
             {
