@@ -102,8 +102,7 @@ namespace MellaLia
                     typename = firstele.Name;
                     ElementType textype = collector_type.Cast<ElementType>().FirstOrDefault<ElementType>(i => i.Name == typename);
 
-                    // Nearest text to the pick point comes first and becomes the first reference
-                    // for the spacing check.
+                    // Nearest text to the pick point comes first.
                     m_textNodeList = m_textNodeList.OrderBy(ee => ee.Position.DistanceTo(pickPoint)).ToList();
                     var roomlist = new FilteredElementCollector(m_doc)
                         .OfCategory(BuiltInCategory.OST_Rooms)
@@ -117,18 +116,11 @@ namespace MellaLia
                     uiApp.ActiveUIDocument.Document.Regenerate();
                     uiApp.ActiveUIDocument.Document.RegenerateLoadedLinks(new ElementId(BuiltInCategory.OST_Levels), false);
                     TextNode pttem = null;
-                    if(m_textNodeList.Count>0)
-                    {
-                        pttem = m_textNodeList.First();
-                    }
-                    // Texts closer than 150 mm (150/304.8 feet) to the last reference are skipped,
-                    // so a cluster yields one tag; the reference starts as the nearest text
-                    // itself.
+                    // Texts closer than 150 mm (150/304.8 feet) to the last text used are skipped,
+                    // so a cluster yields one tag.
                     foreach (var item1 in m_textNodeList)
                     {
-                        if (pttem == null)
-                            break;
-                        if (item1.Position.DistanceTo(pttem.Position)<150/304.8)
+                        if (pttem != null && item1.Position.DistanceTo(pttem.Position)<150/304.8)
                         {
                             continue;
                         }

@@ -47,7 +47,7 @@ namespace Autodesk.Revit.DB
         }
 
         public Element Element { get; }
-        public Definition Definition { get; }
+        public Definition Definition { get; internal set; }
         public BuiltInParameter BuiltInParameter { get; }
         public StorageType StorageType { get; private set; }
         public bool IsReadOnly { get; internal set; }

@@ -40,6 +40,7 @@ namespace Autodesk.Revit.DB
             {
                 Resolve(document, element);
             }
+            ReadRoomsAndBindings(document, json);
             if (json["activeView"] != null)
             {
                 document.ActiveView = document.GetElement(new ElementId((int)json["activeView"])) as View;

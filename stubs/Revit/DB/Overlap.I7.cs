@@ -116,7 +116,7 @@ namespace Autodesk.Revit.DB
     public partial class CategoryNameMap
     {
         private readonly Document document;
-        internal CategoryNameMap(Document document) { this.document = document; }
+        internal CategoryNameMap(Document document) : this(Enum.GetValues(typeof(BuiltInCategory)).Cast<BuiltInCategory>().Select(Categories.Get).Where(c => c != null)) { this.document = document; }
         public Category get_Item(BuiltInCategory category) => Category.GetCategory(document, category);
 
         public Category NewSubcategory(Category parentCategory, string name)

@@ -55,7 +55,7 @@ namespace Autodesk.Revit.DB
             foreach (var e in document.AllElements.Where(e => e.Category != null && binding.Categories.Cast<Category>().Any(c => c.Id == e.Category.Id)
                 && (e is ElementType) == (item is TypeBinding) && e.LookupParameter(key.Name) == null))
             {
-                e.AddParameter(key.Name, "");
+                e.AddParameter(key.Name, "").Definition = key;
             }
             return true;
         }
