@@ -49,6 +49,47 @@ namespace NorviRen.Tests
             Assert.True(tags[0].TagHeadPosition.IsAlmostEqualTo(new XYZ(1, 1, 0)));
         }
 
+        // --- ClassLibrary1.AlmeTo: the two-run stair takes the form's type, heights, landing slab and railings ---
+
+        [Fact]
+        public void TwoRunStairsUseTheChosenTypeOffsetsLandingHeightSecondRunStepFloorAndBothRailings()
+        {
+            var (doc, uiapp) = Open("i26-stairs.json");
+            var data = ClassLibrary1.AlmeTo.CmdTwoRunStairs.CreateData(new ExternalCommandData(uiapp));
+            using (var form = new ClassLibrary1.AlmeTo.FormTwoRun(data))
+            {
+                Get<System.Windows.Forms.ComboBox>(form, "comboBoxStairsTypes").Text = "组合楼梯";
+                Get<TextBox>(form, "textBoxBottomOffset").Text = "300";
+                Get<TextBox>(form, "textBox_LandDisBottom").Text = "1800";
+                Get<CheckBox>(form, "checkBox_NotSameHeight").Checked = true;
+                Get<TextBox>(form, "textBox_SecondSteepHeight").Text = "160";
+                Get<CheckBox>(form, "checkBoxRailingInside").Checked = true;
+                Get<CheckBox>(form, "checkBoxRailingOutside").Checked = true;
+                Get<TextBox>(form, "textBox_TopRailingHeight").Text = "1050";
+                Selection.QueuePoint(XYZ.Zero);
+
+                form.GetType().GetMethod("buttonOk_Click", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+
+            var stairs = new FilteredElementCollector(doc).OfClass(typeof(Stairs)).Cast<Stairs>().Single();
+            Assert.Equal(21, stairs.GetTypeId().IntegerValue);
+            Assert.Equal(300 / 304.8, stairs.get_Parameter(BuiltInParameter.STAIRS_BASE_OFFSET).AsDouble(), 9);
+            var landing = (StairsLanding)doc.GetElement(stairs.GetStairsLandings().Single());
+            Assert.Equal(1800 / 304.8, landing.BaseElevation, 9);
+            var second = stairs.GetStairsRuns().Select(doc.GetElement).Cast<StairsRun>().Last();
+            Assert.Equal((1800 + 11 * 160) / 304.8, second.TopElevation, 9);
+            var floor = new FilteredElementCollector(doc).OfClass(typeof(Floor)).Single();
+            Assert.Equal(24, floor.GetTypeId().IntegerValue);
+            Assert.Equal(2100 / 304.8, floor.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble(), 9);
+            // Outside along the first run's outer edge from A; inside along the well, one run width off.
+            var starts = new FilteredElementCollector(doc).OfClass(typeof(Railing)).Cast<Railing>()
+                .Select(r => ((LocationCurve)r.Location).Curve.GetEndPoint(0)).ToList();
+            Assert.Equal(2, starts.Count);
+            Assert.True(starts[0].IsAlmostEqualTo(XYZ.Zero) && starts[1].IsAlmostEqualTo(new XYZ(0, 1200 / 304.8, 0)));
+            var railingType = (RailingType)doc.GetElement(new ElementId(22));
+            Assert.Equal((23, 1050 / 304.8), (railingType.TopRailType.IntegerValue, railingType.TopRailHeight));
+        }
+
         // --- DeleteSharedParameters: the shared bindings of the model are listed and deleted ---
 
         [Fact]

@@ -35,6 +35,8 @@ namespace Autodesk.Revit.DB
         WALL_BASE_OFFSET = -1000029,
         WALL_HEIGHT_TYPE = -1000030,
         Z_OFFSET_VALUE = -1000031,
+        STAIRS_BASE_OFFSET = -1000032,
+        STAIRS_TOP_OFFSET = -1000033,
     }
 
     public enum BuiltInCategory

@@ -31,7 +31,6 @@ namespace Autodesk.Revit.DB
 namespace Autodesk.Revit.DB.Architecture
 {
     public enum StairsRunJustification { Left, Center, Right, LeftExterior, RightExterior }
-    public enum RailingPlacementPosition { Treads, Stringer }
 
     public partial class Stairs
     {
@@ -70,15 +69,6 @@ namespace Autodesk.Revit.DB.Architecture
 
     public partial class Railing : Element
     {
-        /// <summary>One railing of the type hosted by the stairs.</summary>
-        public static ICollection<ElementId> Create(Document document, ElementId stairsOrRampId, ElementId railingTypeId, RailingPlacementPosition placePosition)
-        {
-            var railing = new Railing { HostId = stairsOrRampId };
-            document.AddNew(railing);
-            railing.ChangeTypeId(railingTypeId);
-            return new List<ElementId> { railing.Id };
-        }
-
-        public ElementId HostId { get; internal set; } = ElementId.InvalidElementId;
+        public ElementId HostId { get; set; } = ElementId.InvalidElementId;
     }
 }
