@@ -67,10 +67,12 @@ namespace MellaLia
             this.M10Cancel.Location = new System.Drawing.Point(12, 12);
             this.M10Cancel.Size = new System.Drawing.Size(200, 21);
             this.M10Cancel.Text = "取消";
+            this.M10Cancel.Click += new System.EventHandler(this.M10Cancel_Click);
             this.L10OkCreat.Name = "L10OkCreat";
             this.L10OkCreat.Location = new System.Drawing.Point(12, 38);
             this.L10OkCreat.Size = new System.Drawing.Size(200, 21);
             this.L10OkCreat.Text = "确定";
+            this.L10OkCreat.Click += new System.EventHandler(this.L10OkCreat_Click);
             this.L9.Name = "L9";
             this.L9.Location = new System.Drawing.Point(12, 64);
             this.L9.AutoSize = true;
@@ -172,12 +174,15 @@ namespace MellaLia
             this.R4AB.Location = new System.Drawing.Point(12, 878);
             this.R4AB.Size = new System.Drawing.Size(200, 21);
             this.R4AB.Text = "AB";
+            this.R4AB.Click += new System.EventHandler(this.R4AB_Click);
             this.label6.Name = "label6";
             this.label6.Location = new System.Drawing.Point(12, 904);
             this.label6.AutoSize = true;
+            this.label6.Text = "梯段宽度";
             this.textBox_Width.Name = "textBox_Width";
             this.textBox_Width.Location = new System.Drawing.Point(12, 928);
             this.textBox_Width.Size = new System.Drawing.Size(200, 21);
+            this.textBox_Width.Text = "1200";
             this.L6RunDepth.Name = "L6RunDepth";
             this.L6RunDepth.Location = new System.Drawing.Point(12, 954);
             this.L6RunDepth.AutoSize = true;
@@ -191,15 +196,18 @@ namespace MellaLia
             this.textBox_Height.Name = "textBox_Height";
             this.textBox_Height.Location = new System.Drawing.Point(12, 1026);
             this.textBox_Height.Size = new System.Drawing.Size(200, 21);
+            this.textBox_Height.Text = "150";
             this.textBoxBottomOffset.Name = "textBoxBottomOffset";
             this.textBoxBottomOffset.Location = new System.Drawing.Point(12, 1052);
             this.textBoxBottomOffset.Size = new System.Drawing.Size(200, 21);
+            this.textBoxBottomOffset.Text = "0";
             this.comboBoxBottomLevel.Name = "comboBoxBottomLevel";
             this.comboBoxBottomLevel.Location = new System.Drawing.Point(12, 1078);
             this.comboBoxBottomLevel.Size = new System.Drawing.Size(200, 21);
             this.textBoxTopOffset.Name = "textBoxTopOffset";
             this.textBoxTopOffset.Location = new System.Drawing.Point(12, 1104);
             this.textBoxTopOffset.Size = new System.Drawing.Size(200, 21);
+            this.textBoxTopOffset.Text = "0";
             this.comboBoxTopLevel.Name = "comboBoxTopLevel";
             this.comboBoxTopLevel.Location = new System.Drawing.Point(12, 1130);
             this.comboBoxTopLevel.Size = new System.Drawing.Size(200, 21);
@@ -293,6 +301,9 @@ namespace MellaLia
             this.ClientSize = new System.Drawing.Size(450, 600);
             this.Name = "WinderOptions";
             this.Text = "转角楼梯";
+            this.AcceptButton = this.L10OkCreat;
+            this.CancelButton = this.M10Cancel;
+            this.Load += new System.EventHandler(this.WinderOptions_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
