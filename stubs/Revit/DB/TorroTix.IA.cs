@@ -31,7 +31,7 @@ namespace Autodesk.Revit.DB.Plumbing
     public partial class Pipe
     {
         public static Pipe Create(Document document, ElementId systemTypeId, ElementId pipeTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint)
-            => MepCurveCreateIA.Add(document, new Pipe(), pipeTypeId, levelId, BuiltInCategory.OST_PipeCurves, startPoint, endPoint);
+            => MepCurveCreateIA.Add(document, new Pipe(), pipeTypeId, levelId, BuiltInCategory.OST_PipeCurves, startPoint, endPoint).KeepSystemType(BuiltInParameter.RBS_PIPING_SYSTEM_TYPE_PARAM, systemTypeId);
     }
 }
 
@@ -40,7 +40,7 @@ namespace Autodesk.Revit.DB.Mechanical
     public partial class Duct
     {
         public static Duct Create(Document document, ElementId systemTypeId, ElementId ductTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint)
-            => MepCurveCreateIA.Add(document, new Duct(), ductTypeId, levelId, BuiltInCategory.OST_DuctCurves, startPoint, endPoint);
+            => MepCurveCreateIA.Add(document, new Duct(), ductTypeId, levelId, BuiltInCategory.OST_DuctCurves, startPoint, endPoint).KeepSystemType(BuiltInParameter.RBS_DUCT_SYSTEM_TYPE_PARAM, systemTypeId);
     }
 }
 

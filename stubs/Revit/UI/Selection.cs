@@ -57,7 +57,7 @@ namespace Autodesk.Revit.UI.Selection
                 throw new Autodesk.Revit.Exceptions.OperationCanceledException("The user aborted the pick operation.");
             }
             picked.Add(e.Id);
-            return new Reference(e) { GlobalPoint = PointOn(e) };
+            return new Reference(e) { GlobalPoint = type == ObjectType.PointOnElement && points.Count > 0 ? points.Dequeue() : PointOn(e) };
         }
 
         public Reference PickObject(ObjectType type, string prompt) => PickObject(type, null, prompt);
