@@ -66,13 +66,12 @@ namespace NorviRen.Tests
             Assert.Empty(All<Wire>(doc));
         }
 
-        // --- FormDuctCreate: the duct dialog's inputs, from the model's levels, supply-air system and BRIRODOR duct types ---
+        // --- FormDuctCreate: the duct dialog's inputs, from the model's levels, supply-air system and BRIRODOR duct types (named in NorviRen.ini) ---
 
         [Fact]
         public void DuctCreateDialogGivesTheDuctInputsAndSavesThem()
         {
             var (app, doc, uiapp) = Open("duct-plan.json");
-            DuctSystem.BRIRODOR_DuctType = "BRIRODOR风管";
             using (var frm = new FormDuctCreate { ActiveDoc = doc })
             {
                 frm.Show();
@@ -95,19 +94,6 @@ namespace NorviRen.Tests
             var saved = System.Xml.Linq.XDocument.Load(BriroDorRevitDWG.AddinConfig.instance.LocalAPPCfgPath + "FormDuctCreate.xml").Root;
             Assert.Equal("150", saved.Element("DefaultOffset").Value);
             Assert.Equal("True", saved.Element("defaultHeight").Value);
-        }
-
-        [Fact]
-        public void DuctCreateDialogOffersNoDuctTypeWhileTheBrirodorNameIsUnset()
-        {
-            var (app, doc, uiapp) = Open("duct-plan.json");
-            DuctSystem.BRIRODOR_DuctType = null;
-            using (var frm = new FormDuctCreate { ActiveDoc = doc })
-            {
-                frm.Show();
-                var box = (System.Windows.Forms.ComboBox)frm.Controls.Find("comboBox_DuctType", true).Single();
-                Assert.Empty(box.Items);
-            }
         }
 
         // --- the duct equipment / air terminal / accessory commands: the licence gate, then FormDuctSystem ---

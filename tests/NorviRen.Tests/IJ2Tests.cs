@@ -55,9 +55,10 @@ namespace NorviRen.Tests
                 Assert.Equal(80, form.DwgInstance.Id.IntegerValue);
                 Assert.Equal(new[] { "HEAD", "PIPE" }, form.HideLayers.OrderBy(l => l).ToArray());
 
+                ((System.Windows.Forms.TextBox)form.Controls.Find("textBox_PipeFireLayer", true).Single()).Text = "PIPE";
                 form.GenPipeFireModel(uiapp);
-                // Distinct line ends: (0,0) (10,0) (10,5) (3,3) (4,3).
-                Assert.Equal(5, Instances(doc));
+                // Distinct line ends of the pipe layer: (0,0) (10,0) (10,5); none on HEAD's (3,3) (4,3).
+                Assert.Equal(3, Instances(doc));
                 Assert.Contains(new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>(),
                     f => ((LocationPoint)f.Location).Point.IsAlmostEqualTo(new XYZ(10, 5, 0)));
             }
@@ -87,6 +88,7 @@ namespace NorviRen.Tests
             {
                 uiapp.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(80) });
                 new VerifyModelLessEvent(form).Execute(uiapp);
+                ((System.Windows.Forms.TextBox)form.Controls.Find("textBox_PipeFireLayer", true).Single()).Text = "PIPE";
                 form.GenPipeFireModel(uiapp);
             }
             Assert.True(ExportPipeFireTable.ExportExcel(doc));
@@ -94,7 +96,7 @@ namespace NorviRen.Tests
             {
                 var sheet = package.Workbook.Worksheets[1];
                 Assert.Equal("管支吊架数量", sheet.Cells[3, 1].Value);
-                Assert.Equal(5, System.Convert.ToInt32(sheet.Cells[3, 2].Value));
+                Assert.Equal(3, System.Convert.ToInt32(sheet.Cells[3, 2].Value));
             }
         }
     }

@@ -6,6 +6,8 @@ using TextBox = System.Windows.Forms.TextBox;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
+using BriroDorRevitDWG;
+using MellaLia;
 
 namespace TorroTix
 {
@@ -28,10 +30,36 @@ namespace TorroTix
         /// </summary>
         public static string PickLayer(UIDocument uidoc, ImportInstance dwgInst)
         {
+            return PickLayer(uidoc, ref dwgInst);
+        }
+
+        /// <summary>
+        /// 点选图纸上的一根线，返回它所在的图层名；dwgInst 为空时取所点的图纸。
+        /// </summary>
+        public static string PickLayer(UIDocument uidoc, ref ImportInstance dwgInst)
+        {
             Reference refer = uidoc.Selection.PickObject(ObjectType.PointOnElement, new LinkedDwgFilter(), "请选择图纸图层上的线");
+            dwgInst = dwgInst ?? uidoc.Document.GetElement(refer) as ImportInstance;
             GeometryObject obj = dwgInst.GetGeometryObjectFromReference(refer);
             GraphicsStyle style = uidoc.Document.GetElement(obj.GraphicsStyleId) as GraphicsStyle;
             return style.GraphicsStyleCategory.Name;
+        }
+
+        /// <summary>
+        /// 图纸图层 layer 上的块（图层、图纸 Id、块名），一个块一项。
+        /// </summary>
+        public static List<CADBlockInfo> LayerBlocks(Document doc, ImportInstance dwgInst, string layer)
+        {
+            List<CADBlockInfo> blockList = new List<CADBlockInfo>();
+            string message = null;
+            foreach (string blockXml in DwgXmlParser.GetBlockXmlByLayer(doc, dwgInst.GetTypeId(), layer, ref message))
+            {
+                foreach (DwgVar dwgVar in new DwgXmlParser(blockXml).GetBlock())
+                {
+                    blockList.Add(new CADBlockInfo(layer, dwgInst.Id.ToString(), layer, dwgVar.BlockName));
+                }
+            }
+            return blockList;
         }
 
         /// <summary>

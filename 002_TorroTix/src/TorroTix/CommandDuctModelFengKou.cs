@@ -20,8 +20,7 @@ namespace TorroTix
 
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
-            // Run type 2 opens no dialog in CommonDuctModel, so after the licence check this
-            // command returns Succeeded with no visible effect.
+            // Run type 2: after the licence check CommonDuctModel opens the dialog on its 风口 page.
             CommonDuctModel up = new CommonDuctModel(2, m_frm);
             return up.Execute(commandData, ref message, elements);
         }

@@ -41,31 +41,15 @@ namespace TorroTix
             }
             #endregion 
 
-            // Only run type 0 opens a dialog. Types 1 to 4 return Succeeded without opening
-            // anything, and any other value sets message.
-            if(m_RunTyppe == 0)
+            // Run types 0 to 4 open the dialog on the run type's page; any other value sets message.
+            if(m_RunTyppe >= 0 && m_RunTyppe <= 4)
             {
                 using(FormDuctSystem frm = new FormDuctSystem())
                 {
+                    frm.RunType = m_RunTyppe;
                     frm.UpApplication = up;
                     frm.ShowDialog();
                 }
-            }
-            else if(m_RunTyppe == 1)
-            {
-
-            }
-            else if(m_RunTyppe == 2)
-            {
-
-            }
-            else if (m_RunTyppe == 3)
-            {
-
-            }
-            else if (m_RunTyppe == 4)
-            {
-
             }
             else
             {

@@ -176,7 +176,8 @@ namespace TorroTix
 
         /// <summary>
         /// 平面框线图层上两两平行、相距不超过分管段最大距离的线是一根风管的两侧：
-        /// 沿两线重叠部分的中线、在当前视图的标高上，以两线间距为宽生成风管（一个事务），返回生成的段数。
+        /// 沿两线重叠部分的中线、在所选标高之上所选偏移（默认偏移或整体偏移）处，以两线间距为宽、所选默认高度为高
+        /// 生成风管（一个事务），返回生成的段数。没有 paras 时在当前视图的标高上、不设高度。
         /// </summary>
         public int GenModel(DuctInputParas paras = null)
         {
@@ -190,6 +191,7 @@ namespace TorroTix
             Level level = paras != null ? paras.Level : view.GenLevel ?? new FilteredElementCollector(m_doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).First();
             ElementId ductTypeId = paras != null ? paras.DuctType.Id : new FilteredElementCollector(m_doc).OfClass(typeof(DuctType)).FirstElementId();
             ElementId systemTypeId = paras != null ? paras.SystemType.Id : new FilteredElementCollector(m_doc).OfClass(typeof(MechanicalSystemType)).FirstElementId();
+            double z = level.Elevation + (paras == null ? 0 : (paras.DuctAlignmentDefault ? paras.OffsetDefault : paras.AllOffset) / 304.8);
             LinkedDwgHelper helper = new LinkedDwgHelper(m_dwgInst);
             List<Line> lines = new List<Line>();
             foreach (string layer in listBox_SideLayer.Items)
@@ -242,8 +244,12 @@ namespace TorroTix
                     XYZ mid = a + bestV / 2;
                     XYZ p0 = mid + u * from, p1 = mid + u * to;
                     Duct duct = Duct.Create(m_doc, systemTypeId, ductTypeId, level.Id,
-                        new XYZ(p0.X, p0.Y, level.Elevation), new XYZ(p1.X, p1.Y, level.Elevation));
+                        new XYZ(p0.X, p0.Y, z), new XYZ(p1.X, p1.Y, z));
                     duct.get_Parameter(BuiltInParameter.RBS_CURVE_WIDTH_PARAM).Set(bestWidth);
+                    if (paras != null)
+                    {
+                        duct.get_Parameter(BuiltInParameter.RBS_CURVE_HEIGHT_PARAM).Set(paras.DefaultHeight / 304.8);
+                    }
                     count++;
                 }
                 trans.Commit();

@@ -50,11 +50,11 @@ namespace TorroTix
         public FormDuctSystem()
         {
             InitializeComponent();
-            m_SheBeiControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill };
+            m_SheBeiControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill, FamilyCategory = BuiltInCategory.OST_MechanicalEquipment };
             panel_SheBeiHolder.Controls.Add(m_SheBeiControl);
-            m_FengKouControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill };
+            m_FengKouControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill, FamilyCategory = BuiltInCategory.OST_DuctTerminal };
             panel_FenKouHolder.Controls.Add(m_FengKouControl);
-            m_FuJianControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill };
+            m_FuJianControl = new BlockGenElementControl(0, false) { Dock = DockStyle.Fill, FamilyCategory = BuiltInCategory.OST_DuctAccessory };
             panel_FuJianHolder.Controls.Add(m_FuJianControl);
         }
 
@@ -63,6 +63,10 @@ namespace TorroTix
             set
             {
                 m_doc = value.Documents.Cast<Document>().FirstOrDefault(d => !d.IsFamilyDocument && !d.IsLinked);
+                m_SheBeiControl.ActiveDoc = m_FengKouControl.ActiveDoc = m_FuJianControl.ActiveDoc = m_doc;
+                m_SheBeimodelLessEvent = new ModalLessEventWrap(this);
+                m_FengKoumodelLessEvent = new ModalLessEventWrap(this);
+                m_FuJianmodelLessEvent = new ModalLessEventWrap(this);
             }
         }
 

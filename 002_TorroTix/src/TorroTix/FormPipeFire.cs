@@ -127,7 +127,7 @@ namespace TorroTix
                     N_Draw  pN_draw = new N_Draw();
                     // The start points are read while all layers are still visible; the layers are
                     // hidden only after this call returns.
-                    List<XYZ> startpts = pN_draw.GetPipeFireStartPoint(m_dwgInst, textBox_PipeFireStartPts.Text, true);
+                    List<XYZ> startpts = pN_draw.GetPipeFireStartPoint(m_dwgInst, textBox_PipeFireLayer.Text, true);
                     //New to hide all the layers here,just for easy to pick points
                     settingHelper.DrawImpotInstance(true);
                     // The progress form is closed before the count is written to the start-points
@@ -156,8 +156,9 @@ namespace TorroTix
         }
 
         /// <summary>
-        /// Loads head models for the collected layers and lets GenPipeFireStartEnd rewrite the list
-        /// through ref. Errors from that call are swallowed, so the count reported below is
+        /// Loads head models for the chosen head layers and lets GenPipeFireStartEnd rewrite the list
+        /// through ref with the hangers it places on the pipe layer, split by the split length, on the
+        /// active view's level. Errors from that call are swallowed, so the count reported below is
         /// whatever the list holds afterwards.
         /// </summary>
         public void GenPipeFireModel(UIApplication uiapp)
@@ -165,12 +166,14 @@ namespace TorroTix
             try
             {
                  
-                List<PipeFireModel> idList = StaticVariable.DACAccess.GetPipeFireHeadId(m_HideLayers);
+                List<PipeFireModel> idList = StaticVariable.DACAccess.GetPipeFireHeadId(new List<string> { textBox_UpHeadLayer.Text, textBox_DownHeadLayer.Text, textBox_UpDownHeadLayer.Text }.FindAll(l => l != ""));
+                double splitLength;
+                StaticMethod.IsDouble(textBox_SplitLength.Text, out splitLength);
                 LinkedDwgHelper linkHelper = new LinkedDwgHelper(m_doc, m_dwgInst);
                 N_Pipefirev2 pN_Pipefirev2 = new N_Pipefirev2();
                 try
                 {
-                    pN_Pipefirev2.GenPipeFireStartEnd(ref idList,textBox_PipeFireStartPts.Text, linkHelper,m_HideLayers);
+                    pN_Pipefirev2.GenPipeFireStartEnd(ref idList,textBox_PipeFireStartPts.Text, linkHelper, new List<string> { textBox_PipeFireLayer.Text }, splitLength / 304.8, m_doc.ActiveView.GenLevel);
                 }
                 catch (Exception ex11)
                 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using BriroDorRevitDWG;
 using MellaLia;
 
 namespace TorroTix
@@ -55,18 +54,7 @@ namespace TorroTix
             }
             m_dwgInst = dwgInst;
 
-            List<CADBlockInfo> blockList = new List<CADBlockInfo>();
-            foreach (string layer in new LinkedDwgHelper(doc, dwgInst).GetLayerNames())
-            {
-                string message = null;
-                foreach (string blockXml in DwgXmlParser.GetBlockXmlByLayer(doc, dwgInst.GetTypeId(), layer, ref message))
-                {
-                    foreach (DwgVar dwgVar in new DwgXmlParser(blockXml).GetBlock())
-                    {
-                        blockList.Add(new CADBlockInfo(layer, dwgInst.Id.ToString(), layer, dwgVar.BlockName));
-                    }
-                }
-            }
+            List<CADBlockInfo> blockList = new LinkedDwgHelper(doc, dwgInst).GetLayerNames().SelectMany(layer => CadLayerPick.LayerBlocks(doc, dwgInst, layer)).ToList();
             return blockList.Count > 0 ? blockList : null;
         }
     }

@@ -174,6 +174,37 @@ namespace TorroTix
         }
 
         /// <summary>
+        /// 图纸中图层与块名都在列表中的块的插入点（项目坐标）。
+        /// 块由 DWG 读取器导出到图纸旁的 {图纸名}.{table}.xml（ITEM NAME="INSERT"，属性 BLOCKNAME、LAYER、POSITION="x,y"）。
+        /// </summary>
+        public List<XYZ> GetBlockPoints(List<string> layerNameList, List<string> blockNameList, string table)
+        {
+            List<XYZ> pts = new List<XYZ>();
+            string strFile = ExportCADFile(m_linkedDwginst, FilePathMapType.Local, false);
+            if (strFile == "")
+            {
+                return pts;
+            }
+            string strXmlFile = Path.ChangeExtension(strFile, "." + table + ".xml");
+            string message;
+            CGLSReaderWrap.ExportTable(strFile, string.Join(",", layerNameList.Distinct()), strXmlFile, string.Join(",", blockNameList.Distinct()), out message, "INSERT", 0, "BLOCKNAME,LAYER,POSITION");
+            XDocument xdoc = OpenXMLDoc(strXmlFile);
+            if (xdoc == null)
+            {
+                return pts;
+            }
+            Transform tr = m_dwgdeftogeoinst ?? Transform.Identity;
+            foreach (XElement item in xdoc.Root.Elements("ITEM").Where(x => x.Attr("NAME") == "INSERT"))
+            {
+                if (layerNameList.Contains(item.Attr("LAYER")) && blockNameList.Contains(item.Attr("BLOCKNAME")))
+                {
+                    pts.Add(tr.OfPoint(ParsePoint(item.Attr("POSITION"))));
+                }
+            }
+            return pts;
+        }
+
+        /// <summary>
         /// 打开 xml 文件；文件不在或无法读取时为 null。
         /// </summary>
         public XDocument OpenXMLDoc(string strXmlFile)

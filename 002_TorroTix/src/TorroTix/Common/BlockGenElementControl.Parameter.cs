@@ -14,7 +14,12 @@ namespace TorroTix.Common
         private ComboBox comboBox_FamilyFront;
 
         /// <summary>
-        /// 文档：可选的族类型为其中的管道附件类型。
+        /// 可选族类型的类别（先于 ActiveDoc 设置）：默认为管道附件。
+        /// </summary>
+        public BuiltInCategory FamilyCategory { get; set; } = BuiltInCategory.OST_PipeAccessory;
+
+        /// <summary>
+        /// 文档：可选的族类型为其中 FamilyCategory 类别的族类型。
         /// </summary>
         public Document ActiveDoc
         {
@@ -33,7 +38,7 @@ namespace TorroTix.Common
         {
             ComboBox box = new ComboBox { Name = name, DropDownStyle = ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(8, top), Size = new System.Drawing.Size(222, 20) };
             box.DisplayMember = "Name";
-            foreach (FamilySymbol fs in new FilteredElementCollector(m_doc).OfClass(typeof(FamilySymbol)).OfCategory(BuiltInCategory.OST_PipeAccessory).Cast<FamilySymbol>())
+            foreach (FamilySymbol fs in new FilteredElementCollector(m_doc).OfClass(typeof(FamilySymbol)).OfCategory(FamilyCategory).Cast<FamilySymbol>())
             {
                 box.Items.Add(fs);
             }
