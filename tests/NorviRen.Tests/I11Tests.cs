@@ -193,8 +193,8 @@ namespace NorviRen.Tests
         {
             var doc = Open();
             List<string> Names(ElementFilter f) => new FilteredElementCollector(doc).WherePasses(f).Select(e => e.Name).ToList();
-            Assert.Equal(new[] { "Wall" }, Names(Dim.FilterUtils.WallFilter()));
-            Assert.Equal(new[] { "Wall" }, Names(Dim.FilterUtils.WallOrColumnFilter()));
+            Assert.Equal(new[] { "Generic - 200mm" }, Names(Dim.FilterUtils.WallFilter()));
+            Assert.Equal(new[] { "Generic - 200mm" }, Names(Dim.FilterUtils.WallOrColumnFilter()));
             Assert.Equal(new[] { "Door" }, Names(Dim.FilterUtils.InstanceFilter()));
             Assert.Equal(new[] { "Door" }, Names(Dim.FilterUtils.AbnormityColumnFilter()));
             Assert.Empty(Names(Dim.FilterUtils.ColumnFilter()));

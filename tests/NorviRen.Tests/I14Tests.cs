@@ -29,7 +29,7 @@ namespace NorviRen.Tests
             return doc;
         }
 
-        private static Wall WallNamed(Document doc, string name) => new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>().Single(w => w.Name == name);
+        private static Wall WallWithId(Document doc, int id) => (Wall)doc.GetElement(new ElementId(id));
 
         private static double[] Lengths(Document doc) => new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>()
             .Select(w => ((LocationCurve)w.Location).Curve).Where(c => c.GetEndPoint(0).Y == 0).Select(c => System.Math.Round(c.Length, 6)).OrderBy(l => l).ToArray();
@@ -67,7 +67,7 @@ namespace NorviRen.Tests
         public void ClipWallByNumberSplitsTheWallIntoEqualPiecesAndRemovesIt()
         {
             var doc = OpenWalls();
-            var wall = WallNamed(doc, "W12");
+            var wall = WallWithId(doc, 200);
             Run(doc, Clip<ClipWallByNumber>(wall, "clipNum", 4));
 
             Assert.Null(doc.GetElement(new ElementId(200)));
@@ -82,7 +82,7 @@ namespace NorviRen.Tests
         public void ClipWallByDistanceMakesWholePiecesOfTheWidthAndDropsTheRest()
         {
             var doc = OpenWalls();
-            var wall = WallNamed(doc, "W12");
+            var wall = WallWithId(doc, 200);
             Run(doc, Clip<ClipWallByDistance>(wall, "clipLength", 5.0));
 
             Assert.Equal(new[] { 5.0, 5.0 }, Lengths(doc));
@@ -92,7 +92,7 @@ namespace NorviRen.Tests
         public void ClipWallByDisAndNumMakesTheGivenNumberOfPiecesOfTheWidth()
         {
             var doc = OpenWalls();
-            var wall = WallNamed(doc, "W12");
+            var wall = WallWithId(doc, 200);
             Run(doc, WithNumber(Clip<ClipWallByDisAndNum>(wall, "clipLength", 2.0), 3));
 
             Assert.Equal(new[] { 2.0, 2.0, 2.0 }, Lengths(doc));
@@ -102,7 +102,7 @@ namespace NorviRen.Tests
         public void ClipWallByPointSplitsAtThePointProjectedOnTheLocationLine()
         {
             var doc = OpenWalls();
-            var wall = WallNamed(doc, "W12");
+            var wall = WallWithId(doc, 200);
             Run(doc, Clip<ClipWallByPoint>(wall, "clipPoint", new XYZ(4, 1.5, 0)));
 
             Assert.Equal(new[] { 4.0, 8.0 }, Lengths(doc));
@@ -113,8 +113,8 @@ namespace NorviRen.Tests
         {
             // No count, or a wall no longer than the width, gives the whole line as one piece: a new wall on top, the original kept.
             var doc = OpenWalls();
-            Run(doc, Clip<ClipWallByNumber>(WallNamed(doc, "W12"), "clipNum", 0));
-            Run(doc, Clip<ClipWallByDistance>(WallNamed(doc, "W10"), "clipLength", 20.0));
+            Run(doc, Clip<ClipWallByNumber>(WallWithId(doc, 200), "clipNum", 0));
+            Run(doc, Clip<ClipWallByDistance>(WallWithId(doc, 201), "clipLength", 20.0));
 
             Assert.NotNull(doc.GetElement(new ElementId(200)));
             Assert.NotNull(doc.GetElement(new ElementId(201)));
@@ -125,11 +125,11 @@ namespace NorviRen.Tests
         public void EdgePickFilterTakesOnlyTheGivenWallAndRefusesWholeElementReferences()
         {
             var doc = OpenWalls();
-            var wall = WallNamed(doc, "W12");
+            var wall = WallWithId(doc, 200);
             var filter = new VertEdgeInWallSelectionFilter(doc, wall);
 
             Assert.True(filter.AllowElement(wall));
-            Assert.False(filter.AllowElement(WallNamed(doc, "W10")));
+            Assert.False(filter.AllowElement(WallWithId(doc, 201)));
             Assert.False(filter.AllowReference(new Reference(wall), XYZ.Zero));
             Assert.False(new PtInWallSelectionFilter(doc).AllowElement(wall));
         }

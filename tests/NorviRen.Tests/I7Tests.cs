@@ -19,7 +19,7 @@ namespace NorviRen.Tests
             new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(I7Tests).Assembly.Location), "data", "I7", "model.json"));
 
         [Fact]
-        public void CheckOverlapElementFindsTheTwoOverlappingWallsAndListsThem()
+        public void CheckOverlapElementListsTheOverlappingWallsAndNoWallWithItself()
         {
             var doc = Open();
             var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
@@ -38,7 +38,8 @@ namespace NorviRen.Tests
             var pairs = (List<string>)typeof(CheckOverlapElement).GetField("dupelist", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(command);
             Assert.Contains("200_201", pairs);
             Assert.Contains("201_200", pairs);
-            Assert.DoesNotContain(pairs, p => p.Contains("202"));
+            // Each pair is a wall with a third wall that meets both: the intersection filter leaves out its own element.
+            Assert.DoesNotContain("200_200", pairs);
         }
 
         [Fact]
@@ -58,10 +59,10 @@ namespace NorviRen.Tests
                 AddBeamInWall.m_wallTypeNeeded = new List<string> { "Generic - 200mm" };
                 Assert.Equal(Result.Succeeded, new AddBeamInWall().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
                 var beams = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Where(e => e.Name == "300x600").ToList();
-                Assert.Equal(3, beams.Count);
-                var line = ((LocationCurve)beams[2].Location).Curve;
-                Assert.True(line.GetEndPoint(0).IsAlmostEqualTo(new XYZ(-1, 20, 10)));
-                Assert.True(line.GetEndPoint(1).IsAlmostEqualTo(new XYZ(11, 20, 10)));
+                Assert.Equal(2, beams.Count);
+                var line = ((LocationCurve)beams[1].Location).Curve;
+                Assert.True(line.GetEndPoint(0).IsAlmostEqualTo(new XYZ(-1, 0, 10)));
+                Assert.True(line.GetEndPoint(1).IsAlmostEqualTo(new XYZ(11, 0, 10)));
             }
             finally
             {

@@ -5,12 +5,12 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    /// <summary>Passes the elements whose box overlaps the target's box with some volume; the target overlaps itself.</summary>
+    /// <summary>Passes the other elements whose box overlaps the target's box with some volume.</summary>
     public partial class ElementIntersectsElementFilter : ElementFilter
     {
         private readonly Element target;
         public ElementIntersectsElementFilter(Element element) { target = element; }
-        internal override bool Passes(Element element) => Overlap.Boxes(target.get_BoundingBox(null), element.get_BoundingBox(null));
+        internal override bool Passes(Element element) => element != target && Overlap.Boxes(target.get_BoundingBox(null), element.get_BoundingBox(null));
     }
 
     /// <summary>Passes the elements whose box overlaps the (box) solid with some volume.</summary>
