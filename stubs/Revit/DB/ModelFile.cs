@@ -29,6 +29,7 @@ namespace Autodesk.Revit.DB
                 if (item["type"] != null) element.TypeIdValue = new ElementId((int)item["type"]);
                 if (item["start"] != null) element.Location = new LocationCurve(element, Line.CreateBound(Point(item["start"]), Point(item["end"])));
                 if (item["point"] != null) element.Location = new LocationPoint(element, Point(item["point"]));
+                if (item["link"] != null) LoadLink(application, document, element, (string)item["link"]);
                 foreach (var p in (item["parameters"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
                 {
                     object value = p.Value.Type == JTokenType.Integer ? (object)(int)p.Value

@@ -51,6 +51,7 @@ namespace Autodesk.Revit.UI.Selection
 
         public Reference PickObject(ObjectType type, ISelectionFilter filter, string prompt)
         {
+            if (type == ObjectType.LinkedElement) return PickLinked(filter);
             var e = Candidates(filter).FirstOrDefault();
             if (e == null)
             {
