@@ -57,6 +57,20 @@ namespace NorviRen.Tests
                 .Select(r => string.Join("|", columns.Select(c => r.Cells[c].Value))).ToArray();
 
         [Fact]
+        public void AddBeamInWallPutsABeamAlongTheTopOfEachP02Wall()
+        {
+            var uiapp = Open();
+            var doc = uiapp.ActiveUIDocument.Document;
+
+            Assert.Equal(Result.Succeeded, Run(new BRABETRA.AddBeamInWall(), uiapp));
+
+            var beams = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Select(b => ((LocationCurve)b.Location).Curve).ToList();
+            Assert.Equal(2, beams.Count);
+            Assert.True(beams[0].GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 0, 10)) && beams[0].GetEndPoint(1).IsAlmostEqualTo(new XYZ(20, 0, 10)));
+            Assert.True(beams[1].GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 10, 10)) && beams[1].GetEndPoint(1).IsAlmostEqualTo(new XYZ(20, 10, 10)));
+        }
+
+        [Fact]
         public void ClashFormOffersTheLinkedModelAndChecksItsPairs()
         {
             var form = ClashForm(Open());

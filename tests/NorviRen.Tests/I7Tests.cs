@@ -66,7 +66,6 @@ namespace NorviRen.Tests
             }
             finally
             {
-                AddBeamInWall.m_isBeam = false;
                 AddBeamInWall.m_length_out = 0;
                 AddBeamInWall.m_wallTypeNeeded = null;
             }

@@ -26,8 +26,8 @@ namespace BRABETRA
         /// same Revit session.
         /// </summary>
         public static bool m_isPick;
-        public static bool m_isBeam;
-        public static bool m_isYD;
+        public static bool m_isBeam = true;
+        public static bool m_isYD = true;
         public static bool m_isDoBeam;
 
         public static double m_length_out;
@@ -44,9 +44,9 @@ namespace BRABETRA
         public static List<string> m_wallTypeNames;
         public static List<string> m_wallTypeNeeded;
 
-        public static bool m_isDoor;
-        public static bool m_isWindow;
-        public static bool m_isOpening;
+        public static bool m_isDoor = true;
+        public static bool m_isWindow = true;
+        public static bool m_isOpening = true;
         public static double m_height_yd;
         public static double m_length_out_yd;
         public static double m_width_yd;
@@ -80,20 +80,23 @@ namespace BRABETRA
         /// <summary>
         /// Puts a beam along the top of each wall (m_isBeam) and a lintel over each door, window or opening in it
         /// (m_isYD with m_isDoor, m_isWindow, m_isOpening). The walls are picked (m_isPick) or are all walls of the
-        /// needed types (m_wallTypeNeeded) on the chosen levels (m_levelNums). Beams reach m_length_out, lintels
-        /// m_length_out_yd past each end (feet). The first structural framing type is used.
+        /// needed types (m_wallTypeNeeded, else the "P02" types that FloorsManager offers; none: every type) on the
+        /// chosen levels (m_levelNums). Beams reach m_length_out, lintels m_length_out_yd past each end (feet). The
+        /// first structural framing type is used.
         /// </summary>
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             UIDocument uiDoc = commandData.Application.ActiveUIDocument;
             Document doc = uiDoc.Document;
             List<Wall> walls;
+            m_wallTypeNames = new FloorsManager(ref commandData).WallTypeNames;
+            List<string> needed = m_wallTypeNeeded ?? m_wallTypeNames;
             try
             {
                 walls = m_isPick
                     ? uiDoc.Selection.PickObjects(ObjectType.Element, new SelectWalls(), "选择墙").Select(r => doc.GetElement(r) as Wall).Where(w => w != null).ToList()
                     : new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>()
-                        .Where(w => m_wallTypeNeeded == null || m_wallTypeNeeded.Count == 0 || m_wallTypeNeeded.Contains(w.WallType.Name))
+                        .Where(w => needed.Count == 0 || needed.Contains(w.WallType.Name))
                         .Where(w => m_levelNums == null || m_levelNums.Count == 0 || m_levelNums.Any(l => l.Id == w.LevelId)).ToList();
             }
             catch (Autodesk.Revit.Exceptions.OperationCanceledException)
