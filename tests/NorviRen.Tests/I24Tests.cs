@@ -92,6 +92,53 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void ClashFormReimportsTheGridItExported()
+        {
+            var form = ClashForm(Open());
+            string path = Path.Combine(Path.GetTempPath(), "i24-hard.xlsx");
+            try
+            {
+                form.HardDetect();
+                var grid = Application.OpenForms.OfType<UIHardGridForm>().Single();
+                grid.ExportExcel(path);
+                grid.grid.Rows.Clear();
+
+                form.openExcelDialog.FileName = path;
+                Call(form, "OpenExcelDialog_FileOk", form, new System.ComponentModel.CancelEventArgs());
+
+                Assert.Equal(new[] { "200|201", "202|203" }, Rows(grid, 2, 5));
+            }
+            finally
+            {
+                form.Close();
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void DoubleClickOnASoftRowPaintsWhatMeetsItsFirstElement()
+        {
+            var uiapp = Open();
+            var form = ClashForm(uiapp, true);
+            try
+            {
+                form.softclashbox.Text = "0";
+                form.SoftDetect();
+                var soft = Application.OpenForms.OfType<UISoftGridForm>().Single();
+                Assert.Equal("300|302", Rows(soft, 2, 5)[0]);
+
+                Call(soft.grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0));
+
+                var view = uiapp.ActiveUIDocument.Document.ActiveView;
+                Assert.Equal(new[] { 302, 303 }, new[] { 301, 302, 303, 304 }.Where(i => view.GetElementOverrides(new ElementId(i)).SurfaceForegroundPatternColor.Red == 255));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void WallAlignMovesTheWallsOntoTheCentreOfALinkedColumn()
         {
             var uiapp = Open();

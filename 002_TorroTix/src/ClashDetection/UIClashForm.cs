@@ -160,6 +160,7 @@ namespace ClashDetection
             hardgridForm = new UIHardGridForm();
             hardgridForm.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             this.softgridform = new UISoftGridForm();
+            softgridform.uiApp = this.uiApp;
             softgridform.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
         }
 
@@ -477,9 +478,6 @@ namespace ClashDetection
             IntPtr hWnd = currentProcess.MainWindowHandle;
             FileInfo excelFile = new FileInfo(this.openExcelDialog.FileName);
             OfficeOpenXml.ExcelPackage package = new OfficeOpenXml.ExcelPackage(excelFile);
-            // This only changes the in-memory package, which is not saved here. EPPlus throws if
-            // the workbook already has a sheet named Grid1.
-            OfficeOpenXml.ExcelWorksheet sheet = package.Workbook.Worksheets.Add("Grid1");
             string path = openExcelDialog.FileName;
             if (this.radioButton_hardclash.Checked)
             {
