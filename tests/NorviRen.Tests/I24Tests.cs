@@ -13,7 +13,7 @@ namespace NorviRen.Tests
 {
     public class I24Tests
     {
-        /// <summary>The host model: six walls (two of a "P02" type) and the linked model i24-link.json placed 100 ft along X.</summary>
+        /// <summary>The host model: seven walls (two of a "P02" type) and the linked model i24-link.json placed 100 ft along X.</summary>
         private static UIApplication Open()
         {
             var app = new RevitApplication();
@@ -83,7 +83,7 @@ namespace NorviRen.Tests
 
                 form.softclashbox.Text = "500";
                 form.SoftDetect();
-                Assert.Equal(new[] { "200|201|0", "202|203|0", "204|205|104.85" }, Rows(Application.OpenForms.OfType<UISoftGridForm>().Single(), 2, 5, 11));
+                Assert.Equal(new[] { "204|205|104.85" }, Rows(Application.OpenForms.OfType<UISoftGridForm>().Single(), 2, 5, 11));
             }
             finally
             {
@@ -122,15 +122,15 @@ namespace NorviRen.Tests
             var form = ClashForm(uiapp, true);
             try
             {
-                form.softclashbox.Text = "0";
+                form.softclashbox.Text = "500";
                 form.SoftDetect();
                 var soft = Application.OpenForms.OfType<UISoftGridForm>().Single();
-                Assert.Equal("300|302", Rows(soft, 2, 5)[0]);
+                Assert.Equal(new[] { "303|306" }, Rows(soft, 2, 5));
 
                 Call(soft.grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0));
 
                 var view = uiapp.ActiveUIDocument.Document.ActiveView;
-                Assert.Equal(new[] { 302, 303 }, new[] { 301, 302, 303, 304 }.Where(i => view.GetElementOverrides(new ElementId(i)).SurfaceForegroundPatternColor.Red == 255));
+                Assert.Equal(new[] { 300, 301 }, new[] { 300, 301, 302, 303, 304, 306 }.Where(i => view.GetElementOverrides(new ElementId(i)).SurfaceForegroundPatternColor.Red == 255));
             }
             finally
             {

@@ -76,7 +76,7 @@ namespace NorviRen.Tests
                 form.SoftDetect();
 
                 var rows = grid.grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + "|" + r.Cells[5].Value + " " + r.Cells[11].Value).ToList();
-                Assert.Equal(new[] { "200|201 0", "200|203 304.8", "200|204 0" }, rows);
+                Assert.Equal(new[] { "200|203 304.8" }, rows);   // 200-201 and 200-204 meet: hard, not soft
             }
         }
 

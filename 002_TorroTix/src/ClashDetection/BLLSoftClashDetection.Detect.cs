@@ -46,8 +46,8 @@ namespace ClashDetection
 
         /// <summary>
         /// Checks every ticked element of checkDoc against every ticked element of detectDoc and
-        /// writes into result each pair whose boxes are no further apart than result.d (boxes that
-        /// meet are 0 apart), each pair once; d of a record is that distance in mm.
+        /// writes into result each pair whose boxes are apart but no further than result.d (boxes that
+        /// meet are the hard check's), each pair once; d of a record is that distance in mm.
         /// </summary>
         public void SoftclashDetect(BLLSoftClashDetection result, Document checkDoc, Document detectDoc, TreeView treeViewCheck, TreeView treeViewDetect, List<CateType> checkCateTypes, List<CateType> detectCateTypes)
         {
@@ -70,7 +70,7 @@ namespace ClashDetection
                     double dy = Math.Max(0, Math.Max(cbox.Min.Y - dbox.Max.Y, dbox.Min.Y - cbox.Max.Y));
                     double dz = Math.Max(0, Math.Max(cbox.Min.Z - dbox.Max.Z, dbox.Min.Z - cbox.Max.Z));
                     double gap = Math.Sqrt(dx * dx + dy * dy + dz * dz);
-                    if (gap > result.d || !pairs.Add(BLLHardClashDetection.PairKey(check, detect)))
+                    if (gap == 0 || gap > result.d || !pairs.Add(BLLHardClashDetection.PairKey(check, detect)))
                         continue;
                     XYZ point = ((cbox.Min + cbox.Max) / 2 + (dbox.Min + dbox.Max) / 2) / 2;
                     CrashInfo info = BLLHardClashDetection.NewCrashInfo(check, detect, point, "软碰撞", Math.Round(gap * 304.8, 2));
