@@ -110,6 +110,7 @@ namespace NorviRen
         void OnIdling(object sender, IdlingEventArgs e)
         {
             mUIApp = sender as UIApplication;
+            _ribbonManager.UIApp = mUIApp;
         }
 
         void OnSearchKeyPressed(object sender, EventArgs e)

@@ -9,8 +9,8 @@ namespace OkCommand.Common
 {
     public static class GlobalConfigs
     {
-        /// <summary>The module this add-in is.</summary>
-        public const string ModuleName = "NorviRen";
+        /// <summary>The dock menu's own module; the disciplines it lists come from the add-in modules.</summary>
+        public const string ModuleName = "OkCommand";
 
         /// <summary>The Revit version whose shortcut file is used when no UIApplication is at hand.</summary>
         public const string DefaultRevitVersoin = "2022";

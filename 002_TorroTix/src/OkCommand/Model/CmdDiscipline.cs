@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OkCommand.Common;
+using OkCommand.Model.Helpers;
 
 namespace OkCommand.Model
 {
@@ -16,7 +17,8 @@ namespace OkCommand.Model
 
         public string Name { get; set; }
         public List<CmdGroup> Groups { get; }
-        public string ModuleName { get; set; } = GlobalConfigs.ModuleName;
+        /// <summary>The module whose commands the discipline lists: the one BrirodorKM.xml describes.</summary>
+        public string ModuleName { get; set; } = RibbonItemInfoHelpers.BrirodorKmModuleName;
         public string CmdModuleType { get; set; } = nameof(InternalModuleType.Revit);
 
         public override string ToString() => Name;

@@ -66,6 +66,7 @@ namespace OkCommand.Model
             // This instance only supplies Compare(a, b), which never reads its own null button.
             // Names containing BRIRODOR sort ahead of the rest.
             Infos = infos.OrderBy(info=>info,new RibbonItemInfo(null, null)).ToList();
+            SnoopExternalBtns();
 
             // The trie is built from Infos, so it must run after Infos is assigned.
             ConstructTrie();
@@ -75,19 +76,21 @@ namespace OkCommand.Model
         /// </summary>
         private void SnoopExternalBtns()
         {
-            // Appends to Infos with no dedup, sort or trie rebuild, so Infos must already be
-            // assigned.
+            // Appends to Infos with no sort or trie rebuild, so Infos must already be assigned. A
+            // pulldown (a button with sub items) runs no command, a button with no text is left out
+            // as SnoopAll leaves it out, and a button already in Infos is not added again.
             foreach (var tab in Ribbon.Tabs)
             {
                 foreach (var panel in tab.Panels)
                 {
                     if (!(panel.Source is RibbonPanelSource source)) { continue; };
                     List<RibbonButton> buttons = GetButtons(source.Items);
-                    var externalButtons = buttons.Where(x => x.Id.Contains("CustomCtrl"));
+                    var externalButtons = buttons.Where(x => x.Id.Contains("CustomCtrl") && SubItemsOf(x) == null && !string.IsNullOrEmpty(x.Text));
                     foreach (var button in externalButtons)
                     {
                         var commandId = RevitCommandId.LookupCommandId(button.Id);
-                        Infos.Add(new RibbonItemInfo(button, commandId));
+                        var info = new RibbonItemInfo(button, commandId);
+                        if (!Infos.Contains(info)) Infos.Add(info);
                     }
                     
                 }
@@ -161,6 +164,13 @@ namespace OkCommand.Model
             return buttons;
         }
         /// <summary>
+        /// A pulldown's sub items, read as GetButtons reads them; null for a plain button.
+        /// </summary>
+        private static RibbonItemCollection SubItemsOf(RibbonButton button)
+        {
+            return typeof(RibbonButton).GetProperty("SubItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button, null) as RibbonItemCollection;
+        }
+        /// <summary>
         /// Find RevitCommandId by LookupPostableCommandId
         /// </summary>
         private List<RevitCommandId> SnoopCommandIds()
@@ -200,6 +210,22 @@ namespace OkCommand.Model
             foundInfo = Infos.Where(x => x.RBtn.Text.Contains(name)).ToList();
             }catch { }
             return foundInfo;
+        }
+
+        /// <summary>
+        /// The UI application that a picked command is posted to; UIRibbon sets it while Revit is idle.
+        /// </summary>
+        public UIApplication UIApp { get; set; }
+
+        /// <summary>
+        /// Runs a command found on the ribbon as its button does: posts its command id to Revit.
+        /// </summary>
+        public void Run(RibbonItemInfo info)
+        {
+            if (info?.RvtCommandId != null)
+            {
+                UIApp?.PostCommand(info.RvtCommandId);
+            }
         }
 
         protected virtual void OnRibbonLoaded()

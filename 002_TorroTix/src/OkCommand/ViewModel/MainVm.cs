@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
 using OkCommand.Model;
 
 namespace OkCommand.ViewModel
 {
     /// <summary>
-    /// The command search: the ribbon commands whose name, shortcut or tooltip contains the text typed.
+    /// The command search: the ribbon commands whose name contains the text typed, and those whose name,
+    /// shortcut or tooltip does in the search trie (which leaves out the add-in's own tabs).
     /// </summary>
     public class MainVm : ViewModelBase
     {
@@ -17,6 +19,7 @@ namespace OkCommand.ViewModel
         public MainVm(RibbonManager ribbonManager)
         {
             this.ribbonManager = ribbonManager;
+            RunCommand = new RelayCommand<RibbonItemInfo>(ribbonManager.Run);
         }
 
         public string SearchText
@@ -25,9 +28,10 @@ namespace OkCommand.ViewModel
             set
             {
                 Set(ref searchText, value ?? string.Empty);
+                var found = ribbonManager.FindButton(searchText) ?? new List<RibbonItemInfo>();
                 Results = string.IsNullOrEmpty(searchText) || ribbonManager.InfosTrie == null
-                    ? ribbonManager.FindButton(searchText)
-                    : ribbonManager.InfosTrie.Retrieve(searchText).ToList();
+                    ? found
+                    : found.Union(ribbonManager.InfosTrie.Retrieve(searchText)).ToList();
             }
         }
 
@@ -36,5 +40,8 @@ namespace OkCommand.ViewModel
             get => results;
             private set => Set(ref results, value ?? new List<RibbonItemInfo>());
         }
+
+        /// <summary>Runs a found command, as its ribbon button does.</summary>
+        public RelayCommand<RibbonItemInfo> RunCommand { get; }
     }
 }

@@ -9,6 +9,11 @@ namespace OkCommand.Model.Helpers
     public static partial class RibbonItemInfoHelpers
     {
         /// <summary>
+        /// The module whose disciplines BrirodorKM.xml lists (its root's Name), read with them.
+        /// </summary>
+        public static string BrirodorKmModuleName { get; private set; }
+
+        /// <summary>
         /// The dock menu's disciplines, read from BrirodorKM.xml beside the add-in; none when the file is missing.
         /// </summary>
         public static IEnumerable<BrirodorKMDiscipline> BrirodorKmDisciplines
@@ -22,6 +27,7 @@ namespace OkCommand.Model.Helpers
                 }
                 using var stream = File.OpenRead(path);
                 var km = (BrirodorKM)new XmlSerializer(typeof(BrirodorKM)).Deserialize(stream);
+                BrirodorKmModuleName = km.Name;
                 return km.Disciplines ?? new List<BrirodorKMDiscipline>();
             }
         }
