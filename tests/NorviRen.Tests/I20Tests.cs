@@ -4,18 +4,21 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Windows;
 using EvleTra;
+using FamilyPropertiesManagement;
 using OkCommand.Common;
 using OkCommand.Model;
 using OkCommand.ViewModel;
 using Xunit;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+using WinForms = System.Windows.Forms;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 20: the dock menu and command search run the ribbon's commands.</summary>
+    /// <summary>Issue 20: the dock menu and command search run the ribbon's commands; the batch rename reaches the model.</summary>
     public class I20Tests : IDisposable
     {
         private static readonly string Folder = Path.GetDirectoryName(typeof(RibbonMenu).Assembly.Location);
@@ -77,6 +80,62 @@ namespace NorviRen.Tests
             Assert.Equal(new[] { "按段数拆分墙", "按距离拆分墙", "按距离和段数拆分墙", "按点拆分墙" }, search.Results.Select(r => r.Name));
             search.RunCommand.Execute(search.Results[3]);
             Assert.Matches("^CustomCtrl_%CustomCtrl_%NorviRen%ClipWallCommands_%-?[0-9]+%ClipWallByPoint_%-?[0-9]+$", Posted().Single().Name);
+        }
+
+        /// <summary>The rename dialog is modal: it is answered, as a person would, once it shows.</summary>
+        private static void AnswerRename(Action<FormBatchName> answer)
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                var dialog = WinForms.Application.OpenForms.OfType<FormBatchName>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                WinForms.Application.Idle -= idle;
+                answer(dialog);
+            };
+            WinForms.Application.Idle += idle;
+        }
+
+        private static T Field<T>(object target, string name)
+            => (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+
+        [Fact]
+        public void BatchRenameFromTheGridRenamesTheSelectedTypesInTheModelAndCancelKeepsThem()
+        {
+            var doc = uiapp.Application.OpenDocumentFile(Path.Combine(Folder, "data", "i20-families.json"));
+            uiapp.ActiveUIDocument = new UIDocument(doc);
+            ExternalEvent.Host = uiapp;
+            string message = "";
+            new FamilyPropertiesManagementCmd().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
+            var form = WinForms.Application.OpenForms.OfType<FormFamilyPropertiesManagement>().Single();
+            try
+            {
+                var tree = Field<WinForms.TreeView>(form, "tre_arch");
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<WinForms.TreeNode>().Single(n => n.Text == "单扇门");
+                var grid = Field<FormFamilyPropertiesManagement.MyReoGrid>(form, "reo_arch");
+                // From the header down to the second type, as a drag down the column selects them.
+                grid.ClearSelection();
+                for (int row = 0; row <= 2; row++) grid[0, row].Selected = true;
+
+                AnswerRename(dialog => dialog.Close());
+                grid.ContextMenuStrip.Items[0].PerformClick();
+                Assert.Equal(new object[] { "M0921", "M1021", "M1221" }, Enumerable.Range(1, 3).Select(r => grid[0, r].Value));
+
+                AnswerRename(dialog =>
+                {
+                    Field<WinForms.TextBox>(dialog, "tx_prefix").Text = "P-";
+                    Field<WinForms.TextBox>(dialog, "tx_suffix").Text = "-S";
+                    Field<WinForms.Button>(dialog, "bt_ok").PerformClick();
+                });
+                grid.ContextMenuStrip.Items[0].PerformClick();
+                Field<WinForms.Button>(form, "bt_ok").PerformClick();
+
+                Assert.Equal(new[] { "P-M0921-S", "P-M1021-S", "M1221", "C1515" }, new[] { 20, 21, 22, 30 }.Select(id => doc.GetElement(new ElementId(id)).Name));
+            }
+            finally
+            {
+                form.Close();
+            }
         }
     }
 }

@@ -22,7 +22,8 @@ namespace FamilyPropertiesManagement
             public ElementType Family { get; set; }
             public string TypeName { get; set; }
             public string new_FamilyName { get; set; }
-            public string new_TypeName { get; set; }
+            /// <summary>The new type name that the batch rename gives: the row's name, which the grid shows and the event writes.</summary>
+            public string new_TypeName { get => name; set => name = value; }
         }
 
         public partial class TypeEditorEvent

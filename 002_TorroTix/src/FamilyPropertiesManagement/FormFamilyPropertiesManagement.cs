@@ -377,9 +377,9 @@ namespace FamilyPropertiesManagement
                     if (r2-1>=0&&r2-1 < family.Count)
                     {
                         string st0 =
-                            formBatchName.data[r2-startRow].name;
+                            family[r2-1].name;
                         string st1 =
-                            formBatchName.data[r2-startRow].Orname;
+                            family[r2-1].Orname;
                         workset[r2, 0]=st0;
                         // A name equal to its Orname is drawn black and a changed one red, so
                         // pending renames stay visible until they are written back.
