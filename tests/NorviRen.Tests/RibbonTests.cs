@@ -31,7 +31,8 @@ namespace NorviRen.Tests
         {
             try
             {
-                return typeof(IExternalCommand).IsAssignableFrom(t) && !t.IsAbstract;
+                // Revit creates a button's class by name, through its public constructor with no arguments.
+                return typeof(IExternalCommand).IsAssignableFrom(t) && !t.IsAbstract && t.IsVisible && t.GetConstructor(Type.EmptyTypes) != null;
             }
             catch (TypeLoadException)
             {
