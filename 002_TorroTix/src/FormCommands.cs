@@ -19,32 +19,3 @@ public class CmdCategoryFilter : IExternalCommand
     }
 }
 
-/// <summary>
-/// Opens the window that collects the .rvt/.rfa files to link.
-/// </summary>
-[Transaction(TransactionMode.Manual)]
-public class CmdAddLinks : IExternalCommand
-{
-    public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
-    {
-        using (FormAddLinks form = new FormAddLinks())
-        {
-            return form.ShowDialog() == System.Windows.Forms.DialogResult.OK ? Result.Succeeded : Result.Cancelled;
-        }
-    }
-}
-
-/// <summary>
-/// Opens the beam size replacement table.
-/// </summary>
-[Transaction(TransactionMode.Manual)]
-public class CmdBeamInfoReplace : IExternalCommand
-{
-    public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
-    {
-        using (FormBeamInfoReplace form = new FormBeamInfoReplace())
-        {
-            return form.ShowDialog() == System.Windows.Forms.DialogResult.OK ? Result.Succeeded : Result.Cancelled;
-        }
-    }
-}

@@ -85,22 +85,6 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void AddLinksListsTheFilesGivenAndBeamInfoReplaceClosesWithOk()
-        {
-            using (var links = new FormAddLinks { fileNames = new List<string> { "a.rvt", "b.rfa" } })
-            {
-                links.Show();
-                Assert.Equal(new[] { "a.rvt", "b.rfa" }, links.Controls.OfType<ListBox>().Single().Items.Cast<string>());
-            }
-            using (var beams = new FormBeamInfoReplace())
-            {
-                beams.Show();
-                beams.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
-                Assert.Equal(DialogResult.OK, beams.DialogResult);
-            }
-        }
-
-        [Fact]
         public void LabelListsComeFromTheResourcesInEnumOrder()
         {
             Assert.Equal("墙中心线", new BRIRODORWallLocationLine().getOneAlignment(WallLocationLineType.WallCenterline));

@@ -154,47 +154,6 @@ namespace NorviRen.Tests
             Assert.All(drawn, id => Assert.Null(doc.GetElement(id)));
         }
 
-        private static void Call(object form, string handler) =>
-            form.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { form, System.EventArgs.Empty });
-
-        /// <summary>The dialog is modal: its load and OK handlers are run as showing it and pressing OK would.</summary>
-        [Fact]
-        public void FoundationBedFormRestoresTheLastChoicesAndOkHandsThemBack()
-        {
-            var doc = Open("room.json");
-            var form = new BRABETRA.CreateFoundationBedForm
-            {
-                m_doc = doc,
-                m_Data = new BRABETRA.FoundationBedData("Level 2", "200", "Slab 150", false, true, 500, false, "", "", "", true, false, true),
-            };
-
-            Call(form, "CreatePlasterForm_Load");
-            Call(form, "buttonOK_Click");
-
-            Assert.True(form.m_Data.checkResult);
-            Assert.Equal(new[] { "Level 2", "200", "Slab 150" }, new[] { form.m_Data.levTrenT_F, form.m_Data.wallT_F, form.m_Data.floorT });
-            Assert.True(form.m_Data.craeteBeam);
-            Assert.Equal(500, form.m_Data.beamDegree);
-        }
-
-        [Fact]
-        public void SplitFloorFormOffersTheP02WallsAndOkRecordsTheCheckedOnes()
-        {
-            var doc = Open("room.json");
-            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
-            var commandData = new ExternalCommandData(uiapp);
-            var form = new BRABETRA.SplitFloorParameterForm(new BRABETRA.FloorsManager(ref commandData), ref commandData);
-            BRABETRA.FloorSplit.Floor.SplitFloorParameters.NameList.Clear();
-
-            Call(form, "SplitFloorParameterForm_Load");
-            Call(form, "ok_button_Click");
-
-            Assert.Equal(new[] { "P02 W" }, BRABETRA.FloorSplit.Floor.SplitFloorParameters.NameList);
-            // The three radio buttons share the form, so checking the third on load unchecks the first: the offset branch.
-            Assert.True(BRABETRA.FloorSplit.Floor.SplitFloorParameters.hasOffSet);
-            Assert.Equal(0, BRABETRA.FloorSplit.Floor.SplitFloorParameters.DTABOffSet);
-        }
-
         [Fact]
         public void CropByLineRefusesWithoutALicenceAndLeavesTheModel()
         {

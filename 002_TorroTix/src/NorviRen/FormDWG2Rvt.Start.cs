@@ -2,14 +2,13 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
-using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
 namespace NorviRen
 {
     /// <summary>
-    /// The start of the CAD-to-model settings: the window opens on the active document, lists its
+    /// The CAD-to-model settings window (nothing opens it): it opens on the active document, lists its
     /// levels and wall types, and on OK writes the chosen levels and draw switches to its fields.
     /// </summary>
     public partial class FormDWG2Rvt
@@ -59,21 +58,6 @@ namespace NorviRen
             drawBeam = chkBeam.Checked;
             createJiegouColumn = chkJiegou.Checked;
             positionMode = rbCoordinates.Checked;
-        }
-    }
-
-    /// <summary>
-    /// Opens the CAD-to-model settings on the active document.
-    /// </summary>
-    [Transaction(TransactionMode.Manual)]
-    public class CmdDWG2Rvt : IExternalCommand
-    {
-        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
-        {
-            using (FormDWG2Rvt form = new FormDWG2Rvt(commandData.Application))
-            {
-                return form.ShowDialog() == DialogResult.OK ? Result.Succeeded : Result.Cancelled;
-            }
         }
     }
 }
