@@ -209,6 +209,8 @@ namespace NorviRen.Tests
         public void ModelingToolsMapsScreenPixelsToTheModelAndBack()
         {
             var uiapp = Open(out var doc);
+            // The far clip offset that the mapping reads is a section's or 3D view's, not a plan's.
+            uiapp.ActiveUIDocument.ActiveView = (View)doc.GetElement(new ElementId(301));
             var pointMethods = typeof(ModelingTools.Quartile).Assembly.GetType("ModelingTools.PointMethods");
             var toRevit = pointMethods.GetMethod("ToRevitPt");
             var toWindows = pointMethods.GetMethod("ToWindowsPt");

@@ -41,11 +41,12 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void CopySpotDimensionTypeSetsTheDroppedSlabSuffixOnTheBaseTypeAndSucceeds()
+        public void CopySpotDimensionTypeSetsTheDroppedSlabSuffixOnTheCopyTypeAndSucceeds()
         {
             var doc = Open();
             Assert.Equal(Result.Succeeded, RunCopySpotType(doc, 220, out _));
-            Assert.Equal("_降板", doc.GetElement(new ElementId(110)).get_Parameter(BuiltInParameter.SPOT_ELEV_IND_ELEVATION).AsString());
+            Assert.Equal("_降板", doc.GetElement(new ElementId(111)).get_Parameter(BuiltInParameter.SPOT_ELEV_IND_ELEVATION).AsString());
+            Assert.Equal("", doc.GetElement(new ElementId(110)).get_Parameter(BuiltInParameter.SPOT_ELEV_IND_ELEVATION).AsString());
         }
 
         [Fact]

@@ -73,7 +73,10 @@ namespace AutoSpotDimensionAddin
                             using (Transaction setTransaction = new Transaction(doc, "SetSpotDimensionTypeSuffix"))
                             {
                                 setTransaction.Start();
-                                suffixParameter.Set("_降板");
+                                // The suffix goes on the copy type; a missing copy is the base type
+                                // duplicated under the copy's name.
+                                ElementType copyType = t ? list.First(s => s.Name.Equals(SpotDimensionTypeCopyName, StringComparison.OrdinalIgnoreCase)) : spotDimensionType.Duplicate(SpotDimensionTypeCopyName);
+                                copyType.get_Parameter(tSuffix).Set("_降板");
                                 setTransaction.Commit();
                             }
                             return Result.Succeeded;

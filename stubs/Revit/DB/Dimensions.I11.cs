@@ -20,6 +20,7 @@ namespace Autodesk.Revit.DB
             copy.FamilyName = FamilyName;
             copy.Category = Category;
             Document.AddNew(copy);
+            CopyParametersTo(copy);
             return copy;
         }
     }

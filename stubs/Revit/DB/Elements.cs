@@ -164,7 +164,7 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(BuiltInParameter builtIn)
         {
             var p = parameters.FirstOrDefault(x => x.BuiltInParameter == builtIn && builtIn != BuiltInParameter.INVALID);
-            if (p == null)
+            if (p == null && Has(builtIn))
             {
                 p = new Parameter(this, builtIn.ToString(), builtIn, StorageType.None);
                 parameters.Add(p);
@@ -194,13 +194,8 @@ namespace Autodesk.Revit.DB
                 {
                     builtIn = BuiltInParameter.INVALID;
                 }
-                p = builtIn == BuiltInParameter.INVALID
-                    ? new Parameter(this, parameterName, builtIn, StorageType.None)
-                    : get_Parameter(builtIn);
-                if (!parameters.Contains(p))
-                {
-                    parameters.Add(p);
-                }
+                p = new Parameter(this, parameterName, builtIn, StorageType.None);
+                parameters.Add(p);
             }
             var type = value is double ? StorageType.Double : value is int ? StorageType.Integer
                 : value is ElementId ? StorageType.ElementId : StorageType.String;

@@ -591,11 +591,7 @@ namespace Autodesk.Revit.DB
             copy.LevelId = source.LevelId;
             copy.TypeIdValue = source.TypeIdValue;
             document.AddNew(copy);
-            foreach (var p in source.Parameters)
-            {
-                if (p.HasValue) copy.AddParameter(p.Definition.Name, p.StorageType == StorageType.Double ? (object)p.AsDouble()
-                    : p.StorageType == StorageType.Integer ? p.AsInteger() : p.StorageType == StorageType.ElementId ? (object)p.AsElementId() : p.AsString());
-            }
+            source.CopyParametersTo(copy);
             var move = Transform.CreateTranslation(translation);
             if (source.Location is LocationCurve lc) copy.Location = new LocationCurve(copy, lc.Curve.CreateTransformed(move));
             if (source.Location is LocationPoint lp) copy.Location = new LocationPoint(copy, move.OfPoint(lp.Point));

@@ -44,16 +44,7 @@ namespace Autodesk.Revit.Creation
         public Autodesk.Revit.DB.FamilyInstance NewFamilyInstance(Autodesk.Revit.DB.XYZ location, Autodesk.Revit.DB.FamilySymbol symbol, Autodesk.Revit.DB.Structure.StructuralType structuralType)
         {
             var instance = NewFamilyInstance(location, symbol, (Autodesk.Revit.DB.Level)null, structuralType);
-            foreach (var p in symbol.Parameters.Cast<Autodesk.Revit.DB.Parameter>().ToList())
-            {
-                switch (p.StorageType)
-                {
-                    case Autodesk.Revit.DB.StorageType.Double: instance.AddParameter(p.Definition.Name, p.AsDouble()); break;
-                    case Autodesk.Revit.DB.StorageType.Integer: instance.AddParameter(p.Definition.Name, p.AsInteger()); break;
-                    case Autodesk.Revit.DB.StorageType.ElementId: instance.AddParameter(p.Definition.Name, p.AsElementId()); break;
-                    default: instance.AddParameter(p.Definition.Name, p.AsString()); break;
-                }
-            }
+            symbol.CopyParametersTo(instance);
             return instance;
         }
     }

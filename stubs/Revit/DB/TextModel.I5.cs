@@ -21,11 +21,7 @@ namespace Autodesk.Revit.DB
                 copy.Category = source.Category;
                 copy.TypeIdValue = source.TypeIdValue;
                 destinationDocument.AddNew(copy);
-                foreach (var p in source.Parameters)
-                {
-                    if (p.HasValue) copy.AddParameter(p.Definition.Name, p.StorageType == StorageType.Double ? (object)p.AsDouble()
-                        : p.StorageType == StorageType.Integer ? p.AsInteger() : p.StorageType == StorageType.ElementId ? (object)p.AsElementId() : p.AsString());
-                }
+                source.CopyParametersTo(copy);
                 if (source.Location is LocationCurve lc) copy.Location = new LocationCurve(copy, lc.Curve.CreateTransformed(transform));
                 if (source.Location is LocationPoint lp) copy.Location = new LocationPoint(copy, transform.OfPoint(lp.Point));
                 ids.Add(copy.Id);
