@@ -38,6 +38,29 @@ namespace NorviRen.Tests
         private static Line LineOf(Element e) => (Line)((LocationCurve)e.Location).Curve;
 
         [Fact]
+        public void FluePlacedFromItsFormGetsItsTypeAndIsCopiedOnEachLevelUpToTheTop()
+        {
+            var uiapp = Open("i23-flue.json", out var doc);
+            Assert.Equal(Result.Succeeded, Run(new ModelingTools.CmdFlue(), uiapp));
+            var form = Application.OpenForms.OfType<ModelingTools.FormFlue>().Single();
+            try
+            {
+                Assert.Equal("烟道 V-24.0.2.0 -gardavo", form.Text);
+                Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(10, 20, 0));
+                Field<Button>(form, "btPut").PerformClick();
+
+                var type = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>().Single(s => s.Name == "400*300*20");
+                Assert.Equal(400 / 304.8, type.LookupParameter("长度").AsDouble(), 6);
+                Assert.Equal("烟道", type.Family.Name);
+                var flues = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+                Assert.Equal(new[] { 1, 2 }, flues.Select(f => f.get_Parameter(BuiltInParameter.FAMILY_LEVEL_PARAM).AsElementId().IntegerValue));
+                Assert.Equal(new[] { 9.84252, 13.12336 }, flues.Select(f => Math.Round(f.LookupParameter("高度").AsDouble(), 5)));
+                Assert.All(flues, f => Assert.Equal("010414001", f.LookupParameter("清单项目编码").AsString()));
+            }
+            finally { form.Close(); }
+        }
+
+        [Fact]
         public void CopySpotTypeMakesAMissingCopyFromTheBaseTypeOrFromThePickedTypeWhenTheBaseHasNoSuffix()
         {
             var uiapp = Open(Path.Combine("I11", "spot.json"), out var doc);

@@ -70,7 +70,7 @@ namespace ModelingTools
 
         private void FormFlue_Load(object sender, EventArgs e)
         {
-            this.Text = "梁高净高标记 V-24.0.2.0 -gardavo";
+            this.Text = "烟道 V-24.0.2.0 -gardavo";
 
             externalEventUtils = new ExternalEventUtils();
             flues = new List<FamilyInstance>();

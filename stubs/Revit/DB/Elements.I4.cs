@@ -52,7 +52,7 @@ namespace Autodesk.Revit.DB
     {
         private Autodesk.Revit.Creation.Document create4;
 
-        /// <summary>Loads a family file: the stand-in reads no .rfa content, so the family is named from the file and gets one type of that name.</summary>
+        /// <summary>Loads a family file: the family is named from the file and gets one type of that name, which takes the category and parameters of a placeholder file (ReadFamilyFile).</summary>
         public bool LoadFamily(string filename, out Family family)
         {
             family = null;
@@ -68,6 +68,7 @@ namespace Autodesk.Revit.DB
             var symbol = new FamilySymbol { FamilyName = name };
             symbol.SetNameSilently(name);
             AddNew(symbol);
+            ReadFamilyFile(filename, family, symbol);
             symbol.FamilyId4 = family.Id;
             family.SymbolIds.Add(symbol.Id);
             return true;

@@ -6,7 +6,7 @@ namespace Autodesk.Revit.UI
 {
     public partial class UIDocument
     {
-        /// <summary>Places one instance of the type at each queued point, each in its own committed transaction, as the user's clicks would.</summary>
+        /// <summary>Places one instance of the type at each queued point, each in its own committed transaction, as the user's clicks would; the instance starts with a copy of the type's parameters, as the stand-in's NewFamilyInstance does.</summary>
         public void PostRequestForElementTypePlacement(ElementType elementType)
         {
             foreach (var point in Autodesk.Revit.UI.Selection.Selection.TakeQueuedPoints())
@@ -18,6 +18,7 @@ namespace Autodesk.Revit.UI
                     instance.SetNameSilently(elementType.Name);
                     instance.Location = new LocationPoint(instance, point);
                     Document.AddNew(instance);
+                    elementType.CopyParametersTo(instance);
                     t.Commit();
                 }
             }
