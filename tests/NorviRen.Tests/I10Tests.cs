@@ -151,7 +151,7 @@ namespace NorviRen.Tests
                 Assert.Single(fittings);
                 Assert.Equal(1, args[2]);
                 Assert.Null(doc.GetElement(new ElementId(11)));
-                Assert.Equal(new[] { "0-10", "0-20", "10-20" }, pieces.Select(m => ((m.Location as LocationCurve).Curve.GetEndPoint(0).Z + "-" + (m.Location as LocationCurve).Curve.GetEndPoint(1).Z)));
+                Assert.Equal(new[] { "0-10", "10-20" }, pieces.Select(m => ((m.Location as LocationCurve).Curve.GetEndPoint(0).Z + "-" + (m.Location as LocationCurve).Curve.GetEndPoint(1).Z)));
             }
         }
 

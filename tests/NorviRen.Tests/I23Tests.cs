@@ -61,6 +61,46 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void RiserBreakInsideTheCommandsGroupLeavesThePiecesOfEachRiserAndNoCopy()
+        {
+            Open("i23-mep.json", out var doc);
+            using (var t = new Transaction(doc, "elbows"))
+            {
+                t.Start();
+                doc.Create.NewElbowFitting(((MEPCurve)doc.GetElement(new ElementId(11))).ConnectorManager.Lookup(0), ((MEPCurve)doc.GetElement(new ElementId(10))).ConnectorManager.Lookup(0));
+                doc.Create.NewElbowFitting(((MEPCurve)doc.GetElement(new ElementId(21))).ConnectorManager.Lookup(0), ((MEPCurve)doc.GetElement(new ElementId(20))).ConnectorManager.Lookup(0));
+                t.Commit();
+            }
+            var command = new VerticalMepBreak.VerticalMepBreakCmd();
+            var group = new TransactionGroup(doc, "vmepTg");
+            group.Start();
+            foreach (var riser in new[] { 11, 21 })
+            {
+                Call(command, "mepBreak", doc, doc.GetElement(new ElementId(riser)));
+            }
+            group.Assimilate();
+
+            Assert.Null(doc.GetElement(new ElementId(11)));
+            var pieces = new FilteredElementCollector(doc).OfClass(typeof(MEPCurve)).Where(m => m.Name.StartsWith("Riser")).Select(m => LineOf(m).GetEndPoint(0) + " - " + LineOf(m).GetEndPoint(1));
+            Assert.Equal(new[] { "(0, 0, 0) - (0, 0, 10)", "(10, 5, 10) - (10, 5, 20)", "(30, 0, 0) - (30, 0, 12)", "(40, 5, 12) - (40, 5, 30)" }, pieces);
+        }
+
+        [Fact]
+        public void PipeOnTheChosenLevelIsPlacedThatHeightAboveIt()
+        {
+            var uiapp = Open("i23-mep.json", out var doc);
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(31) });
+            using (var form = new SlopeSettings.slopeAjustment(uiapp.ActiveUIDocument))
+            {
+                form.checkPipeLevel.Checked = true;
+                form.checkProjectLevel.Checked = true;
+                form.comboLevel.SelectedIndex = 0;
+                form.CreateFunction().pipeSlope(form);
+            }
+            Assert.Equal(3000 / 304.8, LineOf(doc.GetElement(new ElementId(31))).GetEndPoint(0).Z, 6);
+        }
+
+        [Fact]
         public void CopySpotTypeMakesAMissingCopyFromTheBaseTypeOrFromThePickedTypeWhenTheBaseHasNoSuffix()
         {
             var uiapp = Open(Path.Combine("I11", "spot.json"), out var doc);

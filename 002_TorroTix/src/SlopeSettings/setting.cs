@@ -288,9 +288,9 @@ namespace SlopeSettings
                     //从标高构造XYZ对象
                     double num = Convert.ToDouble(textLevelNumber) / 304.8;
                     // textLevelNumber is in millimetres and becomes feet (÷304.8). The target Z is
-                    // projectLevel plus that offset when the level lies below projectLevel,
+                    // projectLevel plus that offset when the level lies at or below projectLevel,
                     // otherwise projectLevel minus it. E.g. 3000 mm gives 9.843 ft.
-                    XYZ p = parameterId.ProjectElevation < projectLevel ? new XYZ(0.0, 0.0, projectLevel + num) : new XYZ(0.0, 0.0, projectLevel - num);
+                    XYZ p = parameterId.ProjectElevation <= projectLevel ? new XYZ(0.0, 0.0, projectLevel + num) : new XYZ(0.0, 0.0, projectLevel - num);
                     parameterId = null;
                     // A nonzero count goes to pipeCount and zero to fainCount. Neither counter is
                     // reset here.

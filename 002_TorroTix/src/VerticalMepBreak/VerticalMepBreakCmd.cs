@@ -113,9 +113,14 @@ namespace VerticalMepBreak
             // getAllpoints sets flag to 1, 2, 3 or -1 and returns the break points sorted by
             // ascending Z.
             List<XYZ> pts = getAllpoints(mc, fis, ref flag);
+            // The slicing has its own transaction inside the command's group; ConnectMep opens the
+            // next one.
+            Transaction tr = new Transaction(doc, "mepBreak");
+            tr.Start();
             List<MEPCurve> pipes = SliceMEPCurve(mc, pts, doc, flag);
-            // One piece means the curve was not split, so there is nothing to snap or reconnect.
-            if (pipes.Count == 1) return;
+            // One piece means the curve was not split, so there is nothing to snap or reconnect,
+            // and the slicing is rolled back.
+            if (pipes.Count == 1) { tr.RollBack(); return; }
             // Pieces come in the order SliceMEPCurve returns them. The first is moved so its end 1
             // lands on the lowest break point, and the last so its end 0 lands on the highest.
             pipes.First()?.Location.Move(pts.First() - (pipes.First().Location as LocationCurve).Curve.GetEndPoint(1));
@@ -126,6 +131,7 @@ namespace VerticalMepBreak
             {
                 p.ChangeTypeId(id);
             }
+            tr.Commit();
             ConnectMep(doc, pipes, fis);
         }
         /// <summary>
@@ -430,21 +436,16 @@ namespace VerticalMepBreak
             else if (flag == 1)
             {
                 List<Curve> keyPoints = null;
-                // Flag 1 with an even piece count orders all pieces but the last, then the whole
-                // original curve, then the last piece. For example, a,b,c,d gives
-                // a,b,c,original,d.
+                // Flag 1 keeps the pieces in order, a,b,c,d, with no copy of the whole curve
+                // beside them.
                 if (curveInst.Count % 2 == 0)
                 {
                     keyPoints = curveInst.GetRange(0, curveInst.Count - 1);
-                    keyPoints.Add((mepCurve.Location as LocationCurve).Curve);
                     keyPoints.Add(curveInst.Last());
                 }
                 else
                 {
-                    // keyPoints is the same list as curveInst, so the curve added next is created
-                    // too.
                     keyPoints = curveInst;
-                    curveInst.Add((mepCurve.Location as LocationCurve).Curve);
                 }
                 foreach (var c in keyPoints)
                 {
