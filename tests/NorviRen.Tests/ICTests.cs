@@ -208,17 +208,16 @@ namespace NorviRen.Tests
             return new FixedDimension.FixedDimensionCmd().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
         }
 
-        // The tick lookup (CreateVerticalline) keys its corners at 0, π/2, π and 3π/2 but asks for
-        // keys a multiple of π/4 off them, so every dimension ends in the command's catch.
         [Fact]
-        public void FixedDimensionFailsWithTheLookupMessageOnADimensionAndDrawsNothingForOtherPicks()
+        public void FixedDimensionRedrawsADimensionAsGroupedDetailLinesAndTextAndDrawsNothingForOtherPicks()
         {
             var uiapp = Open(out var doc);
             var dim = Dimension(doc, 31, 32, 30);
-            Assert.Equal(Result.Failed, RunFixedDimension(uiapp, dim.Id.IntegerValue, out var message));
-            Assert.Contains("not present in the dictionary", message);
+            Assert.Equal(Result.Succeeded, RunFixedDimension(uiapp, dim.Id.IntegerValue, out _));
+            var group = new FilteredElementCollector(doc).OfClass(typeof(Group)).Single();
+            Assert.Equal(4, new FilteredElementCollector(doc).OfClass(typeof(DetailCurve)).Count(e => e.GroupId == group.Id));
             Assert.Equal(Result.Succeeded, RunFixedDimension(uiapp, 20, out _));
-            Assert.Empty(new FilteredElementCollector(doc).OfClass(typeof(TextNote)).ToElements());
+            Assert.Equal("3048", new FilteredElementCollector(doc).OfClass(typeof(TextNote)).Cast<TextNote>().Single(t => t.GroupId == group.Id).Text);
         }
 
         // ---- Dim library: one test per purpose group ----

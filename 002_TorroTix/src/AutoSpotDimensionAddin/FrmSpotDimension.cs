@@ -9,8 +9,8 @@ using CalreRen.UI;
 namespace AutoSpotDimensionAddin
 {
     /// <summary>
-    /// OK and Enter copy two flags into IntermediateDataObj. Every close copies the offset and both
-    /// flags into GlobalParam.
+    /// OK and Enter copy the range and two flags into IntermediateDataObj. Every close copies the
+    /// offset and both flags into GlobalParam.
     /// </summary>
     public class FrmSpotDimension : System.Windows.Forms.Form
     {
@@ -223,8 +223,9 @@ namespace AutoSpotDimensionAddin
                 }
                 else
                 {
-                    // This handler writes no scope choice or offset; the offset reaches
-                    // GlobalParam only in FormClosing.
+                    // The range comes from the checked radio; the offset reaches GlobalParam only
+                    // in FormClosing.
+                    CheckRatioButtonStatus(rdbtn_CurrentSelection.Checked ? 0 : rdbtn_CurrentView.Checked ? 1 : 2);
                     IntermediateDataObj.IsOnlyLowerFloor = chkbx_OnlyLowerFloor.Checked;
                     IntermediateDataObj.IsRelative = checkBox_relativeElevation.Checked;
                     DialogResult = DialogResult.OK;
@@ -265,6 +266,7 @@ namespace AutoSpotDimensionAddin
                             }
                             else
                             {
+                                CheckRatioButtonStatus(rdbtn_CurrentSelection.Checked ? 0 : rdbtn_CurrentView.Checked ? 1 : 2);
                                 IntermediateDataObj.IsOnlyLowerFloor = chkbx_OnlyLowerFloor.Checked;
                                 IntermediateDataObj.IsRelative = checkBox_relativeElevation.Checked;
                                 this.DialogResult = DialogResult.OK;

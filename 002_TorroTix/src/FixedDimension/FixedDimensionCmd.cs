@@ -30,6 +30,8 @@ namespace FixedDimension
             // The inverse crop-box transform maps model points into view coordinates for the
             // height comparison in GetReferenceDirection.
             m_viewTransform = m_view.CropBox.Transform.Inverse;
+            TransactionGroup trg = null;
+            Transaction tr = null;
             try
             {
                 Selection sel = uidoc.Selection;
@@ -47,7 +49,7 @@ namespace FixedDimension
                     groupIds = sel.GetElementIds().ToList();
                 }
                 // The group joins the per-dimension transactions into one undo step.
-                TransactionGroup trg = new TransactionGroup(doc, "修复尺寸标注");
+                trg = new TransactionGroup(doc, "修复尺寸标注");
                 trg.Start();
                 // Fallback text type: the first TextNoteType found, used when no type is named
                 // after the dimension's font.
@@ -61,9 +63,10 @@ namespace FixedDimension
                     // Dimensions with an empty value string are skipped.
                     if (dim == null || dim.ValueString == "") continue;
                     ElementId typeId = GetTextnoteTypeId(dim, noteType, doc);
-                    // One transaction per dimension. An exception ends the command, and its
-                    // message is returned with Failed.
-                    Transaction tr = new Transaction(doc, "修复尺寸标注");
+                    // One transaction per dimension. An exception ends the command: the open
+                    // transaction and the group are rolled back, and its message is returned with
+                    // Failed.
+                    tr = new Transaction(doc, "修复尺寸标注");
                     tr.Start();
                     DrawDimension(dim, doc, typeId);
                     tr.Commit();
@@ -74,6 +77,8 @@ namespace FixedDimension
             catch (Exception ex)
             {
                 message = ex.Message;
+                if (tr != null && tr.GetStatus() == TransactionStatus.Started) tr.RollBack();
+                if (trg != null && trg.GetStatus() == TransactionStatus.Started) trg.RollBack();
                 return Result.Failed;
             }
         }
@@ -129,7 +134,6 @@ namespace FixedDimension
             lines.Add(Line.CreateBound(lines.Last().GetEndPoint(1), lines.Last().GetEndPoint(1).Add(direction.Multiply(length))));
             lines.Add(Line.CreateBound(lines.Last().GetEndPoint(1), lines.Last().GetEndPoint(1).Add(direction.Normalize().Multiply(5 / 304.8))));
             lines.Add(CreateXielline(lines.Last().GetEndPoint(1), direction, doc.ActiveView));
-            lines.Add(Line.CreateBound(lines.Last().GetEndPoint(1).Add(direction.Normalize().Multiply(length + num2 / 304.8)), lines.Last().GetEndPoint(1).Add(direction.Multiply(length + num2 / 304.8))));
             textPt = textPt.Add(direction.Normalize().Multiply(num2 / 304.8));
             // The rotation is set on the shared options, so every note of one dimension gets the
             // same angle.
@@ -193,8 +197,7 @@ namespace FixedDimension
         }
         /// <summary>
         /// There are four diagonal end points at ±length around pt, keyed 0, π/2, π and 3π/2.
-        /// Lookups below must hit one of these keys exactly; any other value throws
-        /// KeyNotFoundException.
+        /// Each lookup below takes the corner nearest its computed angle (Corner).
         /// </summary>
         private Line CreateVerticalline(XYZ pt, XYZ direction, XYZ refeDireaction, double length)
         {
@@ -239,21 +242,33 @@ namespace FixedDimension
                 // The tolerance π/18 is 10°.
                 if (Math.Abs(direction.CrossProduct(refeDireaction).AngleTo(XYZ.BasisY) + direction.AngleTo(refeDireaction) - Math.PI / 2) < Math.PI / 18)
                 {
-                    XYZ endPoint = keyValuePairs[2.0 * Math.PI - refeDireaction.AngleTo(direction) * 2.0];
-                    XYZ point = keyValuePairs[2.0 * Math.PI - refeDireaction.AngleTo(direction) * 2.0 - 3.0 * Math.PI / 4.0];
+                    XYZ endPoint = Corner(keyValuePairs, 2.0 * Math.PI - refeDireaction.AngleTo(direction) * 2.0);
+                    XYZ point = Corner(keyValuePairs, 2.0 * Math.PI - refeDireaction.AngleTo(direction) * 2.0 - 3.0 * Math.PI / 4.0);
                     return Line.CreateBound(endPoint, point);
                 }
                 else
                 {
-                    XYZ endPoint = keyValuePairs[2 * Math.PI - refeDireaction.AngleTo(direction) * 2.0 + Math.PI / 4.0];
-                    XYZ point = keyValuePairs[2.0 * Math.PI - refeDireaction.AngleTo(direction) * 2.0 - 5.0 / 4.0 * Math.PI];
+                    XYZ endPoint = Corner(keyValuePairs, 2 * Math.PI - refeDireaction.AngleTo(direction) * 2.0 + Math.PI / 4.0);
+                    XYZ point = Corner(keyValuePairs, 2.0 * Math.PI - refeDireaction.AngleTo(direction) * 2.0 - 5.0 / 4.0 * Math.PI);
                     return Line.CreateBound(endPoint, point);
                 }
             }
-            XYZ xyz = keyValuePairs[2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0];
+            XYZ xyz = Corner(keyValuePairs, 2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0);
             // The second key is wrapped by adding 2π when the raw value is zero or negative.
-            XYZ xyz2 = keyValuePairs[((2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0 - 3.0 * Math.PI / 4.0 <= 0.0) ? (2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0 - 3.0 * Math.PI / 4.0 + 2.0 * Math.PI) : (2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0 - 3.0 * Math.PI / 4.0))];
+            XYZ xyz2 = Corner(keyValuePairs, ((2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0 - 3.0 * Math.PI / 4.0 <= 0.0) ? (2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0 - 3.0 * Math.PI / 4.0 + 2.0 * Math.PI) : (2.0 * Math.PI - direction.Normalize().AngleTo(refeDireaction) * 2.0 - 3.0 * Math.PI / 4.0)));
             return Line.CreateBound(xyz, xyz2);
+        }
+        /// <summary>
+        /// The corner whose key is nearest the angle, taken round the circle; an angle halfway
+        /// between two keys takes the even one, so the tick runs from corner to opposite corner.
+        /// </summary>
+        private static XYZ Corner(SortedDictionary<double, XYZ> corners, double angle)
+        {
+            double quarters = angle / (Math.PI / 2.0);
+            // Float error is taken off first, so a halfway angle is exactly halfway.
+            if (Math.Abs(quarters * 2.0 - Math.Round(quarters * 2.0)) < 1e-9) quarters = Math.Round(quarters * 2.0) / 2.0;
+            int quarter = (int)Math.Round(quarters, MidpointRounding.ToEven);
+            return corners.Values.ElementAt((quarter % 4 + 4) % 4);
         }
         /// <summary>
         /// Slanted mark through pt with the same half-size as the tick, about 4.13. From +X to -Y
