@@ -88,7 +88,7 @@ namespace NorviRen.Tests
                 var infos = copy.data.ViewFamilyTypeDic["楼层平面"];
                 Assert.Equal(new[] { "楼板过滤器" }, infos[0].FilterDic.Values.Select(f => f.GetFilter.Name));
                 Assert.Equal(new[] { new ElementId(21) }, infos[0].ViewFilterId);
-                Assert.NotNull(doc.GetElement(new ElementId(20)));
+                Assert.Null(doc.GetElement(new ElementId(20)));
             }
             finally { form.Close(); copy.Close(); }
         }

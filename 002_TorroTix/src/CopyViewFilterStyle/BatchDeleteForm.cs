@@ -369,8 +369,9 @@ namespace CopyViewFilterStyle
                                     {
                                         for (int u = 0; u < viewFilPacNum.Count; u++)
                                         {
+                                            // The view's ids are its filters' too: only material ids are read as Material.
                                             var paramFilterElement = this.data.Document.GetElement(viewFilPacNum[u]) as Material;
-                                            if (paramFilterElement.Name.Contains(filterName))
+                                            if (paramFilterElement != null && paramFilterElement.Name.Contains(filterName))
                                             {
                                                 viewFilPacNum.RemoveAt(u);  //删除重名的过滤器ID
                                                 break;
@@ -402,10 +403,12 @@ namespace CopyViewFilterStyle
                     #endregion
                     #region 增加持票过滤器名称，这个放后面主要是因为前面的替换方法会替换掉持票过滤器名称
                     //替换ListBox中的字符串
+                    // The tagged names are kept for DelectFilter and the view lists below.
+                    var taggedNames = new List<string>(filterNameList);
                     for (int k = 0; k < filterNameList.Count; k++)
                     {
-                        // Strips the tag from each checked name in place; every later step sees
-                        // bare names.
+                        // Strips the tag from each checked name in place; the DIC step sees bare
+                        // names.
                         var filterName = filterNameList[k];
                         if (filterName.Contains("[过滤器/材质]"))
                         {
@@ -425,13 +428,13 @@ namespace CopyViewFilterStyle
                     foreach (var item in this.viewFamilyTypeDic.Keys)
                     {
                         var index = -1;
-                        foreach (var viewFamilyTypeInfo in this.viewFamilyTypeDic[item])
+                        // A copy is walked, so a view left without filters is removed outside the
+                        // enumeration; index is that view's place in the list.
+                        foreach (var viewFamilyTypeInfo in this.viewFamilyTypeDic[item].ToList())
                         {
                             var viewFilPacNum = viewFamilyTypeInfo.ViewFilterId;
-                            index = 0;
-                            // index advances with k, one step per checked name, and steps back
-                            // after a removal.
-                            for (int k = 0; k < filterNameList.Count; k++, index++)
+                            index = this.viewFamilyTypeDic[item].IndexOf(viewFamilyTypeInfo);
+                            for (int k = 0; k < filterNameList.Count; k++)
                             {
                                 var filterName = filterNameList[k];
 
@@ -462,7 +465,7 @@ namespace CopyViewFilterStyle
                                     {
                                         this.viewFamilyTypeDic[item][index] = viewFamilyTypeInfo;
                                         this.viewFamilyTypeDic[item].RemoveAt(index);
-                                        index--;
+                                        break;
                                     }
                                 }
 
@@ -470,6 +473,7 @@ namespace CopyViewFilterStyle
                         }
                     }
                     #endregion
+                    filterNameList = taggedNames;
                     for (int k = 0; k < filterNameList.Count; k++)
                     {
                         // DelectFilter opens its own transactions, so it runs here, outside the
