@@ -212,5 +212,31 @@ namespace NorviRen.Tests
             }
             finally { form.Close(); copy.Close(); }
         }
+
+        [Fact]
+        public void BatchThinOpensWithoutBackupsOrSettingsAndThinsTheTickedFiles()
+        {
+            // What the start makes on a new machine; under Mono the backslash path maps to this folder.
+            Directory.CreateDirectory(Path.Combine("D:", "Veltrano_PublicData", "Revit", "BatchThinBody"));
+            foreach (var file in Directory.GetFiles(Path.Combine("D:", "Veltrano_PublicData", "Revit", "BatchThinBody"))) File.Delete(file);
+            var uiapp = Open(Path.Combine("i23-thin", "tower-a.rvt"), out var doc);
+            Assert.Equal(Result.Succeeded, Run(new BatchThinBody.Thinbody(), uiapp));
+            var form = Application.OpenForms.OfType<BatchThinBody.ThinBodyFrom>().Single();
+            try
+            {
+                Assert.False(form.unused.Checked || form.linkdwg.Checked || form.Importdwg.Checked);
+                form.treeView1.Nodes.Clear();
+                foreach (var file in Directory.GetFiles(Path.GetDirectoryName(doc.PathName), "*.rvt"))
+                {
+                    form.treeView1.Nodes.Add(new TreeNode(Path.GetFileNameWithoutExtension(file)) { ToolTipText = file, Checked = true });
+                }
+                form.unused.Checked = form.Importdwg.Checked = true;
+                Call(form, "button2_Click", null, EventArgs.Empty);
+
+                Assert.Equal(new[] { "tower-a.rvt：族 1，链接 0，导入 1，删除 2", "tower-b.rvt：族 1，链接 0，导入 2，删除 4" },
+                    form.listBox.Items.Cast<string>().Skip(1).OrderBy(s => s));
+            }
+            finally { form.Close(); }
+        }
     }
 }

@@ -61,6 +61,15 @@ namespace BatchThinBody
         }
 
         /// <summary>
+        /// One of this tool's own settings files; null when it is missing (a first run on this
+        /// machine), which SetBool reads as unchecked and the 02.txt test as set.
+        /// </summary>
+        private static string ReadSetting(string path)
+        {
+            return File.Exists(path) ? File.ReadAllText(path) : null;
+        }
+
+        /// <summary>
         /// Text that bool.TryParse rejects leaves the box unchecked. Parsing ignores case and
         /// surrounding whitespace.
         /// </summary>
@@ -79,7 +88,7 @@ namespace BatchThinBody
 
         /// <summary>
         /// Order matters: gather files, match backup lists, prune the tree, then restore the
-        /// options. File.ReadAllText throws if any of the three settings files is missing.
+        /// options. A settings file that is missing leaves its box unchecked.
         /// </summary>
         private void Form1_Load(object sender, EventArgs e)
         {
@@ -103,7 +112,8 @@ namespace BatchThinBody
                 tree.Add(list);
             }
             // list2 matched against itself already scores count hits. So i equals count only when
-            // no other list shares an entry with it. Lists with a single entry are excluded.
+            // no other list shares an entry with it. Lists of fewer than two entries are excluded,
+            // so a file with no backup never reaches list2[count - 1].
             foreach (List<string> list2 in tree)
             {
                 int i = 0;
@@ -119,7 +129,7 @@ namespace BatchThinBody
                         }
                     }
                 }
-                bool flag2 = i == count && count != 1;
+                bool flag2 = i == count && count > 1;
                 if (flag2)
                 {
                     // The last path segment of the last entry is removed from the first found file
@@ -138,9 +148,9 @@ namespace BatchThinBody
             this.AddDataToTreeView(this.fstr);
             // Unchecks tree nodes whose text equals a collected backup node's text.
             this.BothTreeNode(this.TreeNodelist, this.treeView1.Nodes);
-            this.SetBool(File.ReadAllText("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\Unused_Geometry.txt"), this.unused);
-            this.SetBool(File.ReadAllText("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\linkdwg.txt"), this.linkdwg);
-            this.SetBool(File.ReadAllText("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\Importdwg.txt"), this.Importdwg);
+            this.SetBool(ReadSetting("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\Unused_Geometry.txt"), this.unused);
+            this.SetBool(ReadSetting("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\linkdwg.txt"), this.linkdwg);
+            this.SetBool(ReadSetting("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\Importdwg.txt"), this.Importdwg);
         }
 
         /// <summary>
@@ -471,7 +481,7 @@ namespace BatchThinBody
         {
             // The relative path resolves against the process's current directory. When the file
             // has no content, the method only shows a prompt.
-            bool flag = File.ReadAllText("localaxispath\\02.txt") == "";
+            bool flag = ReadSetting("localaxispath\\02.txt") == "";
             if (flag)
             {
                 new TaskDialog("Revit")
@@ -493,6 +503,7 @@ namespace BatchThinBody
                 this.listBox.Items.Add("准备开始批量细化，程序自动开始");
                 string contents = "处理的文件数量：" + "||" + "使用的实例方法薄化：" + "||";
                 string fileName = "D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\record.txt";
+                Directory.CreateDirectory("D:\\Veltrano_PublicData\\Revit\\BatchThinBody");
                 // Overwrites any earlier record with only the header fields.
                 File.WriteAllText(fileName, contents);
                 // 勾选的文件交给外部事件逐个细化
@@ -534,6 +545,8 @@ namespace BatchThinBody
                     TreeNode item = (TreeNode)obj;
                     this.treeView1.Nodes.Add(item);
                 }
+                // The start button, off until now, works on the listed files.
+                this.button2.Enabled = true;
             }
         }
 
@@ -629,7 +642,9 @@ namespace BatchThinBody
 
         private void ThinBodyFrom_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // bool.ToString writes "True" or "False", which SetBool parses on the next load.
+            // bool.ToString writes "True" or "False", which SetBool parses on the next load. The
+            // folder is made on the first run.
+            Directory.CreateDirectory("D:\\Veltrano_PublicData\\Revit\\BatchThinBody");
             File.WriteAllText("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\Unused_Geometry.txt", this.unused.Checked.ToString());
             File.WriteAllText("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\Importdwg.txt", this.Importdwg.Checked.ToString());
             File.WriteAllText("D:\\Veltrano_PublicData\\Revit\\BatchThinBody\\linkdwg.txt", this.linkdwg.Checked.ToString());
