@@ -238,5 +238,28 @@ namespace NorviRen.Tests
             }
             finally { form.Close(); }
         }
+
+        [Fact]
+        public void DeleteMepTagKeepsTheTagsOfCurvesOutsideTheFormsDiameterLimits()
+        {
+            var uiapp = Open("i23-tags.json", out var doc);
+            var tags = new List<ElementId>();
+            using (var t = new Transaction(doc, "tags"))
+            {
+                t.Start();
+                foreach (var i in new[] { 10, 11, 12 })
+                {
+                    tags.Add(IndependentTag.Create(doc, new ElementId(8), doc.ActiveView.Id, new Reference(doc.GetElement(new ElementId(i))), false, TagOrientation.Horizontal, XYZ.Zero).Id);
+                }
+                t.Commit();
+            }
+            Assert.Equal(Result.Succeeded, Run(new DeleteMepTag.DeleteMepTagCmd(), uiapp, 10, 11, 12));
+            var form = Application.OpenForms.OfType<DeleteMepTag.DeleteMepTagForm>().Single();
+            Field<TextBox>(form, "textBox1").Text = "60";
+            Field<TextBox>(form, "textBox2").Text = "120";
+            Field<Button>(form, "button1").PerformClick();
+
+            Assert.Equal(new[] { false, true, true }, tags.Select(id => doc.GetElement(id) != null));
+        }
     }
 }

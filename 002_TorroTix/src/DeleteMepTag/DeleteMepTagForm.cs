@@ -57,6 +57,9 @@ namespace DeleteMepTag
         private void button1_Click(object sender, EventArgs e)
         {
             _hander.ids = _ids;
+            // The diameter limits in mm; an empty box leaves its limit open.
+            if (textBox1.Text != "") _hander.min = Convert.ToDouble(textBox1.Text);
+            if (textBox2.Text != "") _hander.max = Convert.ToDouble(textBox2.Text);
             _externalEvent.Raise();
             this.Close();
         }

@@ -11,8 +11,9 @@ namespace DeleteMepTag
     public class ExternalEventHandler : IExternalEventHandler
     {
         public List<ElementId> ids = new List<ElementId>();
+        /// <summary>The form's diameter limits, in mm.</summary>
         public double min;
-        public double max;
+        public double max = double.MaxValue;
 
         /// <summary>
         /// Runs in Revit's API context once the form raises the event. MEP curves that pass
@@ -96,8 +97,9 @@ namespace DeleteMepTag
             double dd = mep.get_Parameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
             MechanicalSystem system = mep.MEPSystem as MechanicalSystem;
             // The diameter threshold is larger for supply, return and exhaust air systems than for
-            // all other curves.
-            return dd > (system != null && (system.SystemType == DuctSystemType.SupplyAir || system.SystemType == DuctSystemType.ReturnAir || system.SystemType == DuctSystemType.ExhaustAir) ? 1001.7 : 12.7) / (300 * 301.89001946);
+            // all other curves; the diameter must also lie within the form's limits.
+            return dd > (system != null && (system.SystemType == DuctSystemType.SupplyAir || system.SystemType == DuctSystemType.ReturnAir || system.SystemType == DuctSystemType.ExhaustAir) ? 1001.7 : 12.7) / (300 * 301.89001946)
+                && dd * 304.8 >= min && dd * 304.8 <= max;
         }
     }
 }

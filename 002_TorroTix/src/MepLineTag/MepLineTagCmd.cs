@@ -32,6 +32,23 @@ namespace MepLineTag
             UIDocument uiDoc = uiApp.ActiveUIDocument;
             var doc = uiDoc.Document;
             var selection = uiDoc.Selection;
+            // The licence checks run before anything is read or shown.
+            License License = new License(BuiltIn.get_ProductCode("B2R"), Model.RDB.Utility.GetProductKeyInfo());
+            if (License.IsKmProduct() == false && License.IsPromotionalStop() == true) return Result.Failed;
+
+            bool isChangeDataSources = false;
+            try
+            {
+                isChangeDataSources = License.IsChangeDataSources();
+            }
+            catch (Exception e) { Log.WriteLog(e.Message + "\n" + e.StackTrace); }
+
+            if (License.IsGrandfather() == false && isChangeDataSources == true)
+            {
+                Result StudentSetting = new Security(Model.RDB.Utility.GetProductKeyInfo()).VerificationStudent1(false, true);
+                if (StudentSetting != 0) return StudentSetting;
+            }
+
             var collector = new FilteredElementCollector(doc).OfClass(typeof(MEPCurve));
             var filters = new List<ElementFilter>();
             filters.Add(new ElementClassFilter(typeof(Pipe)));
@@ -41,10 +58,10 @@ namespace MepLineTag
             LogicalOrFilter lf = new LogicalOrFilter(filters);            
             collector.WherePasses(lf);
             List<Element> pps = collector.WhereElementIsNotElementType().ToList();
-            var mepTypesEle = collector.WhereElementIsElementType().ToList();
-            List<Element> ps = pps.FindAll(x => mepTypesEle.FindIndex(z => z.Id == x.Id) == 0);
-            var ds = pps.FindAll(x => mepTypesEle.FindIndex(z => z.Id == x.Id) == 1);
-            var cs = pps.FindAll(x => mepTypesEle.FindIndex(z => z.Id == x.Id) == 2);
+            // Each curve goes by the first class filter it passes: 0 pipe, 1 duct, 2 conduit.
+            List<Element> ps = pps.FindAll(x => filters.FindIndex(f => f.PassesFilter(x)) == 0);
+            var ds = pps.FindAll(x => filters.FindIndex(f => f.PassesFilter(x)) == 1);
+            var cs = pps.FindAll(x => filters.FindIndex(f => f.PassesFilter(x)) == 2);
             // The four header strings come first in names, followed by one name per distinct type.
             List<string> types = new List<string>() { "--pipe--", "--duct--", "--conduit--", "--cable tray--" };
             var mepTypes = JoinElements(ps, ds, cs).Select(m => doc.GetElement(m.GetTypeId())).Distinct().ToList();
@@ -68,23 +85,6 @@ namespace MepLineTag
             form.Text = "Tag";
             // Show is modeless and returns at once, so Execute finishes while the form stays open.
             form.Show();
-
-            // The licence checks run after the form has been shown.
-            License License = new License(BuiltIn.get_ProductCode("B2R"), Model.RDB.Utility.GetProductKeyInfo());
-            if (License.IsKmProduct() == false && License.IsPromotionalStop() == true) return Result.Failed;
-
-            bool isChangeDataSources = false;
-            try
-            {
-                isChangeDataSources = License.IsChangeDataSources();
-            }
-            catch (Exception e) { Log.WriteLog(e.Message + "\n" + e.StackTrace); }
-
-            if (License.IsGrandfather() == false && isChangeDataSources == true)
-            {
-                Result StudentSetting = new Security(Model.RDB.Utility.GetProductKeyInfo()).VerificationStudent1(false, true);
-                if (StudentSetting != 0) return StudentSetting;
-            }
 
             return Result.Succeeded;
         }
