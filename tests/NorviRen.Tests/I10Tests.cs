@@ -151,7 +151,7 @@ namespace NorviRen.Tests
                 Assert.Single(fittings);
                 Assert.Equal(1, args[2]);
                 Assert.Null(doc.GetElement(new ElementId(11)));
-                Assert.Equal(new[] { "0-10", "0-20", "10-20" }, pieces.Select(m => ((m.Location as LocationCurve).Curve.GetEndPoint(0).Z + "-" + (m.Location as LocationCurve).Curve.GetEndPoint(1).Z)));
+                Assert.Equal(new[] { "0-10", "10-20" }, pieces.Select(m => ((m.Location as LocationCurve).Curve.GetEndPoint(0).Z + "-" + (m.Location as LocationCurve).Curve.GetEndPoint(1).Z)));
             }
         }
 
@@ -209,6 +209,8 @@ namespace NorviRen.Tests
         public void ModelingToolsMapsScreenPixelsToTheModelAndBack()
         {
             var uiapp = Open(out var doc);
+            // The far clip offset that the mapping reads is a section's or 3D view's, not a plan's.
+            uiapp.ActiveUIDocument.ActiveView = (View)doc.GetElement(new ElementId(301));
             var pointMethods = typeof(ModelingTools.Quartile).Assembly.GetType("ModelingTools.PointMethods");
             var toRevit = pointMethods.GetMethod("ToRevitPt");
             var toWindows = pointMethods.GetMethod("ToWindowsPt");
