@@ -9,7 +9,8 @@ namespace Autodesk.Revit.ApplicationServices
 
     public partial class ControlledApplication
     {
-        public string VersionNumber { get; set; } = "2022";
+        /// <summary>2019: the one version that every check of the add-in accepts (the family library supports 2019 only, the ribbon knows 2019 to 2024).</summary>
+        public string VersionNumber { get; set; } = "2019";
         public string VersionName => "Autodesk Revit " + VersionNumber;
         public LanguageType Language { get; set; } = LanguageType.Chinese_Simplified;
 

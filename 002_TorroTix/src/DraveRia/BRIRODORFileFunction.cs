@@ -71,12 +71,22 @@ namespace TalteNix
     public static class TestBitFunCall
     {
         /// <summary>
-        /// 加密狗库的版本；库不在本机时抛出异常
+        /// 加密狗库的版本；本机没有加密狗（库不在本机，或调用不成功）时为 null
         /// </summary>
         public static Version BitAnswerVersion2()
         {
             uint version = 0;
-            new BitAnswerX86().GetVersion(ref version);
+            try
+            {
+                if (new BitAnswerX86().GetVersion(ref version) != (int)StatusCode.BIT_SUCCESS)
+                {
+                    return null;
+                }
+            }
+            catch (TypeInitializationException)
+            {
+                return null;
+            }
             return new Version((int)(version >> 24), (int)((version >> 16) & 0xFF), (int)((version >> 8) & 0xFF), (int)(version & 0xFF));
         }
     }

@@ -326,12 +326,14 @@ namespace FamilyExplorer
 						using (KMFileLock file1 = new KMFileLock(RestApi.DownLoadDirPath + @"envDesignLoginTime.txt"))
 						{
 						}
-						string serverUrlEnt = File.ReadAllText(((App)CalreRenKM.FGen.Revitm_UiCtrledApp).PathStartupSave + @"SettingsEnt.txt");
-						apiLibEnt = new BRIRODORFamilyRest(serverUrlEnt, RestApi.DownLoadDirPath, lg.Id, RestApi.AppRes);
+						// // No SettingsEnt.txt: no enterprise library to log in to
+						string settingsEnt = ((App)CalreRenKM.FGen.Revitm_UiCtrledApp).PathStartupSave + @"SettingsEnt.txt";
+						string serverUrlEnt = File.Exists(settingsEnt) ? File.ReadAllText(settingsEnt) : null;
+						apiLibEnt = serverUrlEnt == null ? null : new BRIRODORFamilyRest(serverUrlEnt, RestApi.DownLoadDirPath, lg.Id, RestApi.AppRes);
 						string currentVersion = ((App)(FGen.Revitm_UiCtrledApp)).AssemblyVersion;
 						currentDate = ((App)(FGen.Revitm_UiCtrledApp)).AssemblyDate + "-" + ((App)(FGen.Revitm_UiCtrledApp)).AssemblyHourMinutes;
 						string logApp = "LoadLoginEntreprise" + "|" + currentDate + "|" + currentVersion + "|Revit|";
-						retEnt = apiLibEnt.AuthenticateEnt(lg, "Metting", logApp);
+						retEnt = apiLibEnt == null ? WebExceptionStatus.UnknownError : apiLibEnt.AuthenticateEnt(lg, "Metting", logApp);
 
 						if (retEnt == WebExceptionStatus.Success && checkBox_RemberPassWord.Checked == true && lg.habilitation == 56)
 						{
