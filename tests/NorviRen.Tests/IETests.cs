@@ -51,6 +51,7 @@ namespace NorviRen.Tests
             }
         }
 
+        /// <summary>The confirmation defaults to Cancel, which leaves the model and opens nothing; OK cleans up.</summary>
         [Fact]
         public void ViewStateCommandIn3DDeletesMarkedViewsButTheActiveOneReenablesMarkedFiltersAndOpensTheSetWindow()
         {
@@ -58,6 +59,9 @@ namespace NorviRen.Tests
             ApplyFiltersOff(doc);
             string message = "";
 
+            Assert.Equal(Result.Cancelled, new TelnoTra.vvCommand().Execute(Data(doc), ref message, new ElementSet()));
+            Assert.Equal(2, new FilteredElementCollector(doc).OfClass(typeof(View)).Count(v => v.Name.Contains("_VVMode")));
+            TaskDialog.QueueAnswer(TaskDialogResult.Ok);
             var result = new TelnoTra.vvCommand().Execute(Data(doc), ref message, new ElementSet());
 
             Assert.Equal(Result.Succeeded, result);

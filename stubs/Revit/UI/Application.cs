@@ -151,7 +151,7 @@ namespace Autodesk.Revit.UI
 
     public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8, CommandLink1 = 1001, CommandLink2 = 1002, CommandLink3 = 1003, CommandLink4 = 1004 }
 
-    /// <summary>Writes title and text to standard output and answers with its first button.</summary>
+    /// <summary>Writes title and text to standard output and answers with its default button (the first when none is set).</summary>
     public partial class TaskDialog
     {
         public TaskDialog(string title) { Title = title; }
@@ -168,7 +168,14 @@ namespace Autodesk.Revit.UI
 
         public static TaskDialogResult Show(string title, string mainInstruction, TaskDialogCommonButtons buttons)
         {
+            return Show(title, mainInstruction, buttons, TaskDialogResult.None);
+        }
+
+        private static TaskDialogResult Show(string title, string mainInstruction, TaskDialogCommonButtons buttons, TaskDialogResult defaultButton)
+        {
             Console.WriteLine("[TaskDialog] " + title + ": " + mainInstruction);
+            if (answers.Count > 0) return answers.Dequeue();
+            if (defaultButton != TaskDialogResult.None) return defaultButton;
             foreach (TaskDialogCommonButtons b in new[] { TaskDialogCommonButtons.Ok, TaskDialogCommonButtons.Yes, TaskDialogCommonButtons.No, TaskDialogCommonButtons.Cancel, TaskDialogCommonButtons.Retry, TaskDialogCommonButtons.Close })
             {
                 if (buttons.HasFlag(b))
@@ -182,7 +189,7 @@ namespace Autodesk.Revit.UI
         public TaskDialogResult Show()
         {
             return Show(Title, MainInstruction + (string.IsNullOrEmpty(MainContent) ? "" : " " + MainContent),
-                CommonButtons == TaskDialogCommonButtons.None ? TaskDialogCommonButtons.Close : CommonButtons);
+                CommonButtons == TaskDialogCommonButtons.None ? TaskDialogCommonButtons.Close : CommonButtons, DefaultButton);
         }
     }
 }

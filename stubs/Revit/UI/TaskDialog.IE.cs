@@ -7,7 +7,7 @@ namespace Autodesk.Revit.UI
     {
         public TaskDialogIcon MainIcon { get; set; }
 
-        /// <summary>Recorded only: the stand-in answers with the first button.</summary>
+        /// <summary>The button the stand-in answers with.</summary>
         public TaskDialogResult DefaultButton { get; set; }
     }
 }
