@@ -62,9 +62,8 @@ namespace NorviRen.Tests
         }
 
         /// <summary>
-        /// The strips go from the picked edge along edge direction x Z. The stand-in's top faces run counter-clockwise,
-        /// so from any edge that is away from the floor: nothing is cut, the one piece is the whole outline, made as a new
-        /// floor, and the source floor stays.
+        /// The picked edge of the (counter-clockwise) top face runs -Y, so edge direction x Z points out of the floor: the
+        /// cuts still go into it, every 5 ft of its 10 ft depth, each with a 50 mm strip beyond it; the pieces replace it.
         /// </summary>
         [Fact]
         public void ClipFloorByNumberRebuildsTheFloorFromTheClippedOutline()
@@ -80,10 +79,10 @@ namespace NorviRen.Tests
                 t.Commit();
             }
 
-            var piece = Floors(doc).Single(f => f.Id.IntegerValue != 80);
-            var box = piece.get_BoundingBox(null);
-            Assert.Equal(new[] { 30.0, 0, 40, 6 }, new[] { box.Min.X, box.Min.Y, box.Max.X, box.Max.Y });
-            Assert.NotNull(doc.GetElement(new ElementId(80)));
+            var boxes = Floors(doc).Select(f => f.get_BoundingBox(null)).OrderBy(b => b.Min.X).ToList();
+            Assert.Equal(new[] { 30.0, 35, 35.164, 40 }, boxes.SelectMany(b => new[] { b.Min.X, b.Max.X }).Select(x => System.Math.Round(x, 3)));
+            Assert.All(boxes, b => Assert.Equal(new[] { 0.0, 6 }, new[] { b.Min.Y, b.Max.Y }));
+            Assert.Null(doc.GetElement(new ElementId(80)));
         }
 
         [Fact]

@@ -67,7 +67,13 @@ namespace LorroVel.ClipFloor
                         pts.Add(pt);
                 }
             }
-            length = GetClipLength(pts);
+            // 切割方向朝向楼板：边的方向可能朝任一头，朝外时把起始边反过来
+            if (pts.Sum(p => (p - startline.GetEndPoint(0)).DotProduct(vector)) < 0)
+            {
+                startline = startline.CreateReversed() as Line;
+                vector = vector.Negate();
+            }
+            length = GetClipLength(pts, vector);
             //计算切割距离
             double offset = length / num;
             vector = vector.Multiply(offset);
@@ -85,17 +91,18 @@ namespace LorroVel.ClipFloor
         }
 
         /// <summary>
-        /// Largest distance between any two points. Each pair is compared twice, so the cost grows
-        /// with the square of the point count.
+        /// Largest distance between any two points measured along the cut direction (the floor's
+        /// depth across the edge). Each pair is compared twice, so the cost grows with the square
+        /// of the point count.
         /// </summary>
-        private double GetClipLength(List<XYZ> pts)
+        private double GetClipLength(List<XYZ> pts, XYZ direction)
         {
             double length = 0;
             foreach (XYZ pt in pts)
             {
                 foreach (XYZ pt2 in pts)
                 {
-                    double d = pt.DistanceTo(pt2);
+                    double d = Math.Abs((pt - pt2).DotProduct(direction));
                     if (d > length)
                         length = d;
                 }

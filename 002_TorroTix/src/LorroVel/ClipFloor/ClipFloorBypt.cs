@@ -19,7 +19,7 @@ namespace LorroVel.ClipFloor
         }
 
         /// <summary>
-        /// 按点切割楼板：沿离点最近的边切一刀（num为切割次数，这里只切一刀）
+        /// 按点切割楼板：过点沿离点最近的边的方向切一刀（num为切割次数，这里只切一刀）
         /// </summary>
         public void ClipFloorBypt_Fun(Autodesk.Revit.UI.UIDocument uidoc, Floor f, Edge edge, XYZ pt, int num)
         {
@@ -40,14 +40,17 @@ namespace LorroVel.ClipFloor
             double height = floor.LookupParameter("标高偏移").AsDouble();
             Line startline = null;
 
-            // Returns one line, running along the face edge nearest the picked point.
+            // Returns one line through the picked point, parallel to the face edge nearest it.
             Line nearestedge = GetNearestEdge(fg.GetEdge(), point);
             XYZ pt1 = XYZ.Zero;
             XYZ pt2 = XYZ.Zero;
             pt1 = nearestedge.GetEndPoint(0);
             pt2 = nearestedge.GetEndPoint(1);
+            // 边移到所选的点上：只平移与边垂直的水平分量
+            XYZ across = point - pt1 - nearestedge.Direction * (point - pt1).DotProduct(nearestedge.Direction);
+            across = new XYZ(across.X, across.Y, 0);
 
-            startline = Line.CreateBound(pt1, pt2);
+            startline = Line.CreateBound(pt1 + across, pt2 + across);
 
             lines.Add(startline);
             return lines;

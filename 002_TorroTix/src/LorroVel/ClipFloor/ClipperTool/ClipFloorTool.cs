@@ -10,8 +10,8 @@ namespace LorroVel.ClipFloor.ClipperTool
 {
     /// <summary>
     /// Splits a floor by subtracting a thin strip along each clip line from its top outline, then
-    /// builds one new floor per remaining piece. Execute creates elements, so it needs an open
-    /// transaction.
+    /// builds one new floor per remaining piece in place of the source floor. Execute creates
+    /// elements, so it needs an open transaction.
     /// </summary>
     public abstract class ClipFloorTool
     {
@@ -40,9 +40,9 @@ namespace LorroVel.ClipFloor.ClipperTool
                 xa = "50";
             }
             // The ConstructionType value string must be a whole number or Convert.ToInt32 throws.
-            // A missing value falls back to 50, which gives a strip width factor of 50 / 3.28084 ≈
-            // 15.24.
-            scale = Convert.ToInt32(xa) / 3.28084;
+            // It is the strip width in millimetres; a missing value falls back to 50, which gives
+            // 50 / 304.8 ≈ 0.164 ft.
+            scale = Convert.ToInt32(xa) / 304.8;
         }
 
         public void Execute()
@@ -75,7 +75,11 @@ namespace LorroVel.ClipFloor.ClipperTool
             // All new boundaries are placed at the top of the source floor's bounding box.
             double z = floor.get_BoundingBox(null).Max.Z;
             var solutionLoops = PolygonToLoops(solution, z);
-            CreateFloor(floor.Document, floor, solutionLoops);
+            // The pieces replace the source floor.
+            if (CreateFloor(floor.Document, floor, solutionLoops).Count > 0)
+            {
+                floor.Document.Delete(floor.Id);
+            }
         }
 
         /// <summary>
@@ -177,9 +181,8 @@ namespace LorroVel.ClipFloor.ClipperTool
                 XYZ XYZ1 = lineMax.GetEndPoint(0);
                 XYZ XYZ2 = lineMax.GetEndPoint(1);
                 // The strip's corners are the two endpoints plus the same endpoints shifted by
-                // scale along the rotated direction. Its width depends on the length of the vector
-                // Rotate90 returns.
-                var newdirection = ClipGeometryUtils.Rotate90(XYZ1 - XYZ2);
+                // scale along the rotated unit direction, so the strip is scale wide.
+                var newdirection = ClipGeometryUtils.Rotate90(XYZ1 - XYZ2).Normalize();
                 XYZ XYZ3 = XYZ1 + newdirection * scale;
                 XYZ XYZ4 = XYZ2 + newdirection * scale;
                 List<IntPoint> IntPointlist = new List<IntPoint>();
@@ -260,8 +263,7 @@ namespace LorroVel.ClipFloor.ClipperTool
                 new ElementId(typeId)) as FloorType;
             foreach (var newBoundaryLoops in newBoundaryLoopsList)
             {
-                // A piece that throws is skipped and the other pieces are still created. The
-                // source floor is left in place.
+                // A piece that throws is skipped and the other pieces are still created.
                 try
                 {
                     Floor newClipFloor = null;
