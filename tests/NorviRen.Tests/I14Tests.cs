@@ -79,23 +79,23 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void ClipWallByDistanceMakesWholePiecesOfTheWidthAndDropsTheRest()
+        public void ClipWallByDistanceMakesWholePiecesOfTheWidthAndOneOfTheRest()
         {
             var doc = OpenWalls();
             var wall = WallNamed(doc, "W12");
             Run(doc, Clip<ClipWallByDistance>(wall, "clipLength", 5.0));
 
-            Assert.Equal(new[] { 5.0, 5.0 }, Lengths(doc));
+            Assert.Equal(new[] { 2.0, 5.0, 5.0 }, Lengths(doc));
         }
 
         [Fact]
-        public void ClipWallByDisAndNumMakesTheGivenNumberOfPiecesOfTheWidth()
+        public void ClipWallByDisAndNumMakesTheGivenNumberOfPiecesOfTheWidthAndOneOfTheRest()
         {
             var doc = OpenWalls();
             var wall = WallNamed(doc, "W12");
             Run(doc, WithNumber(Clip<ClipWallByDisAndNum>(wall, "clipLength", 2.0), 3));
 
-            Assert.Equal(new[] { 2.0, 2.0, 2.0 }, Lengths(doc));
+            Assert.Equal(new[] { 2.0, 2.0, 2.0, 6.0 }, Lengths(doc));
         }
 
         [Fact]

@@ -20,8 +20,9 @@ namespace LorroFen.ClipWall.ClipWallTool
         private DisAndNumInputeFrm thisFrom;
 
         /// <summary>
-        /// Builds clipNumber pieces of clipLength from the start point. Parameters are not compared
-        /// with the line's length, so clipLength 3 and clipNumber 4 always ask for points up to 12.
+        /// Builds clipNumber pieces of clipLength from the start point, and one of the length left.
+        /// Parameters are not compared with the line's length, so clipLength 3 and clipNumber 4
+        /// always ask for points up to 12.
         /// </summary>
         [Obfuscation(Feature = "{ C3050BDC-6D71-4233-9959-36FDC7B2B412 }")]
         public override List<Curve> CreateNewLocationCurves()
@@ -102,6 +103,11 @@ namespace LorroFen.ClipWall.ClipWallTool
                                                          );
                             curveList.Add(l2);
                         }
+                    }
+                    // 余下的长度也建成一段
+                    if (curveList.Count > 0 && !jump && startEdge.Length - i * clipLen > mydoc.Application.ShortCurveTolerance)
+                    {
+                        curveList.Add(Line.CreateBound(startEdge.Evaluate(i * clipLen, false), startEdge.GetEndPoint(1)));
                     }
                     // A clipNumber of zero or less makes no piece, so the whole line is returned
                     // as a single piece.

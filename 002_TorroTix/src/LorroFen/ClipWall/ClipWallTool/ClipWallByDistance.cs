@@ -16,8 +16,8 @@ namespace LorroFen.ClipWall.ClipWallTool
         private DisInputeFrm thisFrom;
 
         /// <summary>
-        /// Cuts the location line into pieces of clipLength measured from its start point; returns
-        /// null when the location is not a straight line.
+        /// Cuts the location line into pieces of clipLength measured from its start point, the last
+        /// piece the length left; returns null when the location is not a straight line.
         /// </summary>
         [Obfuscation(Feature = "{ 50D636CF-1C23-4BED-A898-1294D985B98F }")]
         public override List<Curve> CreateNewLocationCurves()
@@ -36,7 +36,7 @@ namespace LorroFen.ClipWall.ClipWallTool
                     bool jump=false;
 
                     // The loop runs only while a whole piece still fits. For length 10 and clipLen
-                    // 3 it makes [0,3], [3,6] and [6,9], and the last unit gets no piece here.
+                    // 3 it makes [0,3], [3,6] and [6,9]; the last unit gets its piece after the loop.
                     while (i * clipLen + clipLen < startEdge.Length)
                     {
                         // curvePoint holds start/end pairs. When the current start matches an
@@ -99,6 +99,11 @@ namespace LorroFen.ClipWall.ClipWallTool
                                                          );
                             curveList.Add(l2);
                         }
+                    }
+                    // 余下不足一段的长度也建成一段
+                    if (curveList.Count > 0 && !jump && startEdge.Length - i * clipLen > mydoc.Application.ShortCurveTolerance)
+                    {
+                        curveList.Add(Line.CreateBound(startEdge.Evaluate(i * clipLen, false), startEdge.GetEndPoint(1)));
                     }
                     // With a wall no longer than clipLen the whole line becomes a single piece,
                     // and Execute deletes nothing for one piece.
