@@ -214,11 +214,18 @@ namespace FloorAClick
             }
             levelList.Sort(new OrderElementByName());
 
-            //设置轮廓线距离
+            //列出楼板类型、墙类型、标高和填充区域类型，顺序与各自的列表相同
+            comboBox_FloorType.BindItemList(FloorTypeList, t => t.Name);
+            checkedListBox_WallType.DisplayMember = "Name";
+            checkedListBox_WallType.Items.AddRange(wallTypeList.ToArray());
+            comboBox_Level.Items.AddRange(levelList.Select(l => l.Name).ToArray());
+            comboBox_FillRegionType.Items.AddRange(fillRegionTypeList.ToArray());
+
+            //设置轮廓线距离（毫米；显示函数取英尺）
             BoundaryOffset = 20;
             // Setting Text raises textBox_Offset_TextChanged, so BoundaryOffset ends up as the
             // parsed display string in current units, or stays 20 if that string does not parse.
-            textBox_Offset.Text = Units.ChangeToCurrentUnitsString(BoundaryOffset, UnitType.UT_Length);
+            textBox_Offset.Text = Units.ChangeToCurrentUnitsString(BoundaryOffset / 304.8, UnitType.UT_Length);
 
             isCreateNewFloorType = false;
             // The designer starts this box checked, so unchecking it here raises CheckedChanged
@@ -476,8 +483,9 @@ namespace FloorAClick
 
         private void comboBox_Level_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Picking a level selects the manual-level radio, which in turn keeps comboBox_Level
-            // enabled.
+            // Picking a level records it and selects the manual-level radio, which in turn keeps
+            // comboBox_Level enabled.
+            selecetLevel = levelList.ElementAtOrDefault(comboBox_Level.SelectedIndex);
             radioButton_SelectLevel.Checked = true;
         }
 
