@@ -262,8 +262,6 @@ namespace TELVOTO.ALConnection
                 TBAuth.Text = "";
 
                 string val1 = App.NorviRen.CurrentVersionFullName;
-                // Shown before the request is sent, so it appears even when the send then fails.
-                MessageBox.Show("인증번호를 " + TBCellphone.Text + " 번호로 발송했습니다.", App.NorviRen.CurrentVersionName + " 인증", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 System.Net.HttpWebRequest httpWebRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(BRIRODORCommon.SmsUrl);
                 string val2 = "cellphone=" + BRIRODORCommon.SetURLEncode(briroDorCommon.CheckPhoneNumber(TBCellphone.Text)) + "&value=" + BRIRODORCommon.SetURLEncode(val1 + " 인증번호는 " + val + " 입니다.");
                 byte[] bytes2 = new System.Text.UTF8Encoding().GetBytes(val2);
@@ -273,16 +271,17 @@ namespace TELVOTO.ALConnection
                 httpWebRequest.ContentLength = bytes2.Length;
                 httpWebRequest.ContentType = "application/x-www-form-urlencoded";
                 var urlKey = BRIRODORCommon.GetURLKey();
-                // urlKey must be at least 84 characters (52 + 32). A shorter key throws
-                // ArgumentOutOfRangeException, which the outer catch reports before it closes the
-                // form.
-                httpWebRequest.Headers.Add(BRIRODORCommon.GetHashKeyURL(), BRIRODORCommon.GetHashKey(urlKey.Substring(0, 52) + "BIMU" + urlKey.Substring(52, 32), briroDorCommon.GetComputerName(), briroDorCommon.GetComputerCPUID() + briroDorCommon.GetComputerDRIVEID() + briroDorCommon.GetBaseBoardProductComputer() + briroDorCommon.GetBaseBoardSerialComputer()));
+                // The hash header takes 84 characters of the key (52 + 32); without the key the
+                // request goes without it.
+                if (urlKey.Length >= 84)
+                    httpWebRequest.Headers.Add(BRIRODORCommon.GetHashKeyURL(), BRIRODORCommon.GetHashKey(urlKey.Substring(0, 52) + "BIMU" + urlKey.Substring(52, 32), briroDorCommon.GetComputerName(), briroDorCommon.GetComputerCPUID() + briroDorCommon.GetComputerDRIVEID() + briroDorCommon.GetBaseBoardProductComputer() + briroDorCommon.GetBaseBoardSerialComputer()));
                 System.IO.Stream stream1 = httpWebRequest.GetRequestStream();
                 stream1.Write(bytes2, 0, bytes2.Length);
                 System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
 
-                // GetResponse throws WebException for error statuses, and those go to the catch.
-                // This check covers the other non-200 responses.
+                // A service that does not answer, or answers with an error status, throws
+                // WebException, reported by its catch below; this check covers the other non-200
+                // responses.
                 if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     MessageBox.Show("인증번호 전송이 실패했습니다.", "KR MOArch", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
@@ -336,6 +335,7 @@ namespace TELVOTO.ALConnection
                 // is not "success".
                 if (strResult1 == "success")
                 {
+                    MessageBox.Show("인증번호를 " + TBCellphone.Text + " 번호로 발송했습니다.", App.NorviRen.CurrentVersionName + " 인증", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     MessageBox.Show("인증번호 전송이 완료됐습니다.", "KR MOArch", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 }
                 else
@@ -349,10 +349,14 @@ namespace TELVOTO.ALConnection
                     return;
                 }
             }
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show("인증번호 전송이 실패했습니다.", "KR MOArch", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+            }
             catch (Exception ex)
             {
-                // Any failure, including the parsing above, shows the full exception and closes
-                // the form.
+                // Any other failure, including the parsing above, shows the full exception and
+                // closes the form.
                 MessageBox.Show(ex.ToString(), "KR MOArch", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 this.Close();
             }
