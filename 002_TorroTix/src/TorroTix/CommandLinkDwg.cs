@@ -38,6 +38,7 @@ namespace TorroTix
             using (FormModifyLinkDwg frm = new FormModifyLinkDwg())
             {
                 frm.PlanViewList = planViews;
+                frm.IsAdd = true;
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     View view = planViews.FirstOrDefault(v => v.Name == frm.PlanViewName) ?? doc.ActiveView;

@@ -91,30 +91,22 @@ namespace TorroTix
                 return;
             }
 
-            var doc = PlanViewList[0].Document;
-
-            var browserorganization = BrowserOrganization.GetCurrentBrowserOrganizationForViews(doc);
             // Views titled "{A}" contribute their crop-box bottom Z with no decimals (for example
-            // 3000.4 becomes "3000"). Browser folder names equal to one of these strings are left
-            // out of the combo.
+            // 3000.4 becomes "3000"). View names equal to one of these strings are left out of the
+            // combo.
             var strlist = new List<string>();
             foreach (var item in PlanViewList)
                 if (item.Title == "{A}")
                     strlist.Add(item.CropBox.Min.Z.ToString("F0"));
-            // Only the browser folders of the first view are listed, in reverse of the order the
-            // organization returns them.
-            var list = new List<FolderItemInfo>(browserorganization.GetFolderItems(PlanViewList[0].Id));
-            list.Reverse();
-            foreach (var item in list)
+            // The floors are the plan views' names, which the command looks the chosen view up by.
+            foreach (var item in PlanViewList)
             {
-                var aa = doc.GetElement(item.ElementId).Name;
+                var aa = item.Name;
                 if (aa != "{A}" && !aa.Equals("Part") && !strlist.Contains(aa))
                     comboBox_PlanView.Items.Add(aa);
             }
 
-            // Assumes at least one folder name passed the filter; Items[0] throws on an empty
-            // combo.
-            if (!IsAdd) PlanViewName = comboBox_PlanView.Items[0].ToString();
+            if (!IsAdd && comboBox_PlanView.Items.Count > 0) PlanViewName = comboBox_PlanView.Items[0].ToString();
         }
 
 

@@ -106,7 +106,7 @@ namespace Autodesk.Revit.DB
 
     public partial class Document
     {
-        /// <summary>Links a DWG file: a CAD link type named after the file and its instance in the view (no drawing is read, so it holds no lines).</summary>
+        /// <summary>Links a DWG file: a CAD link type named after the file and its instance, owned by the view when it is for this view only (no drawing is read, so it holds no lines).</summary>
         public bool Link(string file, DWGImportOptions options, View pDBView, out ElementId elementId)
         {
             var type = new CADLinkType { Name = System.IO.Path.GetFileName(file) };
@@ -114,6 +114,7 @@ namespace Autodesk.Revit.DB
             var inst = new ImportInstance { Name = type.Name, Category = Categories.Get(BuiltInCategory.OST_ImportObjectStyles), LinkPathI3b = file };
             inst.TypeIdValue = type.Id;
             AddNew(inst);
+            if (options.ThisViewOnly) inst.AddParameter("OwnerViewId", pDBView.Id.IntegerValue);
             elementId = inst.Id;
             return true;
         }

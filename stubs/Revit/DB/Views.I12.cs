@@ -132,11 +132,18 @@ namespace Autodesk.Revit.DB
         public string Name { get; }
     }
 
-    /// <summary>The project browser's view organisation: the stand-in's is "all", which groups views in no folders.</summary>
+    /// <summary>The project browser's view organisation: the stand-in's groups views by their level (a view with none is in no folder).</summary>
     public partial class BrowserOrganization
     {
-        public static BrowserOrganization GetCurrentBrowserOrganizationForViews(Document document) => new BrowserOrganization();
-        public IList<FolderItemInfo> GetFolderItems(ElementId elementId) => new List<FolderItemInfo>();
+        private Document document;
+        public static BrowserOrganization GetCurrentBrowserOrganizationForViews(Document document) => new BrowserOrganization { document = document };
+
+        /// <summary>The folders the view is in: the grouping parameter's id and the folder's name.</summary>
+        public IList<FolderItemInfo> GetFolderItems(ElementId elementId)
+        {
+            var level = (document.GetElement(elementId) as View)?.GenLevel;
+            return level == null ? new List<FolderItemInfo>() : new List<FolderItemInfo> { new FolderItemInfo(new ElementId((int)BuiltInParameter.PLAN_VIEW_LEVEL), level.Name) };
+        }
     }
 
     public partial class TransactionGroup : IDisposable

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using TorroTix;
+using Xunit;
+using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+using View = Autodesk.Revit.DB.View;
+
+namespace NorviRen.Tests
+{
+    /// <summary>TorroTix architecture (issue 21): the link dialog's floors, foundations from CAD blocks, beams on their level; behind each licence check.</summary>
+    public class I21Tests
+    {
+        private static (Document doc, UIApplication uiapp) Open()
+        {
+            var app = new RevitApplication();
+            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(I21Tests).Assembly.Location), "data", "i21-found.json"));
+            var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+            ExternalEvent.Host = uiapp;
+            return (doc, uiapp);
+        }
+
+        private static void Invoke(object form, string method, params object[] args)
+            => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+
+        private static T Field<T>(object form, string name)
+            => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        private static void PickDrawing(UIApplication uiapp)
+            => uiapp.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(80) });
+
+        [Fact]
+        public void LinkDialogOffersThePlanViewsTheCommandLinksInto()
+        {
+            var (doc, uiapp) = Open();
+            // As CommandLinkDwg opens it to add a link.
+            var planViews = new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).Cast<View>().ToList();
+            using (var form = new FormModifyLinkDwg { PlanViewList = planViews, IsAdd = true })
+            {
+                Invoke(form, "ModifyLevel_Load", null, null);
+                var floors = Field<System.Windows.Forms.ComboBox>(form, "comboBox_PlanView");
+                Assert.Equal(new[] { "Level 1", "Level 2" }, floors.Items.Cast<string>());
+                Assert.Equal("", form.PlanViewName);
+                floors.SelectedIndex = 1;
+                Assert.Equal(301, planViews.Single(v => v.Name == form.PlanViewName).Id.IntegerValue);
+            }
+        }
+    }
+}
