@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using TorroTix;
 using Xunit;
@@ -48,6 +49,35 @@ namespace NorviRen.Tests
                 floors.SelectedIndex = 1;
                 Assert.Equal(301, planViews.Single(v => v.Name == form.PlanViewName).Id.IntegerValue);
             }
+        }
+
+        [Fact]
+        public void BeamDialogPutsTheBeamsOnTheChosenLevel()
+        {
+            var (doc, uiapp) = Open();
+            using (var frm = new frmBeam())
+            {
+                frm.UpApplication = uiapp.Application;
+                Assert.Equal(1, frm.GenModel((ImportInstance)doc.GetElement(new ElementId(80)), "BEAM", (FamilySymbol)doc.GetElement(new ElementId(20)), (Level)doc.GetElement(new ElementId(2)), 0));
+            }
+            var beam = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Single();
+            var curve = ((LocationCurve)beam.Location).Curve;
+            Assert.True(curve.GetEndPoint(0).IsAlmostEqualTo(new XYZ(10, 10, 12)));
+            Assert.True(curve.GetEndPoint(1).IsAlmostEqualTo(new XYZ(50, 10, 12)));
+        }
+
+        [Fact]
+        public void StructureDialogMakesBearingWallsWhereTheArchitectureDialogMakesPlainOnes()
+        {
+            var (doc, uiapp) = Open();
+            var dwg = (ImportInstance)doc.GetElement(new ElementId(80));
+            var level = (Level)doc.GetElement(new ElementId(1));
+            using (var stru = new FormStru(uiapp))
+                stru.GenModel(dwg, "WALL", doc.GetElement(new ElementId(10)), level, 10);
+            using (var arch = new FormArch(uiapp))
+                arch.GenModel(dwg, "WALL", doc.GetElement(new ElementId(10)), level, 10);
+            var walls = new FilteredElementCollector(doc).OfClass(typeof(Wall)).Cast<Wall>().ToList();
+            Assert.Equal(new[] { StructuralWallUsage.Bearing, StructuralWallUsage.NonBearing }, walls.Select(w => w.StructuralUsage).ToArray());
         }
     }
 }

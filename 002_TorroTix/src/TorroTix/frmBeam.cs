@@ -34,7 +34,9 @@ namespace TorroTix
         {
             foreach (Curve curve in curves)
             {
-                m_doc.Create.NewFamilyInstance(curve, (FamilySymbol)type, level, StructuralType.Beam);
+                // 梁线移到所选标高的高程上。
+                Curve onLevel = curve.CreateTransformed(Transform.CreateTranslation(new XYZ(0, 0, level.Elevation - curve.GetEndPoint(0).Z)));
+                m_doc.Create.NewFamilyInstance(onLevel, (FamilySymbol)type, level, StructuralType.Beam);
             }
             return curves.Count;
         }

@@ -266,6 +266,7 @@ namespace Autodesk.Revit.DB
             wall.wallType = new FilteredElementCollector(document).OfClass(typeof(WallType)).Cast<WallType>().FirstOrDefault();
             wall.TypeIdValue = wall.wallType?.Id ?? ElementId.InvalidElementId;
             wall.LevelId = levelId;
+            wall.StructuralUsage = structural ? Structure.StructuralWallUsage.Bearing : Structure.StructuralWallUsage.NonBearing;
             wall.Category = Categories.Get(BuiltInCategory.OST_Walls);
             wall.Location = new LocationCurve(wall, curve);
             document.AddNew(wall);
