@@ -52,6 +52,43 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void FoundationDialogPlacesTheChosenFamilyAtEachBlockOfThePickedLayerOnTheChosenLevel()
+        {
+            var (doc, uiapp) = Open();
+            using (var form = new FormFoundation(uiapp, -3))
+            {
+                // CommandZH closes an open window by this name before it opens a new one.
+                Assert.Equal("独立基础配筋一次结果", form.Name);
+                PickDrawing(uiapp);
+                Invoke(form, "button_SelCTLayer_Click", null, null);
+                PickDrawing(uiapp);
+                Invoke(form, "button_SelCTBoxLayer_Click", null, null);
+                Assert.Equal("80", Field<System.Windows.Forms.TextBox>(form, "textBox_Layer").Tag);
+                Assert.Equal("ZH", Field<System.Windows.Forms.TextBox>(form, "textBox_BoxLayer").Text);
+
+                var rows = new List<string>();
+                IJ3Tests.CloseWhenShown<FormFoundationCreate>(f =>
+                {
+                    var grid = f.TableControl.Grid;
+                    for (int r = 1; r < grid.RowsCount; r++)
+                        if (grid[r, 0] != null)
+                            rows.Add(grid[r, 0].Value + " " + grid[r, 1].Value + "," + grid[r, 2].Value);
+                    Field<System.Windows.Forms.ComboBox>(f, "comboBox_Level").SelectedIndex = 1;
+                    Field<System.Windows.Forms.ComboBox>(f, "comboBox_Family").SelectedIndex = 0;
+                    Invoke(f, "button_OK_Click", null, null);
+                });
+                Invoke(form, "button_OK_Click", null, null);
+                // Block points (2,3), (8,3), (8,9) of layer ZH; the drawing lies at x = 10 ft.
+                Assert.Equal(new[] { "J-1 3658,914", "J-1 5486,914", "J-1 5486,2743" }, rows);
+            }
+            var placed = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+            Assert.Equal(3, placed.Count);
+            Assert.All(placed, p => Assert.Equal(2, p.LevelId.IntegerValue));
+            Assert.All(placed, p => Assert.Equal("独立基础 1200x1000", p.Name));
+            Assert.True(((LocationPoint)placed[2].Location).Point.IsAlmostEqualTo(new XYZ(18, 9, 12)));
+        }
+
+        [Fact]
         public void BeamDialogPutsTheBeamsOnTheChosenLevel()
         {
             var (doc, uiapp) = Open();

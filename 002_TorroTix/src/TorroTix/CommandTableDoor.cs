@@ -91,7 +91,7 @@ namespace TorroTix
             {
             }
 
-            m_frm = new FormTable(commandData.Application, null);
+            m_frm = new FormTable(commandData.Application, null) { Name = "户型表生成" };
             m_frm.FormClosed += frm_FormClosed;
             // The wrapper is built around the form and started before the form is shown.
             m_modelLessEvent = new ModalLessEventWrap(m_frm);

@@ -12,8 +12,8 @@ using BRIRODORRevit;
 namespace TorroTix
 {
     /// <summary>
-    /// Runs only the trial, edition and Register checks. It opens no window and returns Succeeded
-    /// on every path.
+    /// Runs the trial, edition and Register checks, then opens FormFoundation for its type. It
+    /// returns Succeeded on every path.
     /// </summary>
     public class CommonFoundation : IExternalCommand
     {
@@ -70,6 +70,8 @@ namespace TorroTix
             {
                 return Autodesk.Revit.UI.Result.Succeeded;
             }
+            m_frm = new FormFoundation(commandData.Application, m_nType);
+            m_frm.Show();
             return Autodesk.Revit.UI.Result.Succeeded;
         }
     }

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace TorroTix
@@ -104,6 +105,9 @@ namespace TorroTix
 
         private Autodesk.Revit.DB.View m_activeView;
 
+        //SelectLayer 读到的块
+        private List<CADBlockInfo> m_blockList = null;
+
 
         /// <summary>
         /// 设置类型：0-区间里程定桩 1-跨线桥定桩
@@ -118,8 +122,9 @@ namespace TorroTix
         }
 
         /// <summary>
-        /// Each read builds a new object. In block mode it is a FoundationModel with an empty block
-        /// list, hide false and no hidden layers; in line mode it is null.
+        /// Each read builds a new object. In block mode it is a FoundationModel with the block list
+        /// SelectLayer read last (empty before), hide false and no hidden layers; in line mode it is
+        /// null.
         /// </summary>
         public object ModelParas
         {
@@ -129,7 +134,7 @@ namespace TorroTix
 
                 if (radioButton_Block.Checked)
                 {
-                    List<CADBlockInfo> blockList= new List<CADBlockInfo>();
+                    List<CADBlockInfo> blockList= m_blockList ?? new List<CADBlockInfo>();
                     bool hide = false;
 
                     List<string> hideLayers=null;
@@ -151,6 +156,13 @@ namespace TorroTix
         {
             m_doc = uiapp.ActiveUIDocument.Document;
             m_nType = nType;
+            // 各基础命令按窗体名关闭已打开的窗体。
+            switch (nType)
+            {
+                case -1: Name = "构造柱、框架柱一次结果"; break;
+                case -2: Name = "条形基础配筋一次结果"; break;
+                case -3: Name = "独立基础配筋一次结果"; break;
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -267,6 +279,7 @@ namespace TorroTix
                 }
 
                 // Reached only when textBox_BoxLayer is not empty.
+                m_blockList = blockList;
                 CreateModel(uiapp);
             }
             
@@ -281,9 +294,15 @@ namespace TorroTix
 
             FoundationModel mFCModel = modelParas as FoundationModel;
 
-            // 基础生成：选标高，并在图纸的表中确认基础。
+            // 基础生成：读出块图层上的基础，选标高和族，并在基础表中确认基础。
             using (FormFoundationCreate frm = new FormFoundationCreate(m_doc, m_nType) { ZHIsBlock = radioButton_Block.Checked })
             {
+                if (mFCModel != null)
+                {
+                    mFCModel.ZHIsBlock = radioButton_Block.Checked;
+                    mFCModel.ReadFoundations(new List<string>(textBox_BoxLayer.Text.Split(';')));
+                    frm.Model = mFCModel;
+                }
                 frm.ShowDialog();
             }
         }
@@ -322,6 +341,11 @@ namespace TorroTix
         /// <param name="e">事件</param>
         private void button_OK_Click(object sender, EventArgs e)
         {
+            if (textBox_Layer.Tag == null)
+            {
+                MessageBox.Show("请先选择基础图层！", Text);
+                return;
+            }
             // Makes sure a wrapper exists once OK is pressed, even when the caller supplied none.
             if (m_modelLessEvent == null)
             {
@@ -350,6 +374,7 @@ namespace TorroTix
         /// <param name="e">事件</param>
         private void button_SelCTLayer_Click(object sender, EventArgs e)
         {
+            PickInRevit(1);
         }
 
         /// <summary>
@@ -359,6 +384,7 @@ namespace TorroTix
         /// <param name="e">事件</param>
         private void button_SelCTLineTagLayer_Click(object sender, EventArgs e)
         {
+            PickInRevit(2);
         }
 
         /// <summary>
@@ -368,6 +394,7 @@ namespace TorroTix
         /// <param name="e">事件</param>
         private void button_SelCTTextLayer_Click(object sender, EventArgs e)
         {
+            PickInRevit(3);
         }
 
         /// <summary>
@@ -377,6 +404,7 @@ namespace TorroTix
         /// <param name="e">事件</param>
         private void button_SelCTBoxLayer_Click(object sender, EventArgs e)
         {
+            PickInRevit(4);
         }
 
         /// <summary>
@@ -386,6 +414,51 @@ namespace TorroTix
         /// <param name="e">事件</param>
         private void button_SelCTBoxLineTagLayer_Click(object sender, EventArgs e)
         {
+            PickInRevit(5);
+        }
+
+        /// <summary>
+        /// 在 Revit 空闲时点选图纸上的一根线，把它的图层（CadLayerPick）写入按钮的图层框：1 基础图层（先点选图纸，
+        /// 记入 textBox_Layer.Tag）；2 线标签层；3 文字标签层；4 块图层（以 ';' 接在已选的块图层之后）；5 块线标签层；
+        /// 6 块文字标签层。按 Esc 取消不做改动。
+        /// </summary>
+        private void PickInRevit(int index)
+        {
+            m_buttonClickIndex = index;
+            if (m_modelLessEvent == null)
+            {
+                m_modelLessEvent = new ModalLessEventWrap(this);
+            }
+            m_modelLessEvent.ExecuteStandBy(app =>
+            {
+                try
+                {
+                    UIDocument uidoc = app.ActiveUIDocument;
+                    if (m_buttonClickIndex == 1)
+                    {
+                        m_dwgInst = CadLayerPick.PickDwg(uidoc);
+                        textBox_Layer.Tag = m_dwgInst.Id.ToString();
+                    }
+                    if (m_dwgInst == null)
+                    {
+                        MessageBox.Show("请先选择基础图层！", Text);
+                        return;
+                    }
+                    TextBox box = new[] { textBox_Layer, textBox_LineTagLayer, textBox_TextLayer, textBox_BoxLayer, textBox_BoxLineTagLayer, textBox_BoxTextTagLayer }[m_buttonClickIndex - 1];
+                    string layer = CadLayerPick.PickLayer(uidoc, m_dwgInst);
+                    if (m_buttonClickIndex != 4 || box.Text.Length == 0)
+                    {
+                        box.Text = layer;
+                    }
+                    else if (!box.Text.Split(';').Contains(layer))
+                    {
+                        box.Text += ";" + layer;
+                    }
+                }
+                catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+                {
+                }
+            });
         }
 
         /// <summary>
@@ -410,6 +483,7 @@ namespace TorroTix
         /// <param name="e">事件</param>
         private void button_SelBoxText_Click(object sender, EventArgs e)
         {
+            PickInRevit(6);
         }
 
         #endregion

@@ -237,6 +237,37 @@ namespace TorroTix
             return curves;
         }
 
+        /// <summary>
+        /// 图纸中图层在 layerNameList 中、块名在 blockNameList 中（为 null 时不限块名）的块的插入点（项目坐标）。
+        /// 块由 DWG 读取器导出到图纸旁的 {图纸名}{strExt}（ITEM NAME="INSERT"，属性 BLOCKNAME、LAYER、POSITION="x,y"）。
+        /// </summary>
+        public List<XYZ> GetBlockPoints(string strExt, List<string> layerNameList, List<string> blockNameList)
+        {
+            List<XYZ> pts = new List<XYZ>();
+            string strFile = ExportCADFile(m_linkedDwginst, FilePathMapType.Local, false);
+            if (strFile == "")
+            {
+                return pts;
+            }
+            string strXmlFile = Path.ChangeExtension(strFile, strExt);
+            string message;
+            CGLSReaderWrap.ExportTable(strFile, string.Join(",", layerNameList.Distinct()), strXmlFile, blockNameList == null ? "" : string.Join(",", blockNameList.Distinct()), out message, "INSERT", 0, "BLOCKNAME,LAYER,POSITION");
+            XDocument xdoc = OpenXMLDoc(strXmlFile);
+            if (xdoc == null)
+            {
+                return pts;
+            }
+            foreach (XElement item in xdoc.Root.Elements("ITEM").Where(x => x.Attr("NAME") == "INSERT"))
+            {
+                if (!layerNameList.Contains(item.Attr("LAYER")) || (blockNameList != null && !blockNameList.Contains(item.Attr("BLOCKNAME"))))
+                {
+                    continue;
+                }
+                pts.Add((m_dwgdeftogeoinst ?? Transform.Identity).OfPoint(ParsePoint(item.Attr("POSITION"))));
+            }
+            return pts;
+        }
+
         private IEnumerable<Curve> GetCurves()
         {
             foreach (GeometryObject geoobj in m_symbolGeoElem)

@@ -45,7 +45,7 @@ namespace TorroTix
                 foreach (ImportInstance dwgInst in new FilteredElementCollector(doc).OfClass(typeof(ImportInstance)).Cast<ImportInstance>().ToList())
                 {
                     m_linkdwgHelper = new LinkedDwgHelper(doc, dwgInst);
-                    foreach (XYZ pt in GetBlockPoints(dwgInst, layerNameList, blockNameList))
+                    foreach (XYZ pt in m_linkdwgHelper.GetBlockPoints(".fujian.xml", layerNameList, blockNameList))
                     {
                         foreach (var place in new[] { Tuple.Create(levelAbove, fsAbove, paraListAbove), Tuple.Create(levelFront, fsFront, paraListFront) })
                         {
@@ -73,37 +73,6 @@ namespace TorroTix
                 }
                 trans.Commit();
             }
-        }
-
-        /// <summary>
-        /// 图纸中图层与块名都在列表中的块的插入点（项目坐标）。
-        /// </summary>
-        private List<XYZ> GetBlockPoints(ImportInstance dwgInst, List<string> layerNameList, List<string> blockNameList)
-        {
-            List<XYZ> pts = new List<XYZ>();
-            string strFile = m_linkdwgHelper.ExportCADFile(dwgInst, FilePathMapType.Local, false);
-            if (strFile == "")
-            {
-                return pts;
-            }
-            string strXmlFile = Path.ChangeExtension(strFile, ".fujian.xml");
-            string message;
-            CGLSReaderWrap.ExportTable(strFile, string.Join(",", layerNameList.Distinct()), strXmlFile, string.Join(",", blockNameList.Distinct()), out message, "INSERT", 0, "BLOCKNAME,LAYER,POSITION");
-            if (!File.Exists(strXmlFile))
-            {
-                return pts;
-            }
-            Transform tr = dwgInst.get_Geometry(new Options()).OfType<GeometryInstance>().Select(g => g.Transform).LastOrDefault() ?? Transform.Identity;
-            foreach (XElement item in XDocument.Load(strXmlFile).Root.Elements("ITEM").Where(x => (string)x.Attribute("NAME") == "INSERT"))
-            {
-                if (!layerNameList.Contains((string)item.Attribute("LAYER")) || !blockNameList.Contains((string)item.Attribute("BLOCKNAME")))
-                {
-                    continue;
-                }
-                double[] v = ((string)item.Attribute("POSITION")).Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-                pts.Add(tr.OfPoint(new XYZ(v[0], v[1], 0)));
-            }
-            return pts;
         }
 
         /// <summary>

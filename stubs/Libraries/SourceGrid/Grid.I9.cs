@@ -20,7 +20,7 @@ namespace SourceGrid
         }
 
         /// <summary>The number of rows, without DataGridView's row for new entries.</summary>
-        public int RowsCount => Rows.Count - (AllowUserToAddRows ? 1 : 0);
+        public int RowsCount => Rows.Count - (AllowUserToAddRows && Rows.Count > 0 ? 1 : 0);
 
         /// <summary>The row controllers; each gets the grid's clicks and double-clicks.</summary>
         public ControllerContainer Controller => controller ?? (controller = new ControllerContainer(this));
