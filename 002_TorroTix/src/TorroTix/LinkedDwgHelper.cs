@@ -174,7 +174,7 @@ namespace TorroTix
         }
 
         /// <summary>
-        /// 图纸中图层与块名都在列表中的块的插入点（项目坐标）。
+        /// 图纸中图层在 layerNameList 中、块名在 blockNameList 中（为 null 时不限块名）的块的插入点（项目坐标）。
         /// 块由 DWG 读取器导出到图纸旁的 {图纸名}.{table}.xml（ITEM NAME="INSERT"，属性 BLOCKNAME、LAYER、POSITION="x,y"）。
         /// </summary>
         public List<XYZ> GetBlockPoints(List<string> layerNameList, List<string> blockNameList, string table)
@@ -187,7 +187,7 @@ namespace TorroTix
             }
             string strXmlFile = Path.ChangeExtension(strFile, "." + table + ".xml");
             string message;
-            CGLSReaderWrap.ExportTable(strFile, string.Join(",", layerNameList.Distinct()), strXmlFile, string.Join(",", blockNameList.Distinct()), out message, "INSERT", 0, "BLOCKNAME,LAYER,POSITION");
+            CGLSReaderWrap.ExportTable(strFile, string.Join(",", layerNameList.Distinct()), strXmlFile, blockNameList == null ? "" : string.Join(",", blockNameList.Distinct()), out message, "INSERT", 0, "BLOCKNAME,LAYER,POSITION");
             XDocument xdoc = OpenXMLDoc(strXmlFile);
             if (xdoc == null)
             {
@@ -196,7 +196,7 @@ namespace TorroTix
             Transform tr = m_dwgdeftogeoinst ?? Transform.Identity;
             foreach (XElement item in xdoc.Root.Elements("ITEM").Where(x => x.Attr("NAME") == "INSERT"))
             {
-                if (layerNameList.Contains(item.Attr("LAYER")) && blockNameList.Contains(item.Attr("BLOCKNAME")))
+                if (layerNameList.Contains(item.Attr("LAYER")) && (blockNameList == null || blockNameList.Contains(item.Attr("BLOCKNAME"))))
                 {
                     pts.Add(tr.OfPoint(ParsePoint(item.Attr("POSITION"))));
                 }
