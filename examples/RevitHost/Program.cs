@@ -118,15 +118,18 @@ public static class Program
         return 0;
     }
 
-    /// <summary>As a person would: press the default button of each open dialog, else close it.</summary>
+    private static readonly HashSet<Form> pressed = new HashSet<Form>();
+
+    /// <summary>As a person would: press the default button of each open dialog once, else close it.</summary>
     private static void AcceptDialogs()
     {
         foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
         {
             Console.WriteLine("[dialog] " + form.Text);
-            if (form.AcceptButton is IButtonControl button)
+            if (form.AcceptButton is IButtonControl button && pressed.Add(form))
             {
-                button.PerformClick();
+                // Pressed after this tick returns: a message box the button opens runs its own loop, in which the timer ticks again.
+                form.BeginInvoke((Action)button.PerformClick);
             }
             else
             {

@@ -116,7 +116,7 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void DoubleClickOnASoftRowPaintsWhatMeetsItsFirstElement()
+        public void DoubleClickOnASoftRowPaintsWhatLiesWithinTheSoftDistanceOfItsFirstElement()
         {
             var uiapp = Open();
             var form = ClashForm(uiapp, true);
@@ -130,7 +130,7 @@ namespace NorviRen.Tests
                 Call(soft.grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 0));
 
                 var view = uiapp.ActiveUIDocument.Document.ActiveView;
-                Assert.Equal(new[] { 300, 301 }, new[] { 300, 301, 302, 303, 304, 306 }.Where(i => view.GetElementOverrides(new ElementId(i)).SurfaceForegroundPatternColor.Red == 255));
+                Assert.Equal(new[] { 300, 301, 306 }, new[] { 300, 301, 302, 303, 304, 306 }.Where(i => view.GetElementOverrides(new ElementId(i)).SurfaceForegroundPatternColor.Red == 255));
             }
             finally
             {

@@ -146,8 +146,8 @@ namespace NorviRen.Tests
         }
 
         /// <summary>
-        /// The command shows the form with Revit's window as owner, which Mono refuses, and the form's Load ends with
-        /// user32 window calls that Mono lacks: this fills the form as the command does, runs Load up to those calls,
+        /// The form's Load ends with user32 window calls that Mono lacks: this fills the form as the command does, runs
+        /// Load up to those calls,
         /// then makes the choices and runs a click.
         /// </summary>
         [Fact]

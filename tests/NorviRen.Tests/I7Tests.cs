@@ -19,27 +19,26 @@ namespace NorviRen.Tests
             new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(I7Tests).Assembly.Location), "data", "I7", "model.json"));
 
         [Fact]
-        public void CheckOverlapElementListsTheOverlappingWallsAndNoWallWithItself()
+        public void CheckOverlapElementListsADuplicatedWallPairAndShowsIt()
         {
             var doc = Open();
+            using (var t = new Transaction(doc, "leave two walls"))
+            {
+                t.Start();
+                doc.Delete(new ElementId(202));
+                t.Commit();
+            }
             var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
             string message = "";
             var command = new CheckOverlapElement();
-            try
-            {
-                command.Execute(new ExternalCommandData(uiapp), ref message, new ElementSet());
-            }
-            catch (NullReferenceException)
-            {
-                // Mono's Form.Show(owner) needs the owner to be one of its own windows; the stand-in's Revit has no
-                // main window. The checks have run by then.
-            }
+
+            Assert.Equal(Result.Succeeded, command.Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
 
             var pairs = (List<string>)typeof(CheckOverlapElement).GetField("dupelist", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(command);
-            Assert.Contains("200_201", pairs);
-            Assert.Contains("201_200", pairs);
-            // Each pair is a wall with a third wall that meets both: the intersection filter leaves out its own element.
-            Assert.DoesNotContain("200_200", pairs);
+            Assert.Equal(new[] { "200_201", "201_200" }, pairs.OrderBy(p => p));
+            var shown = Application.OpenForms.OfType<CheckOverlapElementsForm>().Single();
+            Assert.Equal("重叠图元: 2", shown.Text);
+            shown.Close();
         }
 
         [Fact]

@@ -104,7 +104,7 @@ namespace NorviRen.Tests
             Assert.DoesNotContain(floors, f => f.Id.IntegerValue == 80);
         }
 
-        /// <summary>The command shows its form modeless with Revit's window as owner, which Mono's Form.Show refuses (no such window here): this runs what it does per picked point.</summary>
+        /// <summary>The command's form ends its Load with user32 window calls that Mono lacks: this runs what it does per picked point.</summary>
         [Fact]
         public void FloorAClickMakesTheFloorInsideTheWallsRoundThePickedPoint()
         {

@@ -62,11 +62,19 @@ namespace NorviRen.Tests
         private readonly string folder = Path.GetDirectoryName(typeof(RibbonMenu).Assembly.Location);
         private readonly string menuPath = Path.Combine(Path.GetTempPath(), "norviren-menu-" + Guid.NewGuid() + ".xml");
         private readonly string iniPath = BRIRODORDesignAPIProject.BrirodorWorkEnvironment.IniFilePath;
+        private readonly string shippedIni;
+
+        public RibbonMenuRuleTests()
+        {
+            shippedIni = File.Exists(iniPath) ? File.ReadAllText(iniPath) : null;
+        }
 
         public void Dispose()
         {
             File.Delete(menuPath);
-            File.Delete(iniPath);
+            // The ini is the add-in's shipped NorviRen.ini: leave it as it was found.
+            if (shippedIni == null) File.Delete(iniPath);
+            else File.WriteAllText(iniPath, shippedIni);
         }
 
         private (UIControlledApplication app, RibbonMenu menu) Build(string tabName, string panelBody, string version = "2022")

@@ -513,10 +513,10 @@ namespace BRABETRA
                                         }
 
                                     }
-                                    // This query stacks on both earlier filters, so intersectArray
-                                    // holds only elements that also passed the first intersection
-                                    // test and the outline test.
-                                    IList<Element> intersectArray = collector.WherePasses(new ElementIntersectsElementFilter(ele)).ToElements();
+                                    // The collector now holds what meets elem in the outline; ele is
+                                    // among them when the two overlap (the intersection filter leaves
+                                    // out its own element, so it cannot be asked for ele itself).
+                                    IList<Element> intersectArray = collector.Where(item => item.Id == ele.Id).ToList();
 
                                     IList<ElementId> array = new List<ElementId>();
                                     for (int i = 0; i < intersectArray.Count; i++)
@@ -631,7 +631,7 @@ namespace BRABETRA
                                         }
 
                                     }
-                                    IList<Element> intersectArray = collector.WherePasses(new ElementIntersectsElementFilter(ele)).ToElements();
+                                    IList<Element> intersectArray = collector.Where(item => item.Id == ele.Id).ToList();
 
                                     IList<ElementId> array = new List<ElementId>();
                                     for (int i = 0; i < intersectArray.Count; i++)
@@ -738,7 +738,7 @@ namespace BRABETRA
                                         }
 
                                     }
-                                    IList<Element> intersectArray = collector.WherePasses(new ElementIntersectsElementFilter(ele)).ToElements();
+                                    IList<Element> intersectArray = collector.Where(item => item.Id == ele.Id).ToList();
 
                                     IList<ElementId> array = new List<ElementId>();
                                     for (int i = 0; i < intersectArray.Count; i++)
@@ -813,7 +813,7 @@ namespace BRABETRA
                                         }
 
                                     }
-                                    IList<Element> intersectArray = collector.WherePasses(new ElementIntersectsElementFilter(ele)).ToElements();
+                                    IList<Element> intersectArray = collector.Where(item => item.Id == ele.Id).ToList();
 
                                     IList<ElementId> array = new List<ElementId>();
                                     for (int i = 0; i < intersectArray.Count; i++)
@@ -955,7 +955,7 @@ namespace BRABETRA
                                         }
 
                                     }
-                                    IList<Element> intersectArray = collector.WherePasses(new ElementIntersectsElementFilter(ele)).ToElements();
+                                    IList<Element> intersectArray = collector.Where(item => item.Id == ele.Id).ToList();
 
                                     IList<ElementId> array = new List<ElementId>();
                                     for (int i = 0; i < intersectArray.Count; i++)
@@ -1049,7 +1049,7 @@ namespace BRABETRA
                                         }
 
                                     }
-                                    IList<Element> intersectArray = collector.WherePasses(new ElementIntersectsElementFilter(ele)).ToElements();
+                                    IList<Element> intersectArray = collector.Where(item => item.Id == ele.Id).ToList();
 
                                     IList<ElementId> array = new List<ElementId>();
                                     for (int i = 0; i < intersectArray.Count; i++)

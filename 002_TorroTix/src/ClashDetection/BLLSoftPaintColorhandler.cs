@@ -9,7 +9,8 @@ namespace ClashDetection
 {
     /// <summary>
     /// Colours elements in the current active view. An element is coloured when its box meets the
-    /// picked element's box and its Z range spans that element's mid-height.
+    /// picked element's box grown by the soft distance (DTL.d) and its Z range spans that element's
+    /// mid-height.
     /// </summary>
     class BLLSoftPaintColorhandler : IExternalEventHandler
     {
@@ -32,7 +33,9 @@ namespace ClashDetection
                     transaction.Start();
                     FilteredElementCollector collector44 = new FilteredElementCollector(doc);
                     collector44.WherePasses(new ExclusionFilter(new List<ElementId>() { elecheck.Id }));
-                    Outline oline44 = new Outline(boundingbox.Min, boundingbox.Max);
+                    // 外扩软碰撞距离，使间距内的碰撞对象也被着色
+                    XYZ range = new XYZ(DTL.d, DTL.d, DTL.d);
+                    Outline oline44 = new Outline(boundingbox.Min - range, boundingbox.Max + range);
                     BoundingBoxIntersectsFilter bounding44 = new BoundingBoxIntersectsFilter(oline44);
                     FilteredElementCollector collector13 = collector44.WherePasses(bounding44).WhereElementIsNotElementType();
 

@@ -169,6 +169,11 @@ namespace Autodesk.Revit.DB
                 p = new Parameter(this, builtIn.ToString(), builtIn, StorageType.None);
                 parameters.Add(p);
             }
+            if (builtIn == BuiltInParameter.ELEM_TYPE_PARAM)
+            {
+                // Revit answers the element's type here.
+                p.Load(TypeIdValue, StorageType.ElementId);
+            }
             return p;
         }
 

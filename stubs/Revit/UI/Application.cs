@@ -44,7 +44,9 @@ namespace Autodesk.Revit.UI
 
         public RevitApplication Application { get; }
         public UIDocument ActiveUIDocument { get; set; }
-        public IntPtr MainWindowHandle => IntPtr.Zero;
+        /// <summary>Revit's main window: a hidden window of this thread, which the add-in's forms can take as their owner.</summary>
+        public IntPtr MainWindowHandle => (mainWindow ?? (mainWindow = new System.Windows.Forms.Form { ShowInTaskbar = false })).Handle;
+        [ThreadStatic] private static System.Windows.Forms.Form mainWindow;
 
         public event EventHandler<IdlingEventArgs> Idling;
         public event EventHandler<ViewActivatedEventArgs> ViewActivated;

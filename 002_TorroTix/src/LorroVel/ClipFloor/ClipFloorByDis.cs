@@ -51,9 +51,16 @@ namespace LorroVel.ClipFloor
 
             //得到移动向量：根据切割方向移动，切割方向就是参照线的方向
             XYZ vector = XYZ.Zero;
-            // Perpendicular to the edge in plan. The sign of length picks which side the steps go.
+            // Perpendicular to the edge in plan, turned into the floor below.
             vector = edgeline.Direction.CrossProduct(XYZ.BasisZ);
             vector = vector.Normalize();
+            // 切割方向朝向楼板：边的方向可能朝任一头，朝外时把起始边反过来
+            List<XYZ> pts = fg.GetEdge().SelectMany(e => e.Tessellate()).ToList();
+            if (pts.Sum(p => (p - startline.GetEndPoint(0)).DotProduct(vector)) < 0)
+            {
+                startline = startline.CreateReversed() as Line;
+                vector = vector.Negate();
+            }
             vector = vector.Multiply(length);
 
             Line line = TransLine(startline, vector);
