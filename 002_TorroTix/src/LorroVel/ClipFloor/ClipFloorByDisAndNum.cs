@@ -54,13 +54,7 @@ namespace LorroVel.ClipFloor
             // Direction × Z is horizontal and perpendicular to the edge, turned into the floor below.
             vector = edgeline.Direction.CrossProduct(XYZ.BasisZ);
             vector = vector.Normalize();
-            // 切割方向朝向楼板：边的方向可能朝任一头，朝外时把起始边反过来
-            List<XYZ> pts = fg.GetEdge().SelectMany(e => e.Tessellate()).ToList();
-            if (pts.Sum(p => (p - startline.GetEndPoint(0)).DotProduct(vector)) < 0)
-            {
-                startline = startline.CreateReversed() as Line;
-                vector = vector.Negate();
-            }
+            TurnIntoFloor(fg.GetEdge().SelectMany(e => e.Tessellate()), ref startline, ref vector);
             vector = vector.Multiply(length);
 
             // The first line is one step away from the edge, not on it. Line i lies (i+1)·length

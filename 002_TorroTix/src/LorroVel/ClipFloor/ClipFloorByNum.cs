@@ -67,12 +67,7 @@ namespace LorroVel.ClipFloor
                         pts.Add(pt);
                 }
             }
-            // 切割方向朝向楼板：边的方向可能朝任一头，朝外时把起始边反过来
-            if (pts.Sum(p => (p - startline.GetEndPoint(0)).DotProduct(vector)) < 0)
-            {
-                startline = startline.CreateReversed() as Line;
-                vector = vector.Negate();
-            }
+            TurnIntoFloor(pts, ref startline, ref vector);
             length = GetClipLength(pts, vector);
             //计算切割距离
             double offset = length / num;

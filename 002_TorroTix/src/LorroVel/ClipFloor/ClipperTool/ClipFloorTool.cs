@@ -45,6 +45,19 @@ namespace LorroVel.ClipFloor.ClipperTool
             scale = Convert.ToInt32(xa) / 304.8;
         }
 
+        /// <summary>
+        /// 切割方向朝向楼板：边的方向可能朝任一头，朝外时把起始边和切割方向都反过来
+        /// </summary>
+        protected static void TurnIntoFloor(IEnumerable<XYZ> floorPoints, ref Line startline, ref XYZ vector)
+        {
+            XYZ start = startline.GetEndPoint(0), direction = vector;
+            if (floorPoints.Sum(p => (p - start).DotProduct(direction)) < 0)
+            {
+                startline = startline.CreateReversed() as Line;
+                vector = vector.Negate();
+            }
+        }
+
         public void Execute()
         {
             Face floorF = GetFloorFace(floor);
