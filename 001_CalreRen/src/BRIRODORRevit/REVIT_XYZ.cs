@@ -50,8 +50,8 @@ namespace BRIRODORRevit
         }
 
         /// <summary>
-        /// A point counts as on the curve when its distance to it is within |tolerance|. Only Line
-        /// and Arc are handled: any curve that is not a Line goes down the Arc branch.
+        /// A point counts as on the curve when its distance to it is within |tolerance|, whatever
+        /// the kind of curve.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsInCurve(this XYZ pt, Curve curve, double tolerance = 0.0)
@@ -66,8 +66,7 @@ namespace BRIRODORRevit
             }
             else
             {
-                Arc arc = curve as Arc;
-                result = (arc.Distance(pt) <= Math.Abs(tolerance));
+                result = (curve.Distance(pt) <= Math.Abs(tolerance));
             }
             return result;
         }
