@@ -18,14 +18,14 @@ public static class BrirodorDocumentExtend
         /// <returns></returns>
     public static List<Element> GetAllElements(this Document doc, bool isOnlyInstance = true)
     {
-        // The collector has no filter applied, so the result holds every element in the document,
-        // types as well as instances.
+        // With isOnlyInstance the result holds only instances; otherwise it holds every element in
+        // the document, types as well as instances.
         var collector = new FilteredElementCollector(doc);
         if (isOnlyInstance)
         {
-            return collector.ToList();
+            return collector.WhereElementIsNotElementType().ToList();
         }
-        return collector.ToList();
+        return collector.WherePasses(new LogicalOrFilter(new ElementIsElementTypeFilter(false), new ElementIsElementTypeFilter(true))).ToList();
     }
 
         /// <summary>
@@ -268,9 +268,9 @@ public static class BrirodorDocumentExtend
         public static Family GetLoadedFamilyElseLoad(this Document doc, string fName)
         {
             // Takes the text after the last backslash. For "C:\lib\Door.rfa" this is "Door.rfa",
-            // and that whole string is compared with Family.Name.
+            // and with ".rfa" removed, "Door" is compared with Family.Name.
             var nameSpilt = fName.Split('\\');
-            var nameWithouPath = nameSpilt[nameSpilt.Length-1]; 
+            var nameWithouPath = nameSpilt[nameSpilt.Length-1].Replace(".rfa", string.Empty); 
 
             var family = (from elem in new FilteredElementCollector(doc).OfClass(typeof(Family))
                 where elem.Name == nameWithouPath
