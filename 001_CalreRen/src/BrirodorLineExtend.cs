@@ -14,8 +14,8 @@ public static class BrirodorLineExtend
     /// <param name="pt2">Second point of the line.</param>
     public static Line CreateBoundExt(XYZ pt1, XYZ pt2)
     {
-        // Returns null instead of a line when Equals reports the two points as equal.
-        return !Equals(pt1, pt2) ? Line.CreateBound(pt1, pt2) : null;
+        // Returns null instead of a line when IsAlmostEqualTo reports the two points as equal.
+        return !pt1.IsAlmostEqualTo(pt2) ? Line.CreateBound(pt1, pt2) : null;
     }
 
     public static Line NewZ(this Line line, double dZ = 0)
@@ -91,7 +91,7 @@ public static class BrirodorLineExtend
         // A zero keeps that endpoint.
         if (distStart < 0)
         {
-            ptStart = line1.GetEndPoint(0) - distStart * vector;
+            ptStart = line1.GetEndPoint(0) + distStart * vector;
         }
         else if (distStart > 0)
         {
