@@ -136,6 +136,7 @@ namespace CalreRen
                     // most once each time the cursor enters the form.
                     if (((!flag && fattherHwnd != modelessForm.Handle) || GetFocus() != modelessForm.Handle || GetFocus() != this.modelessForm.Handle) && this.cursorStayForm)
                     {
+                        SetFocus(modelessForm.Handle);
                         cursorStayForm = false;
                         return;
                     }
