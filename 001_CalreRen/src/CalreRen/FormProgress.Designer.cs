@@ -15,6 +15,8 @@ namespace CalreRen
         private bool m_bCanCel;
         // 是否支持取消
         private bool m_bSupportCancel;
+        // 使用者已设置提示文字
+        private bool m_bUserText;
         // 主线程
         private System.Threading.Tasks.Task m_task;
 
@@ -64,14 +66,29 @@ namespace CalreRen
                 return;
             }
 
+            if (!this.IsHandleCreated)
+            {
+                return;
+            }
+
             // 对Form提示上计数器
             TimeSpan runTime = DateTime.Now - m_startTime;
             string timeString = runTime.Minutes.ToString("00") + ":" + runTime.Seconds.ToString("00");
-            FormProgress.m_frmtance.timeElapsedLabel.Text = timeString;
-            // 对Form提示上提示文字
-            FormProgress.m_frmtance.textBox_Tishi.Text = "预计" + (int)(runTime.TotalSeconds) + "秒运行代码，请耐心等待...";
-            //关闭跨线程调用检查
-            System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
+            try
+            {
+                this.BeginInvoke(new Action(() =>
+                {
+                    this.timeElapsedLabel.Text = timeString;
+                    // 对Form提示上提示文字
+                    if (!this.m_bUserText)
+                    {
+                        this.textBox_Tishi.Text = "预计" + (int)(runTime.TotalSeconds) + "秒运行代码，请耐心等待...";
+                    }
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
         #endregion
 
@@ -83,17 +100,18 @@ namespace CalreRen
         /// <param name="bSupportCancel">是否支持取消</param>
         public static void Start(bool bSupportCancel = false)
         {
-            FormProgress.m_frmtance = new FormProgress(bSupportCancel);
+            FormProgress frm = new FormProgress(bSupportCancel);
+            FormProgress.m_frmtance = frm;
             new System.Threading.Thread(() =>
             {
                 // 对Form提示上计数器
-                FormProgress.m_frmtance.m_startTime = DateTime.Now;
+                frm.m_startTime = DateTime.Now;
                 // 实现对Form提示计时器
-                FormProgress.m_frmtance.m_progressTimer.Start();
+                frm.m_progressTimer.Start();
                 // 是否支持取消
-                FormProgress.m_frmtance.m_bCanCel = false;
+                frm.m_bCanCel = false;
 
-                FormProgress.m_frmtance.ShowDialog();
+                frm.ShowDialog();
             }).Start();
         }
 
@@ -104,11 +122,13 @@ namespace CalreRen
         /// <returns>1：修改成功；0：修改失败</returns>
         public static int ShowProGressText(string strText)
         {
-            if (FormProgress.m_frmtance == null || FormProgress.m_frmtance.IsDisposed)
+            FormProgress frm = FormProgress.m_frmtance;
+            if (frm == null || frm.IsDisposed)
             {
                 return 0;
             }
-            FormProgress.m_frmtance.textBox_Tishi.Text = strText;
+            frm.m_bUserText = true;
+            frm.OnFormThread(() => frm.textBox_Tishi.Text = strText);
 
             return 1;
         }
@@ -119,12 +139,26 @@ namespace CalreRen
         /// <param name="bEnabled">true：支持；false：不支持</param>
         public static void SetCancelEnable(bool bEnabled)
         {
-            if (m_frmtance == null)
+            FormProgress frm = m_frmtance;
+            if (frm == null)
             {
                 return;
             }
-            m_frmtance.btnCalcle.Enabled = true;
-            m_frmtance.m_bCanCel = bEnabled;
+            frm.OnFormThread(() => frm.btnCalcle.Enabled = bEnabled);
+            frm.m_bCanCel = bEnabled;
+        }
+
+        // 在对话框线程上修改控件
+        private void OnFormThread(Action action)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(action);
+            }
+            else
+            {
+                action();
+            }
         }
 
         /// <summary>
@@ -132,10 +166,20 @@ namespace CalreRen
         /// </summary>
         public static void Stop()
         {
-            if (FormProgress.m_frmtance != null)
+            FormProgress frm = FormProgress.m_frmtance;
+            if (frm != null)
             {
-                FormProgress.m_frmtance.InternalClose();
                 FormProgress.m_frmtance = null;
+                if (frm.IsHandleCreated)
+                {
+                    try
+                    {
+                        frm.BeginInvoke(new Action(frm.InternalClose));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                }
             }
         }
         #endregion
@@ -161,6 +205,10 @@ namespace CalreRen
         /// <param name="e">e</param>
         private void FormProgress_Shown(object sender, EventArgs e)
         {
+            if (FormProgress.m_frmtance != this)
+            {
+                this.InternalClose();
+            }
         }
 
         /// <summary>
