@@ -391,8 +391,9 @@ namespace CalreRen
         /// </summary>
         public void ShowForm()
         {
-            // Hides the previously shown bar first, even when that bar is this same form.
-            FormSelectTip.gPromptForm?.CloseForm();
+            // Hides the previously shown bar first, unless that bar is this same form.
+            if (FormSelectTip.gPromptForm != this)
+                FormSelectTip.gPromptForm?.CloseForm();
             this.Invoke(new MethodInvoker(ShowMe));
             FormSelectTip.gPromptForm = this;
         }
