@@ -88,8 +88,8 @@ public static class CurveLoopExtension
         // 首尾都短
         else if (badStart && badEnd)
         {
-            // Both ends are short, so the first long curve is preceded by a line from its start to
-            // the end of the last long curve.
+            // Both ends are short, so the first long curve is preceded by a line from the end of
+            // the last long curve to its start.
             Curve lastCurve = translateCurves.Last();
             var n = 1;
             foreach (Curve curve in translateCurves)
@@ -98,7 +98,7 @@ public static class CurveLoopExtension
                     // 第一个加尾
                     if (curve.Equals(translateCurves.First()))
                     {
-                        translatedLoop.Append(Line.CreateBound(curve.GetEndPoint(0), lastCurve.GetEndPoint(1)));
+                        translatedLoop.Append(Line.CreateBound(lastCurve.GetEndPoint(1), curve.GetEndPoint(0)));
                     }
 
                     translatedLoop.Append(
@@ -139,8 +139,8 @@ public static class CurveLoopExtension
                     // 第一个加尾
                     if (translateCurves[i].Equals(translateCurves.First()))
                         if (startPointBadCheck)
-                            translatedLoop.Append(Line.CreateBound(translateCurves[i].GetEndPoint(0),
-                                translateCurves.Last().GetEndPoint(1)));
+                            translatedLoop.Append(Line.CreateBound(translateCurves.Last().GetEndPoint(1),
+                                translateCurves[i].GetEndPoint(0)));
 
                     // 最后一条后加首
                     if (translateCurves[i].Equals(translateCurves.Last()))
