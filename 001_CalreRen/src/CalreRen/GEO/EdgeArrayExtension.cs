@@ -33,17 +33,15 @@ namespace CalreRen.GEO
             foreach (Edge e in ea)
                 xyzList.Add((e.AsCurve() as Line).GetEndPoint(0));
 
-            return ClipperUtil.Round(ClipperLib.Clipper.Area(xyzList.Select(p => new ClipperLib.IntPoint(p.X, p.Y)).ToList()) / 100);
+            return ClipperUtil.Round(ClipperLib.Clipper.Area(xyzList.Select(p => new ClipperLib.IntPoint(p.X * 10, p.Y * 10)).ToList()) / 100);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static CurveArray GetCurveArray(this EdgeArray edgeArray)
         {
-            var curveLoop = new CurveLoop();
             var curveArray = new CurveArray();
             foreach (Edge edge in edgeArray)
             {
-                curveLoop.Append(edge.AsCurve());
                 curveArray.Append(edge.AsCurve());
             }
 
