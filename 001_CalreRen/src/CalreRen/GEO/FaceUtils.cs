@@ -34,7 +34,7 @@ public static class FaceUtils
 
             foreach (Edge edge in array)
             {
-                Curve curve = edge.AsCurve();
+                Curve curve = edge.AsCurveFollowingFace(face);
 
                 curveLoop.Append(curve.Clone());
             }
