@@ -605,7 +605,7 @@ namespace CalreRen.GEO
 					XYZ p1 = arc.Evaluate(0.5, false);
 					XYZ p2 = arc.Evaluate(1, false);
 
-					XYZ r = (p0 - p1).CrossProduct(p2 - p1);
+					XYZ r = (p0 - p1).CrossProduct(p2 - p1).Normalize();
 					// The radius change is r.Z times offset. Its sign follows which way the three
 					// sampled points turn in plan and decides whether the copy grows or shrinks.
 					double radius = arc.Radius + r.Z * offset;
@@ -615,8 +615,8 @@ namespace CalreRen.GEO
 					Arc offsetArc = Arc.Create(plane, radius, arc.GetEndParameter(0), arc.GetEndParameter(1));
 
 
-					XYZ arcStart = offsetArc.Evaluate(0, false);
-					XYZ arcEnd = offsetArc.Evaluate(1, false);
+					XYZ arcStart = offsetArc.GetEndPoint(0);
+					XYZ arcEnd = offsetArc.GetEndPoint(1);
 					Line ls = Line.CreateBound(start, arcStart);
 					Line le = Line.CreateBound(end, arcEnd);
 					XYZ ptInResltStart;
@@ -688,13 +688,13 @@ namespace CalreRen.GEO
 					XYZ p0 = arc.Evaluate(0, false);
 					XYZ p1 = arc.Evaluate(0.5, false);
 					XYZ p2 = arc.Evaluate(1, false);
-					XYZ r = (p0 - p1).CrossProduct(p2 - p1);
+					XYZ r = (p0 - p1).CrossProduct(p2 - p1).Normalize();
 					double radius = arc.Radius + r.Z * offset;
 					Plane plane = Plane.CreateByNormalAndOrigin(arc.Normal, arc.Center);
 					Arc offsetArc = Arc.Create(plane, radius, arc.GetEndParameter(0), arc.GetEndParameter(1));
 
 					List<XYZ> startPoints = new List<XYZ>();
-					startPoints.Add(offsetArc.Evaluate(0, false));
+					startPoints.Add(offsetArc.GetEndPoint(0));
 					List<XYZ> endPoints = new List<XYZ>();
 					// Both lists receive the same crossings, so pair i runs from one point to the
 					// next. Crossings at parameter 0, 1 or beyond are skipped.
@@ -717,7 +717,7 @@ namespace CalreRen.GEO
 						endPoints.Add(itemPt);
 						startPoints.Add(itemPt);
 					}
-					endPoints.Add(offsetArc.Evaluate(1, false));
+					endPoints.Add(offsetArc.GetEndPoint(1));
 
 					for (int i = 0; i < startPoints.Count; i++)
 					{
