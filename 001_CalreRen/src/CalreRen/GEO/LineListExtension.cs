@@ -156,15 +156,18 @@ namespace CalreRen.GEO
         public static void CleanLines(this List<Line> lineList)
         {
             // Lines are grouped by GetLinePara and each group is sorted by the X of GetLeftPoint.
-            // Each group is then replaced in place by one line from the first member's start to
-            // the last member's end, bridging any gaps. Groups keep the order in which they first
-            // appear.
+            // Each group is then replaced in place by one line between the group's two endpoints
+            // lying farthest apart along its direction, bridging any gaps. Groups keep the order
+            // in which they first appear.
             var newLineList = lineList.GroupBy(x => x.GetLinePara(), x => x).
                 Select(g => g.OrderBy(c => c.GetLeftPoint().X).ToList()).ToList();
             lineList.Clear();
             foreach (var newLineGroup in newLineList)
             {
-                lineList.Add(Line.CreateBound(newLineGroup[0].GetEndPoint(0), newLineGroup[newLineGroup.Count - 1].GetEndPoint(1)));
+                XYZ dir = newLineGroup[0].Direction;
+                var pts = newLineGroup.SelectMany(l => new[] { l.GetEndPoint(0), l.GetEndPoint(1) })
+                    .OrderBy(p => p.DotProduct(dir)).ToList();
+                lineList.Add(Line.CreateBound(pts[0], pts[pts.Count - 1]));
             }
             return;
         }
