@@ -65,7 +65,7 @@ public static class LineUtils
             XYZ direction = startPoint.DirectionVector(endPoint);
             double fac = startPoint.Minus(planePoint).DotProduct(planeNormal)
                          / direction.DotProduct(planeNormal);
-            XYZ pt = startPoint.Add(direction.Multiply(fac));
+            XYZ pt = startPoint.Subtract(direction.Multiply(fac));
             return pt;
         }
 
@@ -75,7 +75,7 @@ public static class LineUtils
             XYZ direction = endPoint.DirectionVector(startPoint);
             double fac = endPoint.Minus(planePoint).DotProduct(planeNormal)
                          / direction.DotProduct(planeNormal);
-            XYZ pt = endPoint.Add(direction.Multiply(fac));
+            XYZ pt = endPoint.Subtract(direction.Multiply(fac));
             return pt;
         }
 
@@ -86,7 +86,7 @@ public static class LineUtils
     internal static bool IsEqual(this Line line1, Line line2)
     {
         SetComparisonResult re1 = line1.Intersect(line2);
-        if (re1.Equals(SetComparisonResult.Overlap) && line1.IsBound && line2.IsBound)
+        if (re1.Equals(SetComparisonResult.Equal) && line1.IsBound && line2.IsBound)
             return true;
         return false;
     }
