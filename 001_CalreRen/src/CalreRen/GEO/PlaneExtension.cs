@@ -17,7 +17,7 @@ public static class PlaneExtension
         if (curve is not Line
                 line) // 保留将多段线在指定面坐标系投影的方法。因为如果通过TransFormPoints转换点来确定是否在一个三维平面中有可能出现误判。
             return false;
-        if (line.Direction.Normalize().CrossProduct(plane.Normal.Normalize()).IsZeroLength())
+        if (plane.Normal.Normalize().Multiply(line.Direction.Normalize().DotProduct(plane.Normal.Normalize())).IsZeroLength())
             return true;
         return false;
     }
