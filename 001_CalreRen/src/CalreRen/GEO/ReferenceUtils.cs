@@ -30,7 +30,7 @@ public static class ReferenceUtils
 
             // The pieces are split on ':', so a name that contains ':' shifts every index.
             string[] str = astrid.Split(':');
-            string str1 = str[0] + "::" + str[3];
+            string str1 = str[0] + "::" + str[str.Length - 1];
             string str2 = "来自于:<" + linkdoc.Title + ">:<" + ele.Category.Name + ">:ID" + ele.Id.ToString();
             string str3 = "<" + ele.Name + "-" + linkdoc.GetElement(ele.LevelId).Name + ">[" + str2 + "]";
             // The key is "RVTLINK", then the link part, the label part and finally the face's
@@ -53,8 +53,8 @@ public static class ReferenceUtils
                                                                  .AsString();
 
         string[] str = astrid.Split(':');
-        string str1 = str[0] + "::" + str[3];
-        string str2 = "来自于:<" + linkdoc.Title + ">:<" + doc.GetElement(linkIns.OwnerViewId).Name + str[3] + ">:ID"
+        string str1 = str[0] + "::" + str[str.Length - 1];
+        string str2 = "来自于:<" + linkdoc.Title + ">:<" + doc.GetElement(linkIns.OwnerViewId).Name + str[str.Length - 1] + ">:ID"
                       + linkIns.OwnerViewId;
         string str3 = "<" + doc.GetElement(linkIns.OwnerViewId).Name + ">[" + str2 + "]";
         var stablerefkey = "RVTLINK" + ":" + str1 + ":" + str3 + ":" + face.Reference.ConvertToStableRepresentation(linkdoc);
