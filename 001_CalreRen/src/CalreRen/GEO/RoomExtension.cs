@@ -257,7 +257,7 @@ namespace CalreRen.GEO
         {
 
             if (itemBs.ElementId != ElementId.InvalidElementId)
-                return document.GetElement(itemBs.ElementId) as Wall;
+                return document.GetElement(document.IsLinked ? itemBs.LinkElementId : itemBs.ElementId) as Wall;
 
             return null;
         }
