@@ -89,7 +89,7 @@ namespace CalreRen.GEO
                 }
                 if (instance != null)
                 {
-                    foreach (GeometryObject geomtryObject_solid in instance.GetSymbolGeometry(instance.Transform.Inverse))
+                    foreach (GeometryObject geomtryObject_solid in instance.GetSymbolGeometry(instance.Transform))
                     {
                         Solid soild_solid = geomtryObject_solid as Solid;
                         if (soild_solid != null)
