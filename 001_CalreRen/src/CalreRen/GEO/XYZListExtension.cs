@@ -28,10 +28,11 @@ namespace CalreRen.GEO
 
             foreach (var item in points)
             {
-                clipperList.Add(new ClipperLib.IntPoint(item.X, item.Y));
+                clipperList.Add(new ClipperLib.IntPoint(item.X.ConvertFeetToInt(), item.Y.ConvertFeetToInt()));
             }
             // Clipper's Area is signed, and its sign follows the order of the points.
-            double area = ClipperLib.Clipper.Area(clipperList);
+            double scale = 304.8;
+            double area = ClipperLib.Clipper.Area(clipperList) / (scale * scale);
             return area;
         }
 
@@ -108,7 +109,7 @@ namespace CalreRen.GEO
                 // After the curves are reversed, flag describes the new loop's orientation, and
                 // the arc test below relies on that.
                 flag = !flag;
-                foreach (Curve curve in loop)
+                foreach (Curve curve in loop.Cast<Curve>().Reverse())
                 {
                     Curve flipCurve = curve.CreateReversed();
                     curveLoop.Append(flipCurve);
