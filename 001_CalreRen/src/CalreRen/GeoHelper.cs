@@ -201,7 +201,7 @@ namespace CalreRen
 		{
 			XYZ p = e.AsCurveFollowingFace(e.GetFace(0)).GetEndPoint(1);
 			XYZ q = e.AsCurveFollowingFace(e.GetFace(0)).GetEndPoint(0);
-			bool flag = p.Z != q.Z || !GeoHelper.IsEqual(p.Z, q.Z);
+			bool flag = !GeoHelper.IsEqual(p.Z, q.Z);
 			return !flag;
 		}
 
@@ -460,9 +460,9 @@ namespace CalreRen
 							if (flag6) {
 								Transform transform = geometryInstance.Transform;
 								XYZ xyz = transform.OfPoint(boundingBox.Min);
-								XYZ xyz2 = new XYZ(transform.OfPoint(boundingBox.Min).X, transform.OfPoint(boundingBox.Max).Y, 0.0);
-								XYZ xyz3 = transform.OfPoint(boundingBox.Max);
-								XYZ xyz4 = new XYZ(transform.OfPoint(boundingBox.Max).X, transform.OfPoint(boundingBox.Min).Y, 0.0);
+								XYZ xyz2 = transform.OfPoint(new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Min.Z));
+								XYZ xyz3 = transform.OfPoint(new XYZ(boundingBox.Max.X, boundingBox.Max.Y, boundingBox.Min.Z));
+								XYZ xyz4 = transform.OfPoint(new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Min.Z));
 								Curve curve3 = Line.CreateBound(xyz, xyz2);
 								Curve curve4 = Line.CreateBound(xyz2, xyz3);
 								Curve curve5 = Line.CreateBound(xyz3, xyz4);
@@ -776,7 +776,7 @@ namespace CalreRen
 					list.Add(xyz5);
 					list.Add(xyz6);
 					list.Add(max);
-					Transform transform = Transform.Identity.Inverse;
+					Transform transform = boundingBox.Transform;
 					List<XYZ> list2 = new List<XYZ>();
 					list.ForEach(delegate(XYZ p)
 					{
