@@ -16,6 +16,11 @@ namespace CalreRen
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
+            if (e.Index < 0)
+            {
+                e.DrawBackground();
+                return;
+            }
             // Entries that are not ItemEx give null here and are drawn as text only.
             var itemEx = Items[e.Index] as ImageComboBox.ItemEx;
             Image img = (itemEx != null) ? itemEx.Image : null;
