@@ -230,7 +230,7 @@ namespace CalreRen
                         // InvalidCastException.
                         if (text.Tag != null && Convert.ToString(text.Tag) != "")
                         {
-                            if (text.Items.Count >= number + 1)
+                            if (number >= 0 && text.Items.Count >= number + 1)
                             {
                                 product = text.Items[number] as string;
                                 if (product != null || text.SelectedItem != null)
@@ -243,9 +243,15 @@ namespace CalreRen
                     }
                     else
                     {
-                        // Selection changes only when the stored value parses as an integer inside
-                        // the item range. Otherwise the current selection stays.
-                        isNumeric = int.TryParse(Read(formName, text.Name, text.Text, 100), out number);
+                        // Selection changes when the stored value matches an item text, or else
+                        // parses as an integer inside the item range. Otherwise the current
+                        // selection stays.
+                        product = Read(formName, text.Name, text.Text, 100);
+                        isNumeric = int.TryParse(product, out number) && text.FindStringExact(product) < 0;
+                        if (text.FindStringExact(product) >= 0)
+                        {
+                            text.SelectedIndex = text.FindStringExact(product);
+                        }
                         if (isNumeric)
                         {
                             if (text.Items.Count >= number + 1)
