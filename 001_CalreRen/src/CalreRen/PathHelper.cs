@@ -22,7 +22,7 @@ namespace CalreRen
                 currentPath = currentPath + KEY.BACKSLASH ;
                 currentPath = currentPath.Replace("file:\\", "");
                 // GetDirectoryName returns no trailing separator, unlike GetParentpath.
-                currentPath = Path.GetDirectoryName(currentPath);
+                currentPath = Path.GetDirectoryName(currentPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
             }
 
             return currentPath;
