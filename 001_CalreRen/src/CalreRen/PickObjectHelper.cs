@@ -50,6 +50,7 @@ namespace CalreRen
             if (m_hk == null) return;
 
             m_hk.KeyDown -= KeyDownProc;
+            m_hk.Dispose();
             m_hk = null;
         }
 
