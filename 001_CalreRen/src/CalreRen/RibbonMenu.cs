@@ -180,7 +180,7 @@ namespace CalreRen
                 var xPanelNode in
                     m_xdoc.Root.Elements("RibbonTab")
                         .Elements("RibbonPanel")
-                        .Where(n => n.Parent.Name == "RibbonPanel")) //一次获取一个RibbonPanel节点
+                        .Where(n => n.Parent.Name == "RibbonTab")) //一次获取一个RibbonPanel节点
             {
                 // 按panel 的 Title 点击创建该面板相应的功能窗口
                 if (xPanelNode.Attributes("Title").FirstOrDefault() != null &&
@@ -468,7 +468,9 @@ namespace CalreRen
             {
                 if (XmlHelpper.GetElementType(xButtonNode) != RibbonMenuItemType.InvalidItem)
                 {
-                    var toggleItemData = CreateRibbonItemData(xButtonNode);
+                    var toggleItemData = new ToggleButtonData(xButtonNode.Attributes("Name").FirstOrDefault().Value,
+                        xButtonNode.Attributes("Text").FirstOrDefault().Value,
+                        m_DllPath, xButtonNode.Attributes("Location").FirstOrDefault().Value);
                     var toggleButton = radioButtonGroup.AddItem(toggleItemData as ToggleButtonData);
                     // Tooltip, long description, tooltip image, AltId and help are applied after
                     // the button is in the group.
@@ -478,12 +480,14 @@ namespace CalreRen
         }
 
         /// <summary>
-        /// Collects child item data and adds it to the panel as stacked items, three per stack.
+        /// Collects child item data and adds it to the panel as stacked items, three per stack,
+        /// with any remaining one or two items added at the end.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void FillStack(RibbonPanel panel, XElement itemNode)
         {
             var itemDatas = new List<RibbonItemData>();
+            var itemNodes = new List<XElement>();
             var children = itemNode.Elements();
             IList<RibbonItem> ribbonItems = null;
             var count = 0;
@@ -519,6 +523,11 @@ namespace CalreRen
                         count += 1;
                         break;
                 }
+                if (childData == null)
+                {
+                    continue;
+                }
+                itemNodes.Add(child);
                 // The third counted child triggers AddStackedItems with the three collected
                 // entries.
                 if (count <= 2)
@@ -531,28 +540,56 @@ namespace CalreRen
                     ribbonItems = panel.AddStackedItems(itemDatas[0], itemDatas[1], itemDatas[2]);
                     for (var i = 0; i < ribbonItems.Count; i++)
                     {
-                        if (children.ToArray()[i].Name == "RibbonPulldownButton")
+                        if (itemNodes[i].Name == "RibbonPulldownButton")
                         {
                             var pulldownButton =
                                 ribbonItems[i] as PulldownButton;
-                            FillPulldownButton(pulldownButton, children.ToArray()[i]);
+                            FillPulldownButton(pulldownButton, itemNodes[i]);
                         }
-                        if (children.ToArray()[i].Name == "RibbonSplitButton")
+                        if (itemNodes[i].Name == "RibbonSplitButton")
                         {
                             var splitButton =
                                 ribbonItems[i] as SplitButton;
-                            FillSplitButton(splitButton, children.ToArray()[i]);
+                            FillSplitButton(splitButton, itemNodes[i]);
                         }
-                        if (children.ToArray()[i].Name == "RibbonComboBox")
+                        if (itemNodes[i].Name == "RibbonComboBox")
                         {
                             var comboBox =
                                 ribbonItems[i] as ComboBox;
-                            FillComboBox(comboBox, children.ToArray()[i]);
+                            FillComboBox(comboBox, itemNodes[i]);
                         }
                     }
                     // Cleared together with the counter so the next children start a new stack.
                     itemDatas.Clear();
+                    itemNodes.Clear();
                     count = 0;
+                }
+            }
+            if (itemDatas.Count == 2)
+            {
+                ribbonItems = panel.AddStackedItems(itemDatas[0], itemDatas[1]);
+            }
+            else if (itemDatas.Count == 1)
+            {
+                ribbonItems = new List<RibbonItem> { panel.AddItem(itemDatas[0]) };
+            }
+            else
+            {
+                return;
+            }
+            for (var i = 0; i < ribbonItems.Count; i++)
+            {
+                if (itemNodes[i].Name == "RibbonPulldownButton")
+                {
+                    FillPulldownButton(ribbonItems[i] as PulldownButton, itemNodes[i]);
+                }
+                if (itemNodes[i].Name == "RibbonSplitButton")
+                {
+                    FillSplitButton(ribbonItems[i] as SplitButton, itemNodes[i]);
+                }
+                if (itemNodes[i].Name == "RibbonComboBox")
+                {
+                    FillComboBox(ribbonItems[i] as ComboBox, itemNodes[i]);
                 }
             }
         }
@@ -719,14 +756,14 @@ namespace CalreRen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartShortCut()
         {
-            //创建菜单
-            CreateMenu(true);
             //如果已经创建
             if (useShortcut)
             {
                 // A second call returns here without reapplying KeyTips.
                 return;
             }
+            //创建菜单
+            CreateMenu(true);
             useShortcut = true;
             foreach (var vTab in Autodesk.Windows.ComponentManager.Ribbon.Tabs)
             {
