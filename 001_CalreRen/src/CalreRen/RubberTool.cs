@@ -119,7 +119,7 @@ namespace CalreRen
             double XOffsite = ptRevitTaken.X - CornersViewXOY[0].X;
             double YOffsite = ptRevitTaken.Y - CornersViewXOY[0].Y;
             double hRatio, wRatio;
-            hRatio = XOffsite / heightV;
+            hRatio = XOffsite / (CornersViewXOY[1].X - CornersViewXOY[0].X);
             wRatio = YOffsite / heightV;
             double XSPt, YSPt;
             XSPt = hRatio * screenRV.Right;
@@ -149,7 +149,7 @@ namespace CalreRen
             double XOffsite = ptRevitTaken.X - CornersViewXOY[0].X;
             double YOffsite = ptRevitTaken.Y - CornersViewXOY[0].Y;
             double hRatio, wRatio;
-            hRatio = XOffsite / heightV;
+            hRatio = XOffsite / (CornersViewXOY[1].X - CornersViewXOY[0].X);
             wRatio = YOffsite / heightV;
             double XSPt, YSPt;
             XSPt = hRatio * screenRV.Right;
