@@ -124,6 +124,11 @@ namespace CalreRen
                 {
                     return baseText;
                 }
+                double parsedValue;
+                if (!double.TryParse(baseText, out parsedValue))
+                {
+                    return baseText;
+                }
                 bool isInt = this._isInt;
                 string formatted;
                 if (isInt)
@@ -224,10 +229,10 @@ namespace CalreRen
             }
             else
             {
-                double value = Convert.ToDouble(this.Text);
+                double value;
                 // Both limits are inclusive. Values outside them are cleared before the message
                 // appears.
-                bool flag2 = value < this._minValue || value > this._maxValue;
+                bool flag2 = !double.TryParse(this.Text, out value) || value < this._minValue || value > this._maxValue;
                 if (flag2)
                 {
                     this.Text = "";
