@@ -123,6 +123,11 @@ namespace CalreRen
                 {
                     return baseText;
                 }
+                double parsedValue;
+                if (!double.TryParse(baseText, out parsedValue))
+                {
+                    return baseText;
+                }
                 bool isInt = this._isInt;
                 string formatted;
                 if (isInt)
@@ -223,9 +228,9 @@ namespace CalreRen
             }
             else
             {
-                double value = Convert.ToDouble(this.Text);
+                double value;
                 // Both limits are inclusive. A value outside them is cleared and reported.
-                bool flag2 = value < this._minValue || value > this._maxValue;
+                bool flag2 = !double.TryParse(this.Text, out value) || value < this._minValue || value > this._maxValue;
                 if (flag2)
                 {
                     this.Text = "";
