@@ -47,12 +47,12 @@ namespace CalreRen.UI
                                 ParentForm.Hide();
                             }
 
+                            Autodesk.Revit.DB.Transaction tm = null;
+
                             try
                             {
                                 UIDocument uiDoc = app.ActiveUIDocument;
                                 Document doc = uiDoc.Document;
-
-                                Autodesk.Revit.DB.Transaction tm = null;
 
                                 //先显示已隐藏的层
                                 if (SaveImportInstance != null)
@@ -136,7 +136,7 @@ namespace CalreRen.UI
                                         // Drawings are compared by element id. A different drawing
                                         // makes the user confirm before the stored one is
                                         // replaced.
-                                        if (SaveImportInstance.Id.IntegerValue != tempImportInstance.Id.IntegerValue)
+                                        if (tempImportInstance != null && SaveImportInstance.Id.IntegerValue != tempImportInstance.Id.IntegerValue)
                                         {
                                             //设置的图元和选择的图元不一致
                                             if (MessageBox.Show("刚选的和之前选的dwg不一致！\n\n确定使用刚选的dwg？", "提示", System.Windows.Forms.MessageBoxButtons.OKCancel) == DialogResult.OK)
@@ -250,6 +250,15 @@ namespace CalreRen.UI
                             }
                             catch (Exception ex)
                             {
+                                if (tm != null)
+                                {
+                                    if (tm.GetStatus() == TransactionStatus.Started)
+                                    {
+                                        tm.RollBack();
+                                    }
+                                    tm.Dispose();
+                                }
+
                                 //错误
                                 CShow.EShow(ex, IsShowError);
                             }
