@@ -14,7 +14,7 @@ namespace CalreRen
             var isRibbonTemplateExit = System.IO.File.Exists(ProgDllNames.绘模板文件存在);
             // Ribbon requires both visual styles enabled for the client area and the template file
             // present. Anything else gives Normal.
-            if (currentMode == System.Windows.Forms.VisualStyles.VisualStyleState.ClientAreaEnabled && isRibbonTemplateExit)
+            if ((currentMode & System.Windows.Forms.VisualStyles.VisualStyleState.ClientAreaEnabled) == System.Windows.Forms.VisualStyles.VisualStyleState.ClientAreaEnabled && isRibbonTemplateExit)
             {
                 return EvleTraStyle.Ribbon;
             }
