@@ -35,7 +35,7 @@ namespace FamilyPropertiesManagement
 
 		    sheet.SetRowsHeight(0, (ushort)data.Count, 20);
 
-		    sheet.SetRangeStyles(1, 1, data.Count, 1, new WorksheetRangeStyle
+		    sheet.SetRangeStyles(0, 0, data.Count, 1, new WorksheetRangeStyle
 		    {
 		        Flag = unvell.ReoGrid.PlainStyleFlag.ReadOnly,
 		        Interior = Interior.White
