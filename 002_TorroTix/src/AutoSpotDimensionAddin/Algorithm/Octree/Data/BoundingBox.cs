@@ -183,7 +183,7 @@ namespace AutoSpotDimensionAddin.Algorithm.Octree.Data
          // ray.distance in those units.
          if (tmin < ray.distance)
          {
-            Point intersectionPoint = new Point(ray.origin.x + ray.direction.x * (tmin - 0.000001f), ray.origin.y + ray.direction.y * (tmin - 0.000001f), ray.origin.z + ray.direction.z * (tmin - 0.000001f));
+            Point intersectionPoint = new Point(ray.origin.x + ray.direction.x * (tmin + 0.000001f), ray.origin.y + ray.direction.y * (tmin + 0.000001f), ray.origin.z + ray.direction.z * (tmin + 0.000001f));
             if (Contains(intersectionPoint))
             {
                distance = tmin;
