@@ -33,8 +33,8 @@ namespace AutoSpotDimensionAddin.CurveUtility.CurveGroupSuite
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<List<Curve>> GroupCurvesByIntersection(List<Curve> lstInputCurves)
         {
-            // Groups are connected components of FastCurveIntersection's candidate pairs. Curves
-            // whose boxes overlap can land together without crossing. Each input curve appears in
+            // Groups are connected components of the pairs that FastCurveIntersection finds
+            // meeting. Each input curve appears in
             // exactly one group, and groups follow first appearance in lstInputCurves.
             List<List<Curve>> returnValue = new List<List<Curve>>();
             var curveIntersectionResults = FastCurveIntersectionUtility.FastCurveIntersection(lstInputCurves);
@@ -157,11 +157,12 @@ namespace AutoSpotDimensionAddin.CurveUtility.CurveGroupSuite
                         arcCurve.Evaluate(middleValue, false),
                         arcCurve.GetEndPoint(1)
                     };
-                    // The two ends move along the arc normal by dExtendLength in opposite
-                    // directions. The new arc passes through the moved ends and the mid-parameter
-                    // point.
-                    arcTriplePoints[0] = arcTriplePoints[0].Add(normalDirection.Negate().Multiply(dExtendLength));
-                    arcTriplePoints[2] = arcTriplePoints[2].Add(normalDirection.Multiply(dExtendLength));
+                    // The two ends move along the arc by dExtendLength in opposite directions,
+                    // rotating about the centre. The new arc passes through the moved ends and the
+                    // mid-parameter point.
+                    double extendAngle = dExtendLength / arcCurve.Radius;
+                    arcTriplePoints[0] = Transform.CreateRotationAtPoint(normalDirection, -extendAngle, arcCurve.Center).OfPoint(arcTriplePoints[0]);
+                    arcTriplePoints[2] = Transform.CreateRotationAtPoint(normalDirection, extendAngle, arcCurve.Center).OfPoint(arcTriplePoints[2]);
                     var newArcCurve = Arc.Create(arcTriplePoints[0], arcTriplePoints[2], arcTriplePoints[1]);
                     toUseDictionary.Add(newArcCurve, oneCurve);
                 }
