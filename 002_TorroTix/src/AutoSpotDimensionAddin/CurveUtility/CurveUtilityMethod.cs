@@ -42,7 +42,7 @@ namespace AutoSpotDimensionAddin.CurveUtility
                 return false;
             }
 
-            var useParameter = inputCurve.Project(inputPoint).Parameter;
+            var useParameter = inputCurve.ComputeNormalizedParameter(inputCurve.Project(inputPoint).Parameter);
             // Only parameters strictly between 0.0001 and 0.99991 are accepted, so a point sitting
             // at parameter 0 or 1 returns false.
             if (ifBound)
@@ -189,6 +189,11 @@ namespace AutoSpotDimensionAddin.CurveUtility
                 var endPoint = inputCurve.ComputeDerivatives(l_temp_next / inputCurve.ApproximateLength, true).Origin;
                 if (startPoint.DistanceTo(endPoint) < 0.0001)
                 {
+                    if (l_temp_next <= l_temp)
+                    {
+                        break;
+                    }
+                    l_temp = l_temp_next;
                     continue;
                 }
                 Curve curveLine = Line.CreateBound(startPoint, endPoint);
