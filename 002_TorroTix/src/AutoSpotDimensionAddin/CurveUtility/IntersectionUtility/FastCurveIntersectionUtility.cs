@@ -52,8 +52,8 @@ namespace AutoSpotDimensionAddin.CurveUtility.IntersectionUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<CurveIntersectionResult> FastCurveIntersection(List<Curve> input)
         {
-            // Every candidate pair from the tree is returned, whether or not the curves actually
-            // cross. The point lists are not filled from Intersect. A point is added only when
+            // Only candidate pairs from the tree that meet are returned. The point lists are filled
+            // from Intersect. A start point is added when
             // ifCompareDistance is set, Intersect finds nothing, and the curves are closer than
             // DeviationPrecision; it is the first curve's start point.
             List<CurveIntersectionResult> returnValue = new List<CurveIntersectionResult>();
@@ -85,19 +85,29 @@ namespace AutoSpotDimensionAddin.CurveUtility.IntersectionUtility
                     CurveIntersectionResult curveIntersection = new CurveIntersectionResult(uoDatas.ThisCurve,
                         otherData.ThisCurve, null, null);
                     // Pairs are deduplicated by CurveIntersectionResult equality. A pair is
-                    // registered before it is tested, so it stays in the result even if the curves
+                    // registered before it is tested and dropped again if the curves
                     // never meet.
                     if (!dicCurveLink.Contains(curveIntersection))
                     {
                         dicCurveLink.Add(curveIntersection);
                         uoDatas.ThisCurve.Intersect(otherData.ThisCurve, out IntersectionResultArray endCurveIntersection);
+                        bool met = false;
+                        if (endCurveIntersection != null)
+                            foreach (IntersectionResult hit in endCurveIntersection)
+                            {
+                                curveIntersection.IntersectionCurveFirstResult.Add(hit.XYZPoint);
+                                met = true;
+                            }
                         bool ifCompare = ElementAddInManager.ifCompareDistance
                                          && (endCurveIntersection == null || endCurveIntersection.IsEmpty);
                         if (ifCompare)
                             if (uoDatas.ThisCurve.DistanceTo(otherData.ThisCurve) < ElementAddInManager.DeviationPrecision)
                             {
                                 curveIntersection.IntersectionCurveFirstResult.Add(uoDatas.ThisCurve.GetEndPoint(0));
+                                met = true;
                             }
+                        if (!met)
+                            dicCurveLink.Remove(curveIntersection);
                     }
                 }
             }
