@@ -103,23 +103,22 @@ namespace BRABETRA
                         radioButton_Master.Checked = !m_Data.raetTypeWithFloor;
                         radioButton_Link.Checked = m_Data.raetTypeWithFloor;
                     }
-                    // Matching uses Contains and never stops early, so if the stored name is part
-                    // of several names, the last of them is selected.
+                    // Matching needs the exact stored name; no item is selected when none matches.
                     foreach (var item in comboBox_Level.Items)
                     {
-                        if (item.ToString().Contains(oldLevel))
+                        if (item.ToString().Equals(oldLevel))
                             comboBox_Level.Text = item.ToString();
                     }
 
                     foreach (var item in comboBox_Wall.Items)
                     {
-                        if (item.ToString().Contains(oldWallType))
+                        if (item.ToString().Equals(oldWallType))
                             comboBox_Wall.Text = item.ToString();
                     }
 
                     foreach (var item in comboBox_Floor.Items)
                     {
-                        if (item.ToString().Contains(oldFloorType))
+                        if (item.ToString().Equals(oldFloorType))
                             comboBox_Floor.Text = item.ToString();
                     }
                 }
@@ -130,19 +129,19 @@ namespace BRABETRA
 
                 foreach (var item in comboBox_WaterProofLevel.Items)
                 {
-                    if (item.ToString().Contains(oldLevel))
+                    if (item.ToString().Equals(oldLevel))
                         comboBox_WaterProofLevel.Text = item.ToString();
                 }
 
                 foreach (var item in comboBox_WaterProofWall.Items)
                 {
-                    if (item.ToString().Contains(oldWallType))
+                    if (item.ToString().Equals(oldWallType))
                         comboBox_WaterProofWall.Text = item.ToString();
                 }
 
                 foreach (var item in comboBox_WaterProofFloor.Items)
                 {
-                    if (item.ToString().Contains(oldFloorType))
+                    if (item.ToString().Equals(oldFloorType))
                         comboBox_WaterProofFloor.Text = item.ToString();
                 }
 
