@@ -146,8 +146,8 @@ namespace BRABETRA
                 XYZ xyzmid = cur.Evaluate(0.5, true);
                 Arc arc = Arc.Create(i, i2, xyzmid);
                 // The arc runs through both end points moved to height_z and through the midpoint
-                // at normalized parameter 0.5, which keeps the Z it has on cur.
-                curveArr.Append(Arc.Create(xyz_1_, xyz_2_, xyzmid));
+                // at normalized parameter 0.5, also moved to height_z.
+                curveArr.Append(Arc.Create(xyz_1_, xyz_2_, new XYZ(xyzmid.X, xyzmid.Y, height_z)));
 
             }
         }
@@ -164,7 +164,7 @@ namespace BRABETRA
                 if(xyz_1.DistanceTo(xyz_2) > 0.001)
                 {
                     //The direction of the wall
-                    Line line_uni = Line.CreateUnbound(xyz_1, xyz_2) as Line;
+                    Line line_uni = Line.CreateUnbound(xyz_1, (xyz_2 - xyz_1).Normalize()) as Line;
                     XYZ direction = line_uni.Direction;
                     // Turning the direction 90° counter-clockwise about Z gives its left-hand
                     // normal. For example, direction (1,0,0) gives (0,1,0).
@@ -225,12 +225,21 @@ namespace BRABETRA
                     Arc exitarc = Arc.Create(xyz_1_, xyz_2_, xyzmid);
                     
 
-                    // Only the third point is shifted. The arc still ends at the projected end
-                    // points, but it passes through the moved midpoint, so its bulge changes.
-                    Arc arc = Arc.Create(xyz_1_, xyz_2_, else1xyz_2);
+                    // Both end points and the midpoint are shifted by the offset to the right of
+                    // the curve's direction and moved to height_z.
+                    Arc arc = Arc.Create(OffsetArcPoint(cur, 0.0, offset, height_z), OffsetArcPoint(cur, 1.0, offset, height_z), OffsetArcPoint(cur, 0.5, offset, height_z));
                     curveArr.Append(arc);
                 }
             }
+        }
+
+        private static XYZ OffsetArcPoint(Curve cur, double param, double offset, double height_z)
+        {
+            XYZ p = cur.Evaluate(param, true);
+            XYZ tangent = cur.ComputeDerivatives(param, true).BasisX;
+            XYZ normal = Transform.CreateRotationAtPoint(XYZ.BasisZ, 0.5 * Math.PI, new XYZ(0, 0, 0)).OfVector(new XYZ(tangent.X, tangent.Y, 0).Normalize());
+            XYZ q = p + offset * -(normal);
+            return new XYZ(q.X, q.Y, height_z);
         }
         #endregion
         #region Get solid
@@ -279,7 +288,7 @@ namespace BRABETRA
                     { 
                         // A solid placed directly in the element is dropped when its first face
                         // points exactly straight down (normal Z of -1).
-                        if ((solids.Faces.get_Item(0) as PlanarFace).FaceNormal.Z != -1)
+                        if ((solids.Faces.get_Item(0) as PlanarFace)?.FaceNormal.Z != -1)
                         {
                             solidList.Add(solids);
                         }
