@@ -32,7 +32,7 @@ namespace BRABETRA
             BRIRODORRevitLog.WriteToLog( "Transaction: " + transactionName );
 
             IList<FailureMessageAccessor> failures = fa.GetFailureMessages();
-            bool success = 0 < failures.Count;
+            bool success = true;
 
             foreach( FailureMessageAccessor failure in failures )
             {
