@@ -10,9 +10,11 @@ public class BeamTool
     /// <returns></returns>
     public static double GetBeamHeight(FamilyInstance beam)
     {
-        // Throws when the instance lacks this parameter. The value is in Revit internal units
+        // Throws when neither the instance nor its type has this parameter. The value is in Revit internal units
         // (feet).
-        double height = beam.get_Parameter(BuiltInParameter.STRUCTURAL_SECTION_COMMON_HEIGHT).AsDouble();
+        Parameter heightParam = beam.get_Parameter(BuiltInParameter.STRUCTURAL_SECTION_COMMON_HEIGHT)
+            ?? beam.Symbol.get_Parameter(BuiltInParameter.STRUCTURAL_SECTION_COMMON_HEIGHT);
+        double height = heightParam.AsDouble();
         return height;
     }
 }
