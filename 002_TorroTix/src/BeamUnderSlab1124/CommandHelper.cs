@@ -60,7 +60,7 @@ namespace BeamUnderSlab1124
             // right angle give 6 sq ft.
             if (nvtx == 3)
             {
-                double signedDist = normal.DotProduct(pt1);
+                double signedDist = normal.DotProduct(pt1) / M_NORMALLEN;
                 dist = Math.Abs(signedDist);
                 normal = normal.Normalize();
                 area = 0.5 * M_NORMALLEN;
@@ -104,7 +104,7 @@ namespace BeamUnderSlab1124
                 }
             }
 
-            double signedDist2 = normal.DotProduct(pt1);
+            double signedDist2 = normal.DotProduct(pt1) / M_NORMALLEN;
             dist = Math.Abs(signedDist2);
             normal = normal.Normalize();
 
@@ -569,7 +569,7 @@ namespace BeamUnderSlab1124
                 IntersectionResultArray ir1 = null;
                 SetComparisonResult sr1 = line1.Intersect(line2, out ir1);
                 IntersectionResultArray ir2 = null;
-                SetComparisonResult sr2 = line1.Intersect(line2, out ir2);
+                SetComparisonResult sr2 = line1.Intersect(beamCurve2D, out ir2);
                 XYZ ir0 = null;
                 XYZ ir00 = null;
                 XYZ ir02 = null;
@@ -586,6 +586,7 @@ namespace BeamUnderSlab1124
                     ir00 = t1.MoveNext() ? (t1.Current as IntersectionResult).XYZPoint : null;
                     ir02 = t1.MoveNext() ? (t1.Current as IntersectionResult).XYZPoint : null;
                 }
+                if (ir0 == null || ir00 == null) return null;
                 ir0 = new XYZ(ir0.X, ir0.Y, beamCurve2D.Center.Z);
                 ir00 = new XYZ(ir00.X, ir00.Y, beamCurve2D.Center.Z);
                 ir02 = ir02 == null ? null : new XYZ(ir02.X, ir02.Y, beamCurve2D.Center.Z);
@@ -804,8 +805,8 @@ namespace BeamUnderSlab1124
         }
 
         /// <summary>
-        /// Projects the point onto the face's infinite plane along its normal, then keeps only one
-        /// moved coordinate. A later test replaces the result of an earlier one. For a horizontal
+        /// Projects the point onto the face's infinite plane along its normal, then takes each
+        /// coordinate along which the normal has a component from that projection. For a horizontal
         /// plane at Z 10, point (3,4,2) gives (3,4,10).
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -815,10 +816,11 @@ namespace BeamUnderSlab1124
             //λ= (P1 – P0).normalVector / (normalVector.normalVector);
 
             double lambda = ((pf.Origin - xyz).DotProduct(pf.FaceNormal) / (pf.FaceNormal.DotProduct(pf.FaceNormal)));
-            var newPt = xyz + pf.FaceNormal * lambda;
-            if (Math.Abs(pf.FaceNormal.Z) > 0) newPt = new XYZ(xyz.X, xyz.Y, newPt.Z);
-            if (Math.Abs(pf.FaceNormal.X) > 0) newPt = new XYZ(newPt.X, xyz.Y, xyz.Z);
-            if (Math.Abs(pf.FaceNormal.Y) > 0) newPt = new XYZ(xyz.X, newPt.Y, xyz.Z);
+            var projPt = xyz + pf.FaceNormal * lambda;
+            var newPt = xyz;
+            if (Math.Abs(pf.FaceNormal.Z) > 0) newPt = new XYZ(newPt.X, newPt.Y, projPt.Z);
+            if (Math.Abs(pf.FaceNormal.X) > 0) newPt = new XYZ(projPt.X, newPt.Y, newPt.Z);
+            if (Math.Abs(pf.FaceNormal.Y) > 0) newPt = new XYZ(newPt.X, projPt.Y, newPt.Z);
 
             return newPt;
 
