@@ -68,11 +68,11 @@ namespace BeamUnderSlab1124
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool Equals(Curve x, Curve y)
         {
-            if (x.GetEndPoint(0) == y.GetEndPoint(0) && x.GetEndPoint(1) == y.GetEndPoint(1))
+            if (x.GetEndPoint(0).IsAlmostEqualTo(y.GetEndPoint(0)) && x.GetEndPoint(1).IsAlmostEqualTo(y.GetEndPoint(1)))
             {
                 return true;
             }
-            else if (x.GetEndPoint(0) == y.GetEndPoint(1) && x.GetEndPoint(1) == y.GetEndPoint(0))
+            else if (x.GetEndPoint(0).IsAlmostEqualTo(y.GetEndPoint(1)) && x.GetEndPoint(1).IsAlmostEqualTo(y.GetEndPoint(0)))
             {
                 return true;
             }
@@ -89,13 +89,16 @@ namespace BeamUnderSlab1124
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int GetHashCode(Curve obj)
         {
-            if (obj.GetEndPoint(0).GetHashCode() <= obj.GetEndPoint(1).GetHashCode())
+            XyzEqualityComparer pointComparer = new XyzEqualityComparer(Util.Eps);
+            int h0 = pointComparer.GetHashCode(obj.GetEndPoint(0));
+            int h1 = pointComparer.GetHashCode(obj.GetEndPoint(1));
+            if (h0 <= h1)
             {
-                return obj.GetEndPoint(0).GetHashCode().ToString().GetHashCode();
+                return h0.ToString().GetHashCode();
             }
             else
             {
-                return obj.GetEndPoint(1).GetHashCode().ToString().GetHashCode();
+                return h1.ToString().GetHashCode();
             }
 
         }
