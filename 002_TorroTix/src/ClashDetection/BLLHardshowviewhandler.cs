@@ -91,9 +91,9 @@ namespace ClashDetection
                     {
                         xycoeelevalue = eledetect.get_Parameter(BuiltInParameter.INSTANCE_SILL_HEIGHT_PARAM).AsValueString();
                     }
-                    // Without a head height on the first element, the check point is the centre of
-                    // its box.
-                    if (checkelevalue == null || checkelevalue == "")
+                    // Without a head height on the first element, or head and sill heights on the
+                    // second, the check point is the centre of the first element's box.
+                    if (checkelevalue == null || checkelevalue == "" || xco1 == null || xco2 == null)
                     {
                         boundingbox = elecheck.get_BoundingBox(null);
 
@@ -109,9 +109,9 @@ namespace ClashDetection
 
 
                         // Z is the box bottom plus first head × second sill ÷ second head, e.g.
-                        // 2100 × 900 ÷ 2100 = 900. double.Parse throws if any of these strings is
-                        // empty or not a plain number.
-                        checkpoint = new XYZ((boundingbox.Min.X + boundingbox.Max.X) / 2, (boundingbox.Min.Y + boundingbox.Max.Y) / 2, boundingbox.Min.Z + (double.Parse(checkelevalue) * double.Parse(xycoeelevalue) / double.Parse(ellevalue)));
+                        // 2100 × 900 ÷ 2100 = 900. The values are read in internal units to match
+                        // the box coordinates.
+                        checkpoint = new XYZ((boundingbox.Min.X + boundingbox.Max.X) / 2, (boundingbox.Min.Y + boundingbox.Max.Y) / 2, boundingbox.Min.Z + (xco.AsDouble() * xco2.AsDouble() / xco1.AsDouble()));
 
                     }
 
