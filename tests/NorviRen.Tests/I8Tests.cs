@@ -108,12 +108,8 @@ namespace NorviRen.Tests
             var args = (DocumentChangedEventArgs)Activator.CreateInstance(typeof(DocumentChangedEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null,
                 new object[] { doc, "import", new List<ElementId> { new ElementId(221), new ElementId(220), new ElementId(200) }, new List<ElementId>(), new List<ElementId>() }, null);
 
-            using (var t = new Transaction(doc, "changed"))
-            {
-                t.Start();
-                CancelDocumentChanged.DocmentChanged(doc.Application, args);
-                t.Commit();
-            }
+            // As in Revit, the change event comes after the change's transaction, on a read-only document.
+            CancelDocumentChanged.DocmentChanged(doc.Application, args);
 
             Assert.Empty(formCompare.list_2DImport);
             Assert.IsType<DirectShape>(formCompare.list_ImportShape2D.Single());

@@ -16,11 +16,22 @@ namespace ClashDetection
     {
         public void Execute(UIApplication app)
         {
-            Transaction t = new Transaction(app.ActiveUIDocument.Document, "RebarElementAdded");
-
+            Document doc = pendingDocument != null && pendingDocument.IsValidObject ? pendingDocument : app.ActiveUIDocument.Document;
+            Transaction t = new Transaction(doc, "RebarElementAdded");
+            if (pendingDelete != null && doc.GetElement(pendingDelete) != null)
+            {
+                t.Start();
+                doc.Delete(pendingDelete);
+                t.Commit();
+            }
+            pendingDelete = null;
+            pendingDocument = null;
             t.Dispose();
 
         }
+        private static ElementId pendingDelete = null;
+        private static Document pendingDocument = null;
+
         /// <summary>
         /// Handles DocumentChanged by collecting a newly added import instance, direct shape or
         /// revision cloud into formCompare.list_ImportShape2D for a two-item comparison.
@@ -67,7 +78,9 @@ namespace ClashDetection
                     // The element is added to the list before a direct shape is deleted.
                     if (e.GetDocument().GetElement(elementAdded) is DirectShape)
                     {
-                        e.GetDocument().Delete(elementAdded);
+                        pendingDelete = elementAdded;
+                        pendingDocument = e.GetDocument();
+                        ExternalEvent.Create(new CancelDocumentChanged()).Raise();
                     }
                     // The comparison flag is set only at exactly two collected elements, while
                     // doCompare is set for every one.
