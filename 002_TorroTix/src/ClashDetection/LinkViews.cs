@@ -93,9 +93,9 @@ namespace ClashDetection
 
             var views = uiDoc.GetOpenUIViews();
 
-            // The source is the first open view with two zoom corners. Those corners are then
-            // applied to every open view in Views.
-            var uView = up.ActiveUIDocument.GetOpenUIViews().FirstOrDefault(u => u.GetZoomCorners().Count == 2);
+            // The source is the open view of the active view, when it has two zoom corners. Those
+            // corners are then applied to every open view in Views.
+            var uView = up.ActiveUIDocument.GetOpenUIViews().FirstOrDefault(u => u.ViewId == up.ActiveUIDocument.ActiveView.Id && u.GetZoomCorners().Count == 2);
 
             if (uView != null && Views.Any(v => v.Id == uView.ViewId))
             {
