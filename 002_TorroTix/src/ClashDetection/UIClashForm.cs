@@ -155,7 +155,7 @@ namespace ClashDetection
             this.comboBoxTop.Refresh();
             this.comboBoxBottom.Refresh();
             radioButton_hardclash.Select();
-            // Created once and reused by every spreadsheet import; both are closed when this form
+            // Created here and reused by spreadsheet imports; both are closed when this form
             // closes.
             hardgridForm = new UIHardGridForm();
             hardgridForm.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
@@ -204,13 +204,17 @@ namespace ClashDetection
         private void TreeViewCheck_NodeMouseClick(object sender, MouseEventArgs e)
         {
             BLLTreeNodeSelect tns = new BLLTreeNodeSelect();
-            tns.SetChildNodeCheckedState(this.treeViewCheck.SelectedNode, this.treeViewCheck.SelectedNode.Checked);//选中所有子节点
+            TreeNode node = this.treeViewCheck.GetNodeAt(e.Location);
+            if (node != null)
+                tns.SetChildNodeCheckedState(node, node.Checked);//选中所有子节点
         }
 
         private void TreeViewDetect_NodeMouseClick(object sender, MouseEventArgs e)
         {
             BLLTreeNodeSelect tns = new BLLTreeNodeSelect();
-            tns.SetChildNodeCheckedState(this.treeViewDetect.SelectedNode, this.treeViewDetect.SelectedNode.Checked);//选中所有子节点
+            TreeNode node = this.treeViewDetect.GetNodeAt(e.Location);
+            if (node != null)
+                tns.SetChildNodeCheckedState(node, node.Checked);//选中所有子节点
         }
 
         /// <summary>
@@ -481,6 +485,11 @@ namespace ClashDetection
             string path = openExcelDialog.FileName;
             if (this.radioButton_hardclash.Checked)
             {
+                if (this.hardgridForm.IsDisposed)
+                {
+                    hardgridForm = new UIHardGridForm();
+                    hardgridForm.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
+                }
                 BLLPaintGrid bllPaintGrid = new BLLPaintGrid(this.hardgridForm);
                 bllPaintGrid.HardGrid_DataGridView_FileOk(path);
                 // Open forms are matched by Name. A grid that is already open was refilled above
@@ -498,6 +507,12 @@ namespace ClashDetection
             }
             else
             {
+                if (this.softgridform.IsDisposed)
+                {
+                    this.softgridform = new UISoftGridForm();
+                    softgridform.uiApp = this.uiApp;
+                    softgridform.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
+                }
                 BLLPaintGrid bllPaintGrid = new BLLPaintGrid(this.softgridform);
                 bllPaintGrid.SoftGrid_DataGridView_FileOk(path);
                 foreach (System.Windows.Forms.Form frm in System.Windows.Forms.Application.OpenForms)
@@ -1187,7 +1202,7 @@ namespace ClashDetection
             //
             // openExcelDialog
             //
-            this.openExcelDialog.Filter = "Excel文件|*.xls;*.xlsx";
+            this.openExcelDialog.Filter = "Excel文件|*.xlsx";
             this.openExcelDialog.FileOk += new System.ComponentModel.CancelEventHandler(this.OpenExcelDialog_FileOk);
             //
             // toolTip1
