@@ -42,7 +42,7 @@ namespace CommonWay
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetHashCode(MepInfor obj)
         {
-            return obj.GetHashCode();
+            return obj.GetXYZS().Count();
         }
     }
 
