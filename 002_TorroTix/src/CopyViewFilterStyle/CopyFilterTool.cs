@@ -109,9 +109,10 @@ namespace CopyViewFilterStyle
         {
             foreach (TreeNode childNode in node.Nodes)
             {
-                // Only nodes without children are taken as view entries. Any node that has
-                // children is descended into instead.
-                if (childNode.Nodes.Count > 0)
+                // A checked node whose children are all leaves (filter nodes) is taken as a view
+                // entry. A node that has deeper children, or an unchecked one with children, is
+                // descended into instead.
+                if (childNode.Nodes.Cast<TreeNode>().Any(n => n.Nodes.Count > 0) || (!childNode.Checked && childNode.Nodes.Count > 0))
                 {
                     GetNode(childNode, ref pathDic);
                 }
@@ -130,7 +131,10 @@ namespace CopyViewFilterStyle
                             }
                         }
                         //添加到视图字典中
-                        pathDic.Add(viewName, viewFilterName);
+                        if (pathDic.ContainsKey(viewName))
+                            pathDic[viewName].AddRange(viewFilterName);
+                        else
+                            pathDic.Add(viewName, viewFilterName);
                     }
                 }
             }
