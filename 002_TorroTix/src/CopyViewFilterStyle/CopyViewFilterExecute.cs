@@ -36,7 +36,7 @@ namespace CopyViewFilterStyle
             doc = uidoc.Document;
             if (this.data.DoExecute == ExecuteTransaction.CopyViewFilterSet)
             {
-                using (Transaction setTransaction = new Transaction(doc, "设置"))
+                using (Transaction setTransaction = new Transaction(data.CurrentView.Document, "设置"))
                 {
                     setTransaction.Start();
 
