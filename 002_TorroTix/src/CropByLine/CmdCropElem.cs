@@ -113,6 +113,10 @@ namespace CropByLine
                 }
                 t.Commit();
             }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return Result.Cancelled;
+            }
             catch (Exception ex) {
                 MessageBox.Show(ex.ToString());
                 throw new Exception(ex.ToString());
@@ -536,7 +540,8 @@ namespace CropByLine
 
         /// <summary>
         /// Offsets along the normal's X and Y are 50 * 304.8 = 15240. The top edge sits 500 * 304.8
-        /// = 152400 above each point's Z. The extrusion runs 250 * 304.8 = 76200 along the normal.
+        /// = 152400 above each point's Z. The extrusion runs 250 * 304.8 = 76200 along the normal,
+        /// or across the line horizontally when the normal is vertical.
         /// With normal (0,0,1) the X and Y offsets are zero, so the loop goes from pt0 to pt1 and
         /// then up 152400.
         /// </summary>
@@ -558,7 +563,8 @@ namespace CropByLine
             CurveLoop curveLoop = CurveLoop.Create(new List<Curve>() { line0, line1, line2, line3 });
             List<CurveLoop> curveloop = new List<CurveLoop>();
             curveloop.Add(curveLoop);
-            Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(curveloop, normal, 250 * 304.8);
+            XYZ extrudeDir = (normal.X == 0 && normal.Y == 0) ? (pt1 - pt0).CrossProduct(normal).Normalize() : normal;
+            Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(curveloop, extrudeDir, 250 * 304.8);
             return solid;
         }
 
