@@ -176,12 +176,13 @@ namespace CropByLine
                         if (nPtLst.Count > 2)
                             un2 = nPtLst[2];
 
-                        Arc narc = Arc.Create(new XYZ(beamPt0.X, beamPt0.Y, isDirection == 1 ? beamPt0.Z : beamPt0.Z + 1000), un, new XYZ(0, 0, isDirection));
+                        XYZ midOnArc = curve.Project((beamPt0 + un) * 0.5).XYZPoint;
+                        Arc narc = Arc.Create(new XYZ(beamPt0.X, beamPt0.Y, isDirection == 1 ? beamPt0.Z : beamPt0.Z + 1000), un, midOnArc);
                         LocationCurve locationCurve = cropBeam.Location as LocationCurve;
                         locationCurve.Curve = narc;
                         if (un2 != null)
                         {
-                            Arc narc2 = Arc.Create(narc.GetEndPoint(1), un2, new XYZ(0, 0, isDirection));
+                            Arc narc2 = Arc.Create(narc.GetEndPoint(1), un2, curve.Project((narc.GetEndPoint(1) + un2) * 0.5).XYZPoint);
                             doc.Create.NewDetailCurve(doc.ActiveView, narc2);
                         }
                     }
