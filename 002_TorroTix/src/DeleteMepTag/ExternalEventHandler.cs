@@ -94,7 +94,9 @@ namespace DeleteMepTag
         }
         private bool IsTrueTag(MEPCurve mep)
         {
-            double dd = mep.get_Parameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM).AsDouble();
+            Parameter diameterParam = mep.get_Parameter(BuiltInParameter.RBS_CURVE_DIAMETER_PARAM);
+            if (diameterParam == null) return false;
+            double dd = diameterParam.AsDouble();
             MechanicalSystem system = mep.MEPSystem as MechanicalSystem;
             // The diameter threshold is larger for supply, return and exhaust air systems than for
             // all other curves; the diameter must also lie within the form's limits.
