@@ -144,7 +144,10 @@ namespace DeleteSharedParameters
                 {
                     foreach (Parameter para in em.Parameters)
                     {
-                        if (para.Definition == definition)
+                        if (para.Definition == definition
+                            || (para.Definition is InternalDefinition paraDef
+                                && definition is InternalDefinition internalDef
+                                && paraDef.Id.Equals(internalDef.Id)))
                         {
                             return true;
                         }
