@@ -17,7 +17,7 @@ namespace Dim
         {
             XYZ p1 = bbox.Min;
             XYZ p2 = new XYZ(bbox.Min.X, bbox.Max.Y, bbox.Min.Z);
-            XYZ p3 = bbox.Max;
+            XYZ p3 = new XYZ(bbox.Max.X, bbox.Max.Y, bbox.Min.Z);
             XYZ p4 = new XYZ(bbox.Max.X, bbox.Min.Y, bbox.Min.Z);
             Line item = bbox.ConvertPt2Line(p1, p2);
             Line item2 = bbox.ConvertPt2Line(p2, p3);
