@@ -41,11 +41,16 @@ namespace Dim
                     {
                         continue;
                     }
-                    //求逆矩阵
-                    Transform transform = linkedIns.GetTotalTransform().Inverse;
-                    Solid solidInLinckedDoc = SolidUtils.CreateTransformed(solid, transform);
+                    var collector = new FilteredElementCollector(linkedDoc).WhereElementIsNotElementType().WherePasses(filter);
+                    if (solid != null)
+                    {
+                        //求逆矩阵
+                        Transform transform = linkedIns.GetTotalTransform().Inverse;
+                        Solid solidInLinckedDoc = SolidUtils.CreateTransformed(solid, transform);
+                        collector = collector.WherePasses(new ElementIntersectsSolidFilter(solidInLinckedDoc));
+                    }
 
-                    eles.AddRange(new FilteredElementCollector(linkedDoc).WhereElementIsNotElementType().WherePasses(filter).WherePasses(new ElementIntersectsSolidFilter(solidInLinckedDoc)).OfType<T>());
+                    eles.AddRange(collector.OfType<T>());
                 }
                 catch (Exception e)
                 {
