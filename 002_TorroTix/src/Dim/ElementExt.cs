@@ -138,9 +138,9 @@ namespace Dim
                 {
                     if (isInstance)
                     {
-                        // When isInstance is set, reaching an instance discards everything
-                        // collected so far, leaving its geometry and whatever follows.
-                        objs.Clear();
+                        // When isInstance is set, reaching an instance drops the instance object
+                        // itself, keeping what was collected so far and adding its geometry.
+                        objs.Remove(geometryInstance);
                     }
                     // Instance geometry comes back in model coordinates.
                     GeometryElement geoIns = geometryInstance.GetInstanceGeometry();
