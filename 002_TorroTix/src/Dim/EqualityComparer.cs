@@ -17,13 +17,9 @@ namespace Dim
 
         public int GetHashCode(Dimension obj)
         {
-            int hash = 0;
-            for (var i = 0; i < obj.References.Size; i++)
-            {
-                // Summing the hashes makes the result independent of reference order.
-                hash += obj.References.get_Item(i).GlobalPoint.ToPoint3d().GetHashCode();
-            }
-            return hash;
+            // Collinearity within a tolerance does not depend on the references,
+            // so a constant hash keeps equal dimensions in the same bucket.
+            return 0;
         }
     }
 }
