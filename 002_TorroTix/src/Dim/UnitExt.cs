@@ -30,8 +30,8 @@ namespace Dim
 
         public static double ToSuqareFeet(this double v)
         {
-            // Example: 10,000,000 gives about 32808.4/10,000,000 ≈ 0.00328.
-            return UnitUtils.Convert(v, UnitTypeId.Millimeters, UnitTypeId.Feet)/ 10000000.0;
+            // Example: 10,000,000 mm² gives about 107.64 ft².
+            return UnitUtils.Convert(v, UnitTypeId.SquareMillimeters, UnitTypeId.SquareFeet);
         }
 
 
