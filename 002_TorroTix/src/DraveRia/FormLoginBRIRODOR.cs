@@ -77,11 +77,13 @@ namespace DraveRia
         {
             var tempLocalRegister = BRIRODORFileFunction.LoadReadRegister_XMLFile();
             LoginName = tempLocalRegister.RegName;
-            // Loads the name and password saved by a remembered login into LoginName and PassWord.
+            // Loads the name and password saved by a remembered login into LoginName and PassWord and the text boxes.
             PassWord = BRIRODORFileFunction.TextDecrypt(tempLocalRegister.PassWord);
+            textBox_User.Text = LoginName;
+            textBox_Password.Text = PassWord;
             Version ver = TestBitFunCall.BitAnswerVersion2();
 
-            Region = SetWindowRegion(this.Width, this.Height, 10, 10);
+            Region = SetWindowRegion(10, 10, 10, 10);
             textBox_User.Focus();
         }
 
@@ -159,13 +161,13 @@ namespace DraveRia
         private void textBox_User_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Net effect: printable ASCII 0x20–0x7E passes, plus anything char.IsDigit accepts,
-            // which includes non-ASCII Unicode digits. Any other key is replaced by '\0' and
-            // dropped.
+            // which includes non-ASCII Unicode digits, plus control characters such as Backspace.
+            // Any other key is replaced by '\0' and dropped.
             bool isFuHao = e.KeyChar >= 0x20 && e.KeyChar < 0x7F;
             bool isLetter = e.KeyChar >= 'a' && e.KeyChar <= 'z' || e.KeyChar >= 'A' && e.KeyChar <= 'Z';
             bool isNumber = char.IsDigit(e.KeyChar);
             bool isControl = isFuHao && !isNumber && !isLetter;
-            bool isPass = isLetter || isNumber || isControl;
+            bool isPass = isLetter || isNumber || isControl || char.IsControl(e.KeyChar);
             e.KeyChar = isPass ? e.KeyChar : '\0';
         }
 
@@ -177,11 +179,11 @@ namespace DraveRia
         private void textBox_Password_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Accepts the same set as the user-name box: printable ASCII 0x20–0x7E plus anything
-            // char.IsDigit accepts.
+            // char.IsDigit accepts, plus control characters.
             bool isFuHao = e.KeyChar >= 0x20 && e.KeyChar < 0x7F;
             bool isLetter = e.KeyChar >= 'a' && e.KeyChar <= 'z' || e.KeyChar >= 'A' && e.KeyChar <= 'Z';
             bool isNumber = char.IsDigit(e.KeyChar);
-            bool isPass = isFuHao || isLetter || isNumber;
+            bool isPass = isFuHao || isLetter || isNumber || char.IsControl(e.KeyChar);
             e.KeyChar = isPass ? e.KeyChar : '\0';
         }
 
@@ -353,6 +355,8 @@ namespace DraveRia
                 var tempLocalRegister = BRIRODORFileFunction.LoadReadRegister_XMLFile();
                 LoginName = tempLocalRegister.RegName;
                 PassWord = BRIRODORFileFunction.TextDecrypt(tempLocalRegister.PassWord);
+                textBox_User.Text = LoginName;
+                textBox_Password.Text = PassWord;
             }
         }
 
