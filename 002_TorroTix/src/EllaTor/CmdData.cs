@@ -139,9 +139,10 @@ namespace EllaTor
                 // sharing the active view's name stays open.
                 if (TaskSample.Switch.IsSwith1)
                 {
+                    var activeDoc = this.UiApp.ActiveUIDocument.Document;
                     var uiView = this.UiApp.ActiveUIDocument.GetOpenUIViews();
-                    var con = uiView.Select(m => new { uiView = m, view = this.Doc.GetElement(m.ViewId) })
-                        .Where(a => a.view.Name.Equals(this.Doc.ActiveView.Name))
+                    var con = uiView.Select(m => new { uiView = m, view = activeDoc.GetElement(m.ViewId) })
+                        .Where(a => a.view.Name.Equals(activeDoc.ActiveView.Name))
                         .Select(a => a.uiView)
                         .ToArray();
 
@@ -149,9 +150,9 @@ namespace EllaTor
 
                     foreach (var uiv in uiViews)
                     {
-                        var v = this.Doc.GetElement(uiv.ViewId);
+                        var v = activeDoc.GetElement(uiv.ViewId);
 
-                        if (!v.Name.Equals(this.Doc.ActiveView.Name))
+                        if (!v.Name.Equals(activeDoc.ActiveView.Name))
                         {
                             uiv.Close();
                         }
@@ -211,6 +212,7 @@ namespace EllaTor
             try
             {
                 App.DocumentChanged -= App_DocumentChanged;
+                UiApp.Idling -= UiApp_Idling;
             }
             catch (Exception ex)
             {
