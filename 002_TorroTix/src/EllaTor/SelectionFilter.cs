@@ -40,6 +40,7 @@ namespace EllaTor
             {
                 // A null func or a predicate that throws is logged and rejects the element instead
                 // of aborting the pick.
+                doc = elem?.Document;
                 return Func(elem);
             }
             catch (Exception ex)
