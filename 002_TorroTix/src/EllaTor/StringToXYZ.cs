@@ -357,11 +357,12 @@ namespace EllaTor
                                 bool mc = Common.Str2XYZ(colType.MidPoint, out XYZ mp);
 
                                 // 计算每组折弯的差值的绝对值之和
-                                double startToMid = Math.Abs(Math.Abs(mp.X / sp.X) - Math.Abs(mp.Y / sp.Y));
-                                // Each term compares the X and Y ratios of two points and is zero
-                                // when one point is the other scaled evenly. For example, sp (100,
-                                // 200) and mp (50, 100) give |0.5 - 0.5| = 0.
-                                double MidToEnd = Math.Abs(Math.Abs(ep.X / mp.X) - Math.Abs(ep.Y / mp.Y));
+                                double startToMid = Math.Abs(Math.Abs(mp.X * sp.Y) - Math.Abs(mp.Y * sp.X));
+                                // Each term compares the X and Y ratios of two points by cross
+                                // multiplication and is zero when one point is the other scaled
+                                // evenly. For example, sp (100, 200) and mp (50, 100) give
+                                // |10000 - 10000| = 0.
+                                double MidToEnd = Math.Abs(Math.Abs(ep.X * mp.Y) - Math.Abs(ep.Y * mp.X));
 
                                 // 如果都是0， 说明是直矩形，否则是有折弯的情况
                                 if (Common.Equal(startToMid, 0) && Common.Equal(MidToEnd, 0))
