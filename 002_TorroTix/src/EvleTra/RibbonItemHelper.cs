@@ -238,8 +238,8 @@ namespace EvleTra
 
         #region  菜单快捷键
         /// <summary>
-        /// Only CreateMenu(string[]) assigns this; the private SetShortCut applies keys only when
-        /// it equals "KM".
+        /// Only CreateMenu(string[]) assigns this; the private SetShortCut applies keys when it
+        /// equals "KM" or is still unassigned.
         /// </summary>
         public string brirodorSKSetting;
         private bool useShortcut;
@@ -585,14 +585,15 @@ namespace EvleTra
                         FillStack(panel, itemNode);
                         break;
                     }
-                // Unlike FillStack, this path does not call SetRibbonItemInfo, so images, keys,
-                // help and text from the XML are not applied to items added here.
+                // Like FillStack, this path calls SetRibbonItemInfo, so images, keys, help and
+                // text from the XML are applied to items added here.
                 default:
                     {
                         RibbonItemData data = CreateRibbonItemData(type, itemNode);
                         if (data != null)
                         {
                             Autodesk.Revit.UI.RibbonItem item = panel.AddItem(data) as Autodesk.Revit.UI.RibbonItem;
+                            SetRibbonItemInfo(item, itemNode);
                         }
 
                         break;
@@ -783,7 +784,9 @@ namespace EvleTra
                     continue;
                 }
 
-                ToggleButton toggleButton = radioButtonGroup.AddItem(ribbonItemData as ToggleButtonData) as ToggleButton;
+                PushButtonData pushButtonData = ribbonItemData as PushButtonData;
+                ToggleButton toggleButton = radioButtonGroup.AddItem(
+                    ribbonItemData as ToggleButtonData ?? new ToggleButtonData(pushButtonData.Name, pushButtonData.Text, pushButtonData.AssemblyName, pushButtonData.ClassName) { ToolTip = pushButtonData.ToolTip }) as ToggleButton;
             }
         }
 
@@ -824,17 +827,18 @@ namespace EvleTra
 
             if (ribbonItemDatas.Count > 0)
             {
-                // A count of two uses the two-item overload and any other count the three-item
-                // one, which reads indexes 0 to 2; a stack therefore needs two or three usable
-                // push buttons.
-                IList<Autodesk.Revit.UI.RibbonItem> ribbonSubItems = ribbonItemDatas.Count == 2
-                    ? panel.AddStackedItems(
-                        ribbonItemDatas[0],
-                        ribbonItemDatas[1])
-                    : panel.AddStackedItems(
-                        ribbonItemDatas[0],
-                        ribbonItemDatas[1],
-                        ribbonItemDatas[2]);
+                // Buttons are added in groups of up to three: groups of three or two use the
+                // stacked overloads and a single remaining button is added on its own.
+                List<Autodesk.Revit.UI.RibbonItem> ribbonSubItems = new List<Autodesk.Revit.UI.RibbonItem>();
+                for (int s = 0; s < ribbonItemDatas.Count; s += 3)
+                {
+                    int n = Math.Min(3, ribbonItemDatas.Count - s);
+                    ribbonSubItems.AddRange(n == 3
+                        ? panel.AddStackedItems(ribbonItemDatas[s], ribbonItemDatas[s + 1], ribbonItemDatas[s + 2])
+                        : n == 2
+                            ? panel.AddStackedItems(ribbonItemDatas[s], ribbonItemDatas[s + 1])
+                            : new[] { panel.AddItem(ribbonItemDatas[s]) });
+                }
                 //处理缺省按钮
                 for (int i = 0; i < ribbonItemDatas.Count; i++)
                 {
@@ -849,8 +853,11 @@ namespace EvleTra
                         SetRibbonItemInfo(ribbonItem, ribbonItemType);
                         if (ribbonItemTypes[i].Attribute("DefaultItem") != null && ribbonItemTypes[i].Attribute("DefaultItem").Value == "true")
                         {
-                            SplitButton splitButton = (SplitButton)ribbonSubItems[i];
-                            splitButton.IsSynchronizedWithCurrentItem = true;
+                            SplitButton splitButton = ribbonSubItems[i] as SplitButton;
+                            if (splitButton != null)
+                            {
+                                splitButton.IsSynchronizedWithCurrentItem = true;
+                            }
                         }
                     }
                 }
@@ -1061,10 +1068,10 @@ namespace EvleTra
             try
             {
                 //首先确认是否存在快捷方式
-                if (brirodorSKSetting.Equals("KM"))
+                if (brirodorSKSetting == null || brirodorSKSetting.Equals("KM"))
                 {
-                    // A name without "%" gets the key from the XML. Otherwise the text before "_%"
-                    // is passed as the key instead, e.g. "WallAlign_%46104728" gives "WallAlign".
+                    // Both branches bind the key from the XML; for a name with "%" the text before
+                    // "_%" is also taken out, e.g. "WallAlign_%46104728" gives "WallAlign".
                     if (!item.Name.Contains("%"))
                     {
                         bool isdone = item.SetShortCut(value);
@@ -1074,7 +1081,7 @@ namespace EvleTra
                         //将ribbon组件名称中唯一性标识自动(用%符号包裹 _%...%)截取去除
                         int lenout = item.Name.IndexOf("_%");
                         string newRibbonCtrName = item.Name.Substring(0, lenout);
-                        bool isdone = item.SetShortCut(newRibbonCtrName);
+                        bool isdone = item.SetShortCut(value);
                     }
 
                     // Shown after every attempt, even when SetShortCut returned false, so each
@@ -1144,11 +1151,12 @@ namespace EvleTra
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetRibbonItemInfo(Autodesk.Revit.UI.RibbonItem item, XElement itemNode)
         {
-            // Only PushButton nodes are handled; other types pass through unchanged.
+            // Only PushButton nodes, and the Item nodes a panel holds as push buttons, are handled;
+            // other types pass through unchanged.
             RibbonMenuItemType type =
                 (RibbonMenuItemType)Enum.Parse(typeof(RibbonMenuItemType), itemNode.Name.ToString());
 
-            if (type == RibbonMenuItemType.PushButton)
+            if (type == RibbonMenuItemType.PushButton || type == RibbonMenuItemType.Item)
             {
                 // Images are set only when both Image and LargeImage elements are present.
                 string key = $"{itemNode.Attribute("Name").Value}{"_%"}{itemNode.GetHashCode()}";
@@ -1162,13 +1170,12 @@ namespace EvleTra
                 }
 
                 //快捷键设置
-                if (m_RevitRunVersion.Equals(
+                if (string.Equals(m_RevitRunVersion,
                         "2019") !=
                     true) //由于NorviRen2019不支持快捷键设置
                 {
-                    // m_RevitRunVersion must be non-null before this runs, since Equals is called
-                    // on it. A key is applied only outside 2019, with useShortcut on and a
-                    // non-empty Key element.
+                    // A null m_RevitRunVersion counts as not 2019. A key is applied only outside
+                    // 2019, with useShortcut on and a non-empty Key element.
                     if (itemNode.Element("Key") != null)
                     {
                         string imgLocation = itemNode.Element("Key").Value;
