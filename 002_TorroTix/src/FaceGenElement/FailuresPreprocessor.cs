@@ -21,8 +21,8 @@ namespace FaceGenElement
         }
 
         /// <summary>
-        /// The result is overwritten for each message, so the severity of the last message decides
-        /// what is returned.
+        /// The result is overwritten for each message, except that a warning does not replace the
+        /// rollback chosen for an earlier error.
         /// </summary>
         public FailureProcessingResult PreprocessFailures(FailuresAccessor failuresAccessor)
         {
@@ -32,6 +32,7 @@ namespace FaceGenElement
                 bool flag = failureMessages.Count != 0;
                 if (flag)
                 {
+                    bool hasError = false;
                     foreach (FailureMessageAccessor failureMessageAccessor in failureMessages)
                     {
                         FailureSeverity severity = failureMessageAccessor.GetSeverity();
@@ -41,12 +42,16 @@ namespace FaceGenElement
                             // Warnings are removed from the accessor so they do not block the
                             // commit.
                             failuresAccessor.DeleteWarning(failureMessageAccessor);
-                            this.m_result = FailureProcessingResult.ProceedWithCommit;
+                            if (!hasError)
+                            {
+                                this.m_result = FailureProcessingResult.ProceedWithCommit;
+                            }
                             continue;
                         }
                         bool flag3 = severity == FailureSeverity.Error;
                         if (flag3)
                         {
+                            hasError = true;
                             this.m_result = FailureProcessingResult.ProceedWithRollBack;
                             continue;
                         }
