@@ -33,7 +33,7 @@ namespace FaceGenElement
             if (normal.IsAlmostEqualTo(-XYZ.BasisZ))
                 return new Quartile(90);
             Plane plane = Plane.CreateByNormalAndOrigin(normal, new XYZ(0, 0, 0));
-            Transform transform = Transform.CreateTranslation(10 * normal);
+            Transform transform = Transform.CreateTranslation(10 * upDirection);
             XYZ view1 = transform.OfPoint(view.Origin);
             UV uvView = plane.ProjectOnto(view1);
             UV uvOrigin = plane.ProjectOnto(view.Origin);
@@ -62,7 +62,7 @@ namespace FaceGenElement
             XYZ rightDirection2 = new XYZ(uvrightView.U - uvOrigin.U, uvrightView.V - uvOrigin.V, 0);
             if (upDirection2.IsAlmostEqualTo(new XYZ(0, 0, 0)) || rightDirection2.IsAlmostEqualTo(new XYZ(0, 0, 0)))
                 return new Quartile(90);
-            return new Quartile(upDirection2.GetAngle(rightDirection2, normal));
+            return new Quartile(upDirection2.GetAngle(rightDirection2, XYZ.BasisZ));
 
         }
 
