@@ -72,6 +72,7 @@ namespace FamilyExplorer
 				button_Ok.Enabled = false;
 				checkBox_RemberPassWord.Enabled = false;
 				label_wrong.Text = "Revit " + revitVersion + CalreRenKM.LanguageManager.GetString("Str_NOT_SUPPORTED");
+				return;
 			}
 
 			switch (RunType)
