@@ -31,10 +31,13 @@ public class FormAddLinks : System.Windows.Forms.Form
     {
         SelectMuliRvtFiles(); //fileNames可被赋值
 
-        // The dialog closes with OK right after the picker, even when the picker was cancelled. In
-        // that case fileNames comes back with whatever it held before.
-        DialogResult = DialogResult.OK;
-        this.Close();
+        // The list is refreshed from fileNames after the picker; a cancelled picker leaves it as
+        // it was, and the dialog stays open for review.
+        listBox1.Items.Clear();
+        for (int i = 0; i < fileNames.Count; i++)
+        {
+            listBox1.Items.Add(fileNames[i]);
+        }
     }
 
     public void SelectMuliRvtFiles()
@@ -170,6 +173,7 @@ public class FormAddLinks : System.Windows.Forms.Form
         this.listBox1.Name = "listBox1";
         this.listBox1.Size = new System.Drawing.Size(384, 199);
         this.listBox1.TabIndex = 5;
+        this.listBox1.SelectedIndexChanged += (s, ev) => this.btnRemove.Enabled = this.listBox1.SelectedItems.Count > 0;
         // 
         // btnAddFile
         // 
