@@ -79,8 +79,8 @@ public partial class FormDWGFamilySource : System.Windows.Forms.Form
 
     private void btnOK_Click(object sender, EventArgs e)
     {
-        widthParameter = cbWidthParameter.SelectedIndex < 0 ? "" : cbWidthParameter.SelectedItem as string;
-        heightParameter = cbHeightParameter.SelectedIndex < 0 ? "" : cbHeightParameter.SelectedItem as string;
+        widthParameter = cbWidthParameter.SelectedIndex < 0 || cbWidthParameter.SelectedIndex == cbWidthParameter.Items.Count - 1 ? "" : cbWidthParameter.SelectedItem as string;
+        heightParameter = cbHeightParameter.SelectedIndex < 0 || cbHeightParameter.SelectedIndex == cbHeightParameter.Items.Count - 1 ? "" : cbHeightParameter.SelectedItem as string;
 
         string theLanguage = FormMain.currentLanguage;
         string noneSelectedText = "";
@@ -132,7 +132,7 @@ public partial class FormDWGFamilySource : System.Windows.Forms.Form
             }
         }
         // One parameter cannot drive both width and height.
-        if (widthParameter == heightParameter)
+        if (widthParameter != "" && widthParameter == heightParameter)
         {
             MessageBox.Show(TextTranslation.initialTextDictionary["Section width parameter same as section height parameter. Please check again."]);
             return;
@@ -273,6 +273,7 @@ public partial class FormDWGFamilySource : System.Windows.Forms.Form
                 mLoadedFamilyList.Add(family);
         }
 
+        cbLoadedFamilies.DataSource = null;
         cbLoadedFamilies.DataSource = mLoadedFamilyList;
 
 
