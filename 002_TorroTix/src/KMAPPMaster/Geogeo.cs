@@ -40,10 +40,10 @@ namespace KMAPPMaster
                 {
                     if (i == 0)
                     {
-                        // Treats a non-line curve here as an Arc. The new arc runs from this
+                        // Replaces a non-line curve here with an Arc. The new arc runs from this
                         // curve's start to the next curve's start and passes through this curve's
                         // old end.
-                        Arc arc = curr as Arc;
+                        Curve arc = curr;
                         newloop.Append(Arc.Create(arc.GetEndPoint(0), next.GetEndPoint(0), arc.GetEndPoint(1)));
                         // At i == 0 the next curve is used up here, so the loop skips it.
                         i++;
@@ -51,7 +51,7 @@ namespace KMAPPMaster
                     }
                     else
                     {
-                        Arc arc = curr as Arc;
+                        Curve arc = curr;
                         newloop.Append(Arc.Create(arc.GetEndPoint(0), next.GetEndPoint(0), arc.GetEndPoint(1)));
                         continue;
                     }
@@ -61,7 +61,7 @@ namespace KMAPPMaster
                     Line currLine = curr as Line;
                     Line nextLine = next as Line;
                     // o is a corner point that takes its X from one line and its Y from the other,
-                    // always at Z = 0. For example, X 2 and Y 9 give (2, 9, 0).
+                    // at the current line's height. For example, X 2 and Y 9 at Z 0 give (2, 9, 0).
                     XYZ o = XYZ.Zero;
                     if (i == 0)
                     {
@@ -69,22 +69,22 @@ namespace KMAPPMaster
                         {
                             if (currLine.GetEndPoint(0).Y.IsAlmostEqualTo(nextLine.GetEndPoint(0).Y))
                             {
-                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(0).Y, 0);
+                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(0).Y, currLine.GetEndPoint(0).Z);
                             }
                             else
                             {
-                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(1).Y, 0);
+                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(1).Y, currLine.GetEndPoint(0).Z);
                             }
                         }
                         else
                         {
                             if (currLine.GetEndPoint(0).X.IsAlmostEqualTo(nextLine.GetEndPoint(0).X))
                             {
-                                o = new XYZ(nextLine.GetEndPoint(0).X, currLine.GetEndPoint(0).Y, 0);
+                                o = new XYZ(nextLine.GetEndPoint(0).X, currLine.GetEndPoint(0).Y, currLine.GetEndPoint(0).Z);
                             }
                             else
                             {
-                                o = new XYZ(nextLine.GetEndPoint(1).X, currLine.GetEndPoint(0).Y, 0);
+                                o = new XYZ(nextLine.GetEndPoint(1).X, currLine.GetEndPoint(0).Y, currLine.GetEndPoint(0).Z);
                             }
                         }
                         newloop.Append(Line.CreateBound(o, nextLine.GetEndPoint(0)));
@@ -98,22 +98,22 @@ namespace KMAPPMaster
                         {
                             if (currLine.GetEndPoint(0).Y.IsAlmostEqualTo(nextLine.GetEndPoint(0).Y))
                             {
-                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(0).Y, 0);
+                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(0).Y, currLine.GetEndPoint(0).Z);
                             }
                             else
                             {
-                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(1).Y, 0);
+                                o = new XYZ(currLine.GetEndPoint(0).X, nextLine.GetEndPoint(1).Y, currLine.GetEndPoint(0).Z);
                             }
                         }
                         else
                         {
                             if (currLine.GetEndPoint(0).X.IsAlmostEqualTo(nextLine.GetEndPoint(0).X))
                             {
-                                o = new XYZ(nextLine.GetEndPoint(0).X, currLine.GetEndPoint(0).Y, 0);
+                                o = new XYZ(nextLine.GetEndPoint(0).X, currLine.GetEndPoint(0).Y, currLine.GetEndPoint(0).Z);
                             }
                             else
                             {
-                                o = new XYZ(nextLine.GetEndPoint(1).X, currLine.GetEndPoint(0).Y, 0);
+                                o = new XYZ(nextLine.GetEndPoint(1).X, currLine.GetEndPoint(0).Y, currLine.GetEndPoint(0).Z);
                             }
                         }
                         newloop.Append(Line.CreateBound(o, nextLine.GetEndPoint(0)));
