@@ -19,6 +19,8 @@ namespace KMAPPMaster
             if (elem.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Walls)
             {
                 Wall thiswall = elem as Wall;
+                if (thiswall == null)
+                    return false;
                 // Every structural usage except NonBearing passes.
                 if (thiswall.StructuralUsage == StructuralWallUsage.NonBearing)
                     return false;
