@@ -16,7 +16,7 @@ namespace KMAPPMaster
         {
             // Both the concrete material test and CanAnnotation must hold for the element to be
             // selectable.
-            if ((elem as FamilyInstance).StructuralMaterialType == StructuralMaterialType.Concrete && elem.CanAnnotation())
+            if (elem is FamilyInstance fi && fi.StructuralMaterialType == StructuralMaterialType.Concrete && elem.CanAnnotation())
                 return true;
             return false;
         }
