@@ -16,7 +16,7 @@ namespace KMAPPMaster
         public bool AllowElement(Element elem)
         {
             Document document = elem.Document;
-            if ((elem as FamilyInstance).StructuralMaterialType == StructuralMaterialType.Concrete )
+            if (elem is FamilyInstance && (elem as FamilyInstance).StructuralMaterialType == StructuralMaterialType.Concrete )
             {
                 // The comments are read from the element's type, not the instance, so one type
                 // setting applies to every instance of it.
