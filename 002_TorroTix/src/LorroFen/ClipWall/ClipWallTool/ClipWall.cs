@@ -93,7 +93,7 @@ namespace LorroFen.ClipWall.ClipWallTool
                 for (int i = 0; i < n; i++)
                 {
                     ElementId leftId = mywall.LookupParameter("底部限制条件").AsElementId();
-                    Wall upWall = mywall.Document.GetElement(mywall.WallType.LookupParameter("顶部约束").AsElementId()) as Wall;
+                    Wall upWall = mywall.Document.GetElement(mywall.LookupParameter("顶部约束").AsElementId()) as Wall;
 
                     double upOffset = mywall.LookupParameter("顶部偏移").AsDouble();
                     double topExten = mywall.LookupParameter("无连接高度").AsDouble() + mywall.LookupParameter("底部偏移").AsDouble();
@@ -111,7 +111,10 @@ namespace LorroFen.ClipWall.ClipWallTool
 
                                 if(mydoc.GetElement(group.GetTypeId()).Name.Contains("Mail"))
                                 {
-                                    upOffset = mywall.LookupParameter("顶部偏移").AsDouble()+(Math.Abs(upWall.LookupParameter("顶部偏移").AsDouble()) - Math.Abs(upOffset));
+                                    if (upWall != null)
+                                    {
+                                        upOffset = mywall.LookupParameter("顶部偏移").AsDouble()+(Math.Abs(upWall.LookupParameter("顶部偏移").AsDouble()) - Math.Abs(upOffset));
+                                    }
                                     topExten = 0;
                                 }
                                 
@@ -123,7 +126,7 @@ namespace LorroFen.ClipWall.ClipWallTool
                     // flip and the structural flag set.
                     Wall newWall = Wall.Create(mydoc, this.newLCList[i], mywall.GetTypeId(), mywall.Document.GetElement(leftId).Id, mywall.WallType.Width, 0, false, true);
 
-                    WallExtensionUtils.AddTopExtension(newWall, this.mydoc, mydoc.GetElement(mywall.WallType.LookupParameter("顶部约束").AsElementId()), topExten);
+                    WallExtensionUtils.AddTopExtension(newWall, this.mydoc, mydoc.GetElement(mywall.LookupParameter("顶部约束").AsElementId()), topExten);
                     LocationCurve lc = newWall.Location as LocationCurve;
 
                     // The flip state is matched first so that the direction test below starts from
