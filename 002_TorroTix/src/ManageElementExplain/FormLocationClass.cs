@@ -37,8 +37,9 @@ namespace ManageElementExplain
 
             // 计算当前视图的中心点坐标
 
-            XYZ Origin = res.GetZoomCorners()[0];
-            XYZ end = res.GetZoomCorners()[1];
+            Autodesk.Revit.DB.Rectangle rect = res.GetWindowRectangle();
+            XYZ Origin = new XYZ(rect.Left, rect.Top, 0);
+            XYZ end = new XYZ(rect.Right, rect.Bottom, 0);
             // Centre = first corner plus half the span, truncated. Corners (0,0) and (100,60) give
             // (50,30); the form's half size is then subtracted.
             int middleWidth = (int)((end.X - Origin.X) / 2.0);
