@@ -75,7 +75,7 @@ namespace MellaLia
                     return true;
                 }
             }
-            else if (m_doc.GetElement(refer.ElementId).GetGeometryObjectFromReference(refer) is Arc)
+            if (m_doc.GetElement(refer.ElementId).GetGeometryObjectFromReference(refer) is Arc)
             {
                 if (m_AllowSelectArc)
                 {
