@@ -77,6 +77,7 @@ namespace MepLineTag
             // The tag is placed at the curve's midpoint by normalized parameter.
             XYZ point = curve.Evaluate(0.5, true);
             IndependentTag tag = IndependentTag.Create(doc, doc.ActiveView.Id, new Reference(mepCurve), false, TagMode.TM_ADDBY_CATEGORY, TagOrientation.Horizontal, point);
+            tag.ChangeTypeId(typeId);
             tag.TogglLeader();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
