@@ -27,10 +27,10 @@ namespace MepProjects
             // plane, so null is returned instead of dividing by near zero.
             if (Math.Abs(pp) < MethodCollect.Tolerance)
                 return null;
-            // The ratio is taken as an absolute value, so the result is never on the far side of
+            // The ratio keeps its sign, so the result may lie on the far side of
             // p0 from p1. Example: p0 at Z=0, p1 at Z=10 and a plane at Z=5 with normal +Z give
             // df=0.5 and a point at Z=5.
-            double df = Math.Abs((planePoint - p0).DotProduct(planeNormal) / pp);
+            double df = (planePoint - p0).DotProduct(planeNormal) / pp;
             return p0 + df * (p1 - p0);
         }
         /// <summary>
@@ -66,7 +66,7 @@ namespace MepProjects
             double pp = p3.DotProduct(plane.Normal);
             if (Math.Abs(pp) < MethodCollect.Tolerance)
                 return null;
-            double df = Math.Abs((plane.Origin - p0).DotProduct(plane.Normal) / pp);
+            double df = (plane.Origin - p0).DotProduct(plane.Normal) / pp;
             return p0 + df * (p1 - p0);
         }
         /// <summary>
