@@ -202,7 +202,7 @@ namespace MepProjects
             Connector c1 = list[0].ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue!=oldMep.Id.IntegerValue).ToList()[0];
             Connector c2 = list[1].ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue != oldMep.Id.IntegerValue).ToList()[0];
             List<Connector> cs = new List<Connector>();
-            List<Connector> cs0 = oldMep.ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && !(c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue)).ToList();
+            List<Connector> cs0 = oldMep.ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue).ToList();
             //一线连两个
             if (list.Count ==0)
             {
@@ -284,7 +284,7 @@ namespace MepProjects
             Connector c1 = list1[0].ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue != oldMep.Id.IntegerValue).ToList()[0];
             Connector c2 = list1[0].ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue != oldMep.Id.IntegerValue).ToList()[1];
             List<Connector> cs = new List<Connector>();
-            List<Connector> cs0 = oldMep.ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && !(c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue)).ToList();
+            List<Connector> cs0 = oldMep.ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue).ToList();
             //一线连两个
             if (list1.Count == 0)
             {
@@ -436,7 +436,7 @@ namespace MepProjects
                                     t.Commit();
                                 return true;
                             }
-                            XYZ cc= center1.DistanceTo(center1) < center2.DistanceTo(center2) ? center1 : center2;
+                            XYZ cc= center1.DistanceTo(connectors[0].Origin) < center2.DistanceTo(connectors[1].Origin) ? center1 : center2;
                                 mep1.BreakAt(cc);
                                 mep2.BreakAt(cc);
                                 List<Connector> cs1 = mep1.ConnectorManager.Connectors.OfType<Connector>().Where(c => c.ConnectorType == ConnectorType.End && c.Origin.IsAlmostEqualTo(cc)).ToList();
@@ -462,10 +462,15 @@ namespace MepProjects
                         }
                     // Origins differ, so a fitting is placed. The document is already modifiable
                     // at this point, so Connect does not open a second transaction.
-                    connectors.Connect();
+                    bool connected = connectors.Connect();
                     if (isTransaction)
-                        t.Commit();
-                    return true;
+                    {
+                        if (connected)
+                            t.Commit();
+                        else
+                            t.RollBack();
+                    }
+                    return connected;
                 }
                 catch (Exception)
                 {
