@@ -52,9 +52,9 @@ namespace MepProjects
         {
             ViewCropRegionShapeManager vcrm = view.GetCropRegionShapeManager();
             List<CurveLoop> list = vcrm.GetCropShape().ToList();
-            // The crop shape is extruded along ViewDirection by the negated top annotation crop
-            // offset, not by the view's clip depth.
-            Solid s = GeometryCreationUtilities.CreateExtrusionGeometry(list, view.ViewDirection, -vcrm.TopAnnotationCropOffset);
+            // The crop shape is extruded away from the viewer, opposite ViewDirection, by the depth
+            // of the view's crop box.
+            Solid s = GeometryCreationUtilities.CreateExtrusionGeometry(list, view.ViewDirection.Negate(), view.CropBox.Max.Z - view.CropBox.Min.Z);
             return s;
         }
         /// <summary>
