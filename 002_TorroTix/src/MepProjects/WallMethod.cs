@@ -22,6 +22,8 @@ namespace MepProjects
             LocationCurve lc1 =wall2.Location as LocationCurve;
             Line l0 = lc.Curve as Line;
             Line l1 = lc1.Curve as Line;
+            if (l0 == null || l1 == null)
+                return false;
             if(l0.Direction.IsAlmostEqualTo(l1.Direction)|| l0.Direction.IsAlmostEqualTo(-l1.Direction))
             {
                 // A line tessellates to its two end points, so only the end of wall1 is tested
