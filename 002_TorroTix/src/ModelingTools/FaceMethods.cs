@@ -110,8 +110,8 @@ namespace ModelingTools
         public static Reference GetStairsLinkRef(this PlanarFace face, RevitLinkInstance linkIns, Document doc)
         {
             Document ldoc = linkIns.GetLinkDocument();
-            // Here the link translation is added, then the point is flattened to XOZ.
-            XYZ origin = (face.Origin + linkIns.GetTransform().Origin).ToZero();
+            // Here the link translation is removed, then the point is flattened to XOZ.
+            XYZ origin = (face.Origin - linkIns.GetTransform().Origin).ToZero();
             PlanarFace target = null;
             // 100 / 304.8 is 100 mm in feet; only faces nearer than that are kept.
             double min = 100 / 304.8;
@@ -169,9 +169,9 @@ namespace ModelingTools
                       .FirstOrDefault(x => x.Name == grid.Name);
             if (unique==null)
                 return null;
-            // The linked grid's UniqueId is parsed as a stable representation in the host
-            // document.
-            string stableid = unique.UniqueId;
+            // The linked grid's reference is wrapped as a link reference and parsed as a stable
+            // representation in the host document.
+            string stableid = new Reference(unique).CreateLinkReference(linkIns).ConvertToStableRepresentation(doc);
             Reference linkRef = Reference.ParseFromStableRepresentation(doc, stableid);
             return linkRef;
         }
