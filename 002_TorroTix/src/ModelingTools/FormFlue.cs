@@ -98,9 +98,10 @@ namespace ModelingTools
             // 设置类型
             if (BoxLength.Text != "" && BoxWidth.Text != "" && BoxThickness.Text != "")
             {
-                var length = Convert.ToDouble(BoxLength.Text);
-                var width = Convert.ToDouble(BoxWidth.Text);
-                var thickness = Convert.ToDouble(BoxThickness.Text);
+                if (!double.TryParse(BoxLength.Text, out var length) || !double.TryParse(BoxWidth.Text, out var width) || !double.TryParse(BoxThickness.Text, out var thickness))
+                {
+                    return;
+                }
 
                 // The body runs later inside the external event, where document changes are
                 // allowed.
@@ -110,7 +111,9 @@ namespace ModelingTools
 
                     // DocumentChanged catches the flues the user places next. Its handler
                     // unsubscribes itself once it has a flue.
+                    RVT.Doc.Application.DocumentChanged -= Application_DocumentChanged;
                     RVT.Doc.Application.DocumentChanged += Application_DocumentChanged;
+                    RVT.UIApp.Idling -= UIApp_Idling;
                     RVT.UIApp.Idling += UIApp_Idling;
 
                     // Parameter creation, family load and type creation are merged by Assimilate
