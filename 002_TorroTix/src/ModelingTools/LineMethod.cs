@@ -79,11 +79,11 @@ namespace ModelingTools
             return (s == SetComparisonResult.Equal) ||
                  (
                       s == SetComparisonResult.Subset
-                        && (line1.ApproximateLength - line2.ApproximateLength < 0.01))
+                        && (Math.Abs(line1.ApproximateLength - line2.ApproximateLength) < 0.01))
                 ||
                  (
                     s == SetComparisonResult.Superset
-                        && (line2.ApproximateLength - line1.ApproximateLength < 0.01));
+                        && (Math.Abs(line2.ApproximateLength - line1.ApproximateLength) < 0.01));
         }
 
         /// <summary>
@@ -94,13 +94,19 @@ namespace ModelingTools
         /// <returns>intersection</returns>
         public static Line OverLap(this Line line1, Line line2)
         {
-            var transform = line1.ComputeDerivatives(1, false);
+            var frame = Plane.CreateByNormalAndOrigin(line1.Direction, line1.GetEndPoint(0));
+            var transform = Transform.Identity;
+            transform.Origin = frame.Origin;
+            transform.BasisX = frame.Normal;
+            transform.BasisY = frame.XVec;
+            transform.BasisZ = frame.YVec;
+            var toLocal = transform.Inverse;
             var pts = new List<XYZ> {
 
-                transform.OfPoint(line1.GetEndPoint(0)),
-                transform.OfPoint(line1.GetEndPoint(1)),
-                transform.OfPoint(line2.GetEndPoint(0)),
-                transform.OfPoint(line2.GetEndPoint(1))
+                toLocal.OfPoint(line1.GetEndPoint(0)),
+                toLocal.OfPoint(line1.GetEndPoint(1)),
+                toLocal.OfPoint(line2.GetEndPoint(0)),
+                toLocal.OfPoint(line2.GetEndPoint(1))
             };
             // After sorting the four transformed ends by X, the middle two bound the shared part
             // of overlapping collinear lines.
@@ -110,8 +116,8 @@ namespace ModelingTools
             {
                 var pt1 = pts[1];
                 var pt2 = pts[2];
-                var start = transform.Inverse.OfPoint(pt1);
-                var end = transform.Inverse.OfPoint(pt2);
+                var start = transform.OfPoint(pt1);
+                var end = transform.OfPoint(pt2);
                 return Line.CreateBound(start, end);               
             }
             else
