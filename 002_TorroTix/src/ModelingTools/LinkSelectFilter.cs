@@ -22,7 +22,7 @@ namespace ModelingTools
         public bool AllowElement(Element elem)
         {
             // Only elements whose type is a FamilySymbol can be picked directly.
-            return m_doc.GetElement(elem.GetTypeId()) is FamilySymbol;
+            return elem is RevitLinkInstance || m_doc.GetElement(elem.GetTypeId()) is FamilySymbol;
         }
 
         public bool AllowReference(Reference reference, XYZ position)
