@@ -84,7 +84,7 @@ namespace ModelingTools
 
             XYZ xyzTruecoord = null;
 
-            XYZ centerXYZ = _invTransform.OfPoint((_corners[0] + _corners[1]) / 2);
+            XYZ centerXYZ = (_corners[0] + _corners[1]) / 2;
             double xOff = ptScreen.X - (_xmin + _xmax) / 2;
             xyzTruecoord = centerXYZ + view.RightDirection * xOff / _xratio;
             // Screen Y grows downward while UpDirection points up, hence the negated offset.
@@ -127,7 +127,7 @@ namespace ModelingTools
                 return System.Drawing.Point.Empty;
             }
             View view = doc.GetElement(uiView.ViewId) as View;
-            Autodesk.Revit.DB.Transform _transform = view.GetViewTransform();
+            Autodesk.Revit.DB.Transform _transform = view.GetViewTransform().Inverse;
             IList<XYZ> _corners = uiView.GetZoomCorners();
             Autodesk.Revit.DB.Rectangle _screenRect = uiView.GetWindowRectangle();
             Autodesk.Revit.DB.XYZ _screenLeftTop = _transform.OfPoint(_corners[0]);
@@ -487,6 +487,7 @@ namespace ModelingTools
         {
 
             double testAngle = 0;
+            int index = 0;
             foreach (var item in pts)
             {
 
@@ -500,9 +501,11 @@ namespace ModelingTools
                 }
 
 
-                // Adds the angle between the ray item→pt and the direction from the last point to
-                // item.
-                double angle = line.Direction.AngleTo((item - pts.Last()).Normalize());
+                // Adds the angle at pt between the rays towards item and towards the previous
+                // vertex.
+                XYZ prev = pts[(index + pts.Count - 1) % pts.Count];
+                index++;
+                double angle = line.Direction.AngleTo((pt - prev).Normalize());
 
                 testAngle += angle;
 
@@ -530,8 +533,8 @@ namespace ModelingTools
             double n2 = normal.DotProduct(up);
 
             // NULL unless normal equals right × up normalized and right equals up ×
-            // (-ViewDirection) within tolerance.
-            bool v = !normal.IsAlmostEqualTo(right.CrossProduct(up).Normalize()) || !right.IsAlmostEqualTo(up.CrossProduct(-view.ViewDirection));
+            // ViewDirection within tolerance.
+            bool v = !normal.IsAlmostEqualTo(right.CrossProduct(up).Normalize()) || !right.IsAlmostEqualTo(up.CrossProduct(view.ViewDirection));
             if (v)
             {
                 return Quartile.NULL;
