@@ -98,7 +98,10 @@ namespace ModelingTools
                     // After one click the hook removes itself, so each StartHook gives at most one
                     // click.
                     SetOk();
-                    UnhookWindowsHookEx(hMouseHook);
+                    if (UnhookWindowsHookEx(hMouseHook))
+                    {
+                        hMouseHook = 0;
+                    }
                 }
                 result = 0;
             }
