@@ -70,7 +70,7 @@ namespace ModelingTools
             {
                return "图框";
             }                      
-            else if(view.GetparameterValueByID(new ElementId(-2000331)) != "无")
+            else if(view.GetparameterValueByID(new ElementId(-2000331)) != "???")
             {
                 return view.GetparameterValueByID(new ElementId(-2000331));
             }
