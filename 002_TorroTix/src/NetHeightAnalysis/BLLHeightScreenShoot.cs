@@ -362,6 +362,19 @@ namespace NetHeightAnalysis
                 }
                 count++;
 
+                // The plan picture looks straight down on the section box; the previous
+                // orientation is restored afterwards.
+                ViewOrientation3D sectionOrientation = view.GetOrientation();
+                using (Transaction t = new Transaction(doc, "平面视角"))
+                {
+                    t.Start();
+                    BoundingBoxXYZ box = view.GetSectionBox();
+                    XYZ center = box.Transform.OfPoint((box.Min + box.Max) / 2);
+                    view.SetOrientation(new ViewOrientation3D(center, XYZ.BasisY, -XYZ.BasisZ));
+                    t.Commit();
+                }
+                uiDoc.RefreshActiveView();
+
                 picFilePath = filePath + "sec2-" + count.ToString() + ".png";
                 v.PlanePicturePath = picFilePath;
                 try
@@ -385,6 +398,7 @@ namespace NetHeightAnalysis
                     {
                         view.SetElementOverrides(id, new OverrideGraphicSettings());
                     }
+                    view.SetOrientation(sectionOrientation);
                     t.Commit();
                 }
             }
