@@ -41,12 +41,17 @@ namespace NetHeightAnalysis
                     return;
                 }
                 float num2;
-                bool flag4 = float.TryParse(textBox1.Text + e.KeyChar, out num2) && num2 > 500f;
+                bool parsed = float.TryParse(textBox1.Text + e.KeyChar, out num2);
+                bool flag4 = parsed && num2 > 500f;
                 if (flag4)
                 {
                     textBox1.Text = "500";
                     e.Handled = true;
                     return;
+                }
+                if (!parsed && e.KeyChar != '\b')
+                {
+                    e.Handled = true;
                 }
                 return;
             }
