@@ -354,7 +354,7 @@ namespace NetHeightAnalysis
                         // document.
                         if (doc.GetElement(this.refs.FirstOrDefault().ElementId) is Level)
                         {
-                            feCollector = (FilteredElementCollector)new FilteredElementCollector(doc).WherePasses(ctgf)
+                            feCollector = (FilteredElementCollector)new FilteredElementCollector(doc)
                                                 .OfClass(typeof(RevitLinkInstance));
                             foreach (RevitLinkInstance instance in feCollector)
                             {
@@ -363,7 +363,7 @@ namespace NetHeightAnalysis
                                 Document linkedDoc = instance.GetLinkDocument();
                                 if (linkedDoc != null)
                                 {
-                                    foreach (Level linkedDocLevel in levels.Where(e1 => e1.Name == levelName).ToList())
+                                    foreach (Level linkedDocLevel in linkedDoc.GetLevels().Where(e1 => e1.Name == levelName).ToList())
                                     {
                                         FilteredElementCollector collector = new FilteredElementCollector(linkedDoc);
                                         var collectedFloors = collector.WherePasses(ctgf).WhereElementIsNotElementType()
@@ -414,9 +414,11 @@ namespace NetHeightAnalysis
                                BoundingBoxXYZ box = a.get_BoundingBox(v3);
                                XYZ max = box.Max;
                                XYZ min = box.Min;
-                               Transform trans = (v3.Document.GetElement(this.refs.FirstOrDefault().ElementId) as RevitLinkInstance).GetTotalTransform();
+                               RevitLinkInstance pickedIns = v3.Document.GetElement(this.refs.FirstOrDefault().ElementId) as RevitLinkInstance;
+                               Transform trans = pickedIns != null ? pickedIns.GetTotalTransform() : Transform.Identity;
                                // The candidate's geometry is moved by the picked instance's
-                               // transform. The candidate is taken when that outline contains its
+                               // transform, or left in place when the pick is not a link instance.
+                               // The candidate is taken when that outline contains its
                                // own view box, with zero tolerance.
                                Outline outline = new Outline(a.get_Geometry(new Options()).CryTrans(trans).GetBoundingBox().Min,
                                                      a.get_Geometry(new Options()).CryTrans(trans).GetBoundingBox().Max);
