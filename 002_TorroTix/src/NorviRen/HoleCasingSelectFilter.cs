@@ -95,7 +95,8 @@ namespace NorviRen
         }
         public int GetHashCode(XYZ obj)
         {
-            return obj.GetHashCode();
+            // Tolerance equality is not transitive, so only a constant hash stays consistent with Equals.
+            return 0;
         }
     }
     public class SelectElement : IExternalEventHandler
