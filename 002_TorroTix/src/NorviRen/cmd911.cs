@@ -133,9 +133,9 @@ namespace NorviRen
             }
             FormHole form = new FormHole(commandData.Application, doc, Levels, famListDict, walls, wallFamName, RevitLinkInstanceFilter, reloadFamBool, roundBool, wareHoseBool, wallFamName || roundBool, FamLibPath);
             form.ShowDialog();
-            // The dialog is modal, and the command reports Cancelled after it closes, whatever was
-            // done in it.
-            return Result.Cancelled;
+            // The dialog is modal, and the command reports Succeeded after it closes, so the changes
+            // committed in it are kept.
+            return Result.Succeeded;
         }
 
     }
