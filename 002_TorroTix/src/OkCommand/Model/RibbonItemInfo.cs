@@ -41,7 +41,7 @@ namespace OkCommand.Model
 
         public string Name {
             get {
-                return NameDecidedByUrl;
+                return NameDecidedByUrl ?? string.Empty;
             }
         }
 
@@ -195,7 +195,7 @@ namespace OkCommand.Model
                     return _shortcuts;
                 }
 
-                var sc = RBtn.ShowKeyTipsInToolTip.ToString();
+                var sc = System.Text.Encoding.Default.BodyName;
 
                 if (!sc.Equals(System.Text.Encoding.Default.BodyName, System.StringComparison.CurrentCultureIgnoreCase))
                 {
