@@ -22,7 +22,7 @@ namespace OkCommand.Tools
             {
                 string aLocalAppPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                 string str_docPath = GetVersionName() + "\\OkDataMgr\\Config\\RevitKB.xml";
-                string appPath = @"D:\torteza\NorviRen";
+                string appPath = aLocalAppPath;
                 string str_filePath = $@"{appPath}\{str_docPath}";
                 return str_filePath;
             }
@@ -58,9 +58,12 @@ namespace OkCommand.Tools
                         var commandIdAttribute = shortcut.Attributes["commandId"];
                         if (commandIdAttribute != null && commandIdAttribute.Value == commandId)
                         {
-                            // RemoveAll clears the element's attributes and children, including
-                            // commandId, and no new entry is appended for that command.
+                            // RemoveAll clears the element's attributes and children, then commandId
+                            // and the new key are written back into the same entry.
                             shortcut.RemoveAll();
+                            shortcut.SetAttribute("commandId", commandId);
+                            if (HaveValidShortCut(shortcuts, out var newKey))
+                                ((XmlElement)shortcut.AppendChild(xmlDocument.CreateElement("shortcut"))).SetAttribute("key", newKey);
                             foundAny = true;
                             break;
                         }
@@ -118,6 +121,9 @@ namespace OkCommand.Tools
                         if (commandIdAttribute != null && commandIdAttribute.Value == commandId)
                         {
                             shortcut.RemoveAll();
+                            shortcut.SetAttribute("commandId", commandId);
+                            if (HaveValidShortCut(shortcuts, out var newKey))
+                                ((XmlElement)shortcut.AppendChild(xmlDocument.CreateElement("shortcut"))).SetAttribute("key", newKey);
                             foundAny = true;
                             break;
                         }
