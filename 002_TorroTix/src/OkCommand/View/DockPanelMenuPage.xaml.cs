@@ -67,14 +67,14 @@ namespace OkCommand.View
                     // items selects item 0.
                     var index = lastIndex < userControl.accordion.Items.Count ? lastIndex : 0;
                     // Each IsSelected assignment raises a selection change. An unselected item
-                    // ends selected. A selected one goes false, true, false and ends unselected.
+                    // ends selected. A selected one goes false, true and ends selected.
                     var wasSelected = ((AccordionItem)userControl.accordion.Items[index]).IsSelected;
                     var selectAgain = true;
                     var deselectAgain = false;
                     if (wasSelected)
                     {
                         ((AccordionItem)userControl.accordion.Items[index]).IsSelected = false;
-                        (selectAgain, deselectAgain) = (false, true);
+                        (selectAgain, deselectAgain) = (false, false);
                     }
                     ((AccordionItem)userControl.accordion.Items[index]).IsSelected = true;
                     if (deselectAgain)
@@ -107,7 +107,7 @@ namespace OkCommand.View
                 if (ModuleHelper.UpgradeLastUsedCategoryItemIndex(
                         discipline.ModuleName,
                         (InternalModuleType)Enum.Parse(typeof(InternalModuleType), discipline.CmdModuleType),
-                        discipline.Name))
+                        discipline.Name) && this.LastAccordion != null)
                 {
                     this.LastAccordion.SelectedItem = null;
                     this.LastAccordion.SelectedItem = this.LastAccordion.Items[0];
