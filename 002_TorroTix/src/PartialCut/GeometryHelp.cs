@@ -449,7 +449,7 @@ namespace PartialCut
                 return null;
             }
             var pro = transform.OfPoint(xyz);
-            return planarFace.Project(new XYZ(pro.X, pro.Y, 0)).XYZPoint;
+            return planarFace.Project(transform.Inverse.OfPoint(new XYZ(pro.X, pro.Y, 0))).XYZPoint;
         }
 
         /// <summary>
@@ -472,8 +472,8 @@ namespace PartialCut
             // Local Z is dropped so both corners lie in the face plane's local XY.
             xyzMax = new XYZ(xyzMax.X, xyzMax.Y, 0);
             xyzMin = new XYZ(xyzMin.X, xyzMin.Y, 0);
-            theMinXYZ = planarFace.Project(new XYZ(xyzMin.X, xyzMin.Y, 0)).XYZPoint;
-            theMaxXYZ = planarFace.Project(new XYZ(xyzMax.X, xyzMax.Y, 0)).XYZPoint;
+            theMinXYZ = planarFace.Project(transform.Inverse.OfPoint(new XYZ(xyzMin.X, xyzMin.Y, 0))).XYZPoint;
+            theMaxXYZ = planarFace.Project(transform.Inverse.OfPoint(new XYZ(xyzMax.X, xyzMax.Y, 0))).XYZPoint;
             // Swaps so the corner nearer the face origin is returned as the minimum.
             if (theMinXYZ.DistanceTo(planarFace.Origin) > theMaxXYZ.DistanceTo(planarFace.Origin))
             {
