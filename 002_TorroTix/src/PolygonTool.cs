@@ -62,7 +62,7 @@ public class PolygonTool
                 {// 点p在线上
                     return true;
                 }
-                else if (x > p.X)
+                else if (x > p.X && ((p1.Y > p.Y) != (p2.Y > p.Y)))
                 {// 射线向x轴正方向，x表示边框线段和X轴正半轴的交点
                     // Only crossings to the right of p are counted, which casts the ray in +X.
                     ++nCross;
