@@ -323,7 +323,7 @@ namespace RenroNor
         // its id list is empty.
         Document docForCheck = needSolvedElementsIdsDic.Keys.First();
 
-        if (docForCheck.ActiveView.ViewType == ViewType.ThreeD)
+        if (docForCheck.ActiveView != null && docForCheck.ActiveView.ViewType == ViewType.ThreeD)
         {
           levelsMessageString = " ";
   
@@ -428,7 +428,7 @@ namespace RenroNor
         // did not ask to keep working on properties.
         if (wasOpenedFlag && !form.isKeepWorkingOnProperties)
         {
-          t = new Transaction(docForCheck, "DeleteView");
+          t = new Transaction(doc, "DeleteView");
           t.Start("Information");
           m.removeNotNeededViews(doc);
           t.Commit();
