@@ -140,20 +140,20 @@ namespace RenroNor
             }
 
             // Restores the checked levels from the last OK. Saved entries and list items are both
-            // cut at the same offset after their first '-', and the cut parts are compared.
+            // cut after their first "----", and the level names are compared.
             if (!string.IsNullOrEmpty(Settings.Default.BeamClearHeightLevelText))
             {
                 List<string> list_tempLevel = myFunctions.ExcelExport.stringToList(Settings.Default.BeamClearHeightLevelText);
                 List<string> list_LevelNames = new List<string>();
                 list_tempLevel.ForEach((x) =>
                 {
-                    list_LevelNames.Add(x.Substring(x.IndexOf('-') + 3));//'-'前面是数字 后面跟了3个'-'
+                    list_LevelNames.Add(x.Substring(x.IndexOf("----") + 4));//"----"后面是标高名称
                 });
 
                 for (int x = 0; x < checkedListBox_Level.Items.Count; x++)//这个checkBoxList中的内容是标高加标高名称 
                 {
                     string item = checkedListBox_Level.Items[x] as String;
-                    if (list_LevelNames.Contains(item.Substring(item.IndexOf('-') + 3)))//found Settings.Default.BeamClearHeightLevelText containing checkedListBox_Level
+                    if (list_LevelNames.Contains(item.Substring(item.IndexOf("----") + 4)))//found Settings.Default.BeamClearHeightLevelText containing checkedListBox_Level
                     {
                         checkedListBox_Level.SetItemChecked(x, true);
                     }
@@ -281,9 +281,15 @@ namespace RenroNor
             Settings.Default.BeamClearHeightUp = this.cb_hight.Checked;
             Settings.Default.BeamClearHeightDown = this.cb_elev.Checked;
             Settings.Default.BeamClearHeightInsideSize = this.cb_size.Checked;
-            // double.Parse throws on non-numeric text, before IsOk is set. Subtracting 1000
+            // Non-numeric text shows a message and returns before IsOk is set. Subtracting 1000
             // reverses the +1000 applied on load, so entering 3000 stores 2000.
-            Settings.Default.LimitHeight = double.Parse(this.tb_LimitH.Text) - 1000.0;//梁高限制值  尽量显示用水平线
+            double limitH;
+            if (!double.TryParse(this.tb_LimitH.Text, out limitH))
+            {
+                TaskDialog.Show("Revit", "请输入有效的梁高限制值");
+                return;
+            }
+            Settings.Default.LimitHeight = limitH - 1000.0;//梁高限制值  尽量显示用水平线
             Settings.Default.LimitMaxH = this.tb_MaxH.Text;
             Settings.Default.ClearHeightUpText = cb_size.Text;
             Settings.Default.ClearHeightDownText = cb_elev.Text;
