@@ -122,7 +122,7 @@ namespace SlopeSettings
                 // (76.2 mm) of it selects the start reference; any other pick selects the end.
                 double distance = lc.Curve.Evaluate(0.5, true).DistanceTo(pickPoint);
                 Reference reference1 = distance < 0.25 ? lc.Curve.GetEndPointReference(0) : lc.Curve.GetEndPointReference(1);
-                XYZ xYZ1 = reference1.GlobalPoint;
+                XYZ xYZ1 = distance < 0.25 ? lc.Curve.GetEndPoint(0) : lc.Curve.GetEndPoint(1);
                 // drop is added to Z without conversion, so it must already be in internal feet.
                 double drop = Convert.ToDouble(form.drop);
 
