@@ -23,17 +23,16 @@ namespace TelnoTra
                 .Select(a => a.uiview)
                 .First();
 
-            XYZ rightTop = activeUIView.GetZoomCorners()[1];
-            XYZ leftBottom = activeUIView.GetZoomCorners()[0];
-            int x = Convert.ToInt32(rightTop.X);
-            // Point sits one third down from the top edge: top 900, bottom 300 gives 900 - 400 =
-            // 500.
-            int y = Convert.ToInt32(rightTop.Y - 2 * (rightTop.Y - leftBottom.Y) / 3);
+            Autodesk.Revit.DB.Rectangle rect = activeUIView.GetWindowRectangle();
+            int x = rect.Right;
+            // Point sits two thirds down from the top edge, in screen pixels: top 300, bottom 900
+            // gives 300 + 400 = 700.
+            int y = rect.Top + 2 * (rect.Bottom - rect.Top) / 3;
 
             CalreRen.Common.GcView.Instance.ptClick(x, y);
 
             Process p = Process.GetCurrentProcess();
-            NativeClass.SetWindowPos(p.MainWindowHandle, -1, Convert.ToInt32(form.Location.X), Convert.ToInt32(form.Location.Y), form.Width, form.Height, 64U);
+            NativeClass.SetWindowPos(form.Handle, -1, Convert.ToInt32(form.Location.X), Convert.ToInt32(form.Location.Y), form.Width, form.Height, 64U);
         }
     }
 }
