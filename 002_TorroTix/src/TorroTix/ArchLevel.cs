@@ -40,6 +40,10 @@ namespace TorroTix
 		{
 			get
 			{
+				if (string.IsNullOrWhiteSpace(this.textBox_GC.Text))
+				{
+					return 0.0;
+				}
 				return Conversions.ToDouble(this.textBox_GC.Text);
 			}
 		}
