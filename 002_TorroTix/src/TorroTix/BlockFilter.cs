@@ -30,7 +30,7 @@ namespace TorroTix
             bool result;
             if (flag)
             {
-                ElementId categoryId = element.Category.Id;
+                ElementId categoryId = element.Category.Parent != null ? element.Category.Parent.Id : element.Category.Id;
                 Category category = this.m_doc.Settings.Categories.get_Item(BuiltInCategory.OST_ImportObjectStyles);
                 flag = (categoryId == category.Id);
                 result = flag;
