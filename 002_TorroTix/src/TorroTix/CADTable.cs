@@ -196,10 +196,9 @@ namespace TorroTix
         {
             //先列
             int cols = this.ColCount;
-            // Columns are done first, then rows, and only Text is changed, not the spans. A cell
-            // with span n copies its text onto the next n-1 entries of the sorted list. A column
-            // holding cells at rows 0 (span 2), 2 and 3 copies the row-0 text onto the cell at row
-            // 2. A span that reaches past the end of the list throws.
+            // Columns are done first, then rows; existing cells only have Text changed, not the
+            // spans. A cell with span n copies its text onto the n-1 positions it covers, adding
+            // a cell where none exists.
             for (int i = 0; i < cols; i++)
             {
                 var lst = this.GetCol(i);
@@ -214,16 +213,9 @@ namespace TorroTix
 
                     strText = cell.Text;
 
-                    for (int m = 0; m < cell.RowSpan; m++)
+                    for (int m = 1; m < cell.RowSpan; m++)
                     {
-                        if (index == -1)
-                        {
-                            index = j;
-                        } 
-                        
-                        lst[index].Text = strText;
-
-                        index = index + 1;
+                        FillCell(cell.RowIndex + m, cell.ColIndex, strText, cell.ColSpan);
                     }
 
                     index = -1;
@@ -247,21 +239,32 @@ namespace TorroTix
 
                     strText = cell.Text;
 
-                    for (int m = 0; m < cell.ColSpan; m++)
+                    for (int m = 1; m < cell.ColSpan; m++)
                     {
-                        if (index == -1)
-                        {
-                            index = j;
-                        }
-
-                        lst[index].Text = strText;
-
-                        index = index + 1;
+                        FillCell(cell.RowIndex, cell.ColIndex + m, strText, 1);
                     }
 
                     index = -1;
                 }
             }
+        }
+
+        //填充合并单元格覆盖的位置
+        private void FillCell(int rowindex, int colindex, string strText, int colspan)
+        {
+            CADCell target = TableCells.Where(c => c.RowIndex == rowindex && c.ColIndex == colindex).FirstOrDefault();
+
+            if (target == null)
+            {
+                target = new CADCell();
+                target.RowIndex = rowindex;
+                target.ColIndex = colindex;
+                target.RowSpan = 1;
+                target.ColSpan = colspan;
+                TableCells.Add(target);
+            }
+
+            target.Text = strText;
         }
     }
 }
