@@ -204,7 +204,7 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void SharedParametersAreBoundToTheCategoriesOnlyWithASharedParameterFileOpen()
+        public void SharedParametersAreBoundToTheCategoriesWithOrWithoutASharedParameterFileOpen()
         {
             var (app, doc, uiapp) = Open();
             var paras = new Dictionary<string, ParameterType> { { "Bui_ExtProjectBackage", ParameterType.Text } };
@@ -213,7 +213,7 @@ namespace NorviRen.Tests
             {
                 t.Start();
                 app.SharedParametersFilename = "";
-                Assert.False(CommFuncHelper.BindingSharedParameters(t, doc, "TorroTix", paras, walls, BuiltInParameterGroup.PG_DATA));
+                Assert.True(CommFuncHelper.BindingSharedParameters(t, doc, "TorroTix", paras, walls, BuiltInParameterGroup.PG_DATA));
                 app.SharedParametersFilename = Path.Combine(Path.GetTempPath(), "i5-shared.txt");
                 File.WriteAllText(app.SharedParametersFilename, "");
                 Assert.True(CommFuncHelper.BindingSharedParameters(t, doc, "TorroTix", paras, walls, BuiltInParameterGroup.PG_DATA));

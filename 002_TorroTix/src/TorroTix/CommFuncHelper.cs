@@ -32,6 +32,7 @@ namespace TorroTix
             bool binstbind = true, bool bdelExist = false)
         {
             bool bok = false;
+            string origSpf = doc.Application.SharedParametersFilename;
             try
             {
                 BindingMap bm = doc.ParameterBindings;
@@ -42,6 +43,8 @@ namespace TorroTix
                 string temppath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sharedparameters.txt");
                 using (System.IO.FileStream fs = System.IO.File.Create(temppath))
                 {
+                    fs.Close();
+                    app.SharedParametersFilename = temppath;
                     //1.创建CategorySet 
                     CategorySet cs = app.Create.NewCategorySet();
                     DefinitionFile defintionFile = null;
@@ -174,6 +177,7 @@ namespace TorroTix
             finally
             {
                 //删除窗口保存使用的临时文件
+                doc.Application.SharedParametersFilename = origSpf;
                 string fpath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sharedparameters.txt");
                 // Polls every 100 ms until IsFileLocked reports false. Deletion runs even when an
                 // exception propagates from the try block.
@@ -255,6 +259,7 @@ namespace TorroTix
                     // shifted character, e.g. "a.b" becomes "a\.b".
                     case '.':
                     case '(':
+                    case ')':
                     case '[':
                     case '$':
                     case '^':
