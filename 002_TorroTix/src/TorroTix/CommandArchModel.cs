@@ -1,6 +1,7 @@
 namespace TorroTix
 {
     using System;
+    using System.Linq;
     using System.Security;
     using System.Windows.Forms;
     using Autodesk.Revit.ApplicationServices;
@@ -53,7 +54,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frm in formCollection)
+                    foreach (Form frm in formCollection.Cast<Form>().ToArray())
                     {
                         // Windows are matched by Form.Name, not caption, and closed before the new
                         // one opens.
