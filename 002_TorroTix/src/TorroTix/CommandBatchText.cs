@@ -63,7 +63,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in new System.Collections.ArrayList(formCollection))
                     {
                         // The match is on Form.Name, not the caption, so the old window closes
                         // before the new one opens.
