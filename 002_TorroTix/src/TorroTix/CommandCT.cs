@@ -52,7 +52,9 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frm in formCollection)
+                    Form[] openForms = new Form[formCollection.Count];
+                    ((System.Collections.ICollection)formCollection).CopyTo(openForms, 0);
+                    foreach (Form frm in openForms)
                     {
                         // The old window is found by Form.Name and closed before the new one
                         // opens.
