@@ -53,7 +53,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frm in formCollection)
+                    foreach (Form frm in new System.Collections.ArrayList(formCollection))
                     {
                         // Windows are matched by exact Form.Name before the new one opens.
                         if (frm.Name == "构造柱、框架柱一次结果")
