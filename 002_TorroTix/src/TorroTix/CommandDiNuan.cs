@@ -60,7 +60,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in new System.Collections.ArrayList(formCollection))
                     {
                         // Closes earlier windows by Form.Name. A different Name on the form would
                         // leave them open.
