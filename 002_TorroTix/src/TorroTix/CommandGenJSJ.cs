@@ -1,6 +1,7 @@
 namespace TorroTix
 {
     using System;
+    using System.Linq;
     using System.Security;
     using System.Windows.Forms;
     using Autodesk.Revit.ApplicationServices;
@@ -60,7 +61,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in formCollection.Cast<Form>().ToList())
                     {
                         // Closing by exact Form.Name keeps a single window of this kind open.
                         if (frommTable.Name == "暖通孔洞")
