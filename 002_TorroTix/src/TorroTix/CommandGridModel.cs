@@ -54,7 +54,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frm in formCollection)
+                    foreach (Form frm in new System.Collections.ArrayList(formCollection))
                     {
                         // Closes any open window with this exact Form.Name so runs don't stack
                         // windows.
