@@ -62,7 +62,9 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    Form[] openForms = new Form[formCollection.Count];
+                    ((System.Collections.ICollection)formCollection).CopyTo(openForms, 0);
+                    foreach (Form frommTable in openForms)
                     {
                         // Windows are matched by Form.Name, so a renamed form would not be closed
                         // here.
