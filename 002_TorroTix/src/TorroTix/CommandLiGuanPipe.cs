@@ -62,7 +62,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in new System.Collections.ArrayList(formCollection))
                     {
                         // Closes by exact Form.Name so only the new window of this kind stays
                         // open.
