@@ -60,7 +60,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in new System.Collections.ArrayList(formCollection))
                     {
                         // An already open window with this exact Form.Name is closed so runs don't
                         // stack windows.
