@@ -50,7 +50,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frm in formCollection)
+                    foreach (Form frm in new System.Collections.ArrayList(formCollection))
                     {
                         // Closes an already open window with this exact Form.Name before opening a
                         // new one.
