@@ -60,7 +60,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<Form>(formCollection)))
                     {
                         // Any open window with this Name is closed before the new one opens, so
                         // repeated runs don't stack windows.
