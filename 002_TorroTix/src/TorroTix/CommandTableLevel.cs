@@ -1,6 +1,7 @@
 namespace TorroTix
 {
     using System;
+    using System.Linq;
     using System.Security;
     using System.Windows.Forms;
     using Autodesk.Revit.ApplicationServices;
@@ -62,7 +63,7 @@ namespace TorroTix
                     // The match is on Form.Name, not the caption. If the form's Name is renamed,
                     // an old window stays open beside the new one.
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in formCollection.Cast<Form>().ToList())
                     {
                         if (frommTable.Name == "平面图排版")
                         {
