@@ -62,7 +62,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    foreach (Form frommTable in new System.Collections.ArrayList(formCollection))
                     {
                         // Form.Name must equal this string exactly, including the trailing full
                         // stop, or the old window stays open.
