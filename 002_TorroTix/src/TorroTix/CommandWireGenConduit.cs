@@ -56,7 +56,9 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frommTable in formCollection)
+                    Form[] openForms = new Form[formCollection.Count];
+                    ((System.Collections.ICollection)formCollection).CopyTo(openForms, 0);
+                    foreach (Form frommTable in openForms)
                     {
                         // Windows are found by Form.Name, not title, and closed before the new one
                         // opens.
