@@ -52,7 +52,7 @@ namespace TorroTix
                 try
                 {
                     FormCollection formCollection = System.Windows.Forms.Application.OpenForms;
-                    foreach (Form frm in formCollection)
+                    foreach (Form frm in new System.Collections.ArrayList(formCollection))
                     {
                         // Closes an already open window with this exact Form.Name.
                         if (frm.Name == "独立基础配筋一次结果")
