@@ -34,6 +34,13 @@ namespace TorroTix
 			base.Close();
 		}
 
+		private void button_GenLevel_Click(object sender, EventArgs e)
+		{
+			this.nType = this.radioButton_Name.Checked ? 0 : 1;
+			this.DialogResult = DialogResult.OK;
+			base.Close();
+		}
+
 		/// <summary>
 		/// Runs on every activation, so focus always returns to the name option.
 		/// </summary>
@@ -67,6 +74,7 @@ namespace TorroTix
 			this.button_GenLevel.Location = new Point(30, 80);
 			this.button_GenLevel.Name = "button_GenLevel";
 			this.button_GenLevel.Size = new Size(75, 23);
+			this.button_GenLevel.Click += new EventHandler(this.button_GenLevel_Click);
 			this.button_Cancel.Location = new Point(120, 80);
 			this.button_Cancel.Name = "button_Cancel";
 			this.button_Cancel.Size = new Size(75, 23);
