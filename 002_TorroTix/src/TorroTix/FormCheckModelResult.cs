@@ -348,9 +348,9 @@ namespace TorroTix
                 //如果获取得到右键点击的节点TreeNode           
                 if (ClickNode != null)
                 {
-                    // This runs after the handler above for the same right click, and it removes
+                    // This runs after the handler above for the same right click, and it sets
                     // that node's context menu.
-                    ClickNode.ContextMenuStrip = null;
+                    ClickNode.ContextMenuStrip = this.contextMenuStrip1;
 
                 }
             }
