@@ -174,7 +174,7 @@ namespace TorroTix
             if ((cbWidthParameter.Enabled == true && cbWidthParameter.Text == "") ||
                 (cbLengthParameter.Enabled == true && cbLengthParameter.Text == "") ||
                 (cbHeightParameter.Enabled == true && cbHeightParameter.Text == "") ||
-                (this.typeFormula.Length == 0 || this.typeFormula.IndexOf("new_")==-1)
+                (this.typeFormula == null || this.typeFormula.Length == 0 || this.typeFormula.IndexOf("new_")==-1)
                 ||(colFCGrade == 0)
                 )
             {
@@ -555,13 +555,13 @@ namespace TorroTix
                 if (size.Contains("标准参数"))
                 {
                     sample = true;
-                    break;
+                    if (cross_section) break;
                 }
 
                 if (size.Contains("-父结构构件") || size.Contains("-槽钢带垫板") || size.Contains("-母线带垫板"))
                 {
                     cross_section = true;
-                    break;
+                    if (sample) break;
                 }
             }
 
@@ -579,7 +579,8 @@ namespace TorroTix
             }
 
             // 默认选择第一个
-            cbLoadedFamilies.SelectedIndex = 0;
+            if (cbLoadedFamilies.Items.Count > 0)
+                cbLoadedFamilies.SelectedIndex = 0;
         }
         /// <summary>
         /// Both branches drop the width, length and height lists, which are refilled only by
