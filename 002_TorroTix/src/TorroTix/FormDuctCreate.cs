@@ -176,6 +176,8 @@ namespace TorroTix
             ductTypeList = ductTypeList.FindAll(a => a.Name == DuctSystem.BRIRODOR_DuctType);
 
             if (comboBox_Level.SelectedIndex == -1 ||
+                comboBox_SystemType.SelectedIndex == -1 ||
+                comboBox_DuctType.SelectedIndex == -1 ||
                 ductSystemList.Count == 0 ||
                 ductTypeList.Count == 0)
             {
@@ -187,15 +189,20 @@ namespace TorroTix
 
             bool bDuctAlignmentDefault = radioButton_FgDefaultOffset.Checked;
 
-            double offsetDefault = Convert.ToDouble(this.textBox_FgDefaultOffset.Text);
+            double offsetDefault, fgDefaultHeight, fgAllOffset;
+            if (!double.TryParse(this.textBox_FgDefaultOffset.Text, out offsetDefault) ||
+                !double.TryParse(textBox_FgDefaultHeight.Text, out fgDefaultHeight) ||
+                !double.TryParse(this.textBox_FgAllOffset.Text, out fgAllOffset))
+            {
+                MessageBox.Show("偏移或高度输入无效!");
+                return;
+            }
 
             // Both layer flags are always passed as false from this dialog.
             bool BLayer1 = false;
             bool BLayer2 = false;
 
-            double fgDefaultHeight = Convert.ToDouble(textBox_FgDefaultHeight.Text);
 
-            double fgAllOffset = Convert.ToDouble(this.textBox_FgAllOffset.Text);
 
             m_ductInputParas = new DuctInputParas(
 
