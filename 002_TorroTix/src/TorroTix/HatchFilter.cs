@@ -23,8 +23,9 @@ namespace TorroTix
             bool bRet = false;
 
             ElementId typeId = element.GetTypeId();//图元类型
+            m_doc = element.Document;
 
-            if (typeId != null)
+            if (typeId != null && typeId != ElementId.InvalidElementId)
             {
                 Element type = m_doc.GetElement(typeId);
 
