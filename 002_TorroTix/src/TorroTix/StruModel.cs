@@ -81,7 +81,7 @@ namespace TorroTix
 							xelement2.Attribute("Pos").Value = point3d6.X.ToString("0.00") + "," + point3d6.Y.ToString("0.00");
 						}
 						IEnumerable<XElement> enumerable3 = from e in xelement.Elements()
-															where e.Attribute("Pos") != null
+															where e.Attribute("Pos") != null && !enumerable2.Contains(e)
 															select e;
                         foreach (XElement xe in enumerable3)
 						{
