@@ -63,7 +63,7 @@ namespace TorroTix
             filteredElementCollector1 = filteredElementCollector1.WherePasses(elementMulticategoryFilter).OfClass(typeof(FamilyInstance));
             // Only instances on the active view's level that have an MEPModel can take a wire end.
             List<FamilyInstance> list3 = (from FamilyInstance f in filteredElementCollector1.ToList()
-                                          where f.LevelId == this.m_doc.ActiveView.GenLevel.Id && f.MEPModel != null
+                                          where this.m_doc.ActiveView.GenLevel != null && f.LevelId == this.m_doc.ActiveView.GenLevel.Id && f.MEPModel != null
                                           select f).ToList();
             if (txtDWGFile.Trim() != "")
             {
