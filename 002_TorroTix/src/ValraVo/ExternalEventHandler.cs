@@ -145,7 +145,15 @@ namespace ValraVo
                     {
                         case 1:
                             //单选模式下 选择用户相应元件
-                            moveElement = GetUserSelectElement(uidoc, elementIds);
+                            try
+                            {
+                                moveElement = GetUserSelectElement(uidoc, elementIds);
+                            }
+                            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+                            {
+                                AlignClass.GetStatus().Clear();
+                                return;
+                            }
                             break;
                         case 2:
                             break;
@@ -255,7 +263,16 @@ namespace ValraVo
             AlignType type = AlignClass.GetStatus().alignType;
             List<ElementId> elementIds = new List<ElementId>(app.ActiveUIDocument.Selection.GetElementIds());
             AlignClass.GetStatus().elementids = elementIds;
-            Element reference = uimlData.IsSelectElement && type <= AlignType.Right ? GetUserSelectElement(app.ActiveUIDocument, elementIds) : null;
+            Element reference;
+            try
+            {
+                reference = uimlData.IsSelectElement && type <= AlignType.Right ? GetUserSelectElement(app.ActiveUIDocument, elementIds) : null;
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                AlignClass.GetStatus().Clear();
+                return;
+            }
             using (TransactionGroup transactionGroup = new TransactionGroup(app.ActiveUIDocument.Document))
             {
                 transactionGroup.Start("对齐");
