@@ -52,12 +52,12 @@ namespace ValraVo
                 try
                 {
                     // Reached only when TryParse fails. The text splits at the apostrophe, and the
-                    // first part times 12 plus the second part gives dis.
+                    // first part plus the second part divided by 12 gives dis.
                     string[] str = textBox1.Text.Split(('\''));
                     double dis;
                     if (str.Length > 1)
                     {
-                        dis = Convert.ToDouble(str[0]) * 12 + Convert.ToDouble(str[1]);
+                        dis = Convert.ToDouble(str[0]) + Convert.ToDouble(str[1]) / 12;
                     }
                     else
                     {
@@ -193,8 +193,8 @@ namespace ValraVo
             // Without a process named "Revit", left and top stay 0.
             if (processesByName.Length != 0)
             {
-                left = (int)screenViewLeftTop.X + (int)processesByName[0].MainWindowHandle;
-                top = (int)screenViewLeftTop.Y + (int)processesByName[0].MainWindowHandle;
+                left = (int)screenViewLeftTop.X;
+                top = (int)screenViewLeftTop.Y;
             }
             Point screenLocationInPixels = new Point(left, top);
             form.Location = screenLocationInPixels;
