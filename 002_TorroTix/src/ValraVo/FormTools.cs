@@ -190,7 +190,7 @@ namespace ValraVo
             //将按钮状态存于UIData中，提供外部事件传递
             this.uiData.IsSelectElement = isSelectElementChecked.Checked;
             this.uiData.alignType = AlignType.Up;
-            this.uiData.AlignOffsetDistance = double.Parse(tbAlignOffset.Text);
+            if (!TryReadAlignOffset()) return;
             //给与外部事件请求
             this.uiData.ExternalEvent.Raise();
             this.clickNumber++;
@@ -207,7 +207,7 @@ namespace ValraVo
             //将按钮状态存于UIData中，提供外部事件传递
             this.uiData.IsSelectElement = isSelectElementChecked.Checked;
             this.uiData.alignType = AlignType.Down;
-            this.uiData.AlignOffsetDistance = double.Parse(tbAlignOffset.Text);
+            if (!TryReadAlignOffset()) return;
             //给与外部事件请求
             this.uiData.ExternalEvent.Raise();
             this.clickNumber++;
@@ -224,7 +224,7 @@ namespace ValraVo
             //将按钮状态存于UIData中，提供外部事件传递
             this.uiData.IsSelectElement = isSelectElementChecked.Checked;
             this.uiData.alignType = AlignType.Middle;
-            this.uiData.AlignOffsetDistance = double.Parse(tbAlignOffset.Text);
+            if (!TryReadAlignOffset()) return;
             //给与外部事件请求
             this.uiData.ExternalEvent.Raise();
             this.clickNumber++;
@@ -241,7 +241,7 @@ namespace ValraVo
             //将按钮状态存于UIData中，提供外部事件传递
             this.uiData.IsSelectElement = isSelectElementChecked.Checked;
             this.uiData.alignType = AlignType.Center;
-            this.uiData.AlignOffsetDistance = double.Parse(tbAlignOffset.Text);
+            if (!TryReadAlignOffset()) return;
             //给与外部事件请求
             this.uiData.ExternalEvent.Raise();
             this.clickNumber++;
@@ -258,7 +258,7 @@ namespace ValraVo
             //将按钮状态存于UIData中，提供外部事件传递
             this.uiData.IsSelectElement = isSelectElementChecked.Checked;
             this.uiData.alignType = AlignType.Left;
-            this.uiData.AlignOffsetDistance = double.Parse(tbAlignOffset.Text);
+            if (!TryReadAlignOffset()) return;
             //给与外部事件请求
             this.uiData.ExternalEvent.Raise();
             this.clickNumber++;
@@ -275,7 +275,7 @@ namespace ValraVo
             //将按钮状态存于UIData中，提供外部事件传递
             this.uiData.IsSelectElement = isSelectElementChecked.Checked;
             this.uiData.alignType = AlignType.Right;
-            this.uiData.AlignOffsetDistance = double.Parse(tbAlignOffset.Text);
+            if (!TryReadAlignOffset()) return;
             //给与外部事件请求
             this.uiData.ExternalEvent.Raise();
             this.clickNumber++;
@@ -283,6 +283,21 @@ namespace ValraVo
         }
 
 
+
+        /// <summary>
+        /// 读取对齐偏移值，非数值时提示并返回false
+        /// </summary>
+        private bool TryReadAlignOffset()
+        {
+            double offset;
+            if (!double.TryParse(tbAlignOffset.Text, out offset))
+            {
+                System.Windows.Forms.MessageBox.Show(Lang.C2R("偏移不是数值"));
+                return false;
+            }
+            this.uiData.AlignOffsetDistance = offset;
+            return true;
+        }
 
         /// <summary>
         /// 按水平平均间距
