@@ -142,10 +142,10 @@ public class VectorTool
     /// <returns></returns>
     public static XYZ CalculateArcTangetOutsideVector(XYZ vector, Arc arc, XYZ pt)
     {
-        // The arc is sampled at raw parameters 0 and π. pt must lie apart from both samples, or
+        // The arc is sampled at its two end points. pt must lie apart from both samples, or
         // Line.CreateBound cannot build the lines.
-        XYZ start = arc.Evaluate(0, false);
-        XYZ end = arc.Evaluate(Math.PI, false);
+        XYZ start = arc.GetEndPoint(0);
+        XYZ end = arc.GetEndPoint(1);
 
         XYZ dirStart = start - pt;
         Line lineStart = Line.CreateBound(pt, start);
