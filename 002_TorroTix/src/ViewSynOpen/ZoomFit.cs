@@ -113,6 +113,8 @@ namespace ViewSynOpen
             {
                 foreach (var uiView in uiViewList)
                 {
+                    minList.Clear();
+                    maxList.Clear();
                     View view = uiView.ActiveView;
                     if (!view.GetDimensions().Any())
                     {
@@ -339,7 +341,7 @@ namespace ViewSynOpen
         /// </summary>
         public PlanarFace GetFace(Plane plane)
         {
-            Arc arc = Arc.Create(plane, 1, 0, Math.PI * 2);
+            Arc arc = Arc.Create(plane, 1, Math.PI, Math.PI * 2);
             Arc arc1 = Arc.Create(plane, 1, 0, Math.PI);
             CurveLoop curveLoop = CurveLoop.Create(new List<Curve>() { arc, arc1 });
             Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop>() { curveLoop }, plane.Normal, 1000000);
@@ -394,7 +396,7 @@ namespace ViewSynOpen
             {
                 trans.Start();
                 Plane plane = Plane.CreateByOriginAndBasis(point, XYZ.BasisX, XYZ.BasisZ);
-                Arc arc = Arc.Create(plane, 0.1, 0, Math.PI * 2);
+                Arc arc = Arc.Create(plane, 0.1, Math.PI, Math.PI * 2);
                 Arc arc1 = Arc.Create(plane, 0.1, 0, Math.PI);
                 CurveLoop curveLoop = CurveLoop.Create(new List<Curve>() { arc, arc1 });
                 Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop>() { curveLoop }, plane.XVec, 0.1);
@@ -418,7 +420,7 @@ namespace ViewSynOpen
                 foreach (var point in points)
                 {
                     Plane plane = Plane.CreateByOriginAndBasis(point, XYZ.BasisX, XYZ.BasisZ);
-                    Arc arc = Arc.Create(plane, 0.1, 0, Math.PI * 2);
+                    Arc arc = Arc.Create(plane, 0.1, Math.PI, Math.PI * 2);
                     Arc arc1 = Arc.Create(plane, 0.1, 0, Math.PI);
                     CurveLoop curveLoop = CurveLoop.Create(new List<Curve>() { arc, arc1 });
                     Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop>() { curveLoop }, plane.XVec, 0.1);
