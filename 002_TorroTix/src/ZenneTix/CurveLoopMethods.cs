@@ -59,7 +59,11 @@ namespace ZenneTix
                         pts.Add(end - 1000 * dir);
                         pts.Add(end + 1000 * dir);
                     }
-                    else pts.Add(new XYZ(start.X, start.Y, start.Z));
+                    else
+                    {
+                        pts.Add(new XYZ(start.X, start.Y, start.Z));
+                        pts.Add(new XYZ(end.X, end.Y, end.Z));
+                    }
                     // The candidate nearest to start becomes the new start point, and the
                     // candidate nearest to that becomes the end point.
                     var point = start.NearToPt(pts);
