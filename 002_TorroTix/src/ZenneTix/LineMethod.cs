@@ -62,8 +62,8 @@ namespace ZenneTix
                 line2.GetEndPoint(1)
             }
             .Select(p => transform.Inverse.OfPoint(p))
-            .Select(p => new XYZ(p.X, 0, 0))
-            .OrderBy(p => p.X)
+            .Select(p => new XYZ(0, 0, p.Z))
+            .OrderBy(p => p.Z)
             .ToList();
             var min = pts.First();
             var max = pts.Last();
