@@ -256,5 +256,14 @@ namespace NorviRen.Tests
             Assert.True(filter.AllowElement(doc.GetElement(new ElementId(200))));
             Assert.False(filter.AllowReference(null, XYZ.Zero));
         }
+
+        // Issue 32: mended helpers
+
+        [Fact]
+        public void APointOnAnEllipseIsOnTheCurve()
+        {
+            var ellipse = Ellipse.CreateCurve(XYZ.Zero, 4, 2, XYZ.BasisX, XYZ.BasisY, 0, Math.PI);
+            Assert.True(new XYZ(4, 0, 0).IsInCurve(ellipse, 1e-6));
+        }
     }
 }
