@@ -265,5 +265,13 @@ namespace NorviRen.Tests
             var ellipse = Ellipse.CreateCurve(XYZ.Zero, 4, 2, XYZ.BasisX, XYZ.BasisY, 0, Math.PI);
             Assert.True(new XYZ(4, 0, 0).IsInCurve(ellipse, 1e-6));
         }
+
+        [Fact]
+        public void AllElementsAreInstancesUnlessTypesAreAskedFor()
+        {
+            var doc = Model();
+            Assert.DoesNotContain(doc.GetAllElements(), e => e is ElementType);
+            Assert.Contains(doc.GetAllElements(false), e => e.Id.IntegerValue == 100);
+        }
     }
 }
