@@ -273,5 +273,13 @@ namespace NorviRen.Tests
             Assert.DoesNotContain(doc.GetAllElements(), e => e is ElementType);
             Assert.Contains(doc.GetAllElements(false), e => e.Id.IntegerValue == 100);
         }
+
+        [Fact]
+        public void ALoadedFamilyIsFoundByItsFilePath()
+        {
+            var doc = Model();
+            var family = doc.GetLoadedFamilyElseLoad(Data("Door.rfa"));
+            Assert.Same(family, doc.GetLoadedFamilyElseLoad(@"C:\lib\Door.rfa"));
+        }
     }
 }
