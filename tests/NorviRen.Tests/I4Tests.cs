@@ -281,5 +281,13 @@ namespace NorviRen.Tests
             var family = doc.GetLoadedFamilyElseLoad(Data("Door.rfa"));
             Assert.Same(family, doc.GetLoadedFamilyElseLoad(@"C:\lib\Door.rfa"));
         }
+
+        [Fact]
+        public void ALineCrossingAPlaneMeetsItOnThePlane()
+        {
+            var plane = Plane.CreateByNormalAndOrigin(XYZ.BasisZ, XYZ.Zero);
+            Assert.True(Line.CreateBound(new XYZ(0, 0, 3), new XYZ(0, 0, -1)).GetIntersectWithPlane(plane).IsAlmostEqualTo(XYZ.Zero));
+            Assert.True(Line.CreateBound(new XYZ(0, 0, -1), new XYZ(0, 0, 3)).GetIntersectWithPlane(plane).IsAlmostEqualTo(XYZ.Zero));
+        }
     }
 }
