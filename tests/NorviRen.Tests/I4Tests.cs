@@ -289,5 +289,14 @@ namespace NorviRen.Tests
             Assert.True(Line.CreateBound(new XYZ(0, 0, 3), new XYZ(0, 0, -1)).GetIntersectWithPlane(plane).IsAlmostEqualTo(XYZ.Zero));
             Assert.True(Line.CreateBound(new XYZ(0, 0, -1), new XYZ(0, 0, 3)).GetIntersectWithPlane(plane).IsAlmostEqualTo(XYZ.Zero));
         }
+
+        [Fact]
+        public void CollinearVerticalLinesInAnyOrderMergeIntoOne()
+        {
+            var lines = new List<Line> { Line.CreateBound(new XYZ(0, 5, 0), new XYZ(0, 10, 0)), Line.CreateBound(XYZ.Zero, new XYZ(0, 5, 0)) };
+            lines.CleanLines();
+            Assert.Single(lines);
+            Assert.Equal(10.0, lines[0].Length, 6);
+        }
     }
 }
