@@ -223,5 +223,37 @@ namespace NorviRen.Tests
             Assert.Null(new string[0].MaxItem(s => s.Length));
             Assert.Equal("bbacccdd", items.ShowFormat(s => s));
         }
+
+        [Fact]
+        public void FastCurveIntersectionKeepsOnlyCurvesThatMeetWithTheirCrossingPoint()
+        {
+            var cross1 = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 10, 0));
+            var cross2 = Line.CreateBound(new XYZ(0, 10, 0), new XYZ(10, 0, 0));
+            var near = Line.CreateBound(new XYZ(0, 1, 0), new XYZ(4, 5, 0));
+            var pair = Assert.Single(FastCurveIntersectionUtility.FastCurveIntersection(new List<Curve> { cross1, cross2, near }));
+            Assert.DoesNotContain(near, new[] { pair.IntersectionCurveFirst, pair.IntersectionCurveSecond });
+            Assert.True(Assert.Single(pair.IntersectionCurveFirstResult).IsAlmostEqualTo(new XYZ(5, 5, 0)));
+        }
+
+        [Fact]
+        public void PointOnALineBeyondItsFirstFootIsOnTheCurve()
+        {
+            var line = Line.CreateBound(new XYZ(0, 0, 3), new XYZ(10, 0, 3));
+            Assert.True(CurveUtilityMethod.IfPointOnCurve(line, new XYZ(5, 0, 3)));
+        }
+
+        [Fact]
+        public void ExtendedArcReachesALineThatItStopsShortOf()
+        {
+            var arc = Arc.Create(new XYZ(10, 0, 0), new XYZ(0, 10, 0), new XYZ(10 * Math.Cos(Math.PI / 4), 10 * Math.Sin(Math.PI / 4), 0));
+            var line = Line.CreateBound(new XYZ(-1, 5, 0), new XYZ(-1, 15, 0));
+            var groups = AutoSpotDimensionAddin.CurveUtility.CurveGroupSuite.CurveGroupManger.GroupCurvesByIntersection(
+                new List<AutoSpotDimensionAddin.CurveUtility.CurveGroupSuite.ICurveGeter>
+                {
+                    new AutoSpotDimensionAddin.CurveUtility.CurveGroupSuite.CurveGeterBean { UseCurve = arc },
+                    new AutoSpotDimensionAddin.CurveUtility.CurveGroupSuite.CurveGeterBean { UseCurve = line }
+                }, 2);
+            Assert.Equal(2, Assert.Single(groups).Count);
+        }
     }
 }
