@@ -195,5 +195,18 @@ namespace NorviRen.Tests
             Assert.Equal("外Basic Wall", data[0].new_FamilyName);
             Assert.Null(data[0].new_TypeName);
         }
+
+        [Fact]
+        public void BatchNameLocksTheCurrentNamesAndLeavesEveryNewNameEditable()
+        {
+            var data = new List<FormFamilyPropertiesManagement.FamilyTypeData>
+            {
+                new FormFamilyPropertiesManagement.FamilyTypeData { TypeName = "M0921" },
+                new FormFamilyPropertiesManagement.FamilyTypeData { TypeName = "M1021" }
+            };
+            var sheet = Field<unvell.ReoGrid.ReoGridControl>(new FormBatchName(data), "reo_arch").Worksheets[0];
+            Assert.Equal(new[] { true, true }, new[] { sheet.Cells[0, 0].IsReadOnly, sheet.Cells[1, 0].IsReadOnly });
+            Assert.Equal(new[] { false, false }, new[] { sheet.Cells[0, 1].IsReadOnly, sheet.Cells[1, 1].IsReadOnly });
+        }
     }
 }
