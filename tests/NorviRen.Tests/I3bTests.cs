@@ -374,5 +374,13 @@ namespace NorviRen.Tests
             refused.Close();
             Assert.False(refused.isOK);
         }
+
+        [Fact]
+        public void NumberBoxGivesBackPastedTextThatIsNoNumber()
+        {
+            var box = new DoubleBox();
+            box.Paste("-");
+            Assert.Equal("-", box.Text);
+        }
     }
 }
