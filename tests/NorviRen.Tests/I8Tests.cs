@@ -304,6 +304,19 @@ namespace NorviRen.Tests
             Assert.Equal(new[] { 200, 201 }, kept.Select(id => id.IntegerValue));
             Assert.Throws<Autodesk.Revit.Exceptions.OperationCanceledException>(() => new SelectElements().Execute(Open()));
         }
+
+        [Fact]
+        public void HardShowViewTakesTheBoxCentreWhenTheSecondPickHasNoHeadHeight()
+        {
+            var app = new Application();
+            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "I8", "window.json"));
+            var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(230), new ElementId(200) });
+
+            Handler("BLLHardshowviewhandler").Execute(uiapp);
+
+            Assert.Equal("Clash上层样例视图", doc.ActiveView.Name);
+        }
     }
 }
 
