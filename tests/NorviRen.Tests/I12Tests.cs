@@ -227,5 +227,20 @@ namespace NorviRen.Tests
             Assert.Equal(new XYZ(0, 30, 0).ToString(), curve.GetEndPoint(0).ToString());
             Assert.Equal(new XYZ(12, 30, 0).ToString(), curve.GetEndPoint(1).ToString());
         }
+
+        [Fact]
+        public void CopyFilterToolTakesACheckedViewWithItsCheckedFilters()
+        {
+            var tree = new TreeView();
+            var view = tree.Nodes.Add("楼层平面").Nodes.Add("Level 1");
+            view.Checked = true;
+            view.Nodes.Add("墙过滤器    " + Lan.Instance.GetClassification).Checked = true;
+            view.Nodes.Add("楼板过滤器    " + Lan.Instance.GetClassification);
+
+            var picked = CopyFilterTool.GetSeleViewAndFilter(tree);
+
+            Assert.Equal(new[] { "Level 1" }, picked.Keys);
+            Assert.Equal(new[] { "墙过滤器    " + Lan.Instance.GetClassification }, picked["Level 1"]);
+        }
     }
 }
