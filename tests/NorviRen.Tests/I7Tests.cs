@@ -159,6 +159,13 @@ namespace NorviRen.Tests
             Assert.True(AxisNameSetting.Wipeout);
             Assert.Equal("FF0000", AxisNameSetting.color);
         }
+
+        [Fact]
+        public void BeamHeightIsReadFromTheTypeOfASteelBeam()
+        {
+            var doc = new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(I7Tests).Assembly.Location), "data", "I7", "steel-beam.json"));
+            Assert.Equal(1.312, BeamTool.GetBeamHeight((FamilyInstance)doc.GetElement(new ElementId(420))));
+        }
     }
 }
 
