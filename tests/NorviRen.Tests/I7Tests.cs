@@ -263,5 +263,21 @@ namespace NorviRen.Tests
             Assert.True(FloorsManager.GetTransformPoint(new XYZ(0, 0, 5), 2, true, XYZ.BasisX).IsAlmostEqualTo(new XYZ(0, 2, 5)));
             Assert.True(FloorsManager.ExistPoints(new XYZ(0, 0, 0.0005), new List<XYZ> { XYZ.Zero }));
         }
+
+        [Fact]
+        public void FloorsManagerOffsetsAnArcBoundaryByTheOffset()
+        {
+            var doc = Open();
+            var data = new ExternalCommandData(new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) });
+            var manager = new FloorsManager(ref data);
+
+            var curves = new CurveArray();
+            manager.offSetCurve(doc, Arc.Create(new XYZ(10, 0, 0), new XYZ(-10, 0, 0), new XYZ(0, 10, 0)), 2, 3, ref curves);
+
+            var arc = (Arc)curves.get_Item(0);
+            Assert.Equal(12, arc.Radius, 6);
+            Assert.True(arc.GetEndPoint(0).IsAlmostEqualTo(new XYZ(12, 0, 3), 1e-4));
+            Assert.True(arc.GetEndPoint(1).IsAlmostEqualTo(new XYZ(-12, 0, 3), 1e-4));
+        }
     }
 }
