@@ -133,5 +133,26 @@ namespace NorviRen.Tests
             menu.StopShortCut();
             Assert.False(ComponentManager.Ribbon.Shortcuts.IsListening);
         }
+
+        [Fact]
+        public void StacksOfOneOrFourButtonsAndRadioGroupsAreBuilt()
+        {
+            var (app, _) = Build("StackTab",
+                "<Stack Name=\"S1\">" + Button("a") + "</Stack>" +
+                "<Stack Name=\"S4\">" + Button("b") + Button("c") + Button("d") + Button("e") + "</Stack>" +
+                "<RadioButtonGroup Name=\"R\"><ToggleButton Name=\"t\" Text=\"t\" AssemblyName=\"NorviRen.dll\" ClassFullName=\"cmd405\"/></RadioButtonGroup>");
+            var items = app.GetRibbonPanels("StackTab").Single().GetItems();
+
+            Assert.Equal(new[] { "a", "b", "c", "d", "e" }, items.OfType<PushButton>().Select(i => i.ItemText));
+            Assert.IsType<RadioButtonGroup>(items.Last());
+        }
+
+        [Fact]
+        public void APanelButtonTakesItsItemTextFromTheMenu()
+        {
+            var (app, _) = Build("ItemTextTab", "<Item Name=\"i\" Text=\"i\" AssemblyName=\"NorviRen.dll\" ClassFullName=\"cmd405\"><ItemText value2019=\"shown\">shown</ItemText></Item>");
+
+            Assert.Equal("shown", app.GetRibbonPanels("ItemTextTab").Single().GetItems().Single().ItemText);
+        }
     }
 }
