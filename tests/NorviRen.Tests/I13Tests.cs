@@ -235,5 +235,34 @@ namespace NorviRen.Tests
             Assert.Same(island.Contour, groups[0].Single());
             Assert.Equal(new[] { outer.Contour, hole.Contour }, groups[1]);
         }
+
+        [Fact]
+        public void ColumnFiltersRefuseAWallInsteadOfFailing()
+        {
+            var wall = Open("walls.json").GetElement(new ElementId(200));
+
+            Assert.False(new KMAPPMaster.columnFilter().AllowElement(wall));
+            Assert.False(new KMAPPMaster.linkcolumnFilter().AllowElement(wall));
+        }
+
+        /// <summary>An arc, then lines at 10 ft with a 0.06 mm edge at (10, 10): the line before it reaches on to the corner, at 10 ft.</summary>
+        [Fact]
+        public void OutlineAtAHeightClosesOverARemovedEdgeAtThatHeight()
+        {
+            double z = 10;
+            var loop = new CurveLoop();
+            loop.Append(Arc.Create(new XYZ(0, 0, z), new XYZ(10, 0, z), new XYZ(5, -2, z)));
+            loop.Append(Line.CreateBound(new XYZ(10, 0, z), new XYZ(10, 9.9998, z)));
+            loop.Append(Line.CreateBound(new XYZ(10, 9.9998, z), new XYZ(10, 10, z)));
+            loop.Append(Line.CreateBound(new XYZ(10, 10, z), new XYZ(0, 10, z)));
+            loop.Append(Line.CreateBound(new XYZ(0, 10, z), new XYZ(0, 0, z)));
+
+            var result = KMAPPMaster.Geogeo.RemoveShortCurves(loop).ToList();
+
+            Assert.Equal(4, result.Count);
+            Assert.True(result[1].GetEndPoint(0).IsAlmostEqualTo(new XYZ(10, 0, z)));
+            Assert.True(result[1].GetEndPoint(1).IsAlmostEqualTo(new XYZ(10, 10, z)));
+            Assert.True(result[2].GetEndPoint(0).IsAlmostEqualTo(new XYZ(10, 10, z)));
+        }
     }
 }
