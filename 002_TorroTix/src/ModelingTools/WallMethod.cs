@@ -19,10 +19,12 @@ namespace ModelingTools
         /// <returns>flag</returns>
         public static bool isCloseTo(this Wall wall1, Wall wall2)
         {
-            // Both walls must have straight location lines; any other location or curve gives null
-            // here and throws below.
+            // Both walls must have straight location lines; a curved one gives null here and the
+            // walls count as not close.
             Line line1 = (wall1.Location as LocationCurve).Curve as Line;
             Line line2 = (wall2.Location as LocationCurve).Curve as Line;
+            if (line1 == null || line2 == null)
+                return false;
             List<XYZ> intersection = new List<XYZ>();
 
             foreach (XYZ pt in line1.GetEndPoints())
