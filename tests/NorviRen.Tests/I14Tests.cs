@@ -241,5 +241,23 @@ namespace NorviRen.Tests
             Assert.True(new LorroVel.ClipFloor.SelectionFilter.OnGivenFloorSelectionFilter(floor).AllowElement(floor));
             Assert.True(new LorroVel.ClipFloor.SelectionFilter.OnFloorSelectionFilter(doc).AllowReference(new Reference(floor), XYZ.Zero));
         }
+
+        [Fact]
+        public void WallSplitTakesTheTopConstraintFromTheWallWhenItsTypeHasNone()
+        {
+            // As in Revit, the top constraint (顶部约束) is a parameter of the wall; the wall type has none.
+            var doc = Open("walls-plain.json");
+            var wall = WallWithId(doc, 200);
+            using (var t = new Transaction(doc, "base constraint"))
+            {
+                t.Start();
+                wall.LookupParameter("底部限制条件").Set(new ElementId(1));
+                t.Commit();
+            }
+            Run(doc, Clip<ClipWallByNumber>(wall, "clipNum", 2));
+
+            Assert.Null(doc.GetElement(new ElementId(200)));
+            Assert.Equal(new[] { 6.0, 6.0 }, Lengths(doc));
+        }
     }
 }
