@@ -223,5 +223,17 @@ namespace NorviRen.Tests
             Assert.True(right.IsAlmostEqualTo(new XYZ(10, 10, 0)));
             Assert.Equal(new System.Drawing.Point(768, 272), back);
         }
+
+        [Fact]
+        public void MepLineTagHandlerTagsWithTheChosenTagType()
+        {
+            var uiapp = Open(out var doc);
+            var handler = new MepLineTag.ExternalEventHandler { _id1 = new ElementId(10), _id2 = new ElementId(6), _dimSetting = 0 };
+
+            handler.Execute(uiapp);
+
+            var tag = new FilteredElementCollector(doc).OfClass(typeof(IndependentTag)).Cast<IndependentTag>().Single();
+            Assert.Equal(new ElementId(6), tag.GetTypeId());
+        }
     }
 }
