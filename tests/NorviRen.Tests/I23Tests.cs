@@ -261,5 +261,41 @@ namespace NorviRen.Tests
 
             Assert.Equal(new[] { false, true, true }, tags.Select(id => doc.GetElement(id) != null));
         }
+
+        [Fact]
+        public void FluePutTwiceStillCopiesThePlacedFlueOnceOnEachLevel()
+        {
+            var uiapp = Open("i23-flue.json", out var doc);
+            Assert.Equal(Result.Succeeded, Run(new ModelingTools.CmdFlue(), uiapp));
+            var form = Application.OpenForms.OfType<ModelingTools.FormFlue>().Single();
+            try
+            {
+                // The first placement ends with no point placed, as Esc ends it; the second places the flue.
+                Field<Button>(form, "btPut").PerformClick();
+                Autodesk.Revit.UI.Selection.Selection.QueuePoint(new XYZ(10, 20, 0));
+                Field<Button>(form, "btPut").PerformClick();
+
+                var flues = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+                Assert.Equal(new[] { 1, 2 }, flues.Select(f => f.get_Parameter(BuiltInParameter.FAMILY_LEVEL_PARAM).AsElementId().IntegerValue));
+            }
+            finally { form.Close(); }
+        }
+
+        [Fact]
+        public void FlueSizeThatIsNoNumberMakesNoTypeAndLeavesTheFormOpen()
+        {
+            var uiapp = Open("i23-flue.json", out var doc);
+            Assert.Equal(Result.Succeeded, Run(new ModelingTools.CmdFlue(), uiapp));
+            var form = Application.OpenForms.OfType<ModelingTools.FormFlue>().Single();
+            try
+            {
+                Field<TextBox>(form, "BoxLength").Text = "40O";
+                Field<Button>(form, "btPut").PerformClick();
+
+                Assert.DoesNotContain(new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>(), s => s.Name.StartsWith("40"));
+                Assert.False(form.IsDisposed);
+            }
+            finally { form.Close(); }
+        }
     }
 }
