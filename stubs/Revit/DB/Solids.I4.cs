@@ -90,11 +90,9 @@ namespace Autodesk.Revit.DB
 
     public partial class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
     {
-        private readonly List<GeometryObject> items;
-
         public GeometryElement GetTransformed(Transform transform)
         {
-            return new GeometryElement(items.Select(o => o is Solid s ? s.TransformedI4(transform) : o));
+            return new GeometryElement(this.Select(o => o is Solid s ? s.TransformedI4(transform) : o));
         }
 
     }
