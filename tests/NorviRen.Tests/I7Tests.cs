@@ -166,6 +166,14 @@ namespace NorviRen.Tests
             var doc = new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(I7Tests).Assembly.Location), "data", "I7", "steel-beam.json"));
             Assert.Equal(1.312, BeamTool.GetBeamHeight((FamilyInstance)doc.GetElement(new ElementId(420))));
         }
+
+        [Fact]
+        public void PointWhoseRayRunsThroughAVertexIsInsideTheDiamond()
+        {
+            var diamond = new List<XYZ> { new XYZ(1, 0, 0), new XYZ(2, 1, 0), new XYZ(1, 2, 0), new XYZ(0, 1, 0) };
+            Assert.True(PolygonTool.IsPtInPolygon(new XYZ(0.5, 1, 0), diamond, 4));
+            Assert.False(PolygonTool.IsPtInPolygon(new XYZ(-0.5, 1, 0), diamond, 4));
+        }
     }
 }
 
