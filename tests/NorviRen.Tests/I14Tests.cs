@@ -259,5 +259,19 @@ namespace NorviRen.Tests
             Assert.Null(doc.GetElement(new ElementId(200)));
             Assert.Equal(new[] { 6.0, 6.0 }, Lengths(doc));
         }
+
+        [Fact]
+        public void BeamClearHeightDialogKeepsOpenOnALimitThatIsNoNumber()
+        {
+            var doc = Open("beams.json");
+            var levels = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().ToList();
+            using (var form = new RenroNor.GetBeamClearHeightForm(new System.Collections.Generic.List<System.Collections.Generic.IList<Level>> { levels }, new[] { doc }))
+            {
+                ((System.Windows.Forms.TextBox)typeof(RenroNor.GetBeamClearHeightForm).GetField("tb_LimitH", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text = "3OOO";
+                typeof(RenroNor.GetBeamClearHeightForm).GetMethod("btn_OK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, System.EventArgs.Empty });
+
+                Assert.False(form.IsOk);
+            }
+        }
     }
 }
