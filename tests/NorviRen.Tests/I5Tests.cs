@@ -248,5 +248,16 @@ namespace NorviRen.Tests
             wrap.ExecuteStandBy(a => runs++);
             Assert.Equal(1, runs);
         }
+
+        [Fact]
+        public void CadTableSplitFillsTheRowsAMergedCellCoversAndKeepsTheCellBelow()
+        {
+            // As GetTableData reads a column: a cell spanning two rows puts the next cell at row 2.
+            var table = new CADTable { RowCount = 3, ColCount = 1 };
+            table.TableCells.Add(new CADCell { RowIndex = 0, ColIndex = 0, RowSpan = 2, ColSpan = 1, Text = "户型" });
+            table.TableCells.Add(new CADCell { RowIndex = 2, ColIndex = 0, RowSpan = 1, ColSpan = 1, Text = "A" });
+            table.SplitMergeCells();
+            Assert.Equal(new[] { "户型", "户型", "A" }, Enumerable.Range(0, 3).Select(r => table.GetCell(r, 0).Text));
+        }
     }
 }
