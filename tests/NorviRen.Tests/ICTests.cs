@@ -434,5 +434,36 @@ namespace NorviRen.Tests
                 form.Close();
             }
         }
+
+        // ---- ValraVo: Esc during the handler's pick, and the distance dialog's feet and inches ----
+
+        [Fact]
+        public void AlignHandlerLeavesTheElementsAndClearsTheStatusWhenThePickIsCancelled()
+        {
+            var uiapp = Open(out var doc);
+            ValraVo.UIData.App = uiapp;
+            ValraVo.UIData.Document = doc;
+            var status = ValraVo.AlignClass.GetStatus();
+            status.elementids = new List<ElementId> { new ElementId(20), new ElementId(21) };
+            status.alignType = ValraVo.AlignType.Horizontal;
+            status.MovePoints.AddRange(new[] { new XYZ(0, 20, 0), new XYZ(5, 12, 0) });
+            // Nothing selected: the pick of the element to move ends as Esc does.
+            new ValraVo.ExternalEventHandler().Execute(uiapp);
+            Assert.Equal(20.0, ((LocationCurve)doc.GetElement(new ElementId(21)).Location).Curve.GetEndPoint(0).Y, 6);
+            Assert.Empty(ValraVo.AlignClass.GetStatus().elementids);
+            Assert.Empty(ValraVo.AlignClass.GetStatus().MovePoints);
+        }
+
+        [Fact]
+        public void DistanceDialogReadsFeetAndInchesAsFeet()
+        {
+            using (var form = new ValraVo.FormDistance())
+            {
+                ((System.Windows.Forms.TextBox)typeof(ValraVo.FormDistance).GetField("textBox1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text = "5'6";
+                Call(form, "button1_Click", null, EventArgs.Empty);
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                Assert.Equal(5.5, form.Distance, 6);
+            }
+        }
     }
 }
