@@ -128,5 +128,55 @@ namespace NorviRen.Tests
                 }
             }
         }
+
+        // --- a run from a view without a level, and the duct dialog's empty height box ---
+
+        [Fact]
+        public void WireModelReadsTheDrawingWhenTheActiveViewHasNoLevel()
+        {
+            TableInfo();
+            var (app, doc, uiapp) = Open("wire-plan.json");
+            uiapp.ActiveUIDocument.ActiveView = (View)doc.GetElement(new ElementId(301));
+            var box = new System.Windows.Forms.TextBox
+            {
+                Tag = DataFile("wire.dwg"),
+                Text = "<Root><Custom P=\"0;0;10;0\"/><Custom P=\"0;5;30;5\"/></Root>"
+            };
+            new WireModel().CreateModel(uiapp, box, out string ret);
+            Assert.Equal("2/0/1", ret);
+        }
+
+        [Fact]
+        public void DuctCreateDialogSaysTheHeightIsMissingAndStaysOpen()
+        {
+            var (app, doc, uiapp) = Open("duct-plan.json");
+            using (var frm = new FormDuctCreate { ActiveDoc = doc })
+            {
+                frm.Show();
+                frm.Controls.Find("textBox_FgDefaultHeight", true).Single().Text = "";
+                var said = new List<string>();
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    // The message box is modal: the timer closes it as a person would.
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f != frm && f.Visible).ToList())
+                        {
+                            var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                            if (text != null)
+                            {
+                                said.Add((string)text.GetValue(f));
+                                f.Close();
+                            }
+                        }
+                    };
+                    timer.Start();
+                    ((System.Windows.Forms.Button)frm.Controls.Find("button_GenRevitModel", true).Single()).PerformClick();
+                }
+                Assert.Equal(new[] { "偏移或高度输入无效!" }, said);
+                Assert.NotEqual(System.Windows.Forms.DialogResult.OK, frm.DialogResult);
+                Assert.Null(frm.CreateDuctPara);
+            }
+        }
     }
 }
