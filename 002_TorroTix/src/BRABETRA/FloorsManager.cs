@@ -203,23 +203,18 @@ namespace BRABETRA
                     Line arc_line_mid = Line.CreateUnbound(i2, xyzmid);
 
                     double arcline_length = Line.CreateUnbound(new XYZ(0, 0, 0), arc_line.Direction).Length;
-                    double arcmid_length = Line.CreateUnbound(new XYZ(0, 0, 0), xyzmid).Length;
                     XYZ direction_ = Line.CreateUnbound(new XYZ(0, 0, 0), Transform.CreateRotationAtPoint(XYZ.BasisZ, 0.5 * Math.PI, new XYZ(0, 0, 0)).OfVector(arc_line.Direction)).Direction;
 
 
                     double angleBetweenCurveLineAndDirection = Math.Acos(arcline_length * (direction_).Normalize().X);
-                    double angleBetweenMidAndDirection = Math.Acos(arcmid_length * (direction_).Normalize().X);
                     XYZ curvexyzComPoint = new XYZ(arcline_length * Math.Cos(angleBetweenCurveLineAndDirection), arcline_length * Math.Sin(angleBetweenCurveLineAndDirection), 0);
-                    XYZ xyzmidComPoint = new XYZ(arcmid_length * Math.Cos(angleBetweenMidAndDirection), arcmid_length * Math.Sin(angleBetweenMidAndDirection), 0);
                     if (cur.GetEndPoint(1).Y < 0)
                     {
                         curvexyzComPoint = new XYZ(curvexyzComPoint.X, -curvexyzComPoint.Y, height_z);
-                        xyzmidComPoint = new XYZ(xyzmidComPoint.X, -xyzmidComPoint.Y, height_z);
                     }
 
                     XYZ xyz_1 = i - curvexyzComPoint;
 
-                    XYZ else1xyz_2 = xyzmid + xyzmidComPoint;
                     XYZ xyz_2 = i2 + curvexyzComPoint;
 
                     Arc exitarc = Arc.Create(xyz_1_, xyz_2_, xyzmid);

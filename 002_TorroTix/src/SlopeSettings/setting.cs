@@ -119,9 +119,8 @@ namespace SlopeSettings
                 //根据坡度和高程偏差确定管道高度
                 LocationCurve lc = pipe.Location as LocationCurve;
                 // The normalized parameter 0.5 is the curve's midpoint. A pick within 0.25 ft
-                // (76.2 mm) of it selects the start reference; any other pick selects the end.
+                // (76.2 mm) of it selects the start point; any other pick selects the end.
                 double distance = lc.Curve.Evaluate(0.5, true).DistanceTo(pickPoint);
-                Reference reference1 = distance < 0.25 ? lc.Curve.GetEndPointReference(0) : lc.Curve.GetEndPointReference(1);
                 XYZ xYZ1 = distance < 0.25 ? lc.Curve.GetEndPoint(0) : lc.Curve.GetEndPoint(1);
                 // drop is added to Z without conversion, so it must already be in internal feet.
                 double drop = Convert.ToDouble(form.drop);

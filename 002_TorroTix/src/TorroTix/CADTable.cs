@@ -202,7 +202,6 @@ namespace TorroTix
             for (int i = 0; i < cols; i++)
             {
                 var lst = this.GetCol(i);
-                int index = -1;
                 string strText = "";
                 for (int j = 0; j < lst.Count; j++)
                 {
@@ -217,8 +216,6 @@ namespace TorroTix
                     {
                         FillCell(cell.RowIndex + m, cell.ColIndex, strText, cell.ColSpan);
                     }
-
-                    index = -1;
                 }
             }
 
@@ -228,7 +225,6 @@ namespace TorroTix
             for (int i = 0; i < rows; i++)
             {
                 var lst = this.GetRow(i);
-                int index = -1;
                 string strText = "";
                 for (int j = 0; j < lst.Count; j++)
                 {
@@ -243,8 +239,6 @@ namespace TorroTix
                     {
                         FillCell(cell.RowIndex, cell.ColIndex + m, strText, 1);
                     }
-
-                    index = -1;
                 }
             }
         }

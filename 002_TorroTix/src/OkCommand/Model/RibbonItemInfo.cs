@@ -195,22 +195,13 @@ namespace OkCommand.Model
                     return _shortcuts;
                 }
 
-                var sc = System.Text.Encoding.Default.BodyName;
-
-                if (!sc.Equals(System.Text.Encoding.Default.BodyName, System.StringComparison.CurrentCultureIgnoreCase))
+                var shortCuts = GetCommandShortcuts(CommandId, out var isBrirodorCmd);
+                if (IsBrirodorCmd == false)
                 {
-                    return sc;
+                    IsBrirodorCmd = isBrirodorCmd;
                 }
-                else
-                {
-                    var shortCuts = GetCommandShortcuts(CommandId, out var isBrirodorCmd);
-                    if (IsBrirodorCmd == false)
-                    {
-                        IsBrirodorCmd = isBrirodorCmd;
-                    }
 
-                    return shortCuts;
-                }
+                return shortCuts;
         }
             set { _shortcuts = value; }
         }
