@@ -171,14 +171,14 @@ namespace ZenneTix
             // uses the moved point.
             if (extend) start = start - 1000000 * (end - start).Normalize();
             // Project on a bound line returns the closest point within the segment.
-            var distance = Line.CreateBound(pt, (line.Project(pt)).XYZPoint).Length;
+            var distance = pt.DistanceTo((line.Project(pt)).XYZPoint);
             if (distance == 0)
                 return line.Distance(pt);
             var first = pt - start;
             var angle = first.AngleTo(pt - line.GetEndPoint(1));
-            // When the segment subtends more than 90° at the point, the distance to the possibly
-            // extended start is returned instead of the projected distance.
-            return angle > Math.PI / 2 ? first.GetLength() : distance;
+            // When the segment subtends more than 90° at the point, the perpendicular distance to
+            // the unbounded line is returned instead of the projected distance.
+            return angle > Math.PI / 2 ? pt.DistanceTo(pt.ProjectionTo(line)) : distance;
         }
 
         /// <summary> 点是否在线上 </summary>
@@ -187,10 +187,10 @@ namespace ZenneTix
         {
             foreach (var line in lines)
             {
-                var projection = Line.CreateBound(pt, (line.Project(pt)).XYZPoint);
+                var projection = (line.Project(pt)).XYZPoint - pt;
                 // Matches when the point lies within 0.005 ft of a line and the offset to it is
-                // parallel or antiparallel to normal.
-                if (projection.Length < 0.005 && projection.Direction.NormalizeEx().IsSameNormal(normal))
+                // zero, or parallel or antiparallel to normal.
+                if (projection.GetLength() < 0.005 && (projection.IsZeroLength() || projection.NormalizeEx().IsSameNormal(normal)))
                     return true;
             }
             return false;
@@ -202,10 +202,10 @@ namespace ZenneTix
         {
             foreach (var line in lines)
             {
-                var projection = Line.CreateBound(pt, (line.Project(pt)).XYZPoint);
+                var projection = pt.DistanceTo((line.Project(pt)).XYZPoint);
                 // Uses a tolerance of 0.003 ft and returns at the first line that matches. An
                 // empty list returns false.
-                if (projection.Length < 0.003)
+                if (projection < 0.003)
                     return true;
             }
             return false;
@@ -231,9 +231,8 @@ namespace ZenneTix
             {
                 // Flag 0 uses an absolute tolerance of 0.0003 ft per axis.
                 case 0: result = Math.Abs(x1 - x2) < 0.0003 && Math.Abs(y1 - y2) < 0.0003 && Math.Abs(z1 - z2) < 0.0003; break;
-                // Flag 1 uses a tolerance of 1.5% of dr1's own components. Any axis where dr1 is
-                // zero or negative always fails.
-                case 1: result = Math.Abs(x1 - x2) < dr1.X * 0.015 && Math.Abs(y1 - y2) < dr1.Y * 0.015 && Math.Abs(z1 - z2) < dr1.Z * 0.015; break;
+                // Flag 1 uses a tolerance of 1.5% of dr1's length on each axis.
+                case 1: result = Math.Abs(x1 - x2) < dr1.GetLength() * 0.015 && Math.Abs(y1 - y2) < dr1.GetLength() * 0.015 && Math.Abs(z1 - z2) < dr1.GetLength() * 0.015; break;
                 // Any other flag is read as millimetres and converted to feet. Example: 2 gives 2
                 // / 304.8 ≈ 0.00656 ft.
                 default: result = Math.Abs(x1 - x2) < flag / 304.8 && Math.Abs(y1 - y2) < flag / 304.8 && Math.Abs(z1 - z2) < flag / 304.8; break;
