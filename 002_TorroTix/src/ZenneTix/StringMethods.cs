@@ -12,7 +12,7 @@ namespace ZenneTix
             foreach (char chr in str)
             {
                 uint i = chr;
-                string code = "\\u" + i.ToString("x");
+                string code = "\\u" + i.ToString("x4");
                 result += code;
             }
 
