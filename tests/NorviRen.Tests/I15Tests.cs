@@ -131,6 +131,21 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void ZenneTixPointsOnALineAreOnItAtZeroDistance()
+        {
+            var line = Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0));
+            var lines = new List<Line> { line };
+
+            Assert.Equal(0, (double)Call("ZenneTix.PointMethods", "DistanceToLine", new XYZ(4, 0, 0), line, false), 9);
+            // Near the middle, with the line extended: the distance square to the line, not to the moved start.
+            Assert.Equal(1, (double)Call("ZenneTix.PointMethods", "DistanceToLine", new XYZ(4, 1, 0), line, true), 9);
+            Assert.True((bool)Call("ZenneTix.PointMethods", "OnLines", new XYZ(4, 0, 0), lines));
+            Assert.True((bool)Call("ZenneTix.PointMethods", "OnRoomLines", new XYZ(4, 0, 0), XYZ.BasisY, lines));
+            // Flag 1 compares within 1.5 % of the length on each axis, also where a component is zero.
+            Assert.True((bool)Call("ZenneTix.PointMethods", "IsNearTo", XYZ.BasisZ, new XYZ(0.001, 0, 1), 1));
+        }
+
+        [Fact]
         public void ZenneTixCurvesLieInAFaceOnlyWithBothEndsOnIt()
         {
             var top = Face(Box(new XYZ(0, 0, 0), new XYZ(10, 10, 1)), XYZ.BasisZ);
