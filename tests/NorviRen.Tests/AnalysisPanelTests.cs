@@ -16,7 +16,7 @@ namespace NorviRen.Tests
         private static UIApplication Open(out Document doc)
         {
             var app = new RevitApp();
-            doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "IC", "model.json"));
+            doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "AnalysisPanel", "model.json"));
             return new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
         }
 
@@ -305,7 +305,7 @@ namespace NorviRen.Tests
         private static ValraVo.FormTools AlignForm(out Document doc, params int[] selected)
         {
             var uiapp = new UIApplication(new RevitApp());
-            doc = uiapp.Application.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "IC", "align.json"));
+            doc = uiapp.Application.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "AnalysisPanel", "align.json"));
             uiapp.ActiveUIDocument = new UIDocument(doc);
             uiapp.ActiveUIDocument.Selection.SetElementIds(selected.Select(id => new ElementId(id)).ToList());
             ExternalEvent.Host = uiapp;

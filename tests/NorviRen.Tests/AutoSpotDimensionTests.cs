@@ -19,7 +19,7 @@ namespace NorviRen.Tests
     {
         private static Document Open(string name = "spot.json")
         {
-            return new Application().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "I11", name));
+            return new Application().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "AutoSpotDimension", name));
         }
 
         private static Result RunCopySpotType(Document doc, int pickId, out string message)

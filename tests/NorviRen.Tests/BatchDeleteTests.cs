@@ -26,7 +26,7 @@ namespace NorviRen.Tests
         {
             ViewFilterSetsData.SetBrirodorFilters = new List<BrirodorFilter>();
             var app = new RevitApplication();
-            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BatchDeleteTests).Assembly.Location), "data", "IH3", "batch-delete.json"));
+            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BatchDeleteTests).Assembly.Location), "data", "BatchDelete", "batch-delete.json"));
             var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             ExternalEvent.Host = uiapp;
             var level1 = (View)doc.GetElement(new ElementId(300));

@@ -17,7 +17,7 @@ namespace NorviRen.Tests
     public class BeamUnderSlabViewFilterAndCropTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(BeamUnderSlabViewFilterAndCropTests).Assembly.Location), "data", "I12", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(BeamUnderSlabViewFilterAndCropTests).Assembly.Location), "data", "BeamUnderSlabAndViewFilters", name);
 
         private static (Document doc, UIApplication uiapp) Open(string name)
         {

@@ -16,7 +16,7 @@ namespace NorviRen.Tests
     public class BrabetraTests
     {
         private static Document Open() =>
-            new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "I7", "model.json"));
+            new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "Brabetra", "model.json"));
 
         [Fact]
         public void CheckOverlapElementListsADuplicatedWallPairAndShowsIt()
@@ -163,7 +163,7 @@ namespace NorviRen.Tests
         [Fact]
         public void BeamHeightIsReadFromTheTypeOfASteelBeam()
         {
-            var doc = new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "I7", "steel-beam.json"));
+            var doc = new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "Brabetra", "steel-beam.json"));
             Assert.Equal(1.312, BeamTool.GetBeamHeight((FamilyInstance)doc.GetElement(new ElementId(420))));
         }
 
@@ -182,7 +182,7 @@ namespace NorviRen.Tests
     public class BrabetraModelToolTests
     {
         private static Document Open() =>
-            new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "I7", "model.json"));
+            new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "Brabetra", "model.json"));
 
         [Fact]
         public void SharedParameterFileIsWrittenReadAndBoundToTheCategories()

@@ -19,7 +19,7 @@ namespace NorviRen.Tests
         private static (Document doc, UIApplication uiapp) Open()
         {
             var app = new RevitApplication();
-            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(CadArchitectureDialogTests).Assembly.Location), "data", "i21-found.json"));
+            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(CadArchitectureDialogTests).Assembly.Location), "data", "arch-plan.json"));
             var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             ExternalEvent.Host = uiapp;
             return (doc, uiapp);

@@ -43,7 +43,7 @@ namespace NorviRen.Tests
         [Fact]
         public void DuctPairsBecomeDuctsOfTheChosenTypeAtLevelPlusOffsetWithTheChosenHeight()
         {
-            var (app, doc, uiapp) = Open("i22-duct.json");
+            var (app, doc, uiapp) = Open("duct-system-plan.json");
             DuctInputParas paras;
             using (var create = new FormDuctCreate { ActiveDoc = doc })
             {
@@ -79,7 +79,7 @@ namespace NorviRen.Tests
         [Fact]
         public void EquipmentAndOutletPagesPlaceTheirFamilyAtTheBlocksOfThePickedLayer()
         {
-            var (app, doc, uiapp) = Open("i22-duct.json");
+            var (app, doc, uiapp) = Open("duct-system-plan.json");
             foreach (var (runType, page, holder, point, blocks) in new[] { (0, "设备", "panel_SheBeiHolder", new XYZ(106, 10, 0), "textBox_SheBeiBlock"), (2, "风口", "panel_FenKouHolder", new XYZ(105.5, 15, 0), "textBox_FenKouBlock") })
             {
                 using (var frm = new FormDuctSystem { RunType = runType, UpApplication = app })
@@ -105,11 +105,11 @@ namespace NorviRen.Tests
         [Fact]
         public void FireHangersStandOnlyOnThePipeLayerSplitOnThePlansLevel()
         {
-            var (app, doc, uiapp) = Open("i22-pipefire.json");
+            var (app, doc, uiapp) = Open("fire-pipe-plan.json");
             using (var t = new Transaction(doc, "load"))
             {
                 t.Start();
-                doc.LoadFamily(DataFile("IJ2/CMJ_Sprinkler.rfa"));
+                doc.LoadFamily(DataFile("FirePipeHangers/CMJ_Sprinkler.rfa"));
                 t.Commit();
             }
             using (var form = new frmPipeFire { UpApplication = app })

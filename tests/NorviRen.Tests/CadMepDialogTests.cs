@@ -15,7 +15,7 @@ namespace NorviRen.Tests
     public class CadMepDialogTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(CadMepDialogTests).Assembly.Location), "data", "IA", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(CadMepDialogTests).Assembly.Location), "data", "CadMep", name);
 
         private static (RevitApplication app, Document doc, UIApplication uiapp) Open()
         {

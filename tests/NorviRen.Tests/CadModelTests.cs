@@ -15,7 +15,7 @@ namespace NorviRen.Tests
     public class CadModelTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(CadModelTests).Assembly.Location), "data", "I5", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(CadModelTests).Assembly.Location), "data", "CadModel", name);
 
         private static (RevitApplication app, Document doc, UIApplication uiapp) Open()
         {

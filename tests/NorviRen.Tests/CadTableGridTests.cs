@@ -12,7 +12,7 @@ namespace NorviRen.Tests
     public class CadTableGridTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(CadTableGridTests).Assembly.Location), "data", "IH4", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(CadTableGridTests).Assembly.Location), "data", "CadTables", name);
 
         // A table whose head has the given column types, and one sub-table per row of texts
         // (row r of the grid holds texts[r]).

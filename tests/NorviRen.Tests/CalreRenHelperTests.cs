@@ -17,7 +17,7 @@ namespace NorviRen.Tests
     /// <summary>Issue 4: 001_CalreRen's root helpers, BRIRODORRevit, the service proxy, Clipper and GEO.</summary>
     public class CalreRenHelperTests
     {
-        private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(CalreRenHelperTests).Assembly.Location), "data", "I4", name);
+        private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(CalreRenHelperTests).Assembly.Location), "data", "CalreRenHelpers", name);
 
         private static Document Model() => new Application().OpenDocumentFile(Data("model.json"));
 

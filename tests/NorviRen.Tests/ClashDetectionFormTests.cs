@@ -16,7 +16,7 @@ namespace NorviRen.Tests
     {
         private static UIClashForm Form(out Document doc)
         {
-            doc = new Application().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "I8", "clash.json"));
+            doc = new Application().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ClashDetection", "clash.json"));
             var form = new UIClashForm { doc = doc };
             form.comboBoxCheck.Items.Add(doc);
             form.comboBoxDetect.Items.Add(doc);
@@ -94,7 +94,7 @@ namespace NorviRen.Tests
         public void CommandOpensTheFormWithItsEventsAndTheStartButtonRunsTheCheck()
         {
             var app = new Application();
-            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "I8", "clash.json"));
+            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ClashDetection", "clash.json"));
             var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             ExternalEvent.Host = uiapp;
             string message = "";

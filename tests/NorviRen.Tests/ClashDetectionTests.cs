@@ -22,7 +22,7 @@ namespace NorviRen.Tests
         private static UIApplication Open(params int[] selected)
         {
             var app = new Application();
-            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "I8", "clash.json"));
+            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ClashDetection", "clash.json"));
             var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             uiapp.ActiveUIDocument.Selection.SetElementIds(selected.Select(i => new ElementId(i)).ToList());
             return uiapp;
@@ -309,7 +309,7 @@ namespace NorviRen.Tests
         public void HardShowViewTakesTheBoxCentreWhenTheSecondPickHasNoHeadHeight()
         {
             var app = new Application();
-            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "I8", "window.json"));
+            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ClashDetection", "window.json"));
             var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(230), new ElementId(200) });
 

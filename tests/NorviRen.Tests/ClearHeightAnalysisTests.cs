@@ -16,7 +16,7 @@ namespace NorviRen.Tests
     public class ClearHeightAnalysisTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(ClearHeightAnalysisTests).Assembly.Location), "data", "I9", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(ClearHeightAnalysisTests).Assembly.Location), "data", "ClearHeight", name);
 
         private static readonly Assembly AddIn = typeof(EleInfo).Assembly;
 

@@ -15,7 +15,7 @@ namespace NorviRen.Tests
         private static Document Open(string name)
         {
             string folder = Path.GetDirectoryName(typeof(ClipperAndFloorEditTests).Assembly.Location);
-            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "IB", name));
+            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "FloorEditing", name));
         }
 
         private static List<IntPoint> Box(long x0, long y0, long x1, long y1) =>

@@ -13,7 +13,7 @@ namespace NorviRen.Tests
     {
         private static Document Open()
         {
-            return new RevitApp().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "IG", "model.json"));
+            return new RevitApp().OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "DimensionCleanUp", "model.json"));
         }
 
         private static Dimension Dimension(Document doc, int from, int to, double y)

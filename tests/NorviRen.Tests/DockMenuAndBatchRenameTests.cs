@@ -102,7 +102,7 @@ namespace NorviRen.Tests
         [Fact]
         public void BatchRenameFromTheGridRenamesTheSelectedTypesInTheModelAndCancelKeepsThem()
         {
-            var doc = uiapp.Application.OpenDocumentFile(Path.Combine(Folder, "data", "i20-families.json"));
+            var doc = uiapp.Application.OpenDocumentFile(Path.Combine(Folder, "data", "families.json"));
             uiapp.ActiveUIDocument = new UIDocument(doc);
             ExternalEvent.Host = uiapp;
             string message = "";

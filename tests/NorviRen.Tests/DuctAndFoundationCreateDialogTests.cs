@@ -18,7 +18,7 @@ namespace NorviRen.Tests
         private static (Document doc, UIApplication uiapp) Open(string name)
         {
             var app = new RevitApplication();
-            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(DuctAndFoundationCreateDialogTests).Assembly.Location), "data", "IJ3", name));
+            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(DuctAndFoundationCreateDialogTests).Assembly.Location), "data", "CreateDialogs", name));
             var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             ExternalEvent.Host = uiapp;
             return (doc, uiapp);

@@ -12,7 +12,7 @@ namespace NorviRen.Tests
     public class FirePipeHangerTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(FirePipeHangerTests).Assembly.Location), "data", "IJ2", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(FirePipeHangerTests).Assembly.Location), "data", "FirePipeHangers", name);
 
         private static (RevitApplication app, Document doc, UIApplication uiapp) Open(bool withSprinkler)
         {

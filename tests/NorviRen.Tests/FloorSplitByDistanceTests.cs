@@ -24,7 +24,7 @@ namespace NorviRen.Tests
         [InlineData(-1, true)]
         public void SplittingAFloorByDistanceCutsIntoItFromEitherEdgeDirection(int faceZ, bool byNumberToo)
         {
-            var doc = Open("i25-model.json");
+            var doc = Open("slab-and-bay.json");
             var floor = (Floor)doc.GetElement(new ElementId(80));
             var face = floor.get_Geometry(new Options()).OfType<Solid>().First().Faces.Cast<Face>().First(f => f.ComputeNormal(UV.Zero).Z == faceZ);
             var edge = face.EdgeLoops.Cast<EdgeArray>().First().Cast<Edge>().First(e => e.AsCurve().GetEndPoint(0).Y == 0 && e.AsCurve().GetEndPoint(1).Y == 0);

@@ -14,7 +14,7 @@ namespace NorviRen.Tests
     public class FoundationFromBlocksTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(FoundationFromBlocksTests).Assembly.Location), "data", "IF2", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(FoundationFromBlocksTests).Assembly.Location), "data", "FoundationBlocks", name);
 
         private static (Document doc, UIApplication uiapp) Open()
         {

@@ -15,7 +15,7 @@ namespace NorviRen.Tests
     public class HangerAccessoryTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(HangerAccessoryTests).Assembly.Location), "data", "IJ1", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(HangerAccessoryTests).Assembly.Location), "data", "HangerAccessories", name);
 
         private static (Document doc, UIApplication uiapp, frmPipeFujian form) Open()
         {

@@ -14,7 +14,7 @@ namespace NorviRen.Tests
         private static Document Open(string name)
         {
             string folder = Path.GetDirectoryName(typeof(HoleBlockAndLicenceTests).Assembly.Location);
-            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "I13", name));
+            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "HoleBlocks", name));
         }
 
         /// <summary>A family library folder holding the named (empty) family files, and the text file that points at it.</summary>

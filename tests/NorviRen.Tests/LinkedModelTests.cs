@@ -13,11 +13,11 @@ namespace NorviRen.Tests
 {
     public class LinkedModelTests
     {
-        /// <summary>The host model: seven walls (two of a "P02" type) and the linked model i24-link.json placed 100 ft along X.</summary>
+        /// <summary>The host model: seven walls (two of a "P02" type) and the linked model linked-structure.json placed 100 ft along X.</summary>
         private static UIApplication Open()
         {
             var app = new RevitApplication();
-            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(LinkedModelTests).Assembly.Location), "data", "i24-host.json"));
+            var doc = app.OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(LinkedModelTests).Assembly.Location), "data", "host-with-link.json"));
             var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             ExternalEvent.Host = uiapp;
             return uiapp;

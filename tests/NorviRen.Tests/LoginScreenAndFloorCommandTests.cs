@@ -18,7 +18,7 @@ namespace NorviRen.Tests
         private static UIApplication Open()
         {
             var app = new RevitApplication();
-            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "i25-model.json"));
+            var doc = app.OpenDocumentFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "slab-and-bay.json"));
             return new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
         }
 

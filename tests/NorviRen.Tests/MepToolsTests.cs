@@ -15,7 +15,7 @@ namespace NorviRen.Tests
         private static UIApplication Open(out Document doc)
         {
             var app = new RevitApp();
-            doc = app.OpenDocumentFile(Path.Combine("data", "I10", "mep.json"));
+            doc = app.OpenDocumentFile(Path.Combine("data", "MepTools", "mep.json"));
             return new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
         }
 

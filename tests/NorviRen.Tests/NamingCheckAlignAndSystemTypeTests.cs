@@ -15,7 +15,7 @@ namespace NorviRen.Tests
     public class NamingCheckAlignAndSystemTypeTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(NamingCheckAlignAndSystemTypeTests).Assembly.Location), "data", "I16", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(NamingCheckAlignAndSystemTypeTests).Assembly.Location), "data", "ModelTools", name);
 
         private static (Document doc, UIApplication uiapp) Open(string name, int activeView = 0)
         {

@@ -17,7 +17,7 @@ namespace NorviRen.Tests
     public class RoomTagAndGeometryHelperTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(RoomTagAndGeometryHelperTests).Assembly.Location), "data", "I15", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(RoomTagAndGeometryHelperTests).Assembly.Location), "data", "RoomTags", name);
 
         private static (Document doc, UIApplication uiapp) Open(string name)
         {

@@ -15,7 +15,7 @@ namespace NorviRen.Tests
     public class SharedParameterHoleCheckAndFamilyTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(SharedParameterHoleCheckAndFamilyTests).Assembly.Location), "data", "ID", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(SharedParameterHoleCheckAndFamilyTests).Assembly.Location), "data", "SharedParametersAndFamilies", name);
 
         private static (Document doc, UIApplication uiapp) Open()
         {

@@ -17,7 +17,7 @@ namespace NorviRen.Tests
         private static Document Open(string name)
         {
             string folder = Path.GetDirectoryName(typeof(ViewStateAndFreeUseTests).Assembly.Location);
-            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "IE", name));
+            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "ViewState", name));
         }
 
         private static ExternalCommandData Data(Document doc)

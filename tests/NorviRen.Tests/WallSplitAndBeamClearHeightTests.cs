@@ -150,7 +150,7 @@ namespace NorviRen.Tests
         private static Document Open(string name)
         {
             string folder = Path.GetDirectoryName(typeof(WallSplitAndBeamClearHeightTests).Assembly.Location);
-            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "I14", name));
+            return new Application().OpenDocumentFile(Path.Combine(folder, "data", "WallSplitAndBeamClearHeight", name));
         }
 
         [Fact]

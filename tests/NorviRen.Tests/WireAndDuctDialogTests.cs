@@ -13,7 +13,7 @@ namespace NorviRen.Tests
     public class WireAndDuctDialogTests
     {
         private static string DataFile(string name)
-            => Path.Combine(Path.GetDirectoryName(typeof(WireAndDuctDialogTests).Assembly.Location), "data", "IF1", name);
+            => Path.Combine(Path.GetDirectoryName(typeof(WireAndDuctDialogTests).Assembly.Location), "data", "WireAndDuct", name);
 
         private static (RevitApplication app, Document doc, UIApplication uiapp) Open(string file)
         {

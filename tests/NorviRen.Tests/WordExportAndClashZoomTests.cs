@@ -25,7 +25,7 @@ namespace NorviRen.Tests
         [Fact]
         public void FloorFormWordExportHandsItsResultToTheCommandsScreenshotHandler()
         {
-            var uiapp = Open("IJ4", "heights.json");
+            var uiapp = Open("WordExport", "heights.json");
             var doc = uiapp.ActiveUIDocument.Document;
             ExternalEvent.Host = uiapp;
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "wJ4-shoot-" + Guid.NewGuid())).FullName;
@@ -68,7 +68,7 @@ namespace NorviRen.Tests
         [Fact]
         public void ClashViewLinksTheZoomOfThePickViewAndTheClashView()
         {
-            var uiapp = Open("I8", "clash.json");
+            var uiapp = Open("ClashDetection", "clash.json");
             var doc = uiapp.ActiveUIDocument.Document;
             uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(200), new ElementId(201) });
             var ifViews = typeof(ClashDetection.RangeFilter).Assembly.GetType("ClashDetection.DTL").GetProperty("ifViews");
