@@ -114,7 +114,7 @@ namespace NorviRen.Tests
         public void NetHeightReportWritesOneLandscapeDocumentPerElementWithItsPicturesAndHeights()
         {
             Open(out var doc);
-            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "wC-report-" + Guid.NewGuid())).FullName;
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "net-height-report-" + Guid.NewGuid())).FullName;
             var xml = DocumentXml(WriteReport(doc, dir, "Li"));
             Assert.Contains("Level:Level 1", xml);
             Assert.Contains("Grid:A-1", xml);
@@ -127,7 +127,7 @@ namespace NorviRen.Tests
         public void NetHeightReportFillsTheBookmarksOfAnExistingDocumentAndDropsTheCheckersHash()
         {
             Open(out var doc);
-            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "wC-report-" + Guid.NewGuid())).FullName;
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "net-height-report-" + Guid.NewGuid())).FullName;
             var file = WriteReport(doc, dir, "#Wang", path =>
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(path));

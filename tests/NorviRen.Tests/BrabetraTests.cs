@@ -122,7 +122,7 @@ namespace NorviRen.Tests
         {
             Assert.Equal(System.Drawing.Color.FromArgb(255, 128, 0), BrirodorColorTools.ToColor("#FF8000"));
 
-            string folder = Path.Combine(Path.GetTempPath(), "i7-" + Guid.NewGuid());
+            string folder = Path.Combine(Path.GetTempPath(), "copy-check-" + Guid.NewGuid());
             Directory.CreateDirectory(folder);
             string from = Path.Combine(folder, "a.rfa"), to = Path.Combine(folder, "b.rfa");
             File.WriteAllText(from, "x");
@@ -188,7 +188,7 @@ namespace NorviRen.Tests
         public void SharedParameterFileIsWrittenReadAndBoundToTheCategories()
         {
             var doc = Open();
-            string folder = Path.Combine(Path.GetTempPath(), "i7-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
+            string folder = Path.Combine(Path.GetTempPath(), "shared-params-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
             string shippedPath = SharedParameterTool.kSharedParamsPath;
             SharedParameterTool.kSharedParamsPath = folder;

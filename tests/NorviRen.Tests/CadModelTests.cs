@@ -214,7 +214,7 @@ namespace NorviRen.Tests
                 t.Start();
                 app.SharedParametersFilename = "";
                 Assert.True(CommFuncHelper.BindingSharedParameters(t, doc, "TorroTix", paras, walls, BuiltInParameterGroup.PG_DATA));
-                app.SharedParametersFilename = Path.Combine(Path.GetTempPath(), "i5-shared.txt");
+                app.SharedParametersFilename = Path.Combine(Path.GetTempPath(), "cad-model-shared.txt");
                 File.WriteAllText(app.SharedParametersFilename, "");
                 Assert.True(CommFuncHelper.BindingSharedParameters(t, doc, "TorroTix", paras, walls, BuiltInParameterGroup.PG_DATA));
                 t.Commit();

@@ -140,7 +140,7 @@ namespace NorviRen.Tests
         [Fact]
         public void TreeMemoryRestoresTwoLevelsOfCheckedNodes()
         {
-            string docname = "I8-" + Guid.NewGuid().ToString("N");
+            string docname = "clash-tree-" + Guid.NewGuid().ToString("N");
             var tree = new TreeView();
             var root = tree.Nodes.Add("墙 \"A&B\"");
             root.Checked = true;
@@ -181,7 +181,7 @@ namespace NorviRen.Tests
         [Fact]
         public void HardGridExportsItsRowsUnderTheHeaderToExcel()
         {
-            string path = Path.Combine(Path.GetTempPath(), "I8-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            string path = Path.Combine(Path.GetTempPath(), "clash-hard-" + Guid.NewGuid().ToString("N") + ".xlsx");
             using (var form = new UIHardGridForm())
             {
                 form.grid.Columns.Add("c1", "参考图元Id");

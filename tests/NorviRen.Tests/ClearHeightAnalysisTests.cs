@@ -81,7 +81,7 @@ namespace NorviRen.Tests
             var map = new Dictionary<ElementId, List<EleInfo>>();
             foreach (var id in new[] { 50, 53 })
                 doc.GetElement(new ElementId(id)).SingleWorkBounsAnalysisData(map, level, null, new List<Element>(), 2.5);
-            var dir = Path.Combine(Path.GetTempPath(), "i9-report-" + Guid.NewGuid().ToString("N"));
+            var dir = Path.Combine(Path.GetTempPath(), "clear-height-report-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             try
             {

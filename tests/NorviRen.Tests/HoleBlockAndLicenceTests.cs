@@ -20,7 +20,7 @@ namespace NorviRen.Tests
         /// <summary>A family library folder holding the named (empty) family files, and the text file that points at it.</summary>
         private static string Library(params string[] families)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "i13-lib-" + Path.GetRandomFileName());
+            string folder = Path.Combine(Path.GetTempPath(), "hole-lib-" + Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             foreach (string name in families)
             {
@@ -96,10 +96,10 @@ namespace NorviRen.Tests
         {
             var doc = Open("walls.json");
             bool found = false;
-            string txt = Path.Combine(Path.GetTempPath(), "i13-" + Path.GetRandomFileName() + ".txt");
+            string txt = Path.Combine(Path.GetTempPath(), "hole-lib-path-" + Path.GetRandomFileName() + ".txt");
 
             Assert.Null(XZPadFamilyLib.LoadTxt(txt, doc, ref found));
-            File.WriteAllText(txt, Path.Combine(Path.GetTempPath(), "i13-no-such-folder"));
+            File.WriteAllText(txt, Path.Combine(Path.GetTempPath(), "hole-lib-no-such-folder"));
             Assert.Null(XZPadFamilyLib.LoadTxt(txt, doc, ref found));
             Assert.False(found);
         }

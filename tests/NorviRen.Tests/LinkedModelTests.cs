@@ -95,7 +95,7 @@ namespace NorviRen.Tests
         public void ClashFormReimportsTheGridItExported()
         {
             var form = ClashForm(Open());
-            string path = Path.Combine(Path.GetTempPath(), "i24-hard.xlsx");
+            string path = Path.Combine(Path.GetTempPath(), "linked-clash-hard.xlsx");
             try
             {
                 form.HardDetect();

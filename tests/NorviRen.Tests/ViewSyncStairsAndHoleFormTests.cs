@@ -205,7 +205,7 @@ namespace NorviRen.Tests
         public void HoleStatisticsWritesTheCountsPerTypeUnderTheTitle()
         {
             var (doc, uiapp) = Open();
-            var dir = Path.Combine(Path.GetTempPath(), "wH2-stat-" + System.Guid.NewGuid().ToString("N"));
+            var dir = Path.Combine(Path.GetTempPath(), "hole-stat-" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             using (var form = new MiviRel.FormStatisticsHole(uiapp))
             {
