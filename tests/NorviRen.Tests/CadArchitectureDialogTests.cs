@@ -13,7 +13,7 @@ using View = Autodesk.Revit.DB.View;
 
 namespace NorviRen.Tests
 {
-    /// <summary>TorroTix architecture (issue 21): the link dialog's floors, foundations from CAD blocks, beams on their level; behind each licence check.</summary>
+    /// <summary>TorroTix architecture: the link dialog's floors, foundations from CAD blocks, beams on their level; behind each licence check.</summary>
     public class CadArchitectureDialogTests
     {
         private static (Document doc, UIApplication uiapp) Open()

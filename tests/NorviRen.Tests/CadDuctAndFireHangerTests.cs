@@ -13,7 +13,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 22, TorroTix MEP behind the licence checks: ducts from CAD, duct equipment and outlets from CAD blocks, fire-pipe hangers.</summary>
+    /// <summary>TorroTix MEP behind the licence checks: ducts from CAD, duct equipment and outlets from CAD blocks, fire-pipe hangers.</summary>
     public class CadDuctAndFireHangerTests
     {
         private static string DataFile(string name)

@@ -16,7 +16,7 @@ using Document = Autodesk.Revit.DB.Document;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 3: 001_CalreRen's core (base form, settings, memory, command base, cost parameters, checks) and UI (layers, CAD filters, external event, controls).</summary>
+    /// <summary>001_CalreRen's core (base form, settings, memory, command base, cost parameters, checks) and UI (layers, CAD filters, external event, controls).</summary>
     public class CalreRenCoreTests
     {
         private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(CalreRenCoreTests).Assembly.Location), "data", "CalreRenCore", name);

@@ -14,7 +14,7 @@ using Document = Autodesk.Revit.DB.Document;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 4: 001_CalreRen's root helpers, BRIRODORRevit, the service proxy, Clipper and GEO.</summary>
+    /// <summary>001_CalreRen's root helpers, BRIRODORRevit, the service proxy, Clipper and GEO.</summary>
     public class CalreRenHelperTests
     {
         private static string Data(string name) => Path.Combine(Path.GetDirectoryName(typeof(CalreRenHelperTests).Assembly.Location), "data", "CalreRenHelpers", name);
@@ -257,7 +257,7 @@ namespace NorviRen.Tests
             Assert.False(filter.AllowReference(null, XYZ.Zero));
         }
 
-        // Issue 32: mended helpers
+        // Mended helpers
 
         [Fact]
         public void APointOnAnEllipseIsOnTheCurve()

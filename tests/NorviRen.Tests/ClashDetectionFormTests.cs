@@ -1,4 +1,4 @@
-// The clash form and what only it reaches: UIClashForm waits for CalreRen.UI.GroupBoxRound (issue 3).
+// The clash form and what only it reaches: UIClashForm waits for CalreRen.UI.GroupBoxRound.
 // Once the ClashDetection files leave the Compile Remove list, drop this #if.
 using System;
 using System.IO;

@@ -14,7 +14,7 @@ using View = Autodesk.Revit.DB.View;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 8: clash detection's view handlers, change handler, linked zoom, tree memory and filters.</summary>
+    /// <summary>Clash detection's view handlers, change handler, linked zoom, tree memory and filters.</summary>
     public class ClashDetectionTests
     {
         private static readonly Assembly AddIn = typeof(RangeFilter).Assembly;

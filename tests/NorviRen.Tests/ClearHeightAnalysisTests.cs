@@ -12,7 +12,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 9: clear-height analysis (NetHeightAnalysis helpers, the marking event), CaculateNetheight's fragments.</summary>
+    /// <summary>Clear-height analysis (NetHeightAnalysis helpers, the marking event), CaculateNetheight's fragments.</summary>
     public class ClearHeightAnalysisTests
     {
         private static string DataFile(string name)

@@ -12,7 +12,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 9 (wave 5): the room form, the older row controllers, the floor form's element grid.</summary>
+    /// <summary>The room form, the older row controllers, the floor form's element grid.</summary>
     public class ClearHeightFormTests
     {
         private static string DataFile(string dir, string name)

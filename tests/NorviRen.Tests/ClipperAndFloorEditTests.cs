@@ -9,7 +9,7 @@ using Xunit;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue B: the ClipperLib replacement, floor clipping and cropping, floor from walls, the clear-height drawing handler.</summary>
+    /// <summary>The ClipperLib replacement, floor clipping and cropping, floor from walls, the clear-height drawing handler.</summary>
     public class ClipperAndFloorEditTests
     {
         private static Document Open(string name)

@@ -18,7 +18,7 @@ using WinForms = System.Windows.Forms;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 20: the dock menu and command search run the ribbon's commands; the batch rename reaches the model.</summary>
+    /// <summary>The dock menu and command search run the ribbon's commands; the batch rename reaches the model.</summary>
     public class DockMenuAndBatchRenameTests : IDisposable
     {
         private static readonly string Folder = Path.GetDirectoryName(typeof(RibbonMenu).Assembly.Location);

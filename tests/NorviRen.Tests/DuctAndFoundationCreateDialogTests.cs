@@ -12,7 +12,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>The TorroTix screens that nothing opened (wave 6 J3): FormDuctCreate from the duct dialog, FormFoundationCreate from the foundation dialog.</summary>
+    /// <summary>The TorroTix screens that nothing opened: FormDuctCreate from the duct dialog, FormFoundationCreate from the foundation dialog.</summary>
     public class DuctAndFoundationCreateDialogTests
     {
         private static (Document doc, UIApplication uiapp) Open(string name)

@@ -8,7 +8,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 29: floor split by distance, and by distance and number (the overlap check and soft paint are in I7 and I24).</summary>
+    /// <summary>Floor split by distance, and by distance and number (the overlap check and soft paint are in BrabetraTests and LinkedModelTests).</summary>
     public class FloorSplitByDistanceTests
     {
         private static Document Open(string file) =>

@@ -10,7 +10,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Foundations from CAD blocks (issue 5, wave 4 F2): the block reader and the foundation dialog behind the licence check.</summary>
+    /// <summary>Foundations from CAD blocks: the block reader and the foundation dialog behind the licence check.</summary>
     public class FoundationFromBlocksTests
     {
         private static string DataFile(string name)

@@ -11,7 +11,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Hanger accessories from CAD blocks (issue 6, wave 6 J1): FormPipeFujian behind the licence check of CommandPipeModelFuJian.</summary>
+    /// <summary>Hanger accessories from CAD blocks: FormPipeFujian behind the licence check of CommandPipeModelFuJian.</summary>
     public class HangerAccessoryTests
     {
         private static string DataFile(string name)

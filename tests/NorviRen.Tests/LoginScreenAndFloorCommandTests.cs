@@ -12,7 +12,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Issue 25: the login screens, floor splitting behind its licence check, floor from a click, the free-use code request.</summary>
+    /// <summary>The login screens, floor splitting behind its licence check, floor from a click, the free-use code request.</summary>
     public class LoginScreenAndFloorCommandTests
     {
         private static UIApplication Open()
@@ -106,8 +106,8 @@ namespace NorviRen.Tests
         }
 
         /// <summary>
-        /// The bottom face's edge at y = 0 runs -X, so edge direction x Z points into the floor (the top face's, in the IB
-        /// test, points out): the cuts go into it, every 8/3 ft of its depth, each with a 50 mm (ConstructionType) strip
+        /// The bottom face's edge at y = 0 runs -X, so edge direction x Z points into the floor (the top face's, in ClipperAndFloorEditTests,
+        /// points out): the cuts go into it, every 8/3 ft of its depth, each with a 50 mm (ConstructionType) strip
         /// beyond it; the pieces replace it.
         /// </summary>
         [Fact]

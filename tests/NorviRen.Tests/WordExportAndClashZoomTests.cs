@@ -12,7 +12,7 @@ using WinForms = System.Windows.Forms;
 
 namespace NorviRen.Tests
 {
-    /// <summary>Wave 6 J4: the floor form's Word export raises the command's screenshot handler; the clash view links its zoom.</summary>
+    /// <summary>The floor form's Word export raises the command's screenshot handler; the clash view links its zoom.</summary>
     public class WordExportAndClashZoomTests
     {
         private static UIApplication Open(string dir, string name)
