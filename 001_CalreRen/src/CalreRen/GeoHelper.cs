@@ -92,9 +92,8 @@ namespace CalreRen
 					}
 				}
 			}
-			bool flag3 = flag2;
 			int result;
-			if (flag3) {
+			if (flag2) {
 				result = -1;
 			} else {
 				flag = (Compare(p.X, q.X) == 0 && Compare(p.Y, q.Y) == 0 && Compare(p.Z, q.Z) == 0);
@@ -127,9 +126,8 @@ namespace CalreRen
 					}
 				}
 			}
-			bool flag3 = flag2;
 			int result;
-			if (flag3) {
+			if (flag2) {
 				result = -1;
 			} else {
 				flag = (Compare(a.XVec, b.XVec) == 0 && Compare(a.YVec, b.YVec) == 0 && Compare(a.Origin, b.Origin) == 0);
@@ -351,18 +349,15 @@ namespace CalreRen
 		{
 			st = null;
 			ed = null;
-			bool flag = obj is PolyLine;
-			if (flag) {
+			if (obj is PolyLine) {
 				PolyLine polyLine = (PolyLine)obj;
 				IList<XYZ> coordinates = polyLine.GetCoordinates();
-				bool flag2 = coordinates != null && coordinates.Count > 0;
-				if (flag2) {
+				if (coordinates != null && coordinates.Count > 0) {
 					st = coordinates.FirstOrDefault<XYZ>();
 					ed = coordinates.LastOrDefault<XYZ>();
 				}
 			} else {
-				bool flag3 = obj is Curve;
-				if (flag3) {
+				if (obj is Curve) {
 					Curve curve = (Curve)obj;
 					st = curve.GetEndPoint(0);
 					ed = curve.GetEndPoint(1);
@@ -378,8 +373,7 @@ namespace CalreRen
 			if (flag) {
 				PolyLine polyLine = (PolyLine)obj;
 				IList<XYZ> coordinates = polyLine.GetCoordinates();
-				bool flag2 = coordinates != null && coordinates.Count > 0;
-				if (flag2) {
+				if (coordinates != null && coordinates.Count > 0) {
 					Outline outline = new Outline(coordinates[0], coordinates[0]);
 					using (IEnumerator<XYZ> enumerator = coordinates.GetEnumerator()) {
 						while (enumerator.MoveNext()) {
@@ -392,20 +386,16 @@ namespace CalreRen
 					result = null;
 				}
 			} else {
-				bool flag3 = obj is Curve;
-				if (flag3) {
+				if (obj is Curve) {
 					Curve curve = (Curve)obj;
 					result = GeoHelper.GetCurveOutLine(curve);
 				} else {
-					bool flag4 = obj is GeometryInstance;
-					if (flag4) {
+					if (obj is GeometryInstance) {
 						GeometryInstance geometryInstance = (GeometryInstance)obj;
 						GeometryElement symbolGeometry = geometryInstance.GetSymbolGeometry();
-						bool flag5 = symbolGeometry != null;
-						if (flag5) {
+						if (symbolGeometry != null) {
 							BoundingBoxXYZ boundingBox = symbolGeometry.GetBoundingBox();
-							bool flag6 = boundingBox != null;
-							if (flag6) {
+							if (boundingBox != null) {
 								Outline outline2 = new Outline(boundingBox.Min, boundingBox.Max);
 								result = outline2;
 							} else {
@@ -430,8 +420,7 @@ namespace CalreRen
 			if (flag) {
 				PolyLine polyLine = (PolyLine)obj;
 				IList<XYZ> coordinates = polyLine.GetCoordinates();
-				bool flag2 = coordinates != null && coordinates.Count > 0;
-				if (flag2) {
+				if (coordinates != null && coordinates.Count > 0) {
 					CurveLoop curveLoop = new CurveLoop();
 					for (int i = 0; i < coordinates.Count - 1; i++) {
 						Curve curve = Line.CreateBound(coordinates[i], coordinates[i + 1]);
@@ -442,22 +431,18 @@ namespace CalreRen
 					result = null;
 				}
 			} else {
-				bool flag3 = obj is Curve;
-				if (flag3) {
+				if (obj is Curve) {
 					Curve curve2 = (Curve)obj;
 					CurveLoop curveLoop2 = new CurveLoop();
 					curveLoop2.Append(curve2);
 					result = curveLoop2;
 				} else {
-					bool flag4 = obj is GeometryInstance;
-					if (flag4) {
+					if (obj is GeometryInstance) {
 						GeometryInstance geometryInstance = (GeometryInstance)obj;
 						GeometryElement symbolGeometry = geometryInstance.GetSymbolGeometry();
-						bool flag5 = symbolGeometry != null;
-						if (flag5) {
+						if (symbolGeometry != null) {
 							BoundingBoxXYZ boundingBox = symbolGeometry.GetBoundingBox();
-							bool flag6 = boundingBox != null;
-							if (flag6) {
+							if (boundingBox != null) {
 								Transform transform = geometryInstance.Transform;
 								XYZ xyz = transform.OfPoint(boundingBox.Min);
 								XYZ xyz2 = transform.OfPoint(new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Min.Z));
@@ -498,11 +483,9 @@ namespace CalreRen
 				outline.AddPoint(line.GetEndPoint(1));
 				result = outline;
 			} else {
-				bool flag2 = curve is Arc;
-				if (flag2) {
+				if (curve is Arc) {
 					IList<XYZ> tessellateCurvePoints = curve.Tessellate();
-					bool flag3 = tessellateCurvePoints != null;
-					if (flag3) {
+					if (tessellateCurvePoints != null) {
 						Outline outline2 = new Outline(tessellateCurvePoints[0], tessellateCurvePoints[0]);
 						using (IEnumerator<XYZ> enumerator = tessellateCurvePoints.GetEnumerator()) {
 							while (enumerator.MoveNext()) {
@@ -546,154 +529,120 @@ namespace CalreRen
 							try {
 								while (enumerator2.MoveNext()) {
 									Curve curve = enumerator2.Current;
-									bool flag3 = curve is Line;
-									if (flag3) {
+									if (curve is Line) {
 										Line line = (Line)curve;
 										XYZ origin = line.Origin;
 										XYZ endPoint = line.GetEndPoint(1);
-										bool flag4 = origin.X < num;
-										if (flag4) {
+										if (origin.X < num) {
 											num = origin.X;
 										}
-										bool flag5 = origin.X > num2;
-										if (flag5) {
+										if (origin.X > num2) {
 											num2 = origin.X;
 										}
-										bool flag6 = origin.Y < num3;
-										if (flag6) {
+										if (origin.Y < num3) {
 											num3 = origin.Y;
 										}
-										bool flag7 = origin.Y > num4;
-										if (flag7) {
+										if (origin.Y > num4) {
 											num4 = origin.Y;
 										}
-										bool flag8 = origin.Z < num5;
-										if (flag8) {
+										if (origin.Z < num5) {
 											num5 = origin.Z;
 										}
-										bool flag9 = origin.Z > num6;
-										if (flag9) {
+										if (origin.Z > num6) {
 											num6 = origin.Z;
 										}
-										bool flag10 = endPoint.X < num;
-										if (flag10) {
+										if (endPoint.X < num) {
 											num = endPoint.X;
 										}
-										bool flag11 = endPoint.X > num2;
-										if (flag11) {
+										if (endPoint.X > num2) {
 											num2 = endPoint.X;
 										}
-										bool flag12 = endPoint.Y < num3;
-										if (flag12) {
+										if (endPoint.Y < num3) {
 											num3 = endPoint.Y;
 										}
-										bool flag13 = endPoint.Y > num4;
-										if (flag13) {
+										if (endPoint.Y > num4) {
 											num4 = endPoint.Y;
 										}
-										bool flag14 = endPoint.Z < num5;
-										if (flag14) {
+										if (endPoint.Z < num5) {
 											num5 = endPoint.Z;
 										}
-										bool flag15 = endPoint.Z > num6;
-										if (flag15) {
+										if (endPoint.Z > num6) {
 											num6 = endPoint.Z;
 										}
 									} else {
-										bool flag16 = curve is Arc;
-										if (flag16) {
+										if (curve is Arc) {
 											IList<XYZ> tessellateCurvePoints = curve.Tessellate();
 											using (IEnumerator<XYZ> enumerator3 = tessellateCurvePoints.GetEnumerator()) {
 												while (enumerator3.MoveNext()) {
 													XYZ xyz = enumerator3.Current;
-													bool flag17 = xyz.X < num;
-													if (flag17) {
+													if (xyz.X < num) {
 														num = xyz.X;
 													}
-													bool flag18 = xyz.X > num2;
-													if (flag18) {
+													if (xyz.X > num2) {
 														num2 = xyz.X;
 													}
-													bool flag19 = xyz.Y < num3;
-													if (flag19) {
+													if (xyz.Y < num3) {
 														num3 = xyz.Y;
 													}
-													bool flag20 = xyz.Y > num4;
-													if (flag20) {
+													if (xyz.Y > num4) {
 														num4 = xyz.Y;
 													}
-													bool flag21 = xyz.Z < num5;
-													if (flag21) {
+													if (xyz.Z < num5) {
 														num5 = xyz.Z;
 													}
-													bool flag22 = xyz.Z > num6;
-													if (flag22) {
+													if (xyz.Z > num6) {
 														num6 = xyz.Z;
 													}
 												}
 											}
 										} else {
-											bool flag23 = curve is Ellipse;
-											if (flag23) {
+											if (curve is Ellipse) {
 												IList<XYZ> tessellateCurvePoints2 = curve.Tessellate();
 												using (IEnumerator<XYZ> enumerator4 = tessellateCurvePoints2.GetEnumerator()) {
 													while (enumerator4.MoveNext()) {
 														XYZ xyz = enumerator4.Current;
-														bool flag24 = xyz.X < num;
-														if (flag24) {
+														if (xyz.X < num) {
 															num = xyz.X;
 														}
-														bool flag25 = xyz.X > num2;
-														if (flag25) {
+														if (xyz.X > num2) {
 															num2 = xyz.X;
 														}
-														bool flag26 = xyz.Y < num3;
-														if (flag26) {
+														if (xyz.Y < num3) {
 															num3 = xyz.Y;
 														}
-														bool flag27 = xyz.Y > num4;
-														if (flag27) {
+														if (xyz.Y > num4) {
 															num4 = xyz.Y;
 														}
-														bool flag28 = xyz.Z < num5;
-														if (flag28) {
+														if (xyz.Z < num5) {
 															num5 = xyz.Z;
 														}
-														bool flag29 = xyz.Z > num6;
-														if (flag29) {
+														if (xyz.Z > num6) {
 															num6 = xyz.Z;
 														}
 													}
 												}
 											} else {
-												bool flag30 = curve is NurbSpline;
-												if (flag30) {
+												if (curve is NurbSpline) {
 													IList<XYZ> tessellateCurvePoints3 = curve.Tessellate();
 													using (IEnumerator<XYZ> enumerator5 = tessellateCurvePoints3.GetEnumerator()) {
 														while (enumerator5.MoveNext()) {
 															XYZ xyz = enumerator5.Current;
-															bool flag31 = xyz.X < num;
-															if (flag31) {
+															if (xyz.X < num) {
 																num = xyz.X;
 															}
-															bool flag32 = xyz.X > num2;
-															if (flag32) {
+															if (xyz.X > num2) {
 																num2 = xyz.X;
 															}
-															bool flag33 = xyz.Y < num3;
-															if (flag33) {
+															if (xyz.Y < num3) {
 																num3 = xyz.Y;
 															}
-															bool flag34 = xyz.Y > num4;
-															if (flag34) {
+															if (xyz.Y > num4) {
 																num4 = xyz.Y;
 															}
-															bool flag35 = xyz.Z < num5;
-															if (flag35) {
+															if (xyz.Z < num5) {
 																num5 = xyz.Z;
 															}
-															bool flag36 = xyz.Z > num6;
-															if (flag36) {
+															if (xyz.Z > num6) {
 																num6 = xyz.Z;
 															}
 														}
@@ -704,15 +653,13 @@ namespace CalreRen
 									}
 								}
 							} finally {
-								bool flag37 = enumerator2 != null;
-								if (flag37) {
+								if (enumerator2 != null) {
 									enumerator2.Dispose();
 								}
 							}
 						}
 					} finally {
-						bool flag38 = enumerator != null;
-						if (flag38) {
+						if (enumerator != null) {
 							enumerator.Dispose();
 						}
 					}
@@ -732,8 +679,7 @@ namespace CalreRen
 						result = GeoHelper.GetOutlineByElement(null);
 						return result;
 					}
-					bool flag39 = solid != null;
-					if (flag39) {
+					if (solid != null) {
 						result = GeoHelper.GetOutlineBySolid(solid);
 					} else {
 						result = null;
@@ -752,8 +698,7 @@ namespace CalreRen
 				result = null;
 			} else {
 				BoundingBoxXYZ boundingBox = solid.GetBoundingBox();
-				bool flag2 = boundingBox == null;
-				if (flag2) {
+				if (boundingBox == null) {
 					result = null;
 				} else if (boundingBox.Transform == null) {
 					Outline outline = new Outline(boundingBox.Min, boundingBox.Max);
@@ -785,39 +730,31 @@ namespace CalreRen
 					XYZ xyz7 = null;
 					XYZ xyz8 = null;
 					foreach (XYZ xyz9 in list2) {
-						bool flag3 = xyz7 == null || xyz8 == null;
-						if (flag3) {
+						if (xyz7 == null || xyz8 == null) {
 							xyz8 = xyz9;
 							xyz7 = xyz9;
 						} else {
-							bool flag4 = xyz7.X < xyz9.X;
-							if (flag4) {
+							if (xyz7.X < xyz9.X) {
 								xyz7 = new XYZ(xyz9.X, xyz7.Y, xyz7.Z);
 							}
-							bool flag5 = xyz7.Y < xyz9.Y;
-							if (flag5) {
+							if (xyz7.Y < xyz9.Y) {
 								xyz7 = new XYZ(xyz7.X, xyz9.Y, xyz7.Z);
 							}
-							bool flag6 = xyz7.Z < xyz9.Z;
-							if (flag6) {
+							if (xyz7.Z < xyz9.Z) {
 								xyz7 = new XYZ(xyz7.X, xyz7.Y, xyz9.Z);
 							}
-							bool flag7 = xyz8.X > xyz9.X;
-							if (flag7) {
+							if (xyz8.X > xyz9.X) {
 								xyz8 = new XYZ(xyz9.X, xyz8.Y, xyz8.Z);
 							}
-							bool flag8 = xyz8.Y > xyz9.Y;
-							if (flag8) {
+							if (xyz8.Y > xyz9.Y) {
 								xyz8 = new XYZ(xyz8.X, xyz9.Y, xyz8.Z);
 							}
-							bool flag9 = xyz8.Z > xyz9.Z;
-							if (flag9) {
+							if (xyz8.Z > xyz9.Z) {
 								xyz8 = new XYZ(xyz8.X, xyz8.Y, xyz9.Z);
 							}
 						}
 					}
-					bool flag10 = xyz7 == null || xyz8 == null;
-					if (flag10) {
+					if (xyz7 == null || xyz8 == null) {
 						result = boundingBox.ToOutline();
 					} else {
 						result = new Outline(xyz8, xyz7);
@@ -836,8 +773,7 @@ namespace CalreRen
 				result = null;
 			} else {
 				BoundingBoxXYZ boundingBoxXYZ = elem.get_BoundingBox(null);
-				bool flag2 = boundingBoxXYZ == null;
-				if (flag2) {
+				if (boundingBoxXYZ == null) {
 					try {
 						elem.get_Geometry(new Options());
 					}
@@ -874,39 +810,31 @@ namespace CalreRen
 					XYZ xyz7 = null;
 					XYZ xyz8 = null;
 					foreach (XYZ xyz9 in list2) {
-						bool flag3 = xyz7 == null || xyz8 == null;
-						if (flag3) {
+						if (xyz7 == null || xyz8 == null) {
 							xyz8 = xyz9;
 							xyz7 = xyz9;
 						} else {
-							bool flag4 = xyz7.X < xyz9.X;
-							if (flag4) {
+							if (xyz7.X < xyz9.X) {
 								xyz7 = new XYZ(xyz9.X, xyz7.Y, xyz7.Z);
 							}
-							bool flag5 = xyz7.Y < xyz9.Y;
-							if (flag5) {
+							if (xyz7.Y < xyz9.Y) {
 								xyz7 = new XYZ(xyz7.X, xyz9.Y, xyz7.Z);
 							}
-							bool flag6 = xyz7.Z < xyz9.Z;
-							if (flag6) {
+							if (xyz7.Z < xyz9.Z) {
 								xyz7 = new XYZ(xyz7.X, xyz7.Y, xyz9.Z);
 							}
-							bool flag7 = xyz8.X > xyz9.X;
-							if (flag7) {
+							if (xyz8.X > xyz9.X) {
 								xyz8 = new XYZ(xyz9.X, xyz8.Y, xyz8.Z);
 							}
-							bool flag8 = xyz8.Y > xyz9.Y;
-							if (flag8) {
+							if (xyz8.Y > xyz9.Y) {
 								xyz8 = new XYZ(xyz8.X, xyz9.Y, xyz8.Z);
 							}
-							bool flag9 = xyz8.Z > xyz9.Z;
-							if (flag9) {
+							if (xyz8.Z > xyz9.Z) {
 								xyz8 = new XYZ(xyz8.X, xyz8.Y, xyz9.Z);
 							}
 						}
 					}
-					bool flag10 = xyz7 == null || xyz8 == null;
-					if (flag10) {
+					if (xyz7 == null || xyz8 == null) {
 						result = boundingBoxXYZ.ToOutline();
 					} else {
 						result = new Outline(xyz8, xyz7);
@@ -933,8 +861,7 @@ namespace CalreRen
 					result = boundingBoxIntersectsFilter;
 					return result;
 				}
-				bool flag2 = outline == null;
-				if (flag2) {
+				if (outline == null) {
 					result = null;
 				} else {
 					Outline outline2 = new Outline(new XYZ(outline.MinimumPoint.X - 1.0, outline.MinimumPoint.Y - 1.0, outline.MinimumPoint.Z - 1.0), new XYZ(outline.MaximumPoint.X + 1.0, outline.MaximumPoint.Y + 1.0, outline.MaximumPoint.Z + 1.0));
@@ -955,8 +882,7 @@ namespace CalreRen
 				result = list;
 			} else {
 				Outline curveOutLine = GeoHelper.GetCurveOutLine(curve);
-				bool flag2 = curveOutLine == null;
-				if (flag2) {
+				if (curveOutLine == null) {
 					result = list;
 				} else {
 					List<XYZ> list2 = new List<XYZ>();
@@ -965,32 +891,25 @@ namespace CalreRen
 						while (enumerator.MoveNext()) {
 							Curve curve2 = enumerator.Current;
 							Outline curveOutLine2 = GeoHelper.GetCurveOutLine(curve2);
-							bool flag3 = curveOutLine2 == null;
-							if (!flag3) {
-								bool flag4 = curveOutLine.Intersects(curveOutLine2, 0.0);
-								if (flag4) {
+							if (!(curveOutLine2 == null)) {
+								if (curveOutLine.Intersects(curveOutLine2, 0.0)) {
 									IntersectionResultArray intersectionResultArray;
 									SetComparisonResult setComparisonResult = curve.Intersect(curve2, out intersectionResultArray);
-									bool flag5 = setComparisonResult == SetComparisonResult.Overlap;
-									if (flag5) {
-										bool flag6 = intersectionResultArray == null;
-										if (!flag6) {
-											bool flag7 = intersectionResultArray.Size <= 0;
-											if (!flag7) {
+									if (setComparisonResult == SetComparisonResult.Overlap) {
+										if (!(intersectionResultArray == null)) {
+											if (!(intersectionResultArray.Size <= 0)) {
 												IEnumerator enumerator2 = intersectionResultArray.GetEnumerator();
 												try {
 													while (enumerator2.MoveNext()) {
 														object obj = enumerator2.Current;
 														IntersectionResult intersectionResult = (IntersectionResult)obj;
-														bool flag8 = intersectionResult == null;
-														if (!flag8) {
+														if (!(intersectionResult == null)) {
 															list2.Add(intersectionResult.XYZPoint);
 														}
 													}
 												} finally {
 													IDisposable disposable = enumerator2 as IDisposable;
-													bool flag9 = disposable != null;
-													if (flag9) {
+													if (disposable != null) {
 														disposable.Dispose();
 													}
 												}
@@ -1002,13 +921,11 @@ namespace CalreRen
 						}
 					} finally {
 						IDisposable disposable = enumerator as IDisposable;
-						bool flag10 = disposable != null;
-						if (flag10) {
+						if (disposable != null) {
 							disposable.Dispose();
 						}
 					}
-					bool flag11 = list2.Count == 2;
-					if (flag11) {
+					if (list2.Count == 2) {
 						XYZ item = list2[0];
 						XYZ item2 = list2[1];
 						list.Add(item);
@@ -1033,15 +950,12 @@ namespace CalreRen
 				spatialElementBoundaryOptions.StoreFreeBoundaryFaces = false;
 				IList<CurveLoop> list = new List<CurveLoop>();
 				IList<IList<BoundarySegment>> boundarySegments = ele.GetBoundarySegments(spatialElementBoundaryOptions);
-				bool flag2 = boundarySegments != null;
-				if (flag2) {
+				if (boundarySegments != null) {
 					foreach (IList<BoundarySegment> list2 in boundarySegments) {
-						bool flag3 = list2 != null;
-						if (flag3) {
+						if (list2 != null) {
 							List<Curve> list3 = (from bs in list2
 							select bs.GetCurve()).ToList<Curve>();
-							bool flag4 = list3.Count <= 0;
-							if (!flag4) {
+							if (!(list3.Count <= 0)) {
 								CurveLoop item = CurveLoop.Create(list3);
 								list.Add(item);
 							}
@@ -1063,13 +977,11 @@ namespace CalreRen
 				result = null;
 			} else {
 				IList<IList<CurveLoop>> list = CurveLoop.ExtractClosedPlanarLoops(boundarys);
-				bool flag2 = list == null;
-				if (flag2) {
+				if (list == null) {
 					result = null;
 				} else {
 					int count = boundarys.Count;
-					bool flag3 = count <= 0;
-					if (flag3) {
+					if (count <= 0) {
 						result = null;
 					} else {
 						CurveLoop curveLoop = list[list.Count - 1][0];
@@ -1092,8 +1004,7 @@ namespace CalreRen
 			for (i = 0; i < pts.Count; i++) {
 				XYZ point = pts[i];
 				int num = pts.FindIndex(z => z.IsAlmostEqualTo(point));
-				bool flag = num == i;
-				if (!flag) {
+				if (!(num == i)) {
 					pts.RemoveAt(i);
 					i--;
 				}
@@ -1108,12 +1019,10 @@ namespace CalreRen
 				double num4 = 0.0;
 				double num5 = 0.0;
 				double num6 = 0.0;
-				bool flag3 = pts.Count == 1;
-				if (flag3) {
+				if (pts.Count == 1) {
 					result = pts[0];
 				} else {
-					bool flag4 = pts.Count == 2;
-					if (flag4) {
+					if (pts.Count == 2) {
 						result = new XYZ((pts[0].X + pts[1].X) / 2.0, (pts[0].Y + pts[1].Y) / 2.0, (pts[0].Z + pts[1].Z) / 2.0);
 					} else {
 						for (int j = 0; j < pts.Count; j++) {
