@@ -44,8 +44,7 @@ namespace BatchThinBody
         /// </summary>
         public ThinBodyFrom(UIDocument uidoc, UIApplication uiapp, string file)
         {
-            bool flag = ThinBodyFrom.isOpen;
-            if (flag)
+            if (ThinBodyFrom.isOpen)
             {
                 this.Close();
             }
@@ -75,8 +74,7 @@ namespace BatchThinBody
         /// </summary>
         private void SetBool(string chek1, CheckBox checkBox1)
         {
-            bool flag = bool.TryParse(chek1, out bool flag2);
-            if (flag)
+            if (bool.TryParse(chek1, out bool flag2))
             {
                 checkBox1.Checked = flag2;
             }
@@ -122,15 +120,13 @@ namespace BatchThinBody
                 {
                     foreach (string text2 in list3)
                     {
-                        bool flag = list2.Contains(text2);
-                        if (flag)
+                        if (list2.Contains(text2))
                         {
                             i++;
                         }
                     }
                 }
-                bool flag2 = i == count && count > 1;
-                if (flag2)
+                if (i == count && count > 1)
                 {
                     // The last path segment of the last entry is removed from the first found file
                     // path to get the folder passed to FindFile. Replace removes every occurrence
@@ -170,8 +166,7 @@ namespace BatchThinBody
                 }
                 else
                 {
-                    bool flag = Path.GetExtension(fileSystemInfos[i].FullName) == ".rvt";
-                    if (flag)
+                    if (Path.GetExtension(fileSystemInfos[i].FullName) == ".rvt")
                     {
                         this.FileStr.Add(fileSystemInfos[i].FullName);
                     }
@@ -184,8 +179,7 @@ namespace BatchThinBody
         public void Increment(string cutNum)
         {
             // Stops at Maximum, because the ProgressBar setter throws outside Minimum..Maximum.
-            bool flag = this.progressBar1.Value >= this.progressBar1.Maximum;
-            if (!flag)
+            if (!(this.progressBar1.Value >= this.progressBar1.Maximum))
             {
                 ProgressBar progressBar = this.progressBar1;
                 int value = progressBar.Value;
@@ -195,8 +189,7 @@ namespace BatchThinBody
 
         public void progressBarValue(int d)
         {
-            bool flag = this.progressBar1 == null;
-            if (!flag)
+            if (!(this.progressBar1 == null))
             {
                 int value = this.progressBar1.Value + d;
                 // Caps the sum at 100, whatever Maximum is.
@@ -214,16 +207,14 @@ namespace BatchThinBody
             {
                 for (int i = 0; i < tre.Count; i++)
                 {
-                    bool flag = treeNode.Text == tre[i].Text;
-                    if (flag)
+                    if (treeNode.Text == tre[i].Text)
                     {
                         treeNode.Checked = false;
                         tre.RemoveAt(i);
                         break;
                     }
                 }
-                bool flag2 = treeNode.Nodes.Count > 0;
-                if (flag2)
+                if (treeNode.Nodes.Count > 0)
                 {
                     this.BothTreeNode(tre, treeNode.Nodes);
                 }
@@ -237,21 +228,18 @@ namespace BatchThinBody
         /// </summary>
         private void GetStr(string str, List<string> sr)
         {
-            bool flag = this.IsDir(str);
-            if (flag)
+            if (this.IsDir(str))
             {
                 DirectoryInfo parent = Directory.GetParent(str);
                 // Example: for "C:\p\A.rvt" the pattern is "A_Backup_*_*.*".
-                bool flag2 = parent.GetFiles(Path.GetFileNameWithoutExtension(str) + "_Backup_*_*.*").Length != 0;
-                if (flag2)
+                if (parent.GetFiles(Path.GetFileNameWithoutExtension(str) + "_Backup_*_*.*").Length != 0)
                 {
                     sr.Add(str);
                 }
             }
             else
             {
-                bool flag3 = Directory.GetDirectories(str).Count<string>() == 0;
-                if (!flag3)
+                if (!(Directory.GetDirectories(str).Count<string>() == 0))
                 {
                     foreach (string str2 in Directory.GetDirectories(str))
                     {
@@ -275,8 +263,7 @@ namespace BatchThinBody
             {
                 // GetFileNameWithoutExtension drops the text after the last dot, so a dotted
                 // folder name is tested without that suffix.
-                bool flag = regex.IsMatch(Path.GetFileNameWithoutExtension(directories[i].Name));
-                if (flag)
+                if (regex.IsMatch(Path.GetFileNameWithoutExtension(directories[i].Name)))
                 {
                     DirectoryInfo[] directories2 = new DirectoryInfo(directories[i].ToString()).GetDirectories();
                     for (int j = 0; j < directories2.Length; j++)
@@ -313,14 +300,12 @@ namespace BatchThinBody
                 this.GetStr(strr[i], list2);
                 foreach (string str in list2)
                 {
-                    bool flag = Path.GetFileName(str) == this.StrKeys(strr, i);
-                    if (flag)
+                    if (Path.GetFileName(str) == this.StrKeys(strr, i))
                     {
                         num++;
                     }
                 }
-                bool flag2 = num > 0;
-                if (flag2)
+                if (num > 0)
                 {
                     list.Add(this.StrKeys(strr, i));
                 }
@@ -362,11 +347,9 @@ namespace BatchThinBody
                     string text2 = text + "\\" + u;
                     string text3 = u;
                     string text4 = text;
-                    bool flag = text2 != null;
-                    if (flag)
+                    if (text2 != null)
                     {
-                        bool flag2 = File.Exists(text2);
-                        if (flag2)
+                        if (File.Exists(text2))
                         {
                             // array[5] needs at least six ':'-separated fields, or it throws
                             // IndexOutOfRangeException.
@@ -393,8 +376,7 @@ namespace BatchThinBody
             try
             {
                 DirectoryInfo directoryInfo = new DirectoryInfo(path);
-                bool flag = directoryInfo.GetDirectories().Length == 0;
-                if (flag)
+                if (directoryInfo.GetDirectories().Length == 0)
                 {
                     List<string> list = new List<string>();
                     list.Add(path);
@@ -417,8 +399,7 @@ namespace BatchThinBody
             {
                 List<string> list3 = new List<string>();
                 DirectoryInfo directoryInfo2 = new DirectoryInfo(path);
-                bool flag2 = directoryInfo2.GetDirectories().Length == 0;
-                if (flag2)
+                if (directoryInfo2.GetDirectories().Length == 0)
                 {
                     list3.Add(path);
                     result = list3;
@@ -438,8 +419,7 @@ namespace BatchThinBody
         {
             FileInfo fileInfo = new FileInfo(filepath);
             bool result;
-            bool flag = fileInfo.Attributes.ToString().IndexOf("Directory") >= 0;
-            if (flag)
+            if (fileInfo.Attributes.ToString().IndexOf("Directory") >= 0)
             {
                 result = false;
             }
@@ -461,8 +441,7 @@ namespace BatchThinBody
             string text = "当前Revit版本信息：\n";
             // A build string containing "RTM" gets a fixed message. Any other build string is
             // appended as it is.
-            bool flag = app.VersionBuild.Contains("RTM");
-            if (flag)
+            if (app.VersionBuild.Contains("RTM"))
             {
                 text += "RVT版本--修复已打开文件\n";
             }
@@ -481,8 +460,7 @@ namespace BatchThinBody
         {
             // The relative path resolves against the process's current directory. When the file
             // has no content, the method only shows a prompt.
-            bool flag = ReadSetting("localaxispath\\02.txt") == "";
-            if (flag)
+            if (ReadSetting("localaxispath\\02.txt") == "")
             {
                 new TaskDialog("Revit")
                 {
@@ -491,8 +469,7 @@ namespace BatchThinBody
             }
             else
             {
-                bool flag2 = this.listBox.Items.Count != this.progressBar1.Maximum;
-                if (flag2)
+                if (this.listBox.Items.Count != this.progressBar1.Maximum)
                 {
                     this.listBox.Items.Clear();
                     // Value is zeroed before Maximum, so both end at 0 after the clear.
@@ -519,8 +496,7 @@ namespace BatchThinBody
         private void button4_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-            bool flag = folderBrowserDialog.ShowDialog() != DialogResult.OK;
-            if (!flag)
+            if (!(folderBrowserDialog.ShowDialog() != DialogResult.OK))
             {
                 string text = folderBrowserDialog.SelectedPath.ToString();
                 this.TreeNodelist = new List<TreeNode>();
@@ -579,21 +555,18 @@ namespace BatchThinBody
             foreach (object obj2 in this.treeView1.Nodes)
             {
                 TreeNode treeNode = (TreeNode)obj2;
-                bool flag = this.listBox.Items.Count != this.progressBar1.Maximum;
-                if (flag)
+                if (this.listBox.Items.Count != this.progressBar1.Maximum)
                 {
                     treeNode.BackColor = (treeNode.Checked ? Color.FromArgb(243, 178, 11) : Color.FromArgb(212, 160, 23));
                 }
                 // list[num] holds this root's checked state from above. So a checked root still in
                 // the darker shade becomes unchecked and takes the lighter shade.
-                bool flag3 = treeNode.Checked && treeNode.BackColor == Color.FromArgb(212, 160, 23);
-                if (flag3)
+                if (treeNode.Checked && treeNode.BackColor == Color.FromArgb(212, 160, 23))
                 {
                     treeNode.Checked = !list[num];
                     treeNode.BackColor = Color.FromArgb(243, 178, 11);
                 }
-                bool flag4 = treeNode.Checked;
-                if (flag4)
+                if (treeNode.Checked)
                 {
                     list2.Add(treeNode);
                 }
@@ -654,8 +627,7 @@ namespace BatchThinBody
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
@@ -933,8 +905,7 @@ namespace BatchThinBody
         public static void FormLocation(UIDocument uiDoc, Form form)
         {
             Document doc = uiDoc.Document;
-            bool flag = doc == null;
-            if (!flag)
+            if (!(doc == null))
             {
                 string docActiveViewname = uiDoc.ActiveView.Name;
                 IList<UIView> openUIViews = uiDoc.GetOpenUIViews();
@@ -943,8 +914,7 @@ namespace BatchThinBody
                                  let eleview = doc.GetElement(view.ViewId)
                                  where eleview.Name.Equals(docActiveViewname)
                                  select view).FirstOrDefault();
-                bool flag3 = uiview == null;
-                if (!flag3)
+                if (!(uiview == null))
                 {
                     Autodesk.Revit.DB.Rectangle rectangle = uiview.GetWindowRectangle();
                     int x = rectangle.Left;
@@ -953,12 +923,10 @@ namespace BatchThinBody
                     // window handle. It is the same for every such process.
                     foreach (Process process in Process.GetProcesses())
                     {
-                        bool flag5 = process.ProcessName.ToLower() == "revit";
-                        if (flag5)
+                        if (process.ProcessName.ToLower() == "revit")
                         {
                             IntPtr mainWindowHandle = process.MainWindowHandle;
-                            bool flag6 = mainWindowHandle.ToInt32() != 0;
-                            if (flag6)
+                            if (mainWindowHandle.ToInt32() != 0)
                             {
                                 form.StartPosition = FormStartPosition.Manual;
                                 form.Left = x + 20;
