@@ -23,34 +23,28 @@ namespace CalreRen
 			}
 			Autodesk.Revit.ApplicationServices.Application application = doc.Application;
 			DefinitionFile definitionFile = application.OpenSharedParameterFile();
-			bool flag0 = definitionFile == null;
-			if (flag0) {
+			if (definitionFile == null) {
 				return false;
 			}
 			DefinitionGroup definitionGroup = definitionFile.Groups.get_Item(text);
-			bool flag = definitionGroup == null;
-			if (flag) {
+			if (definitionGroup == null) {
 				definitionGroup = definitionFile.Groups.Create(text);
 			}
 			Definitions definitions = definitionGroup.Definitions;
 			Definition definition = definitions.get_Item(BRIRODORConstObject.PARAMPOZ_QINGDAN_CODE);
-			bool flag2 = definition == null;
-			if (flag2) {
+			if (definition == null) {
 				definitionGroup.Definitions.Create(new ExternalDefinitionCreationOptions(BRIRODORConstObject.PARAMPOZ_QINGDAN_CODE, ParameterType.Text));
 			}
 			Definition nameDef = definitions.get_Item(BRIRODORConstObject.PARAMPOZ_QINGDAN_NAME);
-			bool flag3 = nameDef == null;
-			if (flag3) {
+			if (nameDef == null) {
 				definitionGroup.Definitions.Create(new ExternalDefinitionCreationOptions(BRIRODORConstObject.PARAMPOZ_QINGDAN_NAME, ParameterType.Text));
 			}
 			Definition classFirstDef = definitions.get_Item(BRIRODORConstObject.PARAMPOZ_CLASS_FIRST);
-			bool flag4 = classFirstDef == null;
-			if (flag4) {
+			if (classFirstDef == null) {
 				definitionGroup.Definitions.Create(new ExternalDefinitionCreationOptions(BRIRODORConstObject.PARAMPOZ_CLASS_FIRST, ParameterType.Text));
 			}
 			Definition classSecondDef = definitions.get_Item(BRIRODORConstObject.PARAMPOZ_CLASS_SECOND);
-			bool flag5 = classSecondDef == null;
-			if (flag5) {
+			if (classSecondDef == null) {
 				definitionGroup.Definitions.Create(new ExternalDefinitionCreationOptions(BRIRODORConstObject.PARAMPOZ_CLASS_SECOND, ParameterType.Text));
 			}
 			Binding binding = doc.Application.Create.NewInstanceBinding(categorySet);
@@ -58,8 +52,7 @@ namespace CalreRen
 			try {
 				transaction.Start();
 				foreach (Definition definition2 in definitions) {
-					bool flag6 = doc.ParameterBindings.Contains(definition2);
-					if (flag6) {
+					if (doc.ParameterBindings.Contains(definition2)) {
 						doc.ParameterBindings.ReInsert(definition2, binding, BuiltInParameterGroup.PG_TEXT);
 					} else {
 						doc.ParameterBindings.Insert(definition2, binding, BuiltInParameterGroup.PG_TEXT);
@@ -71,8 +64,7 @@ namespace CalreRen
 				result = false;
 			}
 			finally {
-				bool flag7 = result;
-				if (flag7) {
+				if (result) {
 					transaction.Commit();
 				} else {
 					transaction.RollBack();
@@ -87,8 +79,7 @@ namespace CalreRen
 			string result;
 			Parameter parameter = ele.get_Parameter(BRIRODORConstObject.PARAMPOZ_QINGDAN_CODE);
 			string text = (parameter == null) ? null : parameter.AsString();
-			bool flag = string.IsNullOrEmpty(text);
-			if (flag) {
+			if (string.IsNullOrEmpty(text)) {
 				result = null;
 			} else {
 				result = text;
@@ -100,14 +91,11 @@ namespace CalreRen
 		public static void SetGouJianQingDanCode(this Element ele, string strCode)
 		{
 			string text = BRIRODORConstObject.PARAMPOZ_QINGDAN_CODE;
-			bool flag = ele == null;
-			if (!flag) {
+			if (!(ele == null)) {
 				Document document = ele.Document;
-				bool flag2 = document != null;
-				if (flag2) {
+				if (document != null) {
 					Parameter parameter = ele.get_Parameter(text);
-					bool flag3 = parameter != null;
-					if (flag3) {
+					if (parameter != null) {
 						Transaction transaction = new Transaction(document, "SetGouJianQingDanCode");
 						try {
 							transaction.Start();
@@ -129,8 +117,7 @@ namespace CalreRen
 			string result;
 			Parameter parameter = ele.get_Parameter(BRIRODORConstObject.PARAMPOZ_CLASS_FIRST);
 			string text = (parameter == null) ? null : parameter.AsString();
-			bool flag = string.IsNullOrEmpty(text);
-			if (flag) {
+			if (string.IsNullOrEmpty(text)) {
 				result = null;
 			} else {
 				result = text;
@@ -142,14 +129,11 @@ namespace CalreRen
 		public static void SetGouJianClassFirst(this Element ele, string strValue)
 		{
 			string text = BRIRODORConstObject.PARAMPOZ_CLASS_FIRST;
-			bool flag = ele == null;
-			if (!flag) {
+			if (!(ele == null)) {
 				Document document = ele.Document;
-				bool flag2 = document != null;
-				if (flag2) {
+				if (document != null) {
 					Parameter parameter = ele.get_Parameter(text);
-					bool flag3 = parameter != null;
-					if (flag3) {
+					if (parameter != null) {
 						Transaction transaction = new Transaction(document, "SetGouJianClassFirst");
 						try {
 							transaction.Start();
@@ -171,8 +155,7 @@ namespace CalreRen
 			string result;
 			Parameter parameter = ele.get_Parameter(BRIRODORConstObject.PARAMPOZ_CLASS_SECOND);
 			string text = (parameter == null) ? null : parameter.AsString();
-			bool flag = string.IsNullOrEmpty(text);
-			if (flag) {
+			if (string.IsNullOrEmpty(text)) {
 				result = null;
 			} else {
 				result = text;
@@ -184,14 +167,11 @@ namespace CalreRen
 		public static void SetGouJianClassSecond(this Element ele, string strValue)
 		{
 			string text = BRIRODORConstObject.PARAMPOZ_CLASS_SECOND;
-			bool flag = ele == null;
-			if (!flag) {
+			if (!(ele == null)) {
 				Document document = ele.Document;
-				bool flag2 = document != null;
-				if (flag2) {
+				if (document != null) {
 					Parameter parameter = ele.get_Parameter(text);
-					bool flag3 = parameter != null;
-					if (flag3) {
+					if (parameter != null) {
 						Transaction transaction = new Transaction(document, "SetGouJianClassSecond");
 						try {
 							transaction.Start();
