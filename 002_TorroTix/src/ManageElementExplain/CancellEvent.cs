@@ -22,15 +22,13 @@ namespace ManageElementExplain
         public void Execute(UIApplication app)
         {
             // Nothing to do when monitoring is off or no element is queued.
-            bool flag = !this.data.Monitor || this.data.LocationElementId == null;
-            if (flag)
+            if (!this.data.Monitor || this.data.LocationElementId == null)
             {
                 return;
             }
             Document document = app.ActiveUIDocument.Document;
             Autodesk.Revit.DB.Element element = document.GetElement(this.data.LocationElementId);
-            bool flag2 = element == null;
-            if (flag2)
+            if (element == null)
             {
                 // The queued element was deleted after it was recorded, so the queue is cleared.
                 this.data.LocationElementId = null;
@@ -49,12 +47,10 @@ namespace ManageElementExplain
                     // written and the note uses number 1.
                     int num = 1;
                     string text = "C-1";
-                    bool flag8 = parameter2 != null && !parameter2.IsReadOnly;
-                    if (flag8)
+                    if (parameter2 != null && !parameter2.IsReadOnly)
                     {
                         string valueString2 = parameter2.AsString() ?? string.Empty;
-                        bool flag9 = valueString2.ToUpper().StartsWith("C-");
-                        if (flag9)
+                        if (valueString2.ToUpper().StartsWith("C-"))
                         {
                             try
                             {
@@ -73,8 +69,7 @@ namespace ManageElementExplain
                     string message = string.IsNullOrEmpty(this.data.ChangeMessage) ? "Replace Info" : this.data.ChangeMessage;
                     ElementId textTypeId = document.GetDefaultElementTypeId(ElementTypeGroup.TextNoteType);
                     TextNote textNote;
-                    bool flag10 = message.Contains("重做门窗的替换信息");
-                    if (flag10)
+                    if (message.Contains("重做门窗的替换信息"))
                     {
                         // Only for messages containing the marker text: each run of 24 spaces
                         // becomes a line break.
@@ -115,8 +110,7 @@ namespace ManageElementExplain
             try
             {
                 // Without monitoring or a state, any pending element and view are dropped.
-                bool flag = !this.data.Monitor || this.data.execute == null || this.data.execute.State == null;
-                if (flag)
+                if (!this.data.Monitor || this.data.execute == null || this.data.execute.State == null)
                 {
                     this.data.LocationElementId = null;
                     this.data.SelectView = null;
@@ -129,16 +123,14 @@ namespace ManageElementExplain
                 foreach (ElementId elementId in addedElementIds.Concat(modifiedElementIds))
                 {
                     Autodesk.Revit.DB.Element element = document.GetElement(elementId);
-                    bool flag4 = element == null || !this.data.execute.IsInValid(element.Category);
-                    if (flag4)
+                    if (element == null || !this.data.execute.IsInValid(element.Category))
                     {
                         continue;
                     }
                     // Model elements have no owner view, so GetElement gives null and the element
                     // is skipped.
                     Autodesk.Revit.DB.View view = document.GetElement(element.OwnerViewId) as Autodesk.Revit.DB.View;
-                    bool flag5 = view == null || !this.data.execute.State.eleSet.Contains(elementId);
-                    if (flag5)
+                    if (view == null || !this.data.execute.State.eleSet.Contains(elementId))
                     {
                         continue;
                     }
@@ -147,8 +139,7 @@ namespace ManageElementExplain
                     break;
                 }
                 // Runs even when nothing was queued. Deleting the placed note ends tracking.
-                bool flag14 = this.data.ChangeElementId != null && deletedElementIds.Contains(this.data.ChangeElementId);
-                if (flag14)
+                if (this.data.ChangeElementId != null && deletedElementIds.Contains(this.data.ChangeElementId))
                 {
                     this.data.ChangeElementId = null;
                     this.data.LocationElementId = null;
