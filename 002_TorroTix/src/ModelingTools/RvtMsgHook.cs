@@ -68,14 +68,11 @@ namespace ModelingTools
             bool flag = true;
             // 516 equals WM_RBUTTONDOWN (0x0204), so only a right-button press starts the search
             // and the click.
-            bool flag2 = wParam == 516;
-            if (flag2)
+            if (wParam == 516)
             {
-                bool flag3 = EnumChildWindows(revitHandle, RvtMsgHook.FindChildClassHwnd, IntPtr.Zero);
-                if (flag3)
+                if (EnumChildWindows(revitHandle, RvtMsgHook.FindChildClassHwnd, IntPtr.Zero))
                 {
-                    bool flag5 = revitHandle == IntPtr.Zero;
-                    if (flag5)
+                    if (revitHandle == IntPtr.Zero)
                     {
                         // flag is false only when the enumeration finishes and revitHandle is
                         // zero. The message is then handed to the next hook.
@@ -92,8 +89,7 @@ namespace ModelingTools
             }
             else
             {
-                bool flag7 = wParam == 516;
-                if (flag7)
+                if (wParam == 516)
                 {
                     // After one click the hook removes itself, so each StartHook gives at most one
                     // click.
@@ -130,8 +126,7 @@ namespace ModelingTools
             else
             {
                 IntPtr hwndChildAfter = FindWindowEx(RvtMsgHook.finishBt, IntPtr.Zero, null, "亩\r\n");
-                bool flag = hwndChildAfter != IntPtr.Zero;
-                if (flag)
+                if (hwndChildAfter != IntPtr.Zero)
                 {
                     result = false;
                 }
@@ -145,8 +140,7 @@ namespace ModelingTools
         public void StartHook()
         {
             // Prevents a second hook from being installed while a handle is still held.
-            bool flag = hMouseHook == 0;
-            if (flag)
+            if (hMouseHook == 0)
             {
                 IntPtr hInstance = GetModuleHandle("User32");
                 hMouseHook = SetWindowsHookEx(7, MouseHookProcedure, hInstance, 0);
@@ -155,11 +149,9 @@ namespace ModelingTools
 
         public void StopHook()
         {
-            bool flag = hMouseHook != 0;
-            if (flag)
+            if (hMouseHook != 0)
             {
-                bool flag2 = UnhookWindowsHookEx(hMouseHook);
-                if (flag2)
+                if (UnhookWindowsHookEx(hMouseHook))
                 {
                     // The handle is cleared only when unhooking succeeds, so a failed call can be
                     // tried again.
