@@ -29,15 +29,13 @@ namespace FaceGenElement
             try
             {
                 IList<FailureMessageAccessor> failureMessages = failuresAccessor.GetFailureMessages();
-                bool flag = failureMessages.Count != 0;
-                if (flag)
+                if (failureMessages.Count != 0)
                 {
                     bool hasError = false;
                     foreach (FailureMessageAccessor failureMessageAccessor in failureMessages)
                     {
                         FailureSeverity severity = failureMessageAccessor.GetSeverity();
-                        bool flag2 = severity == FailureSeverity.Warning;
-                        if (flag2)
+                        if (severity == FailureSeverity.Warning)
                         {
                             // Warnings are removed from the accessor so they do not block the
                             // commit.
@@ -48,15 +46,13 @@ namespace FaceGenElement
                             }
                             continue;
                         }
-                        bool flag3 = severity == FailureSeverity.Error;
-                        if (flag3)
+                        if (severity == FailureSeverity.Error)
                         {
                             hasError = true;
                             this.m_result = FailureProcessingResult.ProceedWithRollBack;
                             continue;
                         }
-                        bool flag4 = severity == FailureSeverity.None;
-                        if (flag4)
+                        if (severity == FailureSeverity.None)
                         {
                             this.m_result = FailureProcessingResult.Continue;
                         }
@@ -67,8 +63,7 @@ namespace FaceGenElement
             {
                 // A failure while the result is still Continue becomes a rollback. Any other
                 // result already set is returned unchanged.
-                bool flag6 = this.m_result == FailureProcessingResult.Continue;
-                if (flag6)
+                if (this.m_result == FailureProcessingResult.Continue)
                 {
                     this.m_result = FailureProcessingResult.ProceedWithRollBack;
                 }
