@@ -205,8 +205,7 @@ namespace AutoSpotDimensionAddin
         {
             // The three radios share one group box and CurrentView starts checked, so this warning
             // shows only if code clears all three.
-            bool flag = rdbtn_CurrentSelection.Checked || rdbtn_CurrentView.Checked || rdbtn_EntireProject.Checked;
-            if (!flag)
+            if (!(rdbtn_CurrentSelection.Checked || rdbtn_CurrentView.Checked || rdbtn_EntireProject.Checked))
             {
                 string message = "请选择一个轨迹类型";
                 TaskDialog.Show(GlobalParam.CmdName, message);
@@ -215,8 +214,7 @@ namespace AutoSpotDimensionAddin
             {
                 // The type name comes from GlobalParam, not from any control on this form.
                 string spotDimensionTypeName = GlobalParam.SpotDimensionTypeName;
-                bool flag2 = string.IsNullOrEmpty(spotDimensionTypeName);
-                if (flag2)
+                if (string.IsNullOrEmpty(spotDimensionTypeName))
                 {
                     string message2 = "请选择一个标高类型";
                     TaskDialog.Show(GlobalParam.CmdName, message2);
@@ -249,8 +247,7 @@ namespace AutoSpotDimensionAddin
             {
                 case Keys.Return:
                     {
-                        bool flag = rdbtn_CurrentSelection.Checked || rdbtn_CurrentView.Checked || rdbtn_EntireProject.Checked;
-                        if (!flag)
+                        if (!(rdbtn_CurrentSelection.Checked || rdbtn_CurrentView.Checked || rdbtn_EntireProject.Checked))
                         {
                             string message = "请选择一个轨迹类型";
                             TaskDialog.Show(GlobalParam.CmdName, message);
@@ -258,8 +255,7 @@ namespace AutoSpotDimensionAddin
                         else
                         {
                             string spotDimensionTypeName = GlobalParam.SpotDimensionTypeName;
-                            bool flag2 = string.IsNullOrEmpty(spotDimensionTypeName);
-                            if (flag2)
+                            if (string.IsNullOrEmpty(spotDimensionTypeName))
                             {
                                 string message2 = "请选择一个标高类型";
                                 TaskDialog.Show(GlobalParam.CmdName, message2);
