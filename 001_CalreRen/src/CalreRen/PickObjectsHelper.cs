@@ -110,8 +110,7 @@ namespace CalreRen
                 IntPtr intPtr = GetForegroundWindow();
                 if (intPtr.ToInt32() == HWNDREVIT.ToInt32())
                 {
-                    bool flag = GetMouseClickedNumnber() != -1;
-                    if (flag)
+                    if (GetMouseClickedNumnber() != -1)
                     {
                         ResetMouseClickedNumber();
                     }
@@ -138,11 +137,9 @@ namespace CalreRen
         private void KeyUpProc(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             bool fff = false;
-            bool flag = e.KeyCode == Keys.Escape;
-            if (flag)
+            if (e.KeyCode == Keys.Escape)
             {
-                bool flag2 = GetForegroundWindow().ToInt32() != HWNDREVIT.ToInt32();
-                if (flag2)
+                if (GetForegroundWindow().ToInt32() != HWNDREVIT.ToInt32())
                 {
                     e.Handled = fff;
                 }
