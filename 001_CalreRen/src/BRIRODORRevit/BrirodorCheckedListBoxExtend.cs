@@ -35,8 +35,7 @@ namespace BRIRODORRevit
                 List<Level> list2 = doc.GetMyLevels().OrderBy((Level lv) => lv.ProjectElevation).ToList<Level>();
                 foreach (Level level in list2)
                 {
-                    bool flag = !list.Contains(level);
-                    if (flag)
+                    if (!list.Contains(level))
                     {
                         string item = level.Name.Trim();
                         checkList.Items.Add(item);

@@ -42,8 +42,7 @@ namespace BRIRODORRevit
                     num += (double)sizeF.Width;
                     list.Add(value);
                 }
-                bool flag = com.Width > num;
-                if (flag)
+                if (com.Width > num)
                 {
                     com.DropDownWidth = com.Width + 4;
                 }
@@ -67,8 +66,7 @@ namespace BRIRODORRevit
             {
                 // Skips a level that repeats in the GetMyLevels result. Different levels with the
                 // same trimmed name are both added.
-                bool flag = !list.Contains(level);
-                if (flag)
+                if (!list.Contains(level))
                 {
                     string item = level.Name.Trim();
                     com.Items.Add(item);
