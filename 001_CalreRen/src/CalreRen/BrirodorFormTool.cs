@@ -19,8 +19,7 @@ namespace CalreRen
             {
                 // Compares Form.Name case-insensitively and returns the first open form that
                 // matches, or null if none does.
-                bool flag = frm.Name.ToLower() == formClassName.ToLower();
-                if (flag)
+                if (frm.Name.ToLower() == formClassName.ToLower())
                 {
                     return frm;
                 }

@@ -219,8 +219,7 @@ namespace CalreRen
         {
             string info = "";
             // An empty box is reported but left empty.
-            bool flag = this.Text == "";
-            if (flag)
+            if (this.Text == "")
             {
                 this.Text = "";
                 info = "文本为空";
@@ -232,8 +231,7 @@ namespace CalreRen
                 double value;
                 // Both limits are inclusive. Values outside them are cleared before the message
                 // appears.
-                bool flag2 = !double.TryParse(this.Text, out value) || value < this._minValue || value > this._maxValue;
-                if (flag2)
+                if (!double.TryParse(this.Text, out value) || value < this._minValue || value > this._maxValue)
                 {
                     this.Text = "";
                     info = "最小值小于 " + this._minValue.ToString() + " 或者 最大值大于" + this._maxValue.ToString();

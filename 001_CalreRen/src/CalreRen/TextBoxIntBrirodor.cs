@@ -218,8 +218,7 @@ namespace CalreRen
         {
             string info = "";
             // Empty text only shows a message and leaves the box empty.
-            bool flag = this.Text == "";
-            if (flag)
+            if (this.Text == "")
             {
                 this.Text = "";
                 info = "文本为空";
@@ -230,8 +229,7 @@ namespace CalreRen
             {
                 double value;
                 // Both limits are inclusive. A value outside them is cleared and reported.
-                bool flag2 = !double.TryParse(this.Text, out value) || value < this._minValue || value > this._maxValue;
-                if (flag2)
+                if (!double.TryParse(this.Text, out value) || value < this._minValue || value > this._maxValue)
                 {
                     this.Text = "";
                     info = "最小值小于 " + this._minValue.ToString() + " 或者 最大值大于" + this._maxValue.ToString();
