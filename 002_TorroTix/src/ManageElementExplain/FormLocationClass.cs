@@ -28,8 +28,7 @@ namespace ManageElementExplain
                 .Where(a => a.eleview.Name.Equals(docActiveViewname))
                 .Select(a => a.uiview)
                 .FirstOrDefault();
-            bool flag = res == null;
-            if (flag)
+            if (res == null)
             {
                 // Without a matching view, the form keeps its default position.
                 return;

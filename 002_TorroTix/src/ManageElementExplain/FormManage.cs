@@ -114,8 +114,7 @@ namespace ManageElementExplain
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            bool flag = this.data.LocationElementId != null && this.data.External != null;
-            if (flag)
+            if (this.data.LocationElementId != null && this.data.External != null)
             {
                 // Revit keeps one pending request per event, so repeated ticks do not stack up.
                 this.data.External.Raise();

@@ -54,8 +54,7 @@ namespace ManageElementExplain
 		private void cbCategory_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// The parameter list is shown only when both a family and a category are selected.
-			bool flag = cbFamily.SelectedItem == null || cbCategory.SelectedItem == null;
-			if (flag)
+			if (cbFamily.SelectedItem == null || cbCategory.SelectedItem == null)
 			{
 				return;
 			}
