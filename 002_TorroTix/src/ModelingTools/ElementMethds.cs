@@ -33,8 +33,7 @@ namespace ModelingTools
             foreach (var item in geometryEle)
             {
                 // The API can return empty zero-volume solids; they are skipped.
-                bool flag = item is Solid && (item as Solid).Volume > 0;
-                if (flag)
+                if (item is Solid && (item as Solid).Volume > 0)
                 {
                     solids.Add(item as Solid);
                 }
@@ -94,8 +93,7 @@ namespace ModelingTools
             List<Solid> solids = ele.GetSolids();
             // null when the element has no solid of positive volume; otherwise the solid is picked
             // by volume.
-            bool flag = solids != null && solids.Count > 0;
-            if (flag)
+            if (solids != null && solids.Count > 0)
             { 
                 return solids.Cast<Solid>().WhereMax(s=>s.Volume).FirstOrDefault();                     
 

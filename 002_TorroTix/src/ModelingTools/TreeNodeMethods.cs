@@ -46,8 +46,7 @@ namespace ModelingTools
         private static void GetfatherNode(TreeNode node, ref List<TreeNode> nodes)
         {
             // Recursion depth equals the node's depth in the tree.
-            bool flag = node != null && node.Parent != null;
-            if (flag)
+            if (node != null && node.Parent != null)
             {
                 nodes.Add(node.Parent);
                 GetfatherNode(node.Parent, ref nodes);
