@@ -18,15 +18,13 @@ namespace AdditionParameter
             string path = Pathstr;
             for (int i = 0; i < num; i++)
             {
-                bool flag = path.Contains("\\");
-                if (flag)
+                if (path.Contains("\\"))
                 {
                     path = GetCurrentPath(path);
                 }
                 else
                 {
-                    bool flag1 = path != "";
-                    if (flag1)
+                    if (path != "")
                     {
                         if (path.Contains(":"))
                         {

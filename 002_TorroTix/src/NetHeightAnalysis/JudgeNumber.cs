@@ -34,16 +34,14 @@ namespace NetHeightAnalysis
             {
                 // A leading '.' is rejected. A first key that would exceed 500 sets the text to
                 // 500 and is swallowed.
-                bool flag3 = e.KeyChar == '.';
-                if (flag3)
+                if (e.KeyChar == '.')
                 {
                     e.Handled = true;
                     return;
                 }
                 float num2;
                 bool parsed = float.TryParse(textBox1.Text + e.KeyChar, out num2);
-                bool flag4 = parsed && num2 > 500f;
-                if (flag4)
+                if (parsed && num2 > 500f)
                 {
                     textBox1.Text = "500";
                     e.Handled = true;

@@ -606,8 +606,7 @@ namespace SlopeSettings
                 while (connectorSetIterator.MoveNext())
                 {
                     Connector connector = FindRefConnector(connectorSetIterator.Current as Connector);
-                    bool flag = connector != null;
-                    if (flag)
+                    if (connector != null)
                     {
                         bool isConnected = connector.IsConnected;
                         if (isConnected)
@@ -709,8 +708,7 @@ namespace SlopeSettings
                 {
                     // The first reference within 0.5 ft that belongs to another element is
                     // returned, so the connector's own owner is never returned.
-                    bool flag = connector.Origin.DistanceTo(baseConnector.Origin) < 0.5 && connector.Owner.Id.IntegerValue != baseConnector.Owner.Id.IntegerValue;
-                    if (flag)
+                    if (connector.Origin.DistanceTo(baseConnector.Origin) < 0.5 && connector.Owner.Id.IntegerValue != baseConnector.Owner.Id.IntegerValue)
                     {
                         result = connector;
                         return result;
