@@ -32,8 +32,7 @@ public class FindElement
                                               where element.Name.Equals(targetTypeName) && element.get_Parameter(BuiltInParameter.SYMBOL_FAMILY_NAME_PARAM).AsString().Equals(targetFamilyName)
                                               select element;
             IList<Element> list = collection.ToList();
-            bool flag = list.Count == 0;
-            if (flag)
+            if (list.Count == 0)
             {
                 System.Windows.MessageBox.Show(string.Format("不存在族类型‘{0}:{1}', 族类型的文件可能已经被删除",
                   targetFamilyName, targetTypeName));

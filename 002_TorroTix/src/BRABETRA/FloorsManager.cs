@@ -300,8 +300,7 @@ namespace BRABETRA
             // point.
             foreach (XYZ i in list_xyz)
             {
-                bool flag = pt.DistanceTo(i) < 0.001;
-                if (flag)
+                if (pt.DistanceTo(i) < 0.001)
                 {
                     result = true;
                     break;

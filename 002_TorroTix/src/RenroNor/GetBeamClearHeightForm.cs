@@ -347,8 +347,7 @@ namespace RenroNor
 
         private void btn_ExcelPath_Click(object sender, EventArgs e)
         {
-            bool flag = this.ofd_ExcelPath.ShowDialog() == System.Windows.Forms.DialogResult.OK;
-            if (flag)
+            if (this.ofd_ExcelPath.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 string fileName = this.ofd_ExcelPath.FileName;
                 // A folder path is normalised to end in exactly one backslash.
