@@ -91,7 +91,7 @@ namespace CalreRen
 		public static void SetGouJianQingDanCode(this Element ele, string strCode)
 		{
 			string text = BRIRODORConstObject.PARAMPOZ_QINGDAN_CODE;
-			if (!(ele == null)) {
+			if (ele != null) {
 				Document document = ele.Document;
 				if (document != null) {
 					Parameter parameter = ele.get_Parameter(text);
@@ -129,7 +129,7 @@ namespace CalreRen
 		public static void SetGouJianClassFirst(this Element ele, string strValue)
 		{
 			string text = BRIRODORConstObject.PARAMPOZ_CLASS_FIRST;
-			if (!(ele == null)) {
+			if (ele != null) {
 				Document document = ele.Document;
 				if (document != null) {
 					Parameter parameter = ele.get_Parameter(text);
@@ -167,7 +167,7 @@ namespace CalreRen
 		public static void SetGouJianClassSecond(this Element ele, string strValue)
 		{
 			string text = BRIRODORConstObject.PARAMPOZ_CLASS_SECOND;
-			if (!(ele == null)) {
+			if (ele != null) {
 				Document document = ele.Document;
 				if (document != null) {
 					Parameter parameter = ele.get_Parameter(text);

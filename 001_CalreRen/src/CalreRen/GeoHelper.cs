@@ -891,19 +891,19 @@ namespace CalreRen
 						while (enumerator.MoveNext()) {
 							Curve curve2 = enumerator.Current;
 							Outline curveOutLine2 = GeoHelper.GetCurveOutLine(curve2);
-							if (!(curveOutLine2 == null)) {
+							if (curveOutLine2 != null) {
 								if (curveOutLine.Intersects(curveOutLine2, 0.0)) {
 									IntersectionResultArray intersectionResultArray;
 									SetComparisonResult setComparisonResult = curve.Intersect(curve2, out intersectionResultArray);
 									if (setComparisonResult == SetComparisonResult.Overlap) {
-										if (!(intersectionResultArray == null)) {
-											if (!(intersectionResultArray.Size <= 0)) {
+										if (intersectionResultArray != null) {
+											if (intersectionResultArray.Size > 0) {
 												IEnumerator enumerator2 = intersectionResultArray.GetEnumerator();
 												try {
 													while (enumerator2.MoveNext()) {
 														object obj = enumerator2.Current;
 														IntersectionResult intersectionResult = (IntersectionResult)obj;
-														if (!(intersectionResult == null)) {
+														if (intersectionResult != null) {
 															list2.Add(intersectionResult.XYZPoint);
 														}
 													}
@@ -955,7 +955,7 @@ namespace CalreRen
 						if (list2 != null) {
 							List<Curve> list3 = (from bs in list2
 							select bs.GetCurve()).ToList<Curve>();
-							if (!(list3.Count <= 0)) {
+							if (list3.Count > 0) {
 								CurveLoop item = CurveLoop.Create(list3);
 								list.Add(item);
 							}
@@ -1004,7 +1004,7 @@ namespace CalreRen
 			for (i = 0; i < pts.Count; i++) {
 				XYZ point = pts[i];
 				int num = pts.FindIndex(z => z.IsAlmostEqualTo(point));
-				if (!(num == i)) {
+				if (num != i) {
 					pts.RemoveAt(i);
 					i--;
 				}

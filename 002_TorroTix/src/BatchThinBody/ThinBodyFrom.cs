@@ -179,7 +179,7 @@ namespace BatchThinBody
         public void Increment(string cutNum)
         {
             // Stops at Maximum, because the ProgressBar setter throws outside Minimum..Maximum.
-            if (!(this.progressBar1.Value >= this.progressBar1.Maximum))
+            if (this.progressBar1.Value < this.progressBar1.Maximum)
             {
                 ProgressBar progressBar = this.progressBar1;
                 int value = progressBar.Value;
@@ -189,7 +189,7 @@ namespace BatchThinBody
 
         public void progressBarValue(int d)
         {
-            if (!(this.progressBar1 == null))
+            if (this.progressBar1 != null)
             {
                 int value = this.progressBar1.Value + d;
                 // Caps the sum at 100, whatever Maximum is.
@@ -239,7 +239,7 @@ namespace BatchThinBody
             }
             else
             {
-                if (!(Directory.GetDirectories(str).Count<string>() == 0))
+                if (Directory.GetDirectories(str).Count<string>() != 0)
                 {
                     foreach (string str2 in Directory.GetDirectories(str))
                     {
@@ -496,7 +496,7 @@ namespace BatchThinBody
         private void button4_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-            if (!(folderBrowserDialog.ShowDialog() != DialogResult.OK))
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
                 string text = folderBrowserDialog.SelectedPath.ToString();
                 this.TreeNodelist = new List<TreeNode>();
@@ -905,7 +905,7 @@ namespace BatchThinBody
         public static void FormLocation(UIDocument uiDoc, Form form)
         {
             Document doc = uiDoc.Document;
-            if (!(doc == null))
+            if (doc != null)
             {
                 string docActiveViewname = uiDoc.ActiveView.Name;
                 IList<UIView> openUIViews = uiDoc.GetOpenUIViews();
@@ -914,7 +914,7 @@ namespace BatchThinBody
                                  let eleview = doc.GetElement(view.ViewId)
                                  where eleview.Name.Equals(docActiveViewname)
                                  select view).FirstOrDefault();
-                if (!(uiview == null))
+                if (uiview != null)
                 {
                     Autodesk.Revit.DB.Rectangle rectangle = uiview.GetWindowRectangle();
                     int x = rectangle.Left;
