@@ -238,9 +238,8 @@ namespace CalreRen
 		public static double Max(double[] a)
 		{
 			double num = a[0];
-			bool flag = a.Length == 1;
 			double result;
-			if (flag) {
+			if (a.Length == 1) {
 				result = num;
 			} else {
 				for (int i = 1; i < a.Length; i++) {
@@ -305,9 +304,8 @@ namespace CalreRen
 			XYZ endPoint2 = c2.GetEndPoint(1);
 			XYZ xyz2 = endPoint2 - origin2;
 			XYZ xyz3 = xyz.CrossProduct(xyz2);
-			bool flag = xyz3.GetLength() < 1E-09;
 			XYZ result;
-			if (flag) {
+			if (xyz3.GetLength() < 1E-09) {
 				result = null;
 			} else {
 				XYZ v = xyz2.CrossProduct(xyz3);
@@ -368,9 +366,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Outline GetGeoOutLine(GeometryObject obj)
 		{
-			bool flag = obj is PolyLine;
 			Outline result;
-			if (flag) {
+			if (obj is PolyLine) {
 				PolyLine polyLine = (PolyLine)obj;
 				IList<XYZ> coordinates = polyLine.GetCoordinates();
 				if (coordinates != null && coordinates.Count > 0) {
@@ -415,9 +412,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static CurveLoop GetGeoCurveLoop(GeometryObject obj)
 		{
-			bool flag = obj is PolyLine;
 			CurveLoop result;
-			if (flag) {
+			if (obj is PolyLine) {
 				PolyLine polyLine = (PolyLine)obj;
 				IList<XYZ> coordinates = polyLine.GetCoordinates();
 				if (coordinates != null && coordinates.Count > 0) {
@@ -475,9 +471,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Outline GetCurveOutLine(Curve curve)
 		{
-			bool flag = curve is Line;
 			Outline result;
-			if (flag) {
+			if (curve is Line) {
 				Line line = (Line)curve;
 				Outline outline = new Outline(line.Origin, line.Origin);
 				outline.AddPoint(line.GetEndPoint(1));
@@ -513,14 +508,12 @@ namespace CalreRen
 			double num4 = -1E+100;
 			double num5 = 1E+100;
 			double num6 = -1E+100;
-			bool flag = listLoop == null || direction == null;
 			Outline result;
-			if (flag) {
+			if (listLoop == null || direction == null) {
 				result = null;
 			} else {
-				bool flag2 = extDist == 0.0;
 				XYZ a;
-				if (flag2) {
+				if (extDist == 0.0) {
 					IEnumerator<CurveLoop> enumerator = listLoop.GetEnumerator();
 					try {
 						while (enumerator.MoveNext()) {
@@ -692,9 +685,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Outline GetOutlineBySolid(Solid solid)
 		{
-			bool flag = solid == null;
 			Outline result;
-			if (flag) {
+			if (solid == null) {
 				result = null;
 			} else {
 				BoundingBoxXYZ boundingBox = solid.GetBoundingBox();
@@ -767,9 +759,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Outline GetOutlineByElement(Element elem)
 		{
-			bool flag = elem == null;
 			Outline result;
-			if (flag) {
+			if (elem == null) {
 				result = null;
 			} else {
 				BoundingBoxXYZ boundingBoxXYZ = elem.get_BoundingBox(null);
@@ -847,9 +838,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static BoundingBoxIntersectsFilter GetBoundingIntersectsFilterByElement(Element elem)
 		{
-			bool flag = elem == null;
 			BoundingBoxIntersectsFilter result;
-			if (flag) {
+			if (elem == null) {
 				result = null;
 			} else {
 				Outline outline;
@@ -876,9 +866,8 @@ namespace CalreRen
 		public static List<XYZ> InterSectCuveCurveLoop(Curve curve, CurveLoop loop)
 		{
 			List<XYZ> list = new List<XYZ>();
-			bool flag = curve == null || loop == null;
 			List<XYZ> result;
-			if (flag) {
+			if (curve == null || loop == null) {
 				result = list;
 			} else {
 				Outline curveOutLine = GeoHelper.GetCurveOutLine(curve);
@@ -940,9 +929,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static IList<CurveLoop> GetBoundarys(SpatialElement ele)
 		{
-			bool flag = ele == null;
 			IList<CurveLoop> result;
-			if (flag) {
+			if (ele == null) {
 				result = null;
 			} else {
 				SpatialElementBoundaryOptions spatialElementBoundaryOptions = new SpatialElementBoundaryOptions();
@@ -971,9 +959,8 @@ namespace CalreRen
 		public static CurveLoop GetMostOutSideBoundary(SpatialElement ele)
 		{
 			IList<CurveLoop> boundarys = GeoHelper.GetBoundarys(ele);
-			bool flag = boundarys == null;
 			CurveLoop result;
-			if (flag) {
+			if (boundarys == null) {
 				result = null;
 			} else {
 				IList<IList<CurveLoop>> list = CurveLoop.ExtractClosedPlanarLoops(boundarys);
@@ -1010,9 +997,8 @@ namespace CalreRen
 				}
 			}
 			int num2 = pts.Count - 1;
-			bool flag2 = num2 < 0;
 			XYZ result;
-			if (flag2) {
+			if (num2 < 0) {
 				result = null;
 			} else {
 				double num3 = 0.0;
@@ -1048,9 +1034,8 @@ namespace CalreRen
 		public static double GetPolygonArea(List<XYZ> pts)
 		{
 			int num = pts.Count - 1;
-			bool flag = num < 0;
 			double result;
-			if (flag) {
+			if (num < 0) {
 				result = 0.0;
 			} else {
 				double num3 = 0.0;

@@ -122,9 +122,8 @@ namespace AutoSpotDimensionAddin
         public SpotDimensionType SelectSpotDimensionType(string name)
         {
             List<SpotDimensionType> list = CollectSpotDimensionTypes();
-            bool flag = list.Count > 0;
             SpotDimensionType spotDimensionType;
-            if (flag)
+            if (list.Count > 0)
             {
                 // Name comparison ignores case; the result is null when nothing matches or no
                 // types exist.

@@ -323,9 +323,8 @@ namespace BatchThinBody
         private string StrKeys(List<string> strr, int i)
         {
             int num = strr[i].LastIndexOf("\\");
-            bool flag = num == -1;
             string result;
-            if (flag)
+            if (num == -1)
             {
                 result = "";
             }

@@ -114,9 +114,8 @@ namespace ModelingTools
             // Start point Z for curve-located elements; any other location is treated as a
             // LocationPoint, and an element with neither throws.
             Location location = ele.Location;
-            bool flag = location is LocationCurve;
             double lowheight;
-            if (flag)
+            if (location is LocationCurve)
             {
                 LocationCurve locationCurve = ele.Location as LocationCurve;
                 Curve curve = locationCurve.Curve;

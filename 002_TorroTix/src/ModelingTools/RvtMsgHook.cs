@@ -81,9 +81,8 @@ namespace ModelingTools
                 }
 
             }
-            bool flag6 = !flag;
             int result;
-            if (flag6)
+            if (!flag)
             {
                 result = CallNextHookEx(hMouseHook, nCode, wParam, lParam);
             }

@@ -46,9 +46,8 @@ namespace TorroTix
             ImportInstance importInstance = this.m_doc.GetElement(refer) as ImportInstance;
             // Only the first GeometryInstance is used. An import that yields none is rejected.
             GeometryObject geometryObject = importInstance.get_Geometry(new Options()).FirstOrDefault((GeometryObject o) => o is GeometryInstance);
-            bool flag = geometryObject is GeometryInstance;
             bool result;
-            if (flag)
+            if (geometryObject is GeometryInstance)
             {
                 string name = importInstance.Category.Name;
                 List<string> list = new List<string>();
