@@ -1,5 +1,4 @@
-// The clash form and what only it reaches: UIClashForm waits for CalreRen.UI.GroupBoxRound.
-// Once the ClashDetection files leave the Compile Remove list, drop this #if.
+// The clash form and what only it reaches.
 using System;
 using System.IO;
 using System.Linq;
