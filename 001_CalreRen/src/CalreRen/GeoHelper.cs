@@ -542,7 +542,7 @@ namespace CalreRen
 					try {
 						while (enumerator.MoveNext()) {
 							CurveLoop curveLoop = enumerator.Current;
-							IEnumerator<Curve> enumerator2 = curveLoop.GetEnumerator() as IEnumerator<Curve>;
+							IEnumerator<Curve> enumerator2 = curveLoop.GetEnumerator();
 							try {
 								while (enumerator2.MoveNext()) {
 									Curve curve = enumerator2.Current;
@@ -1128,7 +1128,7 @@ namespace CalreRen
 							num4 += (y + y2) * num7;
 							num5 += (pts[j].Z + xyz.Z) / 2.0;
 						}
-						result = new XYZ(num3 / (3.0 * num6), num4 / (3.0 * num6), num5 / (double)pts.Count);
+						result = new XYZ(num3 / (3.0 * num6), num4 / (3.0 * num6), num5 / pts.Count);
 					}
 				}
 			}

@@ -312,10 +312,10 @@ namespace CalreRen
                 #region 递归循环读入控件要素
                 // Children are restored after their parent, depth first, with the same formName
                 // section.
-                if ( uitem as Control != null && uitem.Controls != null )
+                if ( uitem != null && uitem.Controls != null )
                     if (uitem.Controls.Count > 0)
                     {
-                        readControls(uitem as Control, formName);
+                        readControls(uitem, formName);
                     }
                 #endregion
             }
@@ -403,10 +403,10 @@ namespace CalreRen
                 #endregion
 
                 #region 递归调用函数
-                if (uitem as Control != null && uitem.Controls != null)
+                if (uitem != null && uitem.Controls != null)
                     if (uitem.Controls.Count > 0)
                     {
-                        writeControls(uitem as Control, formName);
+                        writeControls(uitem, formName);
                     }
                 #endregion
             }

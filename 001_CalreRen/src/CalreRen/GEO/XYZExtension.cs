@@ -20,7 +20,7 @@ public static class XYZExtension
         var p = new IntPoint(checkPoint.X * 304.8 * 1000, checkPoint.Y * 304.8 * 1000);
         var pg = polygonPoints.Select(xyz => new IntPoint(xyz.X * 304.8 * 1000, xyz.Y * 304.8 * 1000)).ToList();
         // Clipper reports 0 for outside, 1 for inside and -1 for a point on the boundary.
-        return (int) Clipper.PointInPolygon(p, pg);
+        return Clipper.PointInPolygon(p, pg);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
