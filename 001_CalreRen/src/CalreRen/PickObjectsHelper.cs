@@ -192,8 +192,8 @@ namespace CalreRen
                 NativeMethods.SendMessage(checkHwnd, 256, 27, 65537);
                 NativeMethods.SendMessage(checkHwnd, 257, 27, 65537);
 #else
-                NativeMethods.PostMessage(checkHwnd, 256U, new IntPtr(27), new IntPtr(65537));
-                NativeMethods.PostMessage(checkHwnd, 257U, new IntPtr(27), new IntPtr(65537));
+                NativeMethods.PostMessage(checkHwnd, NativeMethods.WM_KEYDOWN, new IntPtr(27), new IntPtr(65537));
+                NativeMethods.PostMessage(checkHwnd, NativeMethods.WM_KEYUP, new IntPtr(27), new IntPtr(65537));
 #endif
             }
             return true;
