@@ -315,7 +315,7 @@ namespace BRABETRA
 
                             if (ds1 != null && ds1.GraphicsStyleCategory.Parent.Id == lineCat_1.Id && ges1.Name == lineStyleName + "_" + color.Red + "_" + color.Blue + "_" + color.Green)
                             {
-                                graphicsStyle = ds1 as GraphicsStyle;
+                                graphicsStyle = ds1;
                                 return graphicsStyle;
                             }
                         }

@@ -164,7 +164,7 @@ namespace BRABETRA
                 if(xyz_1.DistanceTo(xyz_2) > 0.001)
                 {
                     //The direction of the wall
-                    Line line_uni = Line.CreateUnbound(xyz_1, (xyz_2 - xyz_1).Normalize()) as Line;
+                    Line line_uni = Line.CreateUnbound(xyz_1, (xyz_2 - xyz_1).Normalize());
                     XYZ direction = line_uni.Direction;
                     // Turning the direction 90° counter-clockwise about Z gives its left-hand
                     // normal. For example, direction (1,0,0) gives (0,1,0).

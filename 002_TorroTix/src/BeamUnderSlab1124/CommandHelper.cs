@@ -279,7 +279,7 @@ namespace BeamUnderSlab1124
         internal static List<XYZ> GetBanViaDir(ElementId key, Dictionary<Face, ElementId> dicFloorFace, Document doc, int style, ref XYZ faceDir)
         {
             List<XYZ> listXYZ = new List<XYZ>();
-            Element beam = doc.GetElement(key) as Element;
+            Element beam = doc.GetElement(key);
             Curve curve = GetBeamCurve(beam);
             if (curve == null) return null;
             XYZ dir2D = (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();
@@ -371,7 +371,7 @@ namespace BeamUnderSlab1124
                                 beamLine.GetEndPoint(1).Y,
                                 beamLine.GetEndPoint(1).Z + dif);
                             Line ll = Line.CreateBound(ept0, ept1);
-                            return ll as Line;
+                            return ll;
                         }
                         else if (lc.Curve is Arc beamArc)
                         {
@@ -468,7 +468,7 @@ namespace BeamUnderSlab1124
             Dictionary<Face, ElementId> dicFloorFace,
             Document doc, int style)
         {
-            Element beam = doc.GetElement(item.Key) as Element;
+            Element beam = doc.GetElement(item.Key);
             LocationCurve lc = null;
             if (beam != null && beam.Location is LocationCurve lct)
                 lc = lct;
@@ -596,7 +596,7 @@ namespace BeamUnderSlab1124
                     Arc arcNew = Arc.Create(beamCurve2D.GetEndPoint(0) + (ir0 - beamCurve2D.GetEndPoint(0)).Normalize() * (beamCurve2D.GetEndPoint(0) + (ir00 - beamCurve2D.GetEndPoint(0))).GetLength(),
                    beamCurve2D.GetEndPoint(1) + (ir0 - beamCurve2D.GetEndPoint(1)).Normalize() * (beamCurve2D.GetEndPoint(0) + (ir00 - beamCurve2D.GetEndPoint(0))).GetLength(),
                     beamCurve2D.Center);
-                    return arcNew as Arc;
+                    return arcNew;
                 }
 
                 Arc arc = null;
@@ -608,7 +608,7 @@ namespace BeamUnderSlab1124
                         Arc arcNew = Arc.Create(beamCurve2D.GetEndPoint(1) + (beamCurve2D.GetEndPoint(1) - beamCurve2D.Center).Normalize() * ((beamCurve2D.GetEndPoint(1) - beamCurve2D.Center) + (ir02 - beamCurve2D.Center)).GetLength(),
                         ir02 + (beamCurve2D.GetEndPoint(1) - beamCurve2D.Center).Normalize() * ((beamCurve2D.GetEndPoint(1) - beamCurve2D.Center) + (ir02 - beamCurve2D.Center)).GetLength(),
                         beamCurve2D.Center);
-                        arc = arcNew as Arc;
+                        arc = arcNew;
                     }
                 }
                 else if (!PtFarEnough(beamCurve2D.GetEndPoint(1), ir00) && PtFarEnough(beamCurve2D.GetEndPoint(1), ir02))
@@ -619,7 +619,7 @@ namespace BeamUnderSlab1124
                         Arc arcNew = Arc.Create(beamCurve2D.GetEndPoint(0) + (beamCurve2D.GetEndPoint(0) - beamCurve2D.Center).Normalize() * ((beamCurve2D.GetEndPoint(0) - beamCurve2D.Center) + (ir02 - beamCurve2D.Center)).GetLength(),
                         ir02 + (beamCurve2D.GetEndPoint(0) - beamCurve2D.Center).Normalize() * ((beamCurve2D.GetEndPoint(0) - beamCurve2D.Center) + (ir02 - beamCurve2D.Center)).GetLength(),
                         beamCurve2D.Center);
-                        arc = arcNew as Arc;
+                        arc = arcNew;
                     }
                 }
                 else if (ir00 != null && !PtFarEnough(beamCurve2D.GetEndPoint(0), ir00) && !PtFarEnough(ir00, beamCurve2D.Center) && !PtFarEnough(ir00, beamCurve2D.GetEndPoint(1)))
@@ -631,7 +631,7 @@ namespace BeamUnderSlab1124
                         Arc arcNew = Arc.Create(ir00 + (ir00 - beamCurve2D.GetEndPoint(1)).Normalize() * (beamCurve2D.GetEndPoint(1) - ir00 + (ir00 - beamCurve2D.GetEndPoint(1))).GetLength(),
                         ir00 + (ir00 - beamCurve2D.GetEndPoint(1)).Normalize() * (beamCurve2D.GetEndPoint(1) - ir00 + (ir00 - beamCurve2D.GetEndPoint(1))).GetLength(),
                         beamCurve2D.GetEndPoint(1) + (ir00 - beamCurve2D.GetEndPoint(1)).Normalize() * (beamCurve2D.GetEndPoint(1) - ir00 + (ir00 - beamCurve2D.GetEndPoint(1))).GetLength());
-                        arc = arcNew as Arc;
+                        arc = arcNew;
                     }
                 }
                 else if (ir00 != null && !PtFarEnough(beamCurve2D.GetEndPoint(1), ir00) && !PtFarEnough(ir00, beamCurve2D.Center) && !PtFarEnough(ir00, beamCurve2D.GetEndPoint(0)))
@@ -643,7 +643,7 @@ namespace BeamUnderSlab1124
                         Arc arcNew = Arc.Create(ir00 + (ir00 - beamCurve2D.GetEndPoint(0)).Normalize() * (beamCurve2D.GetEndPoint(0) - ir00 + (ir00 - beamCurve2D.GetEndPoint(0))).GetLength(),
                         ir00 + (ir00 - beamCurve2D.GetEndPoint(0)).Normalize() * (beamCurve2D.GetEndPoint(0) - ir00 + (ir00 - beamCurve2D.GetEndPoint(0))).GetLength(),
                         beamCurve2D.GetEndPoint(0) + (ir00 - beamCurve2D.GetEndPoint(0)).Normalize() * (beamCurve2D.GetEndPoint(0) - ir00 + (ir00 - beamCurve2D.GetEndPoint(0))).GetLength());
-                        arc = arcNew as Arc;
+                        arc = arcNew;
                     }
                 }
                 return arc;
@@ -704,7 +704,7 @@ namespace BeamUnderSlab1124
         internal static List<XYZ> IsSideCoin(ElementId key, Dictionary<Face, ElementId> dicFloorFace, Document doc, int style, ref XYZ faceDir)
         {
             List<XYZ> listXYZ = new List<XYZ>();
-            Element beam = doc.GetElement(key) as Element;
+            Element beam = doc.GetElement(key);
             Curve curve = GetBeamCurve(beam);
             if (curve == null) return null;
             XYZ dir2D = (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();

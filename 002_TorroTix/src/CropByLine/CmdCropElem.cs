@@ -463,7 +463,7 @@ namespace CropByLine
             else
             {
                 // Only the first edge of the first edge loop defines the cutting line.
-                Curve curve = (earray.get_Item(0) as EdgeArray).get_Item(0).AsCurve();
+                Curve curve = earray.get_Item(0).get_Item(0).AsCurve();
                 XYZ pt0 = curve.GetEndPoint(0);
                 XYZ pt1 = curve.GetEndPoint(1);
 

@@ -59,7 +59,7 @@ namespace CropByLine
 
         public void cropAllBeams()
         {
-            FamilyInstance fi = cropBeam as FamilyInstance;
+            FamilyInstance fi = cropBeam;
             Curve curve = (fi.Location as LocationCurve).Curve;
             XYZ beamPt0 = curve.GetEndPoint(0);
             List<XYZ> allIntersectPts = new List<XYZ>();
@@ -72,10 +72,10 @@ namespace CropByLine
 
             if (isContain)  //4.测试直线弧线
             {
-                if ((curve as Curve) is Line)
+                if (curve is Line)
                 {
                     LocationCurve location = cropBeam.Location as LocationCurve;
-                    Autodesk.Revit.DB.Curve beamCurve = location.Curve as Autodesk.Revit.DB.Curve;
+                    Autodesk.Revit.DB.Curve beamCurve = location.Curve;
                     
                     foreach (Line sline in selectLines)
                     {
@@ -105,10 +105,10 @@ namespace CropByLine
                         }
                     }
                 }
-                else if ((curve as Curve) is Arc)
+                else if (curve is Arc)
                 {
                     LocationCurve location = cropBeam.Location as LocationCurve;//获取梁的位置
-                    Autodesk.Revit.DB.Curve beamCurve = location.Curve as Autodesk.Revit.DB.Curve;//获取梁的曲线
+                    Autodesk.Revit.DB.Curve beamCurve = location.Curve;//获取梁的曲线
                     Arc beamCurveArc = beamCurve as Arc;//转换为圆弧
                     foreach (Line sline in selectLines)
                     {

@@ -120,11 +120,11 @@ namespace CropByLine
                 if (!hWndChildAfter1.Equals(IntPtr.Zero))
                 {
                     // The loop walks all Button children and keeps the last one found.
-                    IntPtr inTwoDimensionalButton = RvtMsgHook.FindWindowEx(hWndChildAfter1, IntPtr.Zero, "Button", (string)null);
+                    IntPtr inTwoDimensionalButton = RvtMsgHook.FindWindowEx(hWndChildAfter1, IntPtr.Zero, "Button", null);
                     while (!inTwoDimensionalButton.Equals(IntPtr.Zero))
                     {
                         RvtMsgHook.finishBt = inTwoDimensionalButton;
-                        inTwoDimensionalButton = RvtMsgHook.FindWindowEx(hWndChildAfter1, inTwoDimensionalButton, "Button", (string)null);
+                        inTwoDimensionalButton = RvtMsgHook.FindWindowEx(hWndChildAfter1, inTwoDimensionalButton, "Button", null);
                     }
                 }
                 return true;

@@ -133,7 +133,7 @@ namespace MepProjects
             Location ol = ele.Location;  
             // Elements without a location curve throw NullReferenceException here.
             LocationCurve l1 = ol as LocationCurve;
-            return l1.Curve as Curve;
+            return l1.Curve;
         }
         /// <summary>
         /// 获取参数

@@ -18,7 +18,7 @@ namespace PartialCut
         {
             FaceAndEdge faceAndEdje = new FaceAndEdge(doc);
             var f = ((Solid)geo).Faces.get_Item(0);
-            faceAndEdje.AddFaceStyle(f, new Autodesk.Revit.DB.Color((byte)255, (byte)0, (byte)0), doc.ActiveView.Id);
+            faceAndEdje.AddFaceStyle(f, new Autodesk.Revit.DB.Color(255, 0, 0), doc.ActiveView.Id);
         }
         /// <summary>
         /// Returns the first solid with faces and positive volume, searching top-level geometry and

@@ -172,7 +172,7 @@ namespace SlopeSettings
                         // slope changes.
                         if (realLine.GetEndPoint(0).Z > realLine.GetEndPoint(1).Z)
                         {
-                            LocationCurve locationCurve = (pipe as MEPCurve).Location as LocationCurve;
+                            LocationCurve locationCurve = pipe.Location as LocationCurve;
                             realLine = locationCurve.Curve as Line;
 
                             newXyz1 = new XYZ(realLine.Origin.X, realLine.Origin.Y, realLine.Origin.Z + drop);
@@ -182,7 +182,7 @@ namespace SlopeSettings
                         }
                         else
                         {
-                            LocationCurve locationCurve = (pipe as MEPCurve).Location as LocationCurve;
+                            LocationCurve locationCurve = pipe.Location as LocationCurve;
                             realLine = locationCurve.Curve as Line;
                             newXyz1 = new XYZ(realLine.Origin.X, realLine.Origin.Y, realLine.Origin.Z - drop);
                             start = newXyz1;
@@ -223,7 +223,7 @@ namespace SlopeSettings
                         // otherwise it is raised. The end stays unchanged.
                         if (realLine.GetEndPoint(0).Z > realLine.GetEndPoint(1).Z)
                         {
-                            LocationCurve locationCurve = (pipe as MEPCurve).Location as LocationCurve;
+                            LocationCurve locationCurve = pipe.Location as LocationCurve;
                             realLine = locationCurve.Curve as Line;
 
 
@@ -235,7 +235,7 @@ namespace SlopeSettings
                         }
                         else
                         {
-                            LocationCurve locationCurve = (pipe as MEPCurve).Location as LocationCurve;
+                            LocationCurve locationCurve = pipe.Location as LocationCurve;
                             realLine = locationCurve.Curve as Line;
                             newXyz1 = new XYZ(realLine.Origin.X, realLine.Origin.Y, realLine.Origin.Z + drop);
 

@@ -66,7 +66,7 @@ namespace LorroVel.ClipFloor
                 startline = line;
                 line = TransLine(line, vector);
             }
-            return lines as List<Line>;
+            return lines;
 
         }
 

@@ -75,13 +75,13 @@ namespace LorroVel.ClipFloor
                         len = distance;
                         // Built from the first two tessellation points, so a curved edge is
                         // reduced to its first chord.
-                        nearestEdge = Line.CreateBound(e.Tessellate()[0], e.Tessellate()[1]) as Line;
+                        nearestEdge = Line.CreateBound(e.Tessellate()[0], e.Tessellate()[1]);
                     }
                 }
                 catch
                 { continue; }
             }
-            return nearestEdge as Line;
+            return nearestEdge;
         }
 
     }

@@ -61,7 +61,7 @@ namespace LorroVel.ClipFloor
             // Appends to the edgeList field, so results build up across repeated calls on the same
             // instance.
             eaa.Cast<EdgeArray>().ToList().ForEach(ea => ea.Cast<Edge>().ToList().ForEach(l => edgeList.Add(l)));
-            return edgeList as List<Edge>;
+            return edgeList;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace LorroVel.ClipFloor
         {
             // Edge.Evaluate takes a normalized parameter, so 0 gives each edge's start point.
             GetEdge().ForEach(e => pointList.Add(e.Evaluate(0)));
-            return pointList as List<XYZ>;
+            return pointList;
         }
     }
 }
