@@ -44,7 +44,7 @@ public class SharedParameterTool
             while (iter.MoveNext())
             {
                 #region
-                Definition def = iter.Key as Definition;
+                Definition def = iter.Key;
                 if (def.Name != paramName)
                 {
                     continue;

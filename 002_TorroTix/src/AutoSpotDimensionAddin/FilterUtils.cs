@@ -89,7 +89,7 @@ namespace AutoSpotDimensionAddin
 
         if (viewFilter != null)
         {
-            viewPlan = viewFilter as ViewPlan;
+            viewPlan = viewFilter;
         }
 
         return viewPlan;

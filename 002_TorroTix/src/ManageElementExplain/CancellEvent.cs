@@ -82,11 +82,11 @@ namespace ManageElementExplain
                         // The note moves right by 0.5 per number, so C-3 sits at x = 1.5. The
                         // other branch uses 0.268, giving 0.804. Y is fixed at -1 in the active
                         // view.
-                        textNote = TextNote.Create(document, document.ActiveView.Id, new XYZ((double)num * 0.5, -1.0, 0.0), text2, textTypeId);
+                        textNote = TextNote.Create(document, document.ActiveView.Id, new XYZ(num * 0.5, -1.0, 0.0), text2, textTypeId);
                     }
                     else
                     {
-                        textNote = TextNote.Create(document, document.ActiveView.Id, new XYZ((double)num * 0.268, -1.0, 0.0), message, textTypeId);
+                        textNote = TextNote.Create(document, document.ActiveView.Id, new XYZ(num * 0.268, -1.0, 0.0), message, textTypeId);
                     }
                     // The note id is kept so that deleting the note later cancels tracking.
                     this.data.ChangeElementId = textNote.Id;

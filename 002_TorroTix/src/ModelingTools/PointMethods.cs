@@ -136,10 +136,10 @@ namespace ModelingTools
 
             // Window edges are truncated to int before sorting; the pixel centre is their
             // midpoint.
-            double _xmin = _screenRect.Left <= _screenRect.Right ? (int)_screenRect.Left : (int)_screenRect.Right;
-            double _xmax = _screenRect.Left > _screenRect.Right ? (int)_screenRect.Left : (int)_screenRect.Right;
-            double _ymin = _screenRect.Bottom <= _screenRect.Top ? (int)_screenRect.Bottom : (int)_screenRect.Top;
-            double _ymax = _screenRect.Bottom > _screenRect.Top ? (int)_screenRect.Bottom : (int)_screenRect.Top;
+            double _xmin = _screenRect.Left <= _screenRect.Right ? _screenRect.Left : _screenRect.Right;
+            double _xmax = _screenRect.Left > _screenRect.Right ? _screenRect.Left : _screenRect.Right;
+            double _ymin = _screenRect.Bottom <= _screenRect.Top ? _screenRect.Bottom : _screenRect.Top;
+            double _ymax = _screenRect.Bottom > _screenRect.Top ? _screenRect.Bottom : _screenRect.Top;
 
             double _yw = Math.Abs(_screenLeftTop.Y - _screenRightBottom.Y);
             double _xw = Math.Abs(_screenLeftTop.X - _screenRightBottom.X);

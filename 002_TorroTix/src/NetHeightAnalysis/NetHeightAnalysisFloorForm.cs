@@ -106,7 +106,7 @@ namespace NetHeightAnalysis
                 levels.ForEach(a =>
                 {
                     comboBox_level.Items.Add(a.Name);
-                    mapNameToLevel.Add(a.Name, a as Level);
+                    mapNameToLevel.Add(a.Name, a);
                 });
             };
             IList<Reference> nPickedRef = this.refs;
@@ -122,7 +122,7 @@ namespace NetHeightAnalysis
             }
             // Category.Name is the display name in the running Revit language, so this check
             // relies on the floor category showing that exact text.
-            if (nPickedRef.Select(a => uiapp.ActiveUIDocument.Document.GetElement(((Reference)a).ElementId)).Where(a => (a is Level || a.Category.Name == "楼板")==false).ToList().Count > 0)
+            if (nPickedRef.Select(a => uiapp.ActiveUIDocument.Document.GetElement(a.ElementId)).Where(a => (a is Level || a.Category.Name == "楼板")==false).ToList().Count > 0)
             {
                 tip.Messages = "只能选择标高";
                 tip.isShowCancel = false;
@@ -271,7 +271,7 @@ namespace NetHeightAnalysis
             FilteredElementCollector feCollector;
             if (!this.doc.IsLinked)
             {
-                feCollector = (FilteredElementCollector)new FilteredElementCollector(doc).WhereElementIsNotElementType().WherePasses(ctgf);
+                feCollector = new FilteredElementCollector(doc).WhereElementIsNotElementType().WherePasses(ctgf);
                 List<ElementId> elementIds;
                 if (comboBox_level.SelectedItem == null)
                 {
@@ -335,7 +335,7 @@ namespace NetHeightAnalysis
             {
                 // In the linked case the count label reports link instances, not analysed
                 // elements.
-                feCollector = (FilteredElementCollector)new FilteredElementCollector(doc).OfClass(typeof(RevitLinkInstance));
+                feCollector = new FilteredElementCollector(doc).OfClass(typeof(RevitLinkInstance));
                 if (comboBox_level.SelectedItem == null)
                 {
                     tip.Messages = "未选择标高，请先选择标高。";
@@ -354,7 +354,7 @@ namespace NetHeightAnalysis
                         // document.
                         if (doc.GetElement(this.refs.FirstOrDefault().ElementId) is Level)
                         {
-                            feCollector = (FilteredElementCollector)new FilteredElementCollector(doc)
+                            feCollector = new FilteredElementCollector(doc)
                                                 .OfClass(typeof(RevitLinkInstance));
                             foreach (RevitLinkInstance instance in feCollector)
                             {

@@ -43,7 +43,7 @@ namespace ZenneTix
             transform.BasisX = view.RightDirection;
             transform.BasisY = view.UpDirection;
             transform.BasisZ = view.ViewDirection;
-            var rect = (Rectangle)uiView.GetWindowRectangle();
+            var rect = uiView.GetWindowRectangle();
 
             var xmin = (double)rect.Left;
             var xmax = (double)rect.Right;
@@ -100,7 +100,7 @@ namespace ZenneTix
             transform.BasisZ = view.ViewDirection;
             var xyzS = uiView.GetZoomCorners();
 
-            var rect = (Rectangle)uiView.GetWindowRectangle();
+            var rect = uiView.GetWindowRectangle();
             var xminRevit = xyzS.First().X;
             var xmaxRevit = xyzS.ElementAt(1).X;
             var yminRevit = xyzS.First().Y;
