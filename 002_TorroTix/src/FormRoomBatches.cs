@@ -82,7 +82,7 @@ public class FormRoomBatches : System.Windows.Forms.Form
         bool areaCheckSuccess = int.TryParse(tbMinRoomArea.Text, out int minRoomAreaUser);
         if (areaCheckSuccess)
         {
-            minRoomArea = (double)minRoomAreaUser;
+            minRoomArea = minRoomAreaUser;
         }
         else
         {

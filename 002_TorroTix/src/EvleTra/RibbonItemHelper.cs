@@ -592,7 +592,7 @@ namespace EvleTra
                         RibbonItemData data = CreateRibbonItemData(type, itemNode);
                         if (data != null)
                         {
-                            Autodesk.Revit.UI.RibbonItem item = panel.AddItem(data) as Autodesk.Revit.UI.RibbonItem;
+                            Autodesk.Revit.UI.RibbonItem item = panel.AddItem(data);
                             SetRibbonItemInfo(item, itemNode);
                         }
 
@@ -692,7 +692,7 @@ namespace EvleTra
                     // Text, GroupName and ItemText attributes are all required. The ItemText
                     // attribute overwrites the value taken from Text two lines above, so the shown
                     // text comes from ItemText.
-                    ComboBoxMember comboboxMemeber = comboBox.AddItem(ribbonItemData as ComboBoxMemberData) as ComboBoxMember;
+                    ComboBoxMember comboboxMemeber = comboBox.AddItem(ribbonItemData as ComboBoxMemberData);
                     comboboxMemeber.ItemText = childItemNode.Attribute("Text").Value;
                     comboboxMemeber.GroupName = childItemNode.Attribute("GroupName").Value;
                     comboboxMemeber.ItemText = childItemNode.Attribute("ItemText").Value;
@@ -727,7 +727,7 @@ namespace EvleTra
                     }
 
                     PushButton pushButton = pulldownButton.AddPushButton(
-                        ribbonItemData as PushButtonData) as PushButton;
+                        ribbonItemData as PushButtonData);
                 }
             }
         }
@@ -753,7 +753,7 @@ namespace EvleTra
                 if (type == RibbonMenuItemType.PushButton)
                 {
                     RibbonItemData ribbonItemData = CreateRibbonItemData(childItemNode);
-                    PushButton pushButton = splitButton.AddPushButton(ribbonItemData as PushButtonData) as PushButton;
+                    PushButton pushButton = splitButton.AddPushButton(ribbonItemData as PushButtonData);
                     // The separator goes after this button and only for the exact value "true".
                     if (childItemNode.Attribute("IsSeparator") != null && childItemNode.Attribute("IsSeparator").Value == "true")
                     {
@@ -786,7 +786,7 @@ namespace EvleTra
 
                 PushButtonData pushButtonData = ribbonItemData as PushButtonData;
                 ToggleButton toggleButton = radioButtonGroup.AddItem(
-                    ribbonItemData as ToggleButtonData ?? new ToggleButtonData(pushButtonData.Name, pushButtonData.Text, pushButtonData.AssemblyName, pushButtonData.ClassName) { ToolTip = pushButtonData.ToolTip }) as ToggleButton;
+                    ribbonItemData as ToggleButtonData ?? new ToggleButtonData(pushButtonData.Name, pushButtonData.Text, pushButtonData.AssemblyName, pushButtonData.ClassName) { ToolTip = pushButtonData.ToolTip });
             }
         }
 

@@ -263,7 +263,7 @@ namespace RenroNor
                 {
                     // Items "3000----F2" and "6000----F3" build ",1-3000----F2,1-6000----F3".
                     // Dropping the first comma then gives "1-3000----F2,1-6000----F3".
-                    text = text + ",1-" + this.checkedListBox_Level.Items[index] as String;
+                    text = text + ",1-" + this.checkedListBox_Level.Items[index];
                 }
                 if (text.Length > 0)
                 {

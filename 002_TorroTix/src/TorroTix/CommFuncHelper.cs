@@ -305,8 +305,8 @@ namespace TorroTix
             int sourceHeight = imgToResize.Height;
 
             float nPercent = 0;
-            float nPercentW = (float)size.Width / (float)sourceWidth;
-            float nPercentH = (float)size.Height / (float)sourceHeight;
+            float nPercentW = (float)size.Width / sourceWidth;
+            float nPercentH = (float)size.Height / sourceHeight;
 
             // The smaller ratio keeps the aspect ratio and fits both bounds. For example, 400x200
             // into 100x100 gives ratios 0.25 and 0.5, so the output is 100x50.
@@ -327,7 +327,7 @@ namespace TorroTix
             g.Dispose();
 
             // The caller owns the returned bitmap and must dispose it.
-            return (System.Drawing.Image)b;
+            return b;
         }
     }
 }

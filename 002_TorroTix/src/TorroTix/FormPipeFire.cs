@@ -320,7 +320,7 @@ namespace TorroTix
                 m_grid[0, j].AddController(new BrabeTra.ColumAutoSizeController());
             }
 
-            CachedDataViewRelationalImplement tempDAC = (CachedDataViewRelationalImplement)StaticVariable.DACAccess;
+            CachedDataViewRelationalImplement tempDAC = StaticVariable.DACAccess;
             DataTable GetPipeFireTable = tempDAC.GetPipeFireTable();
             //在DataCenter中读取数据
             int i;

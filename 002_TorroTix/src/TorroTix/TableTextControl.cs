@@ -45,7 +45,7 @@ namespace TorroTix
             ((DevAge.Drawing.VisualElements.ColumnHeader)(this.m_viewCheckBoxhead.Background)).BackColor = this.m_tableHead.BackColor;
             ((DevAge.Drawing.VisualElements.ColumnHeader)(this.m_viewCheckBoxhead.Background)).ForeColor = this.m_tableHead.ForeColor;
             ((DevAge.Drawing.VisualElements.ColumnHeader)(this.m_viewCheckBoxhead.Background)).GradientStyle = DevAge.Drawing.GradientStyle.TopToBottom;
-            ((DevAge.Drawing.VisualElements.ColumnHeader)(this.m_viewCheckBoxhead.Background)).Border = ((DevAge.Drawing.RectangleBorder)(new DevAge.Drawing.RectangleBorder(new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1), new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1))));
+            ((DevAge.Drawing.VisualElements.ColumnHeader)(this.m_viewCheckBoxhead.Background)).Border = new DevAge.Drawing.RectangleBorder(new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1), new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1));
             ((SourceGrid.Cells.Views.ColumnHeader)this.m_viewCheckBoxhead).ElementSort = null;
 
             // Every body checkbox cell uses this one view instance, so a property set on it
@@ -53,8 +53,8 @@ namespace TorroTix
             this.m_viewCheckBoxtable = new SourceGrid.Cells.Views.Cell();
             this.m_viewCheckBoxtable.BackColor = this.m_tablestyle.BackColor;
             this.m_viewCheckBoxtable.ForeColor = this.m_tablestyle.ForeColor;
-            ((SourceGrid.Cells.Views.Cell)(this.m_viewCheckBoxtable)).Border = new DevAge.Drawing.RectangleBorder(new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1), new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1));
-            ((SourceGrid.Cells.Views.Cell)(this.m_viewCheckBoxtable)).TextAlignment =
+            this.m_viewCheckBoxtable.Border = new DevAge.Drawing.RectangleBorder(new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1), new DevAge.Drawing.BorderLine(SystemColors.ControlDark, 1));
+            this.m_viewCheckBoxtable.TextAlignment =
                 DevAge.Drawing.ContentAlignment.MiddleCenter;
         }
 
@@ -71,7 +71,7 @@ namespace TorroTix
             set
             {
                 this.m_Table = value;
-                this.m_tableHead = (SourceGrid.Cells.Views.ColumnHeader)this.m_Table.TableHead;
+                this.m_tableHead = this.m_Table.TableHead;
             }
             get
             {

@@ -191,7 +191,7 @@ namespace OkCommand.Tools
         {
             // For letters, the virtual-key code equals the uppercase character code, so 'z' sends
             // the Z key.
-            uint vkey = (uint)char.ToUpper(letter);
+            uint vkey = char.ToUpper(letter);
             uint scancode = MapVirtualKey(vkey, (uint)MVK_MAP_TYPE.VKEY_TO_SCANCODE);
             // PostMessage only queues the message and returns without waiting for Revit to handle
             // it.
