@@ -47,22 +47,19 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsZero(double a, double tolerance)
 		{
-			bool flag = tolerance > Math.Abs(a);
-			return flag;
+			return tolerance > Math.Abs(a);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsZero(double a)
 		{
-			bool flag = IsZero(a, _eps);
-			return flag;
+			return IsZero(a, _eps);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsEqual(double a, double b)
 		{
-			bool flag = IsZero(b - a);
-			return flag;
+			return IsZero(b - a);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -159,30 +156,26 @@ namespace CalreRen
 		private bool IsPerpendicular(XYZ v, XYZ w)
 		{
 			double a = v.DotProduct(w);
-			bool flag = IsZero(a, 1E-09);
-			return flag;
+			return IsZero(a, _eps);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsParallel(XYZ p, XYZ q)
 		{
 			XYZ v = p.CrossProduct(q);
-			bool flag = IsZero(v.GetLength());
-			return flag;
+			return IsZero(v.GetLength());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsHorizontal(XYZ v)
 		{
-			bool flag = IsZero(v.Z);
-			return flag;
+			return IsZero(v.Z);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsVertical(XYZ v)
 		{
-			bool flag = IsZero(v.X) && IsZero(v.Y);
-			return flag;
+			return IsZero(v.X) && IsZero(v.Y);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -190,8 +183,7 @@ namespace CalreRen
 		{
 			double num = Math.Sqrt(v.X * v.X + v.Y * v.Y);
 			double num2 = v.Z / num;
-			bool flag = num2 >= tolerance;
-			return flag;
+			return num2 >= tolerance;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -206,30 +198,26 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsHorizontal(PlanarFace f)
 		{
-			bool flag = IsVertical(f.FaceNormal);
-			return flag;
+			return IsVertical(f.FaceNormal);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsVertical(PlanarFace f)
 		{
-			bool flag = IsHorizontal(f.FaceNormal);
-			return flag;
+			return IsHorizontal(f.FaceNormal);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsVertical(CylindricalFace f)
 		{
-			bool flag = IsVertical(f.Axis);
-			return flag;
+			return IsVertical(f.Axis);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool PointsUpwards(XYZ v)
 		{
 			double c = v.Z / v.GetLength();
-			bool flag = c >= 0.3;
-			return flag;
+			return c >= _minimumSlope;
 		}
 		#endregion
 		#region Min and Max
@@ -305,7 +293,7 @@ namespace CalreRen
 			XYZ xyz2 = endPoint2 - origin2;
 			XYZ xyz3 = xyz.CrossProduct(xyz2);
 			XYZ result;
-			if (xyz3.GetLength() < 1E-09) {
+			if (xyz3.GetLength() < _eps) {
 				result = null;
 			} else {
 				XYZ v = xyz2.CrossProduct(xyz3);
@@ -909,7 +897,7 @@ namespace CalreRen
 							}
 						}
 					} finally {
-						IDisposable disposable = enumerator as IDisposable;
+						IDisposable disposable = enumerator;
 						if (disposable != null) {
 							disposable.Dispose();
 						}

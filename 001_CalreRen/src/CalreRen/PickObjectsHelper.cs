@@ -178,8 +178,7 @@ namespace CalreRen
                 StartHook();
 
                 // Form提示的最近可视化父级窗口句柄是否等于指定的句柄，这里的检查方式有点类似追根溯源(起始句柄和目标句柄)
-                bool flag = (int)hwndParent == (int)NativeMethods.HWNDREVIT;
-                return flag;
+                return (int)hwndParent == (int)NativeMethods.HWNDREVIT;
             }
             else
             {

@@ -134,7 +134,7 @@ namespace ModelingTools
             Autodesk.Revit.DB.XYZ _screenRightBottom = _transform.OfPoint(_corners[1]);
 
 
-            // Window edges are truncated to int before sorting; the pixel centre is their
+            // Window edges are sorted; the pixel centre is their
             // midpoint.
             double _xmin = _screenRect.Left <= _screenRect.Right ? _screenRect.Left : _screenRect.Right;
             double _xmax = _screenRect.Left > _screenRect.Right ? _screenRect.Left : _screenRect.Right;

@@ -66,9 +66,8 @@ namespace ModelingTools
                 return CallNextHookEx(hMouseHook, nCode, wParam, lParam);
             }
             bool flag = true;
-            // 516 equals WM_RBUTTONDOWN (0x0204), so only a right-button press starts the search
-            // and the click.
-            if (wParam == 516)
+            // Only a right-button press starts the search and the click.
+            if (wParam == WM_RBUTTONDOWN)
             {
                 if (EnumChildWindows(revitHandle, RvtMsgHook.FindChildClassHwnd, IntPtr.Zero))
                 {
@@ -88,7 +87,7 @@ namespace ModelingTools
             }
             else
             {
-                if (wParam == 516)
+                if (wParam == WM_RBUTTONDOWN)
                 {
                     // After one click the hook removes itself, so each StartHook gives at most one
                     // click.
