@@ -73,24 +73,24 @@ namespace CalreRen
 		public static int Compare(XYZ p, XYZ q)
 		{
 			bool flag = Compare(p.X, q.X) != 0;
-			bool flag2;
+			bool isLess;
 			if (flag) {
-				flag2 = (Compare(p.X, q.X) < 0);
+				isLess = (Compare(p.X, q.X) < 0);
 			} else {
 				flag = (Compare(p.Y, q.Y) != 0);
 				if (flag) {
-					flag2 = (Compare(p.Y, q.Y) < 0);
+					isLess = (Compare(p.Y, q.Y) < 0);
 				} else {
 					flag = (Compare(p.Z, q.Z) != 0);
 					if (flag) {
-						flag2 = (Compare(p.Z, q.Z) < 0);
+						isLess = (Compare(p.Z, q.Z) < 0);
 					} else {
-						flag2 = false;
+						isLess = false;
 					}
 				}
 			}
 			int result;
-			if (flag2) {
+			if (isLess) {
 				result = -1;
 			} else {
 				flag = (Compare(p.X, q.X) == 0 && Compare(p.Y, q.Y) == 0 && Compare(p.Z, q.Z) == 0);
@@ -107,24 +107,24 @@ namespace CalreRen
 		public static int Compare(Plane a, Plane b)
 		{
 			bool flag = Compare(a.XVec, b.XVec) != 0;
-			bool flag2;
+			bool isLess;
 			if (flag) {
-				flag2 = (Compare(a.XVec, b.XVec) < 0);
+				isLess = (Compare(a.XVec, b.XVec) < 0);
 			} else {
 				flag = (Compare(a.YVec, b.YVec) != 0);
 				if (flag) {
-					flag2 = (Compare(a.YVec, b.YVec) < 0);
+					isLess = (Compare(a.YVec, b.YVec) < 0);
 				} else {
 					flag = (Compare(a.Origin, b.Origin) != 0);
 					if (flag) {
-						flag2 = (Compare(a.Origin, b.Origin) < 0);
+						isLess = (Compare(a.Origin, b.Origin) < 0);
 					} else {
-						flag2 = false;
+						isLess = false;
 					}
 				}
 			}
 			int result;
-			if (flag2) {
+			if (isLess) {
 				result = -1;
 			} else {
 				flag = (Compare(a.XVec, b.XVec) == 0 && Compare(a.YVec, b.YVec) == 0 && Compare(a.Origin, b.Origin) == 0);
@@ -181,9 +181,9 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsVertical(XYZ v, double tolerance)
 		{
-			double num = Math.Sqrt(v.X * v.X + v.Y * v.Y);
-			double num2 = v.Z / num;
-			return num2 >= tolerance;
+			double horizontalLength = Math.Sqrt(v.X * v.X + v.Y * v.Y);
+			double slope = v.Z / horizontalLength;
+			return slope >= tolerance;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -191,8 +191,8 @@ namespace CalreRen
 		{
 			XYZ p = e.AsCurveFollowingFace(e.GetFace(0)).GetEndPoint(1);
 			XYZ q = e.AsCurveFollowingFace(e.GetFace(0)).GetEndPoint(0);
-			bool flag = !GeoHelper.IsEqual(p.Z, q.Z);
-			return !flag;
+			bool heightsDiffer = !GeoHelper.IsEqual(p.Z, q.Z);
+			return !heightsDiffer;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -225,15 +225,15 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double Max(double[] a)
 		{
-			double num = a[0];
+			double max = a[0];
 			double result;
 			if (a.Length == 1) {
-				result = num;
+				result = max;
 			} else {
 				for (int i = 1; i < a.Length; i++) {
-					num = Math.Max(num, a[i]);
+					max = Math.Max(max, a[i]);
 				}
-				result = num;
+				result = max;
 			}
 			return result;
 		}
@@ -259,8 +259,8 @@ namespace CalreRen
 		{
 			XYZ origin = line.Origin;
 			XYZ endPoint = line.GetEndPoint(1);
-			XYZ xyz = endPoint.Subtract(origin);
-			XYZ result = new XYZ(xyz.Y, -xyz.X, xyz.Z);
+			XYZ direction = endPoint.Subtract(origin);
+			XYZ result = new XYZ(direction.Y, -direction.X, direction.Z);
 			return result;
 		}
 		#endregion
@@ -287,18 +287,18 @@ namespace CalreRen
 		{
 			XYZ origin = c1.GetEndPoint(0);
 			XYZ endPoint = c1.GetEndPoint(1);
-			XYZ xyz = endPoint - origin;
+			XYZ direction = endPoint - origin;
 			XYZ origin2 = c2.GetEndPoint(0);
 			XYZ endPoint2 = c2.GetEndPoint(1);
-			XYZ xyz2 = endPoint2 - origin2;
-			XYZ xyz3 = xyz.CrossProduct(xyz2);
+			XYZ direction2 = endPoint2 - origin2;
+			XYZ normal = direction.CrossProduct(direction2);
 			XYZ result;
-			if (xyz3.GetLength() < _eps) {
+			if (normal.GetLength() < _eps) {
 				result = null;
 			} else {
-				XYZ v = xyz2.CrossProduct(xyz3);
-				double t = (origin2 - origin).DotProduct(v) / xyz.DotProduct(v);
-				result = origin + t * xyz;
+				XYZ v = direction2.CrossProduct(normal);
+				double t = (origin2 - origin).DotProduct(v) / direction.DotProduct(v);
+				result = origin + t * direction;
 			}
 			return result;
 		}
@@ -306,8 +306,8 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double SignedDistanceTo(Plane plane, XYZ p)
 		{
-			XYZ xyz = p - plane.Origin;
-			double result = plane.Normal.DotProduct(xyz);
+			XYZ offset = p - plane.Origin;
+			double result = plane.Normal.DotProduct(offset);
 			return result;
 		}
 
@@ -322,11 +322,11 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static UV ProjectInto(Plane plane, XYZ p)
 		{
-			XYZ v = GeoHelper.ProjectOnto(plane, p);
-			XYZ xyz = v - plane.Origin;
-			double u = plane.XVec.DotProduct(xyz);
-			double v2 = plane.YVec.DotProduct(xyz);
-			UV result = new UV(u, v2);
+			XYZ projection = GeoHelper.ProjectOnto(plane, p);
+			XYZ offset = projection - plane.Origin;
+			double u = plane.XVec.DotProduct(offset);
+			double v = plane.YVec.DotProduct(offset);
+			UV result = new UV(u, v);
 			return result;
 		}
 
@@ -362,8 +362,8 @@ namespace CalreRen
 					Outline outline = new Outline(coordinates[0], coordinates[0]);
 					using (IEnumerator<XYZ> enumerator = coordinates.GetEnumerator()) {
 						while (enumerator.MoveNext()) {
-							XYZ xyz = enumerator.Current;
-							outline.AddPoint(xyz);
+							XYZ point = enumerator.Current;
+							outline.AddPoint(point);
 						}
 					}
 					result = outline;
@@ -381,8 +381,8 @@ namespace CalreRen
 						if (symbolGeometry != null) {
 							BoundingBoxXYZ boundingBox = symbolGeometry.GetBoundingBox();
 							if (boundingBox != null) {
-								Outline outline2 = new Outline(boundingBox.Min, boundingBox.Max);
-								result = outline2;
+								Outline outline = new Outline(boundingBox.Min, boundingBox.Max);
+								result = outline;
 							} else {
 								result = null;
 							}
@@ -416,10 +416,10 @@ namespace CalreRen
 				}
 			} else {
 				if (obj is Curve) {
-					Curve curve2 = (Curve)obj;
-					CurveLoop curveLoop2 = new CurveLoop();
-					curveLoop2.Append(curve2);
-					result = curveLoop2;
+					Curve curve = (Curve)obj;
+					CurveLoop curveLoop = new CurveLoop();
+					curveLoop.Append(curve);
+					result = curveLoop;
 				} else {
 					if (obj is GeometryInstance) {
 						GeometryInstance geometryInstance = (GeometryInstance)obj;
@@ -428,20 +428,20 @@ namespace CalreRen
 							BoundingBoxXYZ boundingBox = symbolGeometry.GetBoundingBox();
 							if (boundingBox != null) {
 								Transform transform = geometryInstance.Transform;
-								XYZ xyz = transform.OfPoint(boundingBox.Min);
-								XYZ xyz2 = transform.OfPoint(new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Min.Z));
-								XYZ xyz3 = transform.OfPoint(new XYZ(boundingBox.Max.X, boundingBox.Max.Y, boundingBox.Min.Z));
-								XYZ xyz4 = transform.OfPoint(new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Min.Z));
-								Curve curve3 = Line.CreateBound(xyz, xyz2);
-								Curve curve4 = Line.CreateBound(xyz2, xyz3);
-								Curve curve5 = Line.CreateBound(xyz3, xyz4);
-								Curve curve6 = Line.CreateBound(xyz4, xyz);
-								CurveLoop curveLoop3 = new CurveLoop();
-								curveLoop3.Append(curve3);
-								curveLoop3.Append(curve4);
-								curveLoop3.Append(curve5);
-								curveLoop3.Append(curve6);
-								result = curveLoop3;
+								XYZ minXMinY = transform.OfPoint(boundingBox.Min);
+								XYZ minXMaxY = transform.OfPoint(new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Min.Z));
+								XYZ maxXMaxY = transform.OfPoint(new XYZ(boundingBox.Max.X, boundingBox.Max.Y, boundingBox.Min.Z));
+								XYZ maxXMinY = transform.OfPoint(new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Min.Z));
+								Curve sideMinX = Line.CreateBound(minXMinY, minXMaxY);
+								Curve sideMaxY = Line.CreateBound(minXMaxY, maxXMaxY);
+								Curve sideMaxX = Line.CreateBound(maxXMaxY, maxXMinY);
+								Curve sideMinY = Line.CreateBound(maxXMinY, minXMinY);
+								CurveLoop curveLoop = new CurveLoop();
+								curveLoop.Append(sideMinX);
+								curveLoop.Append(sideMaxY);
+								curveLoop.Append(sideMaxX);
+								curveLoop.Append(sideMinY);
+								result = curveLoop;
 							} else {
 								result = null;
 							}
@@ -469,14 +469,14 @@ namespace CalreRen
 				if (curve is Arc) {
 					IList<XYZ> tessellateCurvePoints = curve.Tessellate();
 					if (tessellateCurvePoints != null) {
-						Outline outline2 = new Outline(tessellateCurvePoints[0], tessellateCurvePoints[0]);
+						Outline outline = new Outline(tessellateCurvePoints[0], tessellateCurvePoints[0]);
 						using (IEnumerator<XYZ> enumerator = tessellateCurvePoints.GetEnumerator()) {
 							while (enumerator.MoveNext()) {
-								XYZ xyz = enumerator.Current;
-								outline2.AddPoint(xyz);
+								XYZ point = enumerator.Current;
+								outline.AddPoint(point);
 							}
 						}
-						result = outline2;
+						result = outline;
 					} else {
 						result = null;
 					}
@@ -490,141 +490,141 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Outline GetOutLineByExtrusion(IList<CurveLoop> listLoop, XYZ direction, double extDist)
 		{
-			double num = 1E+100;
-			double num2 = -1E+100;
-			double num3 = 1E+100;
-			double num4 = -1E+100;
-			double num5 = 1E+100;
-			double num6 = -1E+100;
+			double minX = 1E+100;
+			double maxX = -1E+100;
+			double minY = 1E+100;
+			double maxY = -1E+100;
+			double minZ = 1E+100;
+			double maxZ = -1E+100;
 			Outline result;
 			if (listLoop == null || direction == null) {
 				result = null;
 			} else {
-				XYZ a;
+				XYZ extrusion;
 				if (extDist == 0.0) {
-					IEnumerator<CurveLoop> enumerator = listLoop.GetEnumerator();
+					IEnumerator<CurveLoop> loopEnumerator = listLoop.GetEnumerator();
 					try {
-						while (enumerator.MoveNext()) {
-							CurveLoop curveLoop = enumerator.Current;
-							IEnumerator<Curve> enumerator2 = curveLoop.GetEnumerator();
+						while (loopEnumerator.MoveNext()) {
+							CurveLoop curveLoop = loopEnumerator.Current;
+							IEnumerator<Curve> curveEnumerator = curveLoop.GetEnumerator();
 							try {
-								while (enumerator2.MoveNext()) {
-									Curve curve = enumerator2.Current;
+								while (curveEnumerator.MoveNext()) {
+									Curve curve = curveEnumerator.Current;
 									if (curve is Line) {
 										Line line = (Line)curve;
 										XYZ origin = line.Origin;
 										XYZ endPoint = line.GetEndPoint(1);
-										if (origin.X < num) {
-											num = origin.X;
+										if (origin.X < minX) {
+											minX = origin.X;
 										}
-										if (origin.X > num2) {
-											num2 = origin.X;
+										if (origin.X > maxX) {
+											maxX = origin.X;
 										}
-										if (origin.Y < num3) {
-											num3 = origin.Y;
+										if (origin.Y < minY) {
+											minY = origin.Y;
 										}
-										if (origin.Y > num4) {
-											num4 = origin.Y;
+										if (origin.Y > maxY) {
+											maxY = origin.Y;
 										}
-										if (origin.Z < num5) {
-											num5 = origin.Z;
+										if (origin.Z < minZ) {
+											minZ = origin.Z;
 										}
-										if (origin.Z > num6) {
-											num6 = origin.Z;
+										if (origin.Z > maxZ) {
+											maxZ = origin.Z;
 										}
-										if (endPoint.X < num) {
-											num = endPoint.X;
+										if (endPoint.X < minX) {
+											minX = endPoint.X;
 										}
-										if (endPoint.X > num2) {
-											num2 = endPoint.X;
+										if (endPoint.X > maxX) {
+											maxX = endPoint.X;
 										}
-										if (endPoint.Y < num3) {
-											num3 = endPoint.Y;
+										if (endPoint.Y < minY) {
+											minY = endPoint.Y;
 										}
-										if (endPoint.Y > num4) {
-											num4 = endPoint.Y;
+										if (endPoint.Y > maxY) {
+											maxY = endPoint.Y;
 										}
-										if (endPoint.Z < num5) {
-											num5 = endPoint.Z;
+										if (endPoint.Z < minZ) {
+											minZ = endPoint.Z;
 										}
-										if (endPoint.Z > num6) {
-											num6 = endPoint.Z;
+										if (endPoint.Z > maxZ) {
+											maxZ = endPoint.Z;
 										}
 									} else {
 										if (curve is Arc) {
 											IList<XYZ> tessellateCurvePoints = curve.Tessellate();
-											using (IEnumerator<XYZ> enumerator3 = tessellateCurvePoints.GetEnumerator()) {
-												while (enumerator3.MoveNext()) {
-													XYZ xyz = enumerator3.Current;
-													if (xyz.X < num) {
-														num = xyz.X;
+											using (IEnumerator<XYZ> pointEnumerator = tessellateCurvePoints.GetEnumerator()) {
+												while (pointEnumerator.MoveNext()) {
+													XYZ point = pointEnumerator.Current;
+													if (point.X < minX) {
+														minX = point.X;
 													}
-													if (xyz.X > num2) {
-														num2 = xyz.X;
+													if (point.X > maxX) {
+														maxX = point.X;
 													}
-													if (xyz.Y < num3) {
-														num3 = xyz.Y;
+													if (point.Y < minY) {
+														minY = point.Y;
 													}
-													if (xyz.Y > num4) {
-														num4 = xyz.Y;
+													if (point.Y > maxY) {
+														maxY = point.Y;
 													}
-													if (xyz.Z < num5) {
-														num5 = xyz.Z;
+													if (point.Z < minZ) {
+														minZ = point.Z;
 													}
-													if (xyz.Z > num6) {
-														num6 = xyz.Z;
+													if (point.Z > maxZ) {
+														maxZ = point.Z;
 													}
 												}
 											}
 										} else {
 											if (curve is Ellipse) {
-												IList<XYZ> tessellateCurvePoints2 = curve.Tessellate();
-												using (IEnumerator<XYZ> enumerator4 = tessellateCurvePoints2.GetEnumerator()) {
-													while (enumerator4.MoveNext()) {
-														XYZ xyz = enumerator4.Current;
-														if (xyz.X < num) {
-															num = xyz.X;
+												IList<XYZ> tessellateCurvePoints = curve.Tessellate();
+												using (IEnumerator<XYZ> pointEnumerator = tessellateCurvePoints.GetEnumerator()) {
+													while (pointEnumerator.MoveNext()) {
+														XYZ point = pointEnumerator.Current;
+														if (point.X < minX) {
+															minX = point.X;
 														}
-														if (xyz.X > num2) {
-															num2 = xyz.X;
+														if (point.X > maxX) {
+															maxX = point.X;
 														}
-														if (xyz.Y < num3) {
-															num3 = xyz.Y;
+														if (point.Y < minY) {
+															minY = point.Y;
 														}
-														if (xyz.Y > num4) {
-															num4 = xyz.Y;
+														if (point.Y > maxY) {
+															maxY = point.Y;
 														}
-														if (xyz.Z < num5) {
-															num5 = xyz.Z;
+														if (point.Z < minZ) {
+															minZ = point.Z;
 														}
-														if (xyz.Z > num6) {
-															num6 = xyz.Z;
+														if (point.Z > maxZ) {
+															maxZ = point.Z;
 														}
 													}
 												}
 											} else {
 												if (curve is NurbSpline) {
-													IList<XYZ> tessellateCurvePoints3 = curve.Tessellate();
-													using (IEnumerator<XYZ> enumerator5 = tessellateCurvePoints3.GetEnumerator()) {
-														while (enumerator5.MoveNext()) {
-															XYZ xyz = enumerator5.Current;
-															if (xyz.X < num) {
-																num = xyz.X;
+													IList<XYZ> tessellateCurvePoints = curve.Tessellate();
+													using (IEnumerator<XYZ> pointEnumerator = tessellateCurvePoints.GetEnumerator()) {
+														while (pointEnumerator.MoveNext()) {
+															XYZ point = pointEnumerator.Current;
+															if (point.X < minX) {
+																minX = point.X;
 															}
-															if (xyz.X > num2) {
-																num2 = xyz.X;
+															if (point.X > maxX) {
+																maxX = point.X;
 															}
-															if (xyz.Y < num3) {
-																num3 = xyz.Y;
+															if (point.Y < minY) {
+																minY = point.Y;
 															}
-															if (xyz.Y > num4) {
-																num4 = xyz.Y;
+															if (point.Y > maxY) {
+																maxY = point.Y;
 															}
-															if (xyz.Z < num5) {
-																num5 = xyz.Z;
+															if (point.Z < minZ) {
+																minZ = point.Z;
 															}
-															if (xyz.Z > num6) {
-																num6 = xyz.Z;
+															if (point.Z > maxZ) {
+																maxZ = point.Z;
 															}
 														}
 													}
@@ -634,27 +634,27 @@ namespace CalreRen
 									}
 								}
 							} finally {
-								if (enumerator2 != null) {
-									enumerator2.Dispose();
+								if (curveEnumerator != null) {
+									curveEnumerator.Dispose();
 								}
 							}
 						}
 					} finally {
-						if (enumerator != null) {
-							enumerator.Dispose();
+						if (loopEnumerator != null) {
+							loopEnumerator.Dispose();
 						}
 					}
-					XYZ max = new XYZ(num2, num4, num6);
-					XYZ min = new XYZ(num, num3, num5);
+					XYZ max = new XYZ(maxX, maxY, maxZ);
+					XYZ min = new XYZ(minX, minY, minZ);
 					Outline outline = new Outline(min, max);
 					result = outline;
 				} else {
-					a = direction.Normalize().Multiply(extDist);
+					extrusion = direction.Normalize().Multiply(extDist);
 					Solid solid = null;
 					try {
-						IList<CurveLoop> list = new List<CurveLoop>();
-						list.Add(listLoop[0]);
-						solid = GeometryCreationUtilities.CreateExtrusionGeometry(list, -a, extDist);
+						IList<CurveLoop> profile = new List<CurveLoop>();
+						profile.Add(listLoop[0]);
+						solid = GeometryCreationUtilities.CreateExtrusionGeometry(profile, -extrusion, extDist);
 					}
 					catch {
 						result = GeoHelper.GetOutlineByElement(null);
@@ -685,59 +685,59 @@ namespace CalreRen
 					result = outline;
 				} else {
 					XYZ min = boundingBox.Min;
-					XYZ xyz = new XYZ(boundingBox.Min.X, boundingBox.Min.Y, boundingBox.Max.Z);
-					XYZ xyz2 = new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Max.Z);
-					XYZ xyz3 = new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Min.Z);
-					XYZ xyz4 = new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Min.Z);
-					XYZ xyz5 = new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Max.Z);
-					XYZ xyz6 = new XYZ(boundingBox.Max.X, boundingBox.Max.Y, boundingBox.Min.Z);
+					XYZ minXMinYMaxZ = new XYZ(boundingBox.Min.X, boundingBox.Min.Y, boundingBox.Max.Z);
+					XYZ minXMaxYMaxZ = new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Max.Z);
+					XYZ minXMaxYMinZ = new XYZ(boundingBox.Min.X, boundingBox.Max.Y, boundingBox.Min.Z);
+					XYZ maxXMinYMinZ = new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Min.Z);
+					XYZ maxXMinYMaxZ = new XYZ(boundingBox.Max.X, boundingBox.Min.Y, boundingBox.Max.Z);
+					XYZ maxXMaxYMinZ = new XYZ(boundingBox.Max.X, boundingBox.Max.Y, boundingBox.Min.Z);
 					XYZ max = boundingBox.Max;
-					List<XYZ> list = new List<XYZ>();
-					list.Add(min);
-					list.Add(xyz);
-					list.Add(xyz2);
-					list.Add(xyz3);
-					list.Add(xyz4);
-					list.Add(xyz5);
-					list.Add(xyz6);
-					list.Add(max);
+					List<XYZ> corners = new List<XYZ>();
+					corners.Add(min);
+					corners.Add(minXMinYMaxZ);
+					corners.Add(minXMaxYMaxZ);
+					corners.Add(minXMaxYMinZ);
+					corners.Add(maxXMinYMinZ);
+					corners.Add(maxXMinYMaxZ);
+					corners.Add(maxXMaxYMinZ);
+					corners.Add(max);
 					Transform transform = boundingBox.Transform;
-					List<XYZ> list2 = new List<XYZ>();
-					list.ForEach(delegate(XYZ p)
+					List<XYZ> transformedCorners = new List<XYZ>();
+					corners.ForEach(delegate(XYZ p)
 					{
-						list2.Add(transform.OfPoint(p));
+						transformedCorners.Add(transform.OfPoint(p));
 					});
-					XYZ xyz7 = null;
-					XYZ xyz8 = null;
-					foreach (XYZ xyz9 in list2) {
-						if (xyz7 == null || xyz8 == null) {
-							xyz8 = xyz9;
-							xyz7 = xyz9;
+					XYZ transformedMax = null;
+					XYZ transformedMin = null;
+					foreach (XYZ transformedCorner in transformedCorners) {
+						if (transformedMax == null || transformedMin == null) {
+							transformedMin = transformedCorner;
+							transformedMax = transformedCorner;
 						} else {
-							if (xyz7.X < xyz9.X) {
-								xyz7 = new XYZ(xyz9.X, xyz7.Y, xyz7.Z);
+							if (transformedMax.X < transformedCorner.X) {
+								transformedMax = new XYZ(transformedCorner.X, transformedMax.Y, transformedMax.Z);
 							}
-							if (xyz7.Y < xyz9.Y) {
-								xyz7 = new XYZ(xyz7.X, xyz9.Y, xyz7.Z);
+							if (transformedMax.Y < transformedCorner.Y) {
+								transformedMax = new XYZ(transformedMax.X, transformedCorner.Y, transformedMax.Z);
 							}
-							if (xyz7.Z < xyz9.Z) {
-								xyz7 = new XYZ(xyz7.X, xyz7.Y, xyz9.Z);
+							if (transformedMax.Z < transformedCorner.Z) {
+								transformedMax = new XYZ(transformedMax.X, transformedMax.Y, transformedCorner.Z);
 							}
-							if (xyz8.X > xyz9.X) {
-								xyz8 = new XYZ(xyz9.X, xyz8.Y, xyz8.Z);
+							if (transformedMin.X > transformedCorner.X) {
+								transformedMin = new XYZ(transformedCorner.X, transformedMin.Y, transformedMin.Z);
 							}
-							if (xyz8.Y > xyz9.Y) {
-								xyz8 = new XYZ(xyz8.X, xyz9.Y, xyz8.Z);
+							if (transformedMin.Y > transformedCorner.Y) {
+								transformedMin = new XYZ(transformedMin.X, transformedCorner.Y, transformedMin.Z);
 							}
-							if (xyz8.Z > xyz9.Z) {
-								xyz8 = new XYZ(xyz8.X, xyz8.Y, xyz9.Z);
+							if (transformedMin.Z > transformedCorner.Z) {
+								transformedMin = new XYZ(transformedMin.X, transformedMin.Y, transformedCorner.Z);
 							}
 						}
 					}
-					if (xyz7 == null || xyz8 == null) {
+					if (transformedMax == null || transformedMin == null) {
 						result = boundingBox.ToOutline();
 					} else {
-						result = new Outline(xyz8, xyz7);
+						result = new Outline(transformedMin, transformedMax);
 					}
 				}
 			}
@@ -764,59 +764,59 @@ namespace CalreRen
 					result = null;
 				} else {
 					XYZ min = boundingBoxXYZ.Min;
-					XYZ xyz = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Max.Z);
-					XYZ xyz2 = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Max.Z);
-					XYZ xyz3 = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Min.Z);
-					XYZ xyz4 = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Min.Z);
-					XYZ xyz5 = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Max.Z);
-					XYZ xyz6 = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Min.Z);
+					XYZ minXMinYMaxZ = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Max.Z);
+					XYZ minXMaxYMaxZ = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Max.Z);
+					XYZ minXMaxYMinZ = new XYZ(boundingBoxXYZ.Min.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Min.Z);
+					XYZ maxXMinYMinZ = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Min.Z);
+					XYZ maxXMinYMaxZ = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Min.Y, boundingBoxXYZ.Max.Z);
+					XYZ maxXMaxYMinZ = new XYZ(boundingBoxXYZ.Max.X, boundingBoxXYZ.Max.Y, boundingBoxXYZ.Min.Z);
 					XYZ max = boundingBoxXYZ.Max;
-					List<XYZ> list = new List<XYZ>();
-					list.Add(min);
-					list.Add(xyz);
-					list.Add(xyz2);
-					list.Add(xyz3);
-					list.Add(xyz4);
-					list.Add(xyz5);
-					list.Add(xyz6);
-					list.Add(max);
+					List<XYZ> corners = new List<XYZ>();
+					corners.Add(min);
+					corners.Add(minXMinYMaxZ);
+					corners.Add(minXMaxYMaxZ);
+					corners.Add(minXMaxYMinZ);
+					corners.Add(maxXMinYMinZ);
+					corners.Add(maxXMinYMaxZ);
+					corners.Add(maxXMaxYMinZ);
+					corners.Add(max);
 					Transform transform = Transform.Identity.Inverse;
-					List<XYZ> list2 = new List<XYZ>();
-					list.ForEach(delegate(XYZ p)
+					List<XYZ> transformedCorners = new List<XYZ>();
+					corners.ForEach(delegate(XYZ p)
 					{
-						list2.Add(transform.OfPoint(p));
+						transformedCorners.Add(transform.OfPoint(p));
 					});
-					XYZ xyz7 = null;
-					XYZ xyz8 = null;
-					foreach (XYZ xyz9 in list2) {
-						if (xyz7 == null || xyz8 == null) {
-							xyz8 = xyz9;
-							xyz7 = xyz9;
+					XYZ transformedMax = null;
+					XYZ transformedMin = null;
+					foreach (XYZ transformedCorner in transformedCorners) {
+						if (transformedMax == null || transformedMin == null) {
+							transformedMin = transformedCorner;
+							transformedMax = transformedCorner;
 						} else {
-							if (xyz7.X < xyz9.X) {
-								xyz7 = new XYZ(xyz9.X, xyz7.Y, xyz7.Z);
+							if (transformedMax.X < transformedCorner.X) {
+								transformedMax = new XYZ(transformedCorner.X, transformedMax.Y, transformedMax.Z);
 							}
-							if (xyz7.Y < xyz9.Y) {
-								xyz7 = new XYZ(xyz7.X, xyz9.Y, xyz7.Z);
+							if (transformedMax.Y < transformedCorner.Y) {
+								transformedMax = new XYZ(transformedMax.X, transformedCorner.Y, transformedMax.Z);
 							}
-							if (xyz7.Z < xyz9.Z) {
-								xyz7 = new XYZ(xyz7.X, xyz7.Y, xyz9.Z);
+							if (transformedMax.Z < transformedCorner.Z) {
+								transformedMax = new XYZ(transformedMax.X, transformedMax.Y, transformedCorner.Z);
 							}
-							if (xyz8.X > xyz9.X) {
-								xyz8 = new XYZ(xyz9.X, xyz8.Y, xyz8.Z);
+							if (transformedMin.X > transformedCorner.X) {
+								transformedMin = new XYZ(transformedCorner.X, transformedMin.Y, transformedMin.Z);
 							}
-							if (xyz8.Y > xyz9.Y) {
-								xyz8 = new XYZ(xyz8.X, xyz9.Y, xyz8.Z);
+							if (transformedMin.Y > transformedCorner.Y) {
+								transformedMin = new XYZ(transformedMin.X, transformedCorner.Y, transformedMin.Z);
 							}
-							if (xyz8.Z > xyz9.Z) {
-								xyz8 = new XYZ(xyz8.X, xyz8.Y, xyz9.Z);
+							if (transformedMin.Z > transformedCorner.Z) {
+								transformedMin = new XYZ(transformedMin.X, transformedMin.Y, transformedCorner.Z);
 							}
 						}
 					}
-					if (xyz7 == null || xyz8 == null) {
+					if (transformedMax == null || transformedMin == null) {
 						result = boundingBoxXYZ.ToOutline();
 					} else {
-						result = new Outline(xyz8, xyz7);
+						result = new Outline(transformedMin, transformedMax);
 					}
 				}
 			}
@@ -842,9 +842,9 @@ namespace CalreRen
 				if (outline == null) {
 					result = null;
 				} else {
-					Outline outline2 = new Outline(new XYZ(outline.MinimumPoint.X - 1.0, outline.MinimumPoint.Y - 1.0, outline.MinimumPoint.Z - 1.0), new XYZ(outline.MaximumPoint.X + 1.0, outline.MaximumPoint.Y + 1.0, outline.MaximumPoint.Z + 1.0));
-					BoundingBoxIntersectsFilter boundingBoxIntersectsFilter2 = new BoundingBoxIntersectsFilter(outline2);
-					result = boundingBoxIntersectsFilter2;
+					Outline enlargedOutline = new Outline(new XYZ(outline.MinimumPoint.X - 1.0, outline.MinimumPoint.Y - 1.0, outline.MinimumPoint.Z - 1.0), new XYZ(outline.MaximumPoint.X + 1.0, outline.MaximumPoint.Y + 1.0, outline.MaximumPoint.Z + 1.0));
+					BoundingBoxIntersectsFilter boundingBoxIntersectsFilter = new BoundingBoxIntersectsFilter(enlargedOutline);
+					result = boundingBoxIntersectsFilter;
 				}
 			}
 			return result;
@@ -862,30 +862,30 @@ namespace CalreRen
 				if (curveOutLine == null) {
 					result = list;
 				} else {
-					List<XYZ> list2 = new List<XYZ>();
+					List<XYZ> intersectionPoints = new List<XYZ>();
 					IEnumerator<Curve> enumerator = loop.GetEnumerator();
 					try {
 						while (enumerator.MoveNext()) {
-							Curve curve2 = enumerator.Current;
-							Outline curveOutLine2 = GeoHelper.GetCurveOutLine(curve2);
-							if (curveOutLine2 != null) {
-								if (curveOutLine.Intersects(curveOutLine2, 0.0)) {
+							Curve loopCurve = enumerator.Current;
+							Outline loopCurveOutLine = GeoHelper.GetCurveOutLine(loopCurve);
+							if (loopCurveOutLine != null) {
+								if (curveOutLine.Intersects(loopCurveOutLine, 0.0)) {
 									IntersectionResultArray intersectionResultArray;
-									SetComparisonResult setComparisonResult = curve.Intersect(curve2, out intersectionResultArray);
+									SetComparisonResult setComparisonResult = curve.Intersect(loopCurve, out intersectionResultArray);
 									if (setComparisonResult == SetComparisonResult.Overlap) {
 										if (intersectionResultArray != null) {
 											if (intersectionResultArray.Size > 0) {
-												IEnumerator enumerator2 = intersectionResultArray.GetEnumerator();
+												IEnumerator intersectionEnumerator = intersectionResultArray.GetEnumerator();
 												try {
-													while (enumerator2.MoveNext()) {
-														object obj = enumerator2.Current;
-														IntersectionResult intersectionResult = (IntersectionResult)obj;
+													while (intersectionEnumerator.MoveNext()) {
+														object current = intersectionEnumerator.Current;
+														IntersectionResult intersectionResult = (IntersectionResult)current;
 														if (intersectionResult != null) {
-															list2.Add(intersectionResult.XYZPoint);
+															intersectionPoints.Add(intersectionResult.XYZPoint);
 														}
 													}
 												} finally {
-													IDisposable disposable = enumerator2 as IDisposable;
+													IDisposable disposable = intersectionEnumerator as IDisposable;
 													if (disposable != null) {
 														disposable.Dispose();
 													}
@@ -902,11 +902,11 @@ namespace CalreRen
 							disposable.Dispose();
 						}
 					}
-					if (list2.Count == 2) {
-						XYZ item = list2[0];
-						XYZ item2 = list2[1];
-						list.Add(item);
-						list.Add(item2);
+					if (intersectionPoints.Count == 2) {
+						XYZ firstPoint = intersectionPoints[0];
+						XYZ secondPoint = intersectionPoints[1];
+						list.Add(firstPoint);
+						list.Add(secondPoint);
 					}
 					result = list;
 				}
@@ -924,21 +924,21 @@ namespace CalreRen
 				SpatialElementBoundaryOptions spatialElementBoundaryOptions = new SpatialElementBoundaryOptions();
 				spatialElementBoundaryOptions.SpatialElementBoundaryLocation = SpatialElementBoundaryLocation.Finish;
 				spatialElementBoundaryOptions.StoreFreeBoundaryFaces = false;
-				IList<CurveLoop> list = new List<CurveLoop>();
+				IList<CurveLoop> loops = new List<CurveLoop>();
 				IList<IList<BoundarySegment>> boundarySegments = ele.GetBoundarySegments(spatialElementBoundaryOptions);
 				if (boundarySegments != null) {
-					foreach (IList<BoundarySegment> list2 in boundarySegments) {
-						if (list2 != null) {
-							List<Curve> list3 = (from bs in list2
+					foreach (IList<BoundarySegment> segments in boundarySegments) {
+						if (segments != null) {
+							List<Curve> curves = (from bs in segments
 							select bs.GetCurve()).ToList<Curve>();
-							if (list3.Count > 0) {
-								CurveLoop item = CurveLoop.Create(list3);
-								list.Add(item);
+							if (curves.Count > 0) {
+								CurveLoop loop = CurveLoop.Create(curves);
+								loops.Add(loop);
 							}
 						}
 					}
 				}
-				result = list;
+				result = loops;
 			}
 			return result;
 		}
@@ -951,15 +951,15 @@ namespace CalreRen
 			if (boundarys == null) {
 				result = null;
 			} else {
-				IList<IList<CurveLoop>> list = CurveLoop.ExtractClosedPlanarLoops(boundarys);
-				if (list == null) {
+				IList<IList<CurveLoop>> closedPlanarLoops = CurveLoop.ExtractClosedPlanarLoops(boundarys);
+				if (closedPlanarLoops == null) {
 					result = null;
 				} else {
 					int count = boundarys.Count;
 					if (count <= 0) {
 						result = null;
 					} else {
-						CurveLoop curveLoop = list[list.Count - 1][0];
+						CurveLoop curveLoop = closedPlanarLoops[closedPlanarLoops.Count - 1][0];
 						result = curveLoop;
 					}
 				}
@@ -978,21 +978,21 @@ namespace CalreRen
 			int i;
 			for (i = 0; i < pts.Count; i++) {
 				XYZ point = pts[i];
-				int num = pts.FindIndex(z => z.IsAlmostEqualTo(point));
-				if (num != i) {
+				int firstIndex = pts.FindIndex(z => z.IsAlmostEqualTo(point));
+				if (firstIndex != i) {
 					pts.RemoveAt(i);
 					i--;
 				}
 			}
-			int num2 = pts.Count - 1;
+			int lastIndex = pts.Count - 1;
 			XYZ result;
-			if (num2 < 0) {
+			if (lastIndex < 0) {
 				result = null;
 			} else {
-				double num3 = 0.0;
-				double num4 = 0.0;
-				double num5 = 0.0;
-				double num6 = 0.0;
+				double weightedXSum = 0.0;
+				double weightedYSum = 0.0;
+				double zSum = 0.0;
+				double twiceArea = 0.0;
 				if (pts.Count == 1) {
 					result = pts[0];
 				} else {
@@ -1002,16 +1002,16 @@ namespace CalreRen
 						for (int j = 0; j < pts.Count; j++) {
 							double x = pts[j].X;
 							double y = pts[j].Y;
-							XYZ xyz = j == num2 ? pts[0] : pts[j + 1];
-							double x2 = xyz.X;
-							double y2 = xyz.Y;
-							double num7 = x * y2 - y * x2;
-							num6 += num7;
-							num3 += (x + x2) * num7;
-							num4 += (y + y2) * num7;
-							num5 += (pts[j].Z + xyz.Z) / 2.0;
+							XYZ next = j == lastIndex ? pts[0] : pts[j + 1];
+							double nextX = next.X;
+							double nextY = next.Y;
+							double cross = x * nextY - y * nextX;
+							twiceArea += cross;
+							weightedXSum += (x + nextX) * cross;
+							weightedYSum += (y + nextY) * cross;
+							zSum += (pts[j].Z + next.Z) / 2.0;
 						}
-						result = new XYZ(num3 / (3.0 * num6), num4 / (3.0 * num6), num5 / pts.Count);
+						result = new XYZ(weightedXSum / (3.0 * twiceArea), weightedYSum / (3.0 * twiceArea), zSum / pts.Count);
 					}
 				}
 			}
@@ -1021,22 +1021,22 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double GetPolygonArea(List<XYZ> pts)
 		{
-			int num = pts.Count - 1;
+			int lastIndex = pts.Count - 1;
 			double result;
-			if (num < 0) {
+			if (lastIndex < 0) {
 				result = 0.0;
 			} else {
-				double num3 = 0.0;
+				double twiceArea = 0.0;
 				for (int i = 0; i < pts.Count; i++) {
 					double x = pts[i].X;
 					double y = pts[i].Y;
-					XYZ xyz = i == num ? pts[0] : pts[i + 1];
-					double x2 = xyz.X;
-					double y2 = xyz.Y;
-					double num4 = x * y2 - y * x2;
-					num3 += num4;
+					XYZ next = i == lastIndex ? pts[0] : pts[i + 1];
+					double nextX = next.X;
+					double nextY = next.Y;
+					double cross = x * nextY - y * nextX;
+					twiceArea += cross;
 				}
-				result = Math.Abs(num3 / 2.0);
+				result = Math.Abs(twiceArea / 2.0);
 			}
 			return result;
 		}
