@@ -72,15 +72,15 @@ namespace BatchThinBody
         /// Text that bool.TryParse rejects leaves the box unchecked. Parsing ignores case and
         /// surrounding whitespace.
         /// </summary>
-        private void SetBool(string chek1, CheckBox checkBox1)
+        private void SetBool(string setting, CheckBox checkBox)
         {
-            if (bool.TryParse(chek1, out bool flag2))
+            if (bool.TryParse(setting, out bool isChecked))
             {
-                checkBox1.Checked = flag2;
+                checkBox.Checked = isChecked;
             }
             else
             {
-                checkBox1.Checked = false;
+                checkBox.Checked = false;
             }
         }
 
@@ -105,22 +105,22 @@ namespace BatchThinBody
             }
             foreach (string str in this.fstr)
             {
-                List<string> list = new List<string>();
-                this.GetStr(str, list);
-                tree.Add(list);
+                List<string> entryList = new List<string>();
+                this.GetStr(str, entryList);
+                tree.Add(entryList);
             }
-            // list2 matched against itself already scores count hits. So i equals count only when
+            // entryList matched against itself already scores count hits. So i equals count only when
             // no other list shares an entry with it. Lists of fewer than two entries are excluded,
-            // so a file with no backup never reaches list2[count - 1].
-            foreach (List<string> list2 in tree)
+            // so a file with no backup never reaches entryList[count - 1].
+            foreach (List<string> entryList in tree)
             {
                 int i = 0;
-                int count = list2.Count;
-                foreach (List<string> list3 in tree)
+                int count = entryList.Count;
+                foreach (List<string> comparedList in tree)
                 {
-                    foreach (string text2 in list3)
+                    foreach (string entry in comparedList)
                     {
-                        if (list2.Contains(text2))
+                        if (entryList.Contains(entry))
                         {
                             i++;
                         }
@@ -131,11 +131,11 @@ namespace BatchThinBody
                     // The last path segment of the last entry is removed from the first found file
                     // path to get the folder passed to FindFile. Replace removes every occurrence
                     // of that text, not only the trailing one.
-                    string[] array = list2[count - 1].Split(new char[]
+                    string[] segments = entryList[count - 1].Split(new char[]
                     {
                         '\\'
                     });
-                    this.FindFile(this.FileStr[0].Replace(array[array.Length - 1], ""), this.fstr[tree.IndexOf(list2)]);
+                    this.FindFile(this.FileStr[0].Replace(segments[segments.Length - 1], ""), this.fstr[tree.IndexOf(entryList)]);
                 }
             }
             // Distinct on TreeNode compares references. It drops a node object added twice, not
@@ -241,9 +241,9 @@ namespace BatchThinBody
             {
                 if (Directory.GetDirectories(str).Count<string>() != 0)
                 {
-                    foreach (string str2 in Directory.GetDirectories(str))
+                    foreach (string subdirectory in Directory.GetDirectories(str))
                     {
-                        this.GetStr(str2, sr);
+                        this.GetStr(subdirectory, sr);
                     }
                 }
             }
@@ -257,7 +257,7 @@ namespace BatchThinBody
         private void FindFile(string files, string v)
         {
             DirectoryInfo[] directories = new DirectoryInfo(files).GetDirectories();
-            List<FileInfo> list = new List<FileInfo>();
+            List<FileInfo> backupFiles = new List<FileInfo>();
             Regex regex = new Regex("^\\d*[a-z A-Z]*\\d*-*[0-9a-zA-Z]*_[^\\s\\\\/:\\*\\?\\\"<>\\|](\\x20|[^\\s\\\\/:\\*\\?\\\"<>\\|])*$");
             for (int i = 0; i < directories.Length; i++)
             {
@@ -265,18 +265,18 @@ namespace BatchThinBody
                 // folder name is tested without that suffix.
                 if (regex.IsMatch(Path.GetFileNameWithoutExtension(directories[i].Name)))
                 {
-                    DirectoryInfo[] directories2 = new DirectoryInfo(directories[i].ToString()).GetDirectories();
-                    for (int j = 0; j < directories2.Length; j++)
+                    DirectoryInfo[] subdirectories = new DirectoryInfo(directories[i].ToString()).GetDirectories();
+                    for (int j = 0; j < subdirectories.Length; j++)
                     {
-                        FileInfo[] files2 = directories2[j].GetFiles(v + "_Backup_*_*.*");
-                        foreach (FileInfo item in files2)
+                        FileInfo[] matches = subdirectories[j].GetFiles(v + "_Backup_*_*.*");
+                        foreach (FileInfo match in matches)
                         {
-                            list.Add(item);
+                            backupFiles.Add(match);
                         }
                     }
                 }
             }
-            foreach (FileInfo fileInfo in list)
+            foreach (FileInfo fileInfo in backupFiles)
             {
                 this.TreeNodelist.Add(new TreeNode(Path.GetFileNameWithoutExtension(fileInfo.FullName))
                 {
@@ -292,28 +292,28 @@ namespace BatchThinBody
         /// </summary>
         private void AddDataToTreeView(List<string> strr)
         {
-            List<string> list = new List<string>();
+            List<string> keysToRemove = new List<string>();
             for (int i = 0; i < strr.Count; i++)
             {
-                List<string> list2 = new List<string>();
-                int num = 0;
-                this.GetStr(strr[i], list2);
-                foreach (string str in list2)
+                List<string> entryList = new List<string>();
+                int matchCount = 0;
+                this.GetStr(strr[i], entryList);
+                foreach (string entry in entryList)
                 {
-                    if (Path.GetFileName(str) == this.StrKeys(strr, i))
+                    if (Path.GetFileName(entry) == this.StrKeys(strr, i))
                     {
-                        num++;
+                        matchCount++;
                     }
                 }
-                if (num > 0)
+                if (matchCount > 0)
                 {
-                    list.Add(this.StrKeys(strr, i));
+                    keysToRemove.Add(this.StrKeys(strr, i));
                 }
             }
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < keysToRemove.Count; i++)
             {
                 // List.Remove drops only the first equal entry.
-                strr.Remove(list[i]);
+                strr.Remove(keysToRemove[i]);
             }
         }
 
@@ -322,15 +322,15 @@ namespace BatchThinBody
         /// </summary>
         private string StrKeys(List<string> strr, int i)
         {
-            int num = strr[i].LastIndexOf("\\");
+            int lastBackslash = strr[i].LastIndexOf("\\");
             string result;
-            if (num == -1)
+            if (lastBackslash == -1)
             {
                 result = "";
             }
             else
             {
-                result = strr[i].Substring(num + 1);
+                result = strr[i].Substring(lastBackslash + 1);
             }
             return result;
         }
@@ -341,23 +341,23 @@ namespace BatchThinBody
             bool exists = directoryInfo.Exists;
             if (exists)
             {
-                foreach (string text in directoryInfo.GetFileSystemInfos().Select(p => p.Name))
+                foreach (string name in directoryInfo.GetFileSystemInfos().Select(p => p.Name))
                 {
-                    string text2 = text + "\\" + u;
+                    string filePath = name + "\\" + u;
                     string text3 = u;
-                    string text4 = text;
-                    if (text2 != null)
+                    string text4 = name;
+                    if (filePath != null)
                     {
-                        if (File.Exists(text2))
+                        if (File.Exists(filePath))
                         {
-                            // array[5] needs at least six ':'-separated fields, or it throws
+                            // fields[5] needs at least six ':'-separated fields, or it throws
                             // IndexOutOfRangeException.
-                            string[] array = File.ReadAllText(text2).Split(new char[]
+                            string[] fields = File.ReadAllText(filePath).Split(new char[]
                             {
                                 ':'
                             });
-                            text4 = array[5];
-                            text3 = array[0];
+                            text4 = fields[5];
+                            text3 = fields[0];
                         }
                     }
                 }
@@ -377,35 +377,35 @@ namespace BatchThinBody
                 DirectoryInfo directoryInfo = new DirectoryInfo(path);
                 if (directoryInfo.GetDirectories().Length == 0)
                 {
-                    List<string> list = new List<string>();
-                    list.Add(path);
-                    result = list;
+                    List<string> pathOnly = new List<string>();
+                    pathOnly.Add(path);
+                    result = pathOnly;
                 }
                 else
                 {
-                    List<string> list2 = new List<string>();
+                    List<string> leafFolders = new List<string>();
                     DirectoryInfo[] directories = directoryInfo.GetDirectories();
-                    int num = 0;
-                    while (num < directories.Length)
+                    int index = 0;
+                    while (index < directories.Length)
                     {
-                        list2.AddRange(this.getDirectory(directories[num].FullName));
-                        num++;
+                        leafFolders.AddRange(this.getDirectory(directories[index].FullName));
+                        index++;
                     }
-                    result = list2;
+                    result = leafFolders;
                 }
             }
             catch (Exception)
             {
-                List<string> list3 = new List<string>();
-                DirectoryInfo directoryInfo2 = new DirectoryInfo(path);
-                if (directoryInfo2.GetDirectories().Length == 0)
+                List<string> fallback = new List<string>();
+                DirectoryInfo directoryInfo = new DirectoryInfo(path);
+                if (directoryInfo.GetDirectories().Length == 0)
                 {
-                    list3.Add(path);
-                    result = list3;
+                    fallback.Add(path);
+                    result = fallback;
                 }
                 else
                 {
-                    result = list3;
+                    result = fallback;
                 }
             }
             return result;
@@ -437,21 +437,21 @@ namespace BatchThinBody
 
         public void GetVersionInfo(Autodesk.Revit.ApplicationServices.Application app)
         {
-            string text = "当前Revit版本信息：\n";
+            string message = "当前Revit版本信息：\n";
             // A build string containing "RTM" gets a fixed message. Any other build string is
             // appended as it is.
             if (app.VersionBuild.Contains("RTM"))
             {
-                text += "RVT版本--修复已打开文件\n";
+                message += "RVT版本--修复已打开文件\n";
             }
             else
             {
-                string text2 = "RVT版本";
-                text += text2 + app.VersionBuild;
+                string label = "RVT版本";
+                message += label + app.VersionBuild;
             }
             new TaskDialog("Veltrano Note")
             {
-                MainContent = text
+                MainContent = message
             }.Show();
         }
 
@@ -497,11 +497,11 @@ namespace BatchThinBody
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
-                string text = folderBrowserDialog.SelectedPath.ToString();
+                string folder = folderBrowserDialog.SelectedPath.ToString();
                 this.TreeNodelist = new List<TreeNode>();
                 this.FileStr = new List<string>();
-                this.director(text);
-                string[] array = text.Split(new char[]
+                this.director(folder);
+                string[] segments = folder.Split(new char[]
                 {
                     '\\'
                 });
@@ -532,8 +532,8 @@ namespace BatchThinBody
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
             // e.Argument must be a List<TreeNode>, or the cast throws InvalidCastException.
-            List<TreeNode> list = (List<TreeNode>)e.Argument;
-            this.progressBar1.Maximum = list.Count;
+            List<TreeNode> nodes = (List<TreeNode>)e.Argument;
+            this.progressBar1.Maximum = nodes.Count;
         }
 
         /// <summary>
@@ -542,42 +542,42 @@ namespace BatchThinBody
         /// </summary>
         private void treeView1_MouseClick(object sender, MouseEventArgs e)
         {
-            List<bool> list = new List<bool>();
+            List<bool> checkedStates = new List<bool>();
             foreach (object obj in this.treeView1.Nodes)
             {
                 TreeNode node = (TreeNode)obj;
-                list.Add(node.Checked);
+                checkedStates.Add(node.Checked);
                 this.SetCheckBox(node.Nodes, node.Checked);
             }
-            List<TreeNode> list2 = new List<TreeNode>();
-            int num = 0;
-            foreach (object obj2 in this.treeView1.Nodes)
+            List<TreeNode> checkedNodes = new List<TreeNode>();
+            int rootIndex = 0;
+            foreach (object obj in this.treeView1.Nodes)
             {
-                TreeNode treeNode = (TreeNode)obj2;
+                TreeNode treeNode = (TreeNode)obj;
                 if (this.listBox.Items.Count != this.progressBar1.Maximum)
                 {
                     treeNode.BackColor = (treeNode.Checked ? Color.FromArgb(243, 178, 11) : Color.FromArgb(212, 160, 23));
                 }
-                // list[num] holds this root's checked state from above. So a checked root still in
+                // checkedStates[rootIndex] holds this root's checked state from above. So a checked root still in
                 // the darker shade becomes unchecked and takes the lighter shade.
                 if (treeNode.Checked && treeNode.BackColor == Color.FromArgb(212, 160, 23))
                 {
-                    treeNode.Checked = !list[num];
+                    treeNode.Checked = !checkedStates[rootIndex];
                     treeNode.BackColor = Color.FromArgb(243, 178, 11);
                 }
                 if (treeNode.Checked)
                 {
-                    list2.Add(treeNode);
+                    checkedNodes.Add(treeNode);
                 }
-                num++;
+                rootIndex++;
             }
-            foreach (object obj3 in this.treeView1.Nodes)
+            foreach (object obj in this.treeView1.Nodes)
             {
-                TreeNode treeNode2 = (TreeNode)obj3;
-                // num equals the root count here, so the recolor runs whenever the tree has roots.
-                if (num != 0)
+                TreeNode treeNode = (TreeNode)obj;
+                // rootIndex equals the root count here, so the recolor runs whenever the tree has roots.
+                if (rootIndex != 0)
                 {
-                    treeNode2.BackColor = (treeNode2.Checked ? Color.FromArgb(243, 178, 11) : Color.FromArgb(212, 160, 23));
+                    treeNode.BackColor = (treeNode.Checked ? Color.FromArgb(243, 178, 11) : Color.FromArgb(212, 160, 23));
                 }
             }
             this.treeView1.Update();
@@ -586,12 +586,12 @@ namespace BatchThinBody
         /// <summary>
         /// Direct children only. Deeper levels keep their state.
         /// </summary>
-        private void SetCheckBox(TreeNodeCollection nodes, bool o)
+        private void SetCheckBox(TreeNodeCollection nodes, bool isChecked)
         {
             foreach (object obj in nodes)
             {
                 TreeNode treeNode = (TreeNode)obj;
-                treeNode.Checked = o;
+                treeNode.Checked = isChecked;
             }
         }
 
@@ -917,7 +917,7 @@ namespace BatchThinBody
                 {
                     Autodesk.Revit.DB.Rectangle rectangle = uiview.GetWindowRectangle();
                     int x = rectangle.Left;
-                    int num = rectangle.Top;
+                    int y = rectangle.Top;
                     // The offset only applies when a process named "revit" has a nonzero main
                     // window handle. It is the same for every such process.
                     foreach (Process process in Process.GetProcesses())
@@ -929,7 +929,7 @@ namespace BatchThinBody
                             {
                                 form.StartPosition = FormStartPosition.Manual;
                                 form.Left = x + 20;
-                                form.Top = num + 10;
+                                form.Top = y + 10;
                             }
                         }
                     }
