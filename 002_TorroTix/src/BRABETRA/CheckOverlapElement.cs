@@ -452,8 +452,8 @@ namespace BRABETRA
                                 // raised by 0.1 ft (30.48 mm) while the top is kept.
                                 Outline outline = new Outline(new XYZ(box.Min.X, box.Min.Y, box.Min.Z + 0.1), box.Max);
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
-                                List<ElementId> list1 = new List<ElementId>();
-                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(list1);
+                                List<ElementId> excludedIds = new List<ElementId>();
+                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
                                 // In this branch the first intersection filter is built from elem
                                 // (ele1), the inner element, not from ele.
                                 ElementIntersectsElementFilter ifilter = new ElementIntersectsElementFilter(ele1);
@@ -466,13 +466,13 @@ namespace BRABETRA
                                 if (intersectArray1.Count > 0)
                                 {
 
-                                    List<Element> list5 = new List<Element>();
+                                    List<Element> intersectingItems = new List<Element>();
                                     // The collector already holds the filter from the line above,
                                     // so elementss is the set passing both that filter and the
                                     // outline box test.
                                     IList<Element> elementss = collector.WherePasses(filter).ToElements();
 
-                                    list5.Clear();
+                                    intersectingItems.Clear();
                                     foreach (Element itm in elementss)
                                     {
 
@@ -486,13 +486,13 @@ namespace BRABETRA
                                                 if (IsBeam && itm.Category.Name.Contains("结构框架"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) == ElementRelation.内含)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
 
                                                 if (IsColumn && itm.Category.Name.Contains("结构柱"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) == ElementRelation.内含)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
 
@@ -502,12 +502,12 @@ namespace BRABETRA
                                                 if (IsBeam && itm.Category.Name.Contains("结构框架"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                                 if (IsColumn && itm.Category.Name.Contains("结构柱"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
                                         }
@@ -539,13 +539,13 @@ namespace BRABETRA
                                                 else
                                                 {
                                                     difElementIds.Add(elem.Id);
-                                                    List<ElementId> list2 = new List<ElementId>();
-                                                    list2.Add(elem.Id);
-                                                    list2.Add(inleg.Id);
+                                                    List<ElementId> idPair = new List<ElementId>();
+                                                    idPair.Add(elem.Id);
+                                                    idPair.Add(inleg.Id);
                                                     // Each overlap adds a two-id list [elem, inleg]. The
                                                     // same pair can be added again on a later pass of
                                                     // the outer loop.
-                                                    DeletList.Add(list2);
+                                                    DeletList.Add(idPair);
                                                 }
                                             }
                                         }
@@ -562,10 +562,10 @@ namespace BRABETRA
                                                 else
                                                 {
                                                     difElementIds.Add(elem.Id);
-                                                    List<ElementId> list2 = new List<ElementId>();
-                                                    list2.Add(elem.Id);
-                                                    list2.Add(inleg.Id);
-                                                    DeletList.Add(list2);
+                                                    List<ElementId> idPair = new List<ElementId>();
+                                                    idPair.Add(elem.Id);
+                                                    idPair.Add(inleg.Id);
+                                                    DeletList.Add(idPair);
                                                 }
                                             }
                                         }
@@ -579,8 +579,8 @@ namespace BRABETRA
                                 // becomes Z 3 to Z 5.
                                 Outline outline = new Outline(box.Min, box.Max.Subtract(new XYZ(0, 0, 10)));
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
-                                List<ElementId> list1 = new List<ElementId>();
-                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(list1);
+                                List<ElementId> excludedIds = new List<ElementId>();
+                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
                                 // In this branch the first intersection filter is built from ele,
                                 // the outer element.
                                 ElementIntersectsElementFilter ifilter = new ElementIntersectsElementFilter(ele);
@@ -590,10 +590,10 @@ namespace BRABETRA
                                 if (intersectArray1.Count > 0)
                                 {
 
-                                    List<Element> list5 = new List<Element>();
+                                    List<Element> intersectingItems = new List<Element>();
                                     IList<Element> elementss = collector.WherePasses(filter).ToElements();
 
-                                    list5.Clear();
+                                    intersectingItems.Clear();
                                     foreach (Element itm in elementss)
                                     {
 
@@ -604,13 +604,13 @@ namespace BRABETRA
                                                 if (IsBeam && itm.Category.Name.Contains("结构框架"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) == ElementRelation.内含)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
 
                                                 if (IsColumn && itm.Category.Name.Contains("结构柱"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) == ElementRelation.内含)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
 
@@ -620,12 +620,12 @@ namespace BRABETRA
                                                 if (IsBeam && itm.Category.Name.Contains("结构框架"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                                 if (IsColumn && itm.Category.Name.Contains("结构柱"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
                                         }
@@ -652,10 +652,10 @@ namespace BRABETRA
                                                 else
                                                 {
                                                     difElementIds.Add(elem.Id);
-                                                    List<ElementId> list2 = new List<ElementId>();
-                                                    list2.Add(elem.Id);
-                                                    list2.Add(inleg.Id);
-                                                    DeletList.Add(list2);
+                                                    List<ElementId> idPair = new List<ElementId>();
+                                                    idPair.Add(elem.Id);
+                                                    idPair.Add(inleg.Id);
+                                                    DeletList.Add(idPair);
                                                 }
                                             }
                                         }
@@ -672,10 +672,10 @@ namespace BRABETRA
                                                 else
                                                 {
                                                     difElementIds.Add(elem.Id);
-                                                    List<ElementId> list2 = new List<ElementId>();
-                                                    list2.Add(elem.Id);
-                                                    list2.Add(inleg.Id);
-                                                    DeletList.Add(list2);
+                                                    List<ElementId> idPair = new List<ElementId>();
+                                                    idPair.Add(elem.Id);
+                                                    idPair.Add(inleg.Id);
+                                                    DeletList.Add(idPair);
                                                 }
                                             }
                                         }
@@ -696,8 +696,8 @@ namespace BRABETRA
                             {
                                 Outline outline = new Outline(new XYZ(box1.Min.X, box1.Min.Y, box1.Min.Z + 0.1), box1.Max);
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
-                                List<ElementId> list1 = new List<ElementId>();
-                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(list1);
+                                List<ElementId> excludedIds = new List<ElementId>();
+                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
                                 ElementIntersectsElementFilter ifilter = new ElementIntersectsElementFilter(ele1);
 
                                 IList<Element> intersectArray1 = collector.WherePasses(ifilter).ToElements();
@@ -705,10 +705,10 @@ namespace BRABETRA
                                 if (intersectArray1.Count > 0)
                                 {
 
-                                    List<Element> list5 = new List<Element>();
+                                    List<Element> intersectingItems = new List<Element>();
                                     IList<Element> elementss = collector.WherePasses(filter).ToElements();
 
-                                    list5.Clear();
+                                    intersectingItems.Clear();
                                     foreach (Element itm in elementss)
                                     {
 
@@ -722,7 +722,7 @@ namespace BRABETRA
                                                 if (itm.Category.Name.Contains("楼板"))
                                                 {
                                                     if (IsIntersect(ele, itm, box1) == ElementRelation.内含)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
 
@@ -732,7 +732,7 @@ namespace BRABETRA
                                                 if (itm.Category.Name.Contains("楼板"))
                                                 {
                                                     if (IsIntersect(ele, itm, box1) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
                                         }
@@ -760,10 +760,10 @@ namespace BRABETRA
                                             else
                                             {
                                                 difElementIds.Add(elem.Id);
-                                                List<ElementId> list2 = new List<ElementId>();
-                                                list2.Add(elem.Id);
-                                                list2.Add(inleg.Id);
-                                                DeletList.Add(list2);
+                                                List<ElementId> idPair = new List<ElementId>();
+                                                idPair.Add(elem.Id);
+                                                idPair.Add(inleg.Id);
+                                                DeletList.Add(idPair);
                                             }
                                         }
                                     }
@@ -774,8 +774,8 @@ namespace BRABETRA
                             {
                                 Outline outline = new Outline(box1.Min, box1.Max.Subtract(new XYZ(0, 0, 10)));
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
-                                List<ElementId> list1 = new List<ElementId>();
-                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(list1);
+                                List<ElementId> excludedIds = new List<ElementId>();
+                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
                                 ElementIntersectsElementFilter ifilter = new ElementIntersectsElementFilter(ele);
                                     
                                 IList<Element> intersectArray1 = collector.WherePasses(ifilter).ToElements();
@@ -783,10 +783,10 @@ namespace BRABETRA
                                 if (intersectArray1.Count > 0)
                                 {
 
-                                    List<Element> list5 = new List<Element>();
+                                    List<Element> intersectingItems = new List<Element>();
                                     IList<Element> elementss = collector.WherePasses(filter).ToElements();
 
-                                    list5.Clear();
+                                    intersectingItems.Clear();
                                     foreach (Element itm in elementss)
                                     {
 
@@ -797,7 +797,7 @@ namespace BRABETRA
                                                 if (itm.Category.Name.Contains("楼板"))
                                                 {
                                                     if (IsIntersect(ele, itm, box1) == ElementRelation.内含)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
 
@@ -807,7 +807,7 @@ namespace BRABETRA
                                                 if (itm.Category.Name.Contains("楼板") || itm.Category.Name.Contains("地板"))
                                                 {
                                                     if (IsIntersect(ele, itm, box1) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
                                         }
@@ -833,10 +833,10 @@ namespace BRABETRA
                                             else
                                             {
                                                 difElementIds.Add(elem.Id);
-                                                List<ElementId> list2 = new List<ElementId>();
-                                                list2.Add(elem.Id);
-                                                list2.Add(inleg.Id);
-                                                DeletList.Add(list2);
+                                                List<ElementId> idPair = new List<ElementId>();
+                                                idPair.Add(elem.Id);
+                                                idPair.Add(inleg.Id);
+                                                DeletList.Add(idPair);
                                             }
                                         }
                                     }
@@ -892,8 +892,8 @@ namespace BRABETRA
                             {
                                 Outline outline = new Outline(new XYZ(box.Min.X, box.Min.Y, box.Min.Z + 0.1), box.Max);
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
-                                List<ElementId> list1 = new List<ElementId>();
-                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(list1);
+                                List<ElementId> excludedIds = new List<ElementId>();
+                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
                                 ElementIntersectsElementFilter ifilter = new ElementIntersectsElementFilter(ele1);
                                 // The solid comes from elem (ele1). andFilter keeps only elements
                                 // that fall in the outline box and also cut that solid.
@@ -906,12 +906,12 @@ namespace BRABETRA
                                 if (intersectArray1.Count > 0)
                                 {
 
-                                    List<Element> list5 = new List<Element>();
+                                    List<Element> intersectingItems = new List<Element>();
                                     // This query stacks on ifilter, so items must touch elem, lie
                                     // in the outline and cut elem's solid.
                                     IList<Element> elementss = collector.WherePasses(andFilter).ToElements();
 
-                                    list5.Clear();
+                                    intersectingItems.Clear();
                                     foreach (Element itm in elementss)
                                     {
 
@@ -927,7 +927,7 @@ namespace BRABETRA
 											if (itm.Category.Name.Contains("墙"))
 											{
 												if (IsIntersect(ele, itm, box) == ElementRelation.内含)
-													list5.Add(itm);
+													intersectingItems.Add(itm);
 											}
 										}
 									}
@@ -938,17 +938,17 @@ namespace BRABETRA
                                                 if (itm.Category.Name.Contains("风管"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                                 if (itm.Category.Name.Contains("管道"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                                 if (itm.Category.Name.Contains("电缆桥架"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
 
                                             }
@@ -980,10 +980,10 @@ namespace BRABETRA
                                             else
                                             {
                                                 difElementIds.Add(elem.Id);
-                                                List<ElementId> list2 = new List<ElementId>();
-                                                list2.Add(elem.Id);
-                                                list2.Add(inleg.Id);
-                                                DeletList.Add(list2);
+                                                List<ElementId> idPair = new List<ElementId>();
+                                                idPair.Add(elem.Id);
+                                                idPair.Add(inleg.Id);
+                                                DeletList.Add(idPair);
                                             }
                                         }
                                     }
@@ -994,8 +994,8 @@ namespace BRABETRA
                             {
                                 Outline outline = new Outline(box.Min, box.Max.Subtract(new XYZ(0, 0, 10)));
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
-                                List<ElementId> list1 = new List<ElementId>();
-                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(list1);
+                                List<ElementId> excludedIds = new List<ElementId>();
+                                FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
                                 ElementIntersectsElementFilter ifilter = new ElementIntersectsElementFilter(ele1);
                                 ElementIntersectsSolidFilter f = new ElementIntersectsSolidFilter(GetSoild(ele1));
 
@@ -1006,10 +1006,10 @@ namespace BRABETRA
                                 if (intersectArray1.Count > 0)
                                 {
 
-                                    List<Element> list5 = new List<Element>();
+                                    List<Element> intersectingItems = new List<Element>();
                                     IList<Element> elementss = collector.WherePasses(andFilter).ToElements();
 
-                                    list5.Clear();
+                                    intersectingItems.Clear();
                                     foreach (Element itm in elementss)
                                     {
 
@@ -1022,7 +1022,7 @@ namespace BRABETRA
 													if (itm.Category.Name.Contains("墙"))
 													{
 														if (IsIntersect(ele, itm, box) == ElementRelation.内含)
-															list5.Add(itm);
+															intersectingItems.Add(itm);
 													}
 												}
 											}
@@ -1033,17 +1033,17 @@ namespace BRABETRA
                                                 if (itm.Category.Name.Contains("风管"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                                 if (itm.Category.Name.Contains("管道"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                                 if (itm.Category.Name.Contains("电缆桥架"))
                                                 {
                                                     if (IsIntersect(ele, itm, box) != ElementRelation.None)
-                                                        list5.Add(itm);
+                                                        intersectingItems.Add(itm);
                                                 }
                                             }
                                         }
@@ -1068,10 +1068,10 @@ namespace BRABETRA
                                             else
                                             {
                                                 difElementIds.Add(elem.Id);
-                                                List<ElementId> list2 = new List<ElementId>();
-                                                list2.Add(elem.Id);
-                                                list2.Add(inleg.Id);
-                                                DeletList.Add(list2);
+                                                List<ElementId> idPair = new List<ElementId>();
+                                                idPair.Add(elem.Id);
+                                                idPair.Add(inleg.Id);
+                                                DeletList.Add(idPair);
                                             }
                                         }
                                     }
