@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: element filters by class, category, level and logic (ElementFilter and WherePasses are in Geometry.I12.cs).
+// A stand-in for Revit's API, written for this project's callers: element filters by class, category, level and logic (ElementFilter and WherePasses are in Geometry.ArcsAndCurveLoops.cs).
 using System;
 using System.Linq;
 
