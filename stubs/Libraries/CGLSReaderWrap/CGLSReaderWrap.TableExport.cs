@@ -1,4 +1,4 @@
-// Replaces CGLSReaderWrap, the native DWG reader wrapper (its table export), for this project's callers (issue 15).
+// Replaces CGLSReaderWrap, the native DWG reader wrapper (its table export), for this project's callers.
 using System.IO;
 
 /// <summary>

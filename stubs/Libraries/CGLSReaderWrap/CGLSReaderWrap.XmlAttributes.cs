@@ -1,4 +1,4 @@
-// Replaces CGLSReaderWrap, the native DWG reader wrapper: reading the attributes of an exported xml, for this project's callers (issue 5).
+// Replaces CGLSReaderWrap, the native DWG reader wrapper: reading the attributes of an exported xml, for this project's callers.
 using System.Xml.Linq;
 
 public partial class CGLSReaderWrap

@@ -1,4 +1,4 @@
-// Replaces SourceGrid (4.x): the cell controller base class, for this project's callers (issue 5).
+// Replaces SourceGrid (4.x): the cell controller base class, for this project's callers.
 using System;
 
 namespace SourceGrid.Cells.Controllers

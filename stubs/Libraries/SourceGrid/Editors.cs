@@ -1,4 +1,4 @@
-// Replaces SourceGrid (4.x): a cell's editor and its editable mode, for this project's callers (issue 6).
+// Replaces SourceGrid (4.x): a cell's editor and its editable mode, for this project's callers.
 namespace SourceGrid
 {
     /// <summary>How a cell's editing starts; None makes the cell read-only.</summary>

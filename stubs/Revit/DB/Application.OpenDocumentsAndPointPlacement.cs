@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the application's open documents, and family instances placed at a point (issue 5).
+// A stand-in for Revit's API, written for this project's callers: the application's open documents, and family instances placed at a point.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

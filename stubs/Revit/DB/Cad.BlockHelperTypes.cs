@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: types a CAD block helper holds in fields (issue 15).
+// A stand-in for Revit's API, written for this project's callers: types a CAD block helper holds in fields.
 namespace Autodesk.Revit.DB
 {
     public enum FamilyPlacementType { }

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the curves of an imported or linked CAD drawing, by layer (issue 5).
+// A stand-in for Revit's API, written for this project's callers: the curves of an imported or linked CAD drawing, by layer.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

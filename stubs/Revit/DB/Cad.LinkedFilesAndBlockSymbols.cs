@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the file behind a linked CAD type, a transform's scale, a CAD block's symbol, parameters in order (issue 15).
+// A stand-in for Revit's API, written for this project's callers: the file behind a linked CAD type, a transform's scale, a CAD block's symbol, parameters in order.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the definition of a parameter bound in the model, which DeleteSharedParameters compares by id (issue 32).
+// A stand-in for Revit's API, written for this project's callers: the definition of a parameter bound in the model, which DeleteSharedParameters compares by id.
 namespace Autodesk.Revit.DB
 {
     public partial class InternalDefinition : Definition

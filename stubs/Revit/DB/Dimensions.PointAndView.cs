@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the point geometry object and a dimension's view (DimensionExt, issue G).
+// A stand-in for Revit's API, written for this project's callers: the point geometry object and a dimension's view (DimensionExt).
 namespace Autodesk.Revit.DB
 {
     /// <summary>A point in a geometry: what a reference to a point resolves to.</summary>

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: dimensions, spot dimensions, their types and segments, text notes and detail curves (issue 11).
+// A stand-in for Revit's API, written for this project's callers: dimensions, spot dimensions, their types and segments, text notes and detail curves.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: whether a document is still open, which ClashDetection.CancelDocumentChanged asks (issue 32).
+// A stand-in for Revit's API, written for this project's callers: whether a document is still open, which ClashDetection.CancelDocumentChanged asks.
 namespace Autodesk.Revit.DB
 {
     public partial class Document

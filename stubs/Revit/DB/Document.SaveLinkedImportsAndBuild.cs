@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: families, linked or imported CAD instances, saving a document, the build string (issue 12).
+// A stand-in for Revit's API, written for this project's callers: families, linked or imported CAD instances, saving a document, the build string.
 namespace Autodesk.Revit.DB
 {
     public partial class Family : Element { }

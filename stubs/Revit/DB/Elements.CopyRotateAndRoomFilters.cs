@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: copying elements between documents, rotating an element, a text note's height, room and room tag filters (issue 5).
+// A stand-in for Revit's API, written for this project's callers: copying elements between documents, rotating an element, a text note's height, room and room tag filters.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: model and detail lines, reference plane normals, building-story levels, edge array items (issue 12).
+// A stand-in for Revit's API, written for this project's callers: model and detail lines, reference plane normals, building-story levels, edge array items.
 using System.Collections.Generic;
 using System.Linq;
 

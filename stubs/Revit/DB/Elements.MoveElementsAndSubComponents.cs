@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: moving several elements, a family instance's nested instances (issue 15).
+// A stand-in for Revit's API, written for this project's callers: moving several elements, a family instance's nested instances.
 using System.Collections.Generic;
 using System.Linq;
 

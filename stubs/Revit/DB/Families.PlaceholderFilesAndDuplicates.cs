@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: placeholder family files and the types duplicated from a family's type (issue 23).
+// A stand-in for Revit's API, written for this project's callers: placeholder family files and the types duplicated from a family's type.
 using System.Linq;
 using Newtonsoft.Json;
 

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the family manager's parameter set (issue 5, FormDWGFamilySource).
+// A stand-in for Revit's API, written for this project's callers: the family manager's parameter set (FormDWGFamilySource).
 using System.Collections;
 using System.Collections.Generic;
 

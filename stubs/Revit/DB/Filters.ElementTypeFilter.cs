@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the element-type filter that BrirodorDocumentExtend.GetAllElements combines (issue 32).
+// A stand-in for Revit's API, written for this project's callers: the element-type filter that BrirodorDocumentExtend.GetAllElements combines.
 namespace Autodesk.Revit.DB
 {
     public partial class ElementIsElementTypeFilter : ElementFilter

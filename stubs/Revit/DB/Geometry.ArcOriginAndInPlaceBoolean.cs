@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the arc's origin, a point's UV on a plane, and the in-place solid boolean (issue 15).
+// A stand-in for Revit's API, written for this project's callers: the arc's origin, a point's UV on a plane, and the in-place solid boolean.
 using System;
 
 namespace Autodesk.Revit.DB

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: arcs, curve loops, planes, faces, box solids, geometry elements and their plain utilities (issue 12).
+// A stand-in for Revit's API, written for this project's callers: arcs, curve loops, planes, faces, box solids, geometry elements and their plain utilities.
 using System;
 using System.Collections;
 using System.Collections.Generic;

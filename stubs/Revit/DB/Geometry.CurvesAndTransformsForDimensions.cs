@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: curve and transform members of the spot-dimension and dimension helpers (issue 11).
+// A stand-in for Revit's API, written for this project's callers: curve and transform members of the spot-dimension and dimension helpers.
 using System;
 
 namespace Autodesk.Revit.DB

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: the system type a new pipe or duct keeps (issue 22).
+// A stand-in for Revit's API, written for this project's callers: the system type a new pipe or duct keeps.
 namespace Autodesk.Revit.DB
 {
     internal static class MepCurveSystemI22

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: linked models that the JSON model names (issue 24).
+// A stand-in for Revit's API, written for this project's callers: linked models that the JSON model names.
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.ApplicationServices;

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: rooms with their boundary and parameter bindings in the JSON model (issue 26).
+// A stand-in for Revit's API, written for this project's callers: rooms with their boundary and parameter bindings in the JSON model.
 using System;
 using System.Linq;
 using Autodesk.Revit.DB.Architecture;

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: which built-in parameters an element has (issue 23).
+// A stand-in for Revit's API, written for this project's callers: which built-in parameters an element has.
 using System;
 using System.Linq;
 using Autodesk.Revit.DB.Architecture;

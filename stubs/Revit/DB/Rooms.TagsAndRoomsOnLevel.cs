@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: room tags and their types, rooms placed on a level, text notes by width, moving elements, failing ids (issue 15).
+// A stand-in for Revit's API, written for this project's callers: room tags and their types, rooms placed on a level, text notes by width, moving elements, failing ids.
 using System;
 using System.Collections.Generic;
 using System.Linq;

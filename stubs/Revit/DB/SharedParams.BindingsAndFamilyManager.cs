@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: more of the parameter bindings, a definition's type, the family manager, a category's built-in id, whether a link type is loaded (issue 5).
+// A stand-in for Revit's API, written for this project's callers: more of the parameter bindings, a definition's type, the family manager, a category's built-in id, whether a link type is loaded.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: a stairs edit scope, straight runs, sketched landings and railings on stairs (issue 16, two-run stairs).
+// A stand-in for Revit's API, written for this project's callers: a stairs edit scope, straight runs, sketched landings and railings on stairs (two-run stairs).
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: run elevations, sketched runs, railings along a path and the top rail of a railing type (issue 26: winder and two-run stairs).
+// A stand-in for Revit's API, written for this project's callers: run elevations, sketched runs, railings along a path and the top rail of a railing type (winder and two-run stairs).
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: area units, which Dim.UnitExt converts between (issue 32).
+// A stand-in for Revit's API, written for this project's callers: area units, which Dim.UnitExt converts between.
 namespace Autodesk.Revit.DB
 {
     public static partial class UnitTypeId

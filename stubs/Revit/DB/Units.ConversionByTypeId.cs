@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: unit conversion by unit type ids (issue 11).
+// A stand-in for Revit's API, written for this project's callers: unit conversion by unit type ids.
 using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB

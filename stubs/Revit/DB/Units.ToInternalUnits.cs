@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: converting a value to internal units (feet), the floor and ceiling base class (issue 15).
+// A stand-in for Revit's API, written for this project's callers: converting a value to internal units (feet), the floor and ceiling base class.
 namespace Autodesk.Revit.DB
 {
     public static partial class UnitUtils

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: view direction, sketch planes and plan view ranges (issue 11).
+// A stand-in for Revit's API, written for this project's callers: view direction, sketch planes and plan view ranges.
 namespace Autodesk.Revit.DB
 {
     public partial class View

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: element overrides and templates on views, 3D views and their family types, fill patterns, exclusion filters, imports, direct shapes, clouds and curve elements, filtered change ids, view zoom (issue 8).
+// A stand-in for Revit's API, written for this project's callers: element overrides and templates on views, 3D views and their family types, fill patterns, exclusion filters, imports, direct shapes, clouds and curve elements, filtered change ids, view zoom.
 using System;
 using System.Collections.Generic;
 using System.Linq;

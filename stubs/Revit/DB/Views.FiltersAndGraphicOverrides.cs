@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: colours, graphic overrides, view filters, view family types, browser organisation, transaction groups, floor boxes and failure resolution (issue 12).
+// A stand-in for Revit's API, written for this project's callers: colours, graphic overrides, view filters, view family types, browser organisation, transaction groups, floor boxes and failure resolution.
 using System;
 using System.Collections.Generic;
 using System.Linq;

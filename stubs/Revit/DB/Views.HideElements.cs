@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: hiding elements in a view (issue 6, wave 6 J1).
+// A stand-in for Revit's API, written for this project's callers: hiding elements in a view.
 using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB

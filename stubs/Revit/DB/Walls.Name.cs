@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: a wall's name (issue 24).
+// A stand-in for Revit's API, written for this project's callers: a wall's name.
 namespace Autodesk.Revit.DB
 {
     /// <summary>Revit gives a wall the name of its type.</summary>

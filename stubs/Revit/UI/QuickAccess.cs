@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: undo and redo from the quick access toolbar (issue 15).
+// A stand-in for Revit's API, written for this project's callers: undo and redo from the quick access toolbar.
 using System.Collections.Generic;
 
 namespace UIFrameworkServices

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: picks of elements in linked models (issue 24).
+// A stand-in for Revit's API, written for this project's callers: picks of elements in linked models.
 using System.Linq;
 using Autodesk.Revit.DB;
 

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: picking a box, and whether an element is hidden in a view (issue 5).
+// A stand-in for Revit's API, written for this project's callers: picking a box, and whether an element is hidden in a view.
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI.Selection

@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: a view window's view and its zoom corners as two out values, and a view's model-to-projection transforms (issue 16, ViewSynOpen).
+// A stand-in for Revit's API, written for this project's callers: a view window's view and its zoom corners as two out values, and a view's model-to-projection transforms (ViewSynOpen).
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
