@@ -8,13 +8,13 @@ namespace Autodesk.Revit.DB
     /// <summary>A path to a file.</summary>
     public partial class ModelPath
     {
-        internal ModelPath(string path) { Path15 = path; }
-        internal string Path15 { get; }
+        internal ModelPath(string path) { FilePath = path; }
+        internal string FilePath { get; }
     }
 
     public static partial class ModelPathUtils
     {
-        public static string ConvertModelPathToUserVisiblePath(ModelPath path) => path.Path15;
+        public static string ConvertModelPathToUserVisiblePath(ModelPath path) => path.FilePath;
     }
 
     /// <summary>The file a linked type is loaded from.</summary>

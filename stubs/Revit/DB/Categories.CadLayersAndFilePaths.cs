@@ -14,7 +14,7 @@ namespace Autodesk.Revit.DB
         /// <summary>The layers of an imported drawing are subcategories of its category.</summary>
         public CategoryNameMap SubCategories => new CategoryNameMap(subCategories);
 
-        internal Category AddSubCategoryI3b(string name)
+        internal Category AddSubCategory(string name)
         {
             var c = new Category(BuiltInCategory.INVALID, name) { Parent = this };
             subCategories.Add(c);
@@ -54,7 +54,7 @@ namespace Autodesk.Revit.DB
 
     public partial class ModelPath
     {
-        internal string UserVisiblePath => Path15;
+        internal string UserVisiblePath => FilePath;
         /// <summary>Empty for a file that is not on a server.</summary>
         public string CentralServerPath => "";
     }
@@ -71,15 +71,15 @@ namespace Autodesk.Revit.DB
     public partial class ImportInstance
     {
         /// <summary>The file the drawing was linked from; an imported drawing has none.</summary>
-        internal string LinkPathI3b { get; set; }
+        internal string LinkPath { get; set; }
 
         public ExternalFileReference GetExternalFileReference()
         {
-            if (string.IsNullOrEmpty(LinkPathI3b))
+            if (string.IsNullOrEmpty(LinkPath))
             {
                 throw new Autodesk.Revit.Exceptions.InvalidOperationException("The element is not an external file reference.");
             }
-            return new ExternalFileReference(LinkPathI3b);
+            return new ExternalFileReference(LinkPath);
         }
     }
 }

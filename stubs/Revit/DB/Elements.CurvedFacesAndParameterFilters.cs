@@ -15,7 +15,7 @@ namespace Autodesk.Revit.DB
     public partial class ImportInstance : Instance { }
 
     /// <summary>A curved face: the stand-in has no kernel, so it answers with the plainest values. Element boxes never have one.</summary>
-    public abstract partial class CurvedFaceI3b : Face
+    public abstract partial class CurvedFace : Face
     {
         public XYZ Origin { get; internal set; } = XYZ.Zero;
         public override double Area => 0;
@@ -24,15 +24,15 @@ namespace Autodesk.Revit.DB
         public override Transform ComputeDerivatives(UV point) => Transform.Identity;
     }
 
-    public partial class CylindricalFace : CurvedFaceI3b
+    public partial class CylindricalFace : CurvedFace
     {
         public XYZ Axis { get; internal set; } = XYZ.BasisZ;
     }
 
-    public partial class ConicalFace : CurvedFaceI3b { }
-    public partial class RuledFace : CurvedFaceI3b { }
-    public partial class HermiteFace : CurvedFaceI3b { }
-    public partial class RevolvedFace : CurvedFaceI3b { }
+    public partial class ConicalFace : CurvedFace { }
+    public partial class RuledFace : CurvedFace { }
+    public partial class HermiteFace : CurvedFace { }
+    public partial class RevolvedFace : CurvedFace { }
 
     public partial class Element
     {

@@ -29,8 +29,8 @@ namespace Autodesk.Revit.DB
 
     public partial class FamilySymbol : ElementType
     {
-        public Family Family => Document?.GetElement(FamilyId4) as Family;
-        internal ElementId FamilyId4 { get; set; } = ElementId.InvalidElementId;
+        public Family Family => Document?.GetElement(FamilyId) as Family;
+        internal ElementId FamilyId { get; set; } = ElementId.InvalidElementId;
 
         /// <summary>The stand-in has no previews to render: a blank image of the asked size.</summary>
         public Bitmap GetPreviewImage(Size size) => new Bitmap(size.Width, size.Height);
@@ -40,17 +40,16 @@ namespace Autodesk.Revit.DB
 
     public partial class Instance : Element
     {
-        internal Transform Transform4 { get; set; }
+        internal Transform InstanceTransform { get; set; }
     }
 
     public partial class RevitLinkInstance : Instance
     {
-        internal Document LinkDocument4 { get; set; }
     }
 
     public partial class Document
     {
-        private Autodesk.Revit.Creation.Document create4;
+        private Autodesk.Revit.Creation.Document create;
 
         /// <summary>Loads a family file: the family is named from the file and gets one type of that name, which takes the category and parameters of a placeholder file (ReadFamilyFile).</summary>
         public bool LoadFamily(string filename, out Family family)
@@ -69,7 +68,7 @@ namespace Autodesk.Revit.DB
             symbol.SetNameSilently(name);
             AddNew(symbol);
             ReadFamilyFile(filename, family, symbol);
-            symbol.FamilyId4 = family.Id;
+            symbol.FamilyId = family.Id;
             family.SymbolIds.Add(symbol.Id);
             return true;
         }
@@ -92,7 +91,7 @@ namespace Autodesk.Revit.ApplicationServices
 {
     public partial class Application
     {
-        private Autodesk.Revit.Creation.Application create4;
+        private Autodesk.Revit.Creation.Application create;
         public Autodesk.Revit.DB.ProductType Product => Autodesk.Revit.DB.ProductType.Revit;
     }
 }
@@ -103,7 +102,6 @@ namespace Autodesk.Revit.Creation
 
     public partial class Document
     {
-        internal Autodesk.Revit.DB.Document Owner4 { get; }
     }
 }
 

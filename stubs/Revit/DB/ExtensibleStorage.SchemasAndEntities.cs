@@ -61,18 +61,18 @@ namespace Autodesk.Revit.DB
 
     public partial class Element
     {
-        private readonly Dictionary<Guid, Entity> entities13 = new Dictionary<Guid, Entity>();
+        private readonly Dictionary<Guid, Entity> entities = new Dictionary<Guid, Entity>();
 
         public Entity GetEntity(Schema schema)
         {
             if (schema == null) throw new Autodesk.Revit.Exceptions.ArgumentException("The schema is null.");
-            return entities13.TryGetValue(schema.GUID, out var e) ? e : new Entity();
+            return entities.TryGetValue(schema.GUID, out var e) ? e : new Entity();
         }
 
         public void SetEntity(Entity entity)
         {
             Document?.EnsureTransaction();
-            entities13[entity.Schema.GUID] = entity;
+            entities[entity.Schema.GUID] = entity;
             Document?.MarkModified(Id);
         }
     }

@@ -10,7 +10,7 @@ namespace Autodesk.Revit.DB
         public override ElementType Duplicate(string name)
         {
             var copy = (FamilySymbol)base.Duplicate(name);
-            copy.FamilyId4 = FamilyId4;
+            copy.FamilyId = FamilyId;
             Family?.SymbolIds.Add(copy.Id);
             return copy;
         }

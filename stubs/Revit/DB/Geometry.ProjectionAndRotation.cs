@@ -12,7 +12,7 @@ namespace Autodesk.Revit.DB
     {
 
         /// <summary>By default: the nearest of evenly spaced samples, which is plain but enough for curves without an exact form.</summary>
-        internal virtual IntersectionResult ProjectI4(XYZ point)
+        internal virtual IntersectionResult ProjectPoint(XYZ point)
         {
             IntersectionResult best = null;
             for (int i = 0; i <= 200; i++)
@@ -30,7 +30,7 @@ namespace Autodesk.Revit.DB
 
     public partial class Line
     {
-        internal override IntersectionResult ProjectI4(XYZ point)
+        internal override IntersectionResult ProjectPoint(XYZ point)
         {
             var dir = end - start;
             var len = dir.GetLength();

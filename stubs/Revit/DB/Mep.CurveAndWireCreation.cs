@@ -11,7 +11,7 @@ namespace Autodesk.Revit.DB
 
 namespace Autodesk.Revit.DB
 {
-    internal static class MepCurveCreateIA
+    internal static class MepCurveCreation
     {
         /// <summary>A straight MEP curve of the given type on the level, added to the document.</summary>
         internal static T Add<T>(Document document, T curve, ElementId typeId, ElementId levelId, BuiltInCategory category, XYZ start, XYZ end) where T : Element
@@ -31,7 +31,7 @@ namespace Autodesk.Revit.DB.Plumbing
     public partial class Pipe
     {
         public static Pipe Create(Document document, ElementId systemTypeId, ElementId pipeTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint)
-            => MepCurveCreateIA.Add(document, new Pipe(), pipeTypeId, levelId, BuiltInCategory.OST_PipeCurves, startPoint, endPoint).KeepSystemType(BuiltInParameter.RBS_PIPING_SYSTEM_TYPE_PARAM, systemTypeId);
+            => MepCurveCreation.Add(document, new Pipe(), pipeTypeId, levelId, BuiltInCategory.OST_PipeCurves, startPoint, endPoint).KeepSystemType(BuiltInParameter.RBS_PIPING_SYSTEM_TYPE_PARAM, systemTypeId);
     }
 }
 
@@ -40,7 +40,7 @@ namespace Autodesk.Revit.DB.Mechanical
     public partial class Duct
     {
         public static Duct Create(Document document, ElementId systemTypeId, ElementId ductTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint)
-            => MepCurveCreateIA.Add(document, new Duct(), ductTypeId, levelId, BuiltInCategory.OST_DuctCurves, startPoint, endPoint).KeepSystemType(BuiltInParameter.RBS_DUCT_SYSTEM_TYPE_PARAM, systemTypeId);
+            => MepCurveCreation.Add(document, new Duct(), ductTypeId, levelId, BuiltInCategory.OST_DuctCurves, startPoint, endPoint).KeepSystemType(BuiltInParameter.RBS_DUCT_SYSTEM_TYPE_PARAM, systemTypeId);
     }
 }
 
@@ -49,7 +49,7 @@ namespace Autodesk.Revit.DB.Electrical
     public partial class CableTray
     {
         public static CableTray Create(Document document, ElementId cableTrayType, XYZ startPoint, XYZ endPoint, ElementId levelId)
-            => MepCurveCreateIA.Add(document, new CableTray(), cableTrayType, levelId, BuiltInCategory.OST_CableTray, startPoint, endPoint);
+            => MepCurveCreation.Add(document, new CableTray(), cableTrayType, levelId, BuiltInCategory.OST_CableTray, startPoint, endPoint);
     }
 
     public partial class CableTrayType : MEPCurveType { }
@@ -60,7 +60,7 @@ namespace Autodesk.Revit.DB.Electrical
     public partial class Conduit
     {
         public static Conduit Create(Document document, ElementId conduitType, XYZ startPoint, XYZ endPoint, ElementId levelId)
-            => MepCurveCreateIA.Add(document, new Conduit(), conduitType, levelId, BuiltInCategory.OST_Conduit, startPoint, endPoint);
+            => MepCurveCreation.Add(document, new Conduit(), conduitType, levelId, BuiltInCategory.OST_Conduit, startPoint, endPoint);
     }
 
     public partial class ConduitType : MEPCurveType { }
@@ -111,7 +111,7 @@ namespace Autodesk.Revit.DB
         {
             var type = new CADLinkType { Name = System.IO.Path.GetFileName(file) };
             AddNew(type);
-            var inst = new ImportInstance { Name = type.Name, Category = Categories.Get(BuiltInCategory.OST_ImportObjectStyles), LinkPathI3b = file };
+            var inst = new ImportInstance { Name = type.Name, Category = Categories.Get(BuiltInCategory.OST_ImportObjectStyles), LinkPath = file };
             inst.TypeIdValue = type.Id;
             AddNew(inst);
             if (options.ThisViewOnly) inst.AddParameter("OwnerViewId", pDBView.Id.IntegerValue);

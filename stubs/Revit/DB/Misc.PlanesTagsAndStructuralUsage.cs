@@ -67,8 +67,8 @@ namespace Autodesk.Revit.ApplicationServices
     public partial class Application
     {
         /// <summary>The commands posted, in order; the stand-in runs none.</summary>
-        internal readonly List<RevitCommandId> PostedCommands13 = new List<RevitCommandId>();
-        public void PostCommand(RevitCommandId commandId) { PostedCommands13.Add(commandId); }
+        internal readonly List<RevitCommandId> PostedCommands = new List<RevitCommandId>();
+        public void PostCommand(RevitCommandId commandId) { PostedCommands.Add(commandId); }
     }
 }
 

@@ -19,7 +19,7 @@ namespace Autodesk.Revit.DB
             {
                 if (item["boundary"] == null || !(document.GetElement(new ElementId((int)item["id"])) is SpatialElement room)) continue;
                 var corners = item["boundary"].Select(Point).ToList();
-                room.Boundary4.Add(corners.Select((p, i) => new BoundarySegment(Line.CreateBound(p, corners[(i + 1) % corners.Count]), ElementId.InvalidElementId)).ToList());
+                room.BoundaryLoops.Add(corners.Select((p, i) => new BoundarySegment(Line.CreateBound(p, corners[(i + 1) % corners.Count]), ElementId.InvalidElementId)).ToList());
                 room.Category = room.Category ?? Categories.Get(BuiltInCategory.OST_Rooms);
             }
             if (json["parameterBindings"] == null) return;

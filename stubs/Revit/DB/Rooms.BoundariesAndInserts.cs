@@ -11,14 +11,14 @@ namespace Autodesk.Revit.DB
     public partial class SpatialElement
     {
         /// <summary>The closed boundary loops, walls named by id per segment.</summary>
-        internal List<List<BoundarySegment>> Boundary4 { get; } = new List<List<BoundarySegment>>();
-        internal double Height4 { get; set; } = 10;
+        internal List<List<BoundarySegment>> BoundaryLoops { get; } = new List<List<BoundarySegment>>();
+        internal double Height { get; set; } = 10;
 
         public Level Level => Document?.GetElement(LevelId) as Level;
 
         public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options)
         {
-            return Boundary4.Select(l => (IList<BoundarySegment>)l.ToList()).ToList();
+            return BoundaryLoops.Select(l => (IList<BoundarySegment>)l.ToList()).ToList();
         }
 
         /// <summary>The area inside the outer loop (the shoelace sum of its segment ends).</summary>
@@ -26,7 +26,7 @@ namespace Autodesk.Revit.DB
         {
             get
             {
-                var loop = Boundary4.FirstOrDefault();
+                var loop = BoundaryLoops.FirstOrDefault();
                 if (loop == null) return 0;
                 double a = 0;
                 foreach (var s in loop)
@@ -41,13 +41,13 @@ namespace Autodesk.Revit.DB
         /// <summary>The box around the boundary, from the level up by the room's height.</summary>
         public override BoundingBoxXYZ get_BoundingBox(View view)
         {
-            var points = Boundary4.SelectMany(l => l).Select(s => s.GetCurve().GetEndPoint(0)).ToList();
+            var points = BoundaryLoops.SelectMany(l => l).Select(s => s.GetCurve().GetEndPoint(0)).ToList();
             if (points.Count == 0) return base.get_BoundingBox(view);
             var z = Level?.Elevation ?? 0;
             return new BoundingBoxXYZ
             {
                 Min = new XYZ(points.Min(p => p.X), points.Min(p => p.Y), z),
-                Max = new XYZ(points.Max(p => p.X), points.Max(p => p.Y), z + Height4)
+                Max = new XYZ(points.Max(p => p.X), points.Max(p => p.Y), z + Height)
             };
         }
     }
@@ -75,7 +75,7 @@ namespace Autodesk.Revit.DB.Architecture
         public bool IsPointInRoom(XYZ point)
         {
             var box = get_BoundingBox(null);
-            var loop = Boundary4.FirstOrDefault();
+            var loop = BoundaryLoops.FirstOrDefault();
             if (box == null || loop == null || point.Z < box.Min.Z || point.Z > box.Max.Z) return false;
             var inside = false;
             foreach (var s in loop)

@@ -50,8 +50,8 @@ namespace Autodesk.Revit.DB.Architecture
             var right = Nearest(SpansY, l => l.GetEndPoint(0).X, x => x > point.U, false);
             var z = level.Elevation;
             var corners = new[] { new XYZ(left, bottom, z), new XYZ(right, bottom, z), new XYZ(right, top, z), new XYZ(left, top, z) };
-            Boundary4.Clear();
-            Boundary4.Add(Enumerable.Range(0, 4).Select(i => new BoundarySegment(Line.CreateBound(corners[i], corners[(i + 1) % 4]), ElementId.InvalidElementId)).ToList());
+            BoundaryLoops.Clear();
+            BoundaryLoops.Add(Enumerable.Range(0, 4).Select(i => new BoundarySegment(Line.CreateBound(corners[i], corners[(i + 1) % 4]), ElementId.InvalidElementId)).ToList());
         }
     }
 }
@@ -100,8 +100,8 @@ namespace Autodesk.Revit.DB
 
     public partial class FailureMessageAccessor
     {
-        internal List<ElementId> FailingIds15 { get; } = new List<ElementId>();
-        public ICollection<ElementId> GetFailingElementIds() => FailingIds15;
+        internal List<ElementId> FailingIds { get; } = new List<ElementId>();
+        public ICollection<ElementId> GetFailingElementIds() => FailingIds;
     }
 }
 

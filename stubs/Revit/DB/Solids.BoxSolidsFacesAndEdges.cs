@@ -32,24 +32,24 @@ namespace Autodesk.Revit.DB
 
     public abstract partial class Curve
     {
-        public XYZ ComputeDerivatives4(double t) => Evaluate(Math.Min(1, t + 1e-6), true) - Evaluate(Math.Max(0, t - 1e-6), true);
+        public XYZ TangentByDifference(double t) => Evaluate(Math.Min(1, t + 1e-6), true) - Evaluate(Math.Max(0, t - 1e-6), true);
 
 
         public double ComputeNormalizedParameter(double rawParameter) => rawParameter / GetEndParameter(1);
 
-        internal virtual Curve ReverseI4() => this;
+        internal virtual Curve Reversed() => this;
 
 
     }
 
     public partial class Line
     {
-        internal override Curve ReverseI4() => new Line(end, start) { IsBound = IsBound };
+        internal override Curve Reversed() => new Line(end, start) { IsBound = IsBound };
     }
 
     public partial class Arc
     {
-        internal override Curve ReverseI4() => new Arc(Center, Radius, -EndAngle, -StartAngle, XDirection, -YDirection);
+        internal override Curve Reversed() => new Arc(Center, Radius, -EndAngle, -StartAngle, XDirection, -YDirection);
     }
 
     public partial class CurveLoop : IEnumerable<Curve>
@@ -92,7 +92,7 @@ namespace Autodesk.Revit.DB
     {
         public GeometryElement GetTransformed(Transform transform)
         {
-            return new GeometryElement(this.Select(o => o is Solid s ? s.TransformedI4(transform) : o));
+            return new GeometryElement(this.Select(o => o is Solid s ? s.Transformed(transform) : o));
         }
 
     }
@@ -158,7 +158,7 @@ namespace Autodesk.Revit.DB
 
                 
 
-        internal PlanarFace TransformedI4(Transform t) => new PlanarFace(t.OfPoint(Origin), t.OfVector(XVector), t.OfVector(YVector), corners.Select(t.OfPoint).ToList(), null) { Reference = Reference };
+        internal PlanarFace Transformed(Transform t) => new PlanarFace(t.OfPoint(Origin), t.OfVector(XVector), t.OfVector(YVector), corners.Select(t.OfPoint).ToList(), null) { Reference = Reference };
     }
 
     public partial class IntersectionResult
@@ -178,9 +178,9 @@ namespace Autodesk.Revit.DB
         public BoundingBoxXYZ GetBoundingBox() => new BoundingBoxXYZ { Min = Min, Max = Max };
 
         /// <summary>An axis-aligned box: six planar faces, normals outward, and twelve edges.</summary>
-        internal static Solid BoxI4(XYZ min, XYZ max, Element owner) => new Solid(min, max) { Owner = owner };
+        internal static Solid Box(XYZ min, XYZ max, Element owner) => new Solid(min, max) { Owner = owner };
 
-        internal Solid TransformedI4(Transform t)
+        internal Solid Transformed(Transform t)
         {
             XYZ a = t.OfPoint(Min), b = t.OfPoint(Max);
             return new Solid(new XYZ(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z)), new XYZ(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z)));

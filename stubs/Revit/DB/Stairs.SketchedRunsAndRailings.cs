@@ -11,12 +11,12 @@ namespace Autodesk.Revit.DB.Architecture
         public double TopElevation { get; set; }
 
         /// <summary>The riser lines of a sketched run.</summary>
-        internal List<Curve> Risers26 = new List<Curve>();
+        internal List<Curve> Risers = new List<Curve>();
 
         /// <summary>A run sketched by its boundary, riser and path curves; its location is the path's first curve.</summary>
         public static StairsRun CreateSketchedRun(Document document, ElementId stairsId, double baseElevation, IList<Curve> boundaryCurves, IList<Curve> riserCurves, IList<Curve> stairsPath)
         {
-            var run = new StairsRun { StairsId = stairsId, BaseElevation = baseElevation, Risers26 = riserCurves.ToList() };
+            var run = new StairsRun { StairsId = stairsId, BaseElevation = baseElevation, Risers = riserCurves.ToList() };
             run.Location = new LocationCurve(run, stairsPath[0]);
             document.AddNew(run);
             return run;

@@ -11,7 +11,7 @@ namespace Autodesk.Revit.DB
         public string Abbreviation
         {
             get => LookupParameter("Abbreviation")?.AsString() ?? "";
-            set => SetText16("Abbreviation", value);
+            set => SetText("Abbreviation", value);
         }
 
         public MEPSystemClassification SystemClassification
@@ -33,10 +33,10 @@ namespace Autodesk.Revit.DB
                 var parts = (LookupParameter("LineColor")?.AsString() ?? "").Split(',');
                 return parts.Length == 3 ? new Color(byte.Parse(parts[0]), byte.Parse(parts[1]), byte.Parse(parts[2])) : Color.InvalidColorValue;
             }
-            set => SetText16("LineColor", value.IsValid ? value.Red + "," + value.Green + "," + value.Blue : "");
+            set => SetText("LineColor", value.IsValid ? value.Red + "," + value.Green + "," + value.Blue : "");
         }
 
-        private void SetText16(string name, string value)
+        private void SetText(string name, string value)
         {
             Document?.EnsureTransaction();
             (LookupParameter(name) ?? AddParameter(name, "")).Set(value);

@@ -23,12 +23,12 @@ namespace Autodesk.Revit.DB
     /// <summary>A host type (floor, roof, ceiling ...): its layer structure is what was last set, one layer at first.</summary>
     public partial class HostObjAttributes : ElementType
     {
-        private CompoundStructure structure13;
-        public CompoundStructure GetCompoundStructure() => structure13 ?? new CompoundStructure(0);
+        private CompoundStructure compoundStructure;
+        public CompoundStructure GetCompoundStructure() => compoundStructure ?? new CompoundStructure(0);
         public void SetCompoundStructure(CompoundStructure structure)
         {
             Document?.EnsureTransaction();
-            structure13 = structure;
+            compoundStructure = structure;
             Document?.MarkModified(Id);
         }
     }
