@@ -1,4 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: command availability, expanded dialog text and view zoom corners for 001_CalreRen's core.
+// A stand-in for Revit's API, written for this project's callers: command availability, expanded dialog text and conversions between view and model coordinates for 001_CalreRen's core.
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using View = Autodesk.Revit.DB.View;
