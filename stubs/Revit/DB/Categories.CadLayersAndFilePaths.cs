@@ -14,13 +14,6 @@ namespace Autodesk.Revit.DB
         /// <summary>The layers of an imported drawing are subcategories of its category.</summary>
         public CategoryNameMap SubCategories => new CategoryNameMap(subCategories);
 
-        internal Category AddSubCategory(string name)
-        {
-            var c = new Category(BuiltInCategory.INVALID, name) { Parent = this };
-            subCategories.Add(c);
-            return c;
-        }
-
 
         public bool get_AllowsVisibilityControl(View view) => view != null;
 

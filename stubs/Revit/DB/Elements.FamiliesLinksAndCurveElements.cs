@@ -40,7 +40,6 @@ namespace Autodesk.Revit.DB
 
     public partial class Instance : Element
     {
-        internal Transform InstanceTransform { get; set; }
     }
 
     public partial class RevitLinkInstance : Instance
@@ -49,8 +48,6 @@ namespace Autodesk.Revit.DB
 
     public partial class Document
     {
-        private Autodesk.Revit.Creation.Document create;
-
         /// <summary>Loads a family file: the family is named from the file and gets one type of that name, which takes the category and parameters of a placeholder file (ReadFamilyFile).</summary>
         public bool LoadFamily(string filename, out Family family)
         {
@@ -91,7 +88,6 @@ namespace Autodesk.Revit.ApplicationServices
 {
     public partial class Application
     {
-        private Autodesk.Revit.Creation.Application create;
         public Autodesk.Revit.DB.ProductType Product => Autodesk.Revit.DB.ProductType.Revit;
     }
 }

@@ -32,24 +32,17 @@ namespace Autodesk.Revit.DB
 
     public abstract partial class Curve
     {
-        public XYZ TangentByDifference(double t) => Evaluate(Math.Min(1, t + 1e-6), true) - Evaluate(Math.Max(0, t - 1e-6), true);
-
-
         public double ComputeNormalizedParameter(double rawParameter) => rawParameter / GetEndParameter(1);
-
-        internal virtual Curve Reversed() => this;
 
 
     }
 
     public partial class Line
     {
-        internal override Curve Reversed() => new Line(end, start) { IsBound = IsBound };
     }
 
     public partial class Arc
     {
-        internal override Curve Reversed() => new Arc(Center, Radius, -EndAngle, -StartAngle, XDirection, -YDirection);
     }
 
     public partial class CurveLoop : IEnumerable<Curve>
@@ -176,9 +169,6 @@ namespace Autodesk.Revit.DB
     public partial class Solid : GeometryObject
     {
         public BoundingBoxXYZ GetBoundingBox() => new BoundingBoxXYZ { Min = Min, Max = Max };
-
-        /// <summary>An axis-aligned box: six planar faces, normals outward, and twelve edges.</summary>
-        internal static Solid Box(XYZ min, XYZ max, Element owner) => new Solid(min, max) { Owner = owner };
 
         internal Solid Transformed(Transform t)
         {
