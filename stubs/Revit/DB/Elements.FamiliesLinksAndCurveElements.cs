@@ -38,10 +38,6 @@ namespace Autodesk.Revit.DB
 
     public partial class DimensionType : ElementType { }
 
-    public partial class Instance : Element
-    {
-    }
-
     public partial class RevitLinkInstance : Instance
     {
     }

@@ -7,14 +7,6 @@ namespace Autodesk.Revit.DB
     {
     }
 
-    public abstract partial class Curve
-    {
-    }
-
-    public partial class Line
-    {
-    }
-
     /// <summary>A circular arc: centre, radius, the plane's X and Y axes, and its start and end angles (radians).</summary>
     public partial class Arc : Curve
     {

@@ -33,16 +33,6 @@ namespace Autodesk.Revit.DB
     public abstract partial class Curve
     {
         public double ComputeNormalizedParameter(double rawParameter) => rawParameter / GetEndParameter(1);
-
-
-    }
-
-    public partial class Line
-    {
-    }
-
-    public partial class Arc
-    {
     }
 
     public partial class CurveLoop : IEnumerable<Curve>
