@@ -7,19 +7,6 @@ namespace Autodesk.Revit.DB
     {
     }
 
-    /// <summary>A circular arc: centre, radius, the plane's X and Y axes, and its start and end angles (radians).</summary>
-    public partial class Arc : Curve
-    {
-
-        internal double StartAngle { get; }
-        internal double EndAngle { get; }
-
-
-
-
-
-    }
-
     public partial class Transform
     {
         /// <summary>A rotation about an axis through the origin (right hand rule, radians).</summary>
