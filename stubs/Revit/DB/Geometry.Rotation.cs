@@ -1,6 +1,4 @@
-// A stand-in for Revit's API, written for this project's callers: arcs and rotations for 001_CalreRen's helpers.
-using System.Collections.Generic;
-
+// A stand-in for Revit's API, written for this project's callers: rotation about an axis through the origin (Transform.CreateRotation), for 001_CalreRen's REVIT_XYZ and 002_TorroTix's CADTable.
 namespace Autodesk.Revit.DB
 {
     public partial class IntersectionResult
