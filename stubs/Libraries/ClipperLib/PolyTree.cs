@@ -10,10 +10,6 @@ namespace ClipperLib
         public bool IsOpen { get; set; }
     }
 
-    public partial class PolyTree : PolyNode
-    {
-    }
-
     public partial class IntersectNode
     {
         public IntPoint Pt;

@@ -41,19 +41,11 @@ namespace Autodesk.Revit.DB
     {
     }
 
-    public abstract partial class GeometryObject
-    {
-    }
-
     public partial class ModelPath
     {
         internal string UserVisiblePath => FilePath;
         /// <summary>Empty for a file that is not on a server.</summary>
         public string CentralServerPath => "";
-    }
-
-    public static partial class ModelPathUtils
-    {
     }
 
     public partial class ExternalFileReference

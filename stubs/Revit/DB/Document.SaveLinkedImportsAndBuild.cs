@@ -1,8 +1,6 @@
 // A stand-in for Revit's API, written for this project's callers: families, linked or imported CAD instances, saving a document, the build string.
 namespace Autodesk.Revit.DB
 {
-    public partial class Family : Element { }
-
     public partial class ImportInstance
     {
         /// <summary>True for a linked CAD file, false for an imported one.</summary>

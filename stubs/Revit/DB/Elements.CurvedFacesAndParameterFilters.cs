@@ -45,14 +45,6 @@ namespace Autodesk.Revit.DB
         public Reference Reference => new Reference(this) { ElementReferenceType = ElementReferenceType.REFERENCE_TYPE_LINEAR };
     }
 
-    public partial class View
-    {
-    }
-
-    public partial class Arc
-    {
-    }
-
     /// <summary>Reads a parameter of an element for a filter rule.</summary>
     public partial class ParameterValueProvider
     {
@@ -98,9 +90,6 @@ namespace Autodesk.Revit.DB
         internal override bool Passes(Element element) => rule.Passes(element);
     }
 
-    /// <summary>The type of an imported or linked CAD drawing.</summary>
-    public partial class CADLinkType : ElementType { }
-
     /// <summary>A chain of straight segments through its points.</summary>
     public partial class PolyLine : GeometryObject
     {
@@ -110,14 +99,5 @@ namespace Autodesk.Revit.DB
         public IList<XYZ> GetCoordinates() => points.ToList();
         public XYZ GetCoordinate(int index) => points[index];
         public static PolyLine Create(IList<XYZ> coordinates) => new PolyLine(coordinates);
-    }
-
-    public partial class Element
-    {
-    }
-
-    public partial class Reference
-    {
-
     }
 }

@@ -16,10 +16,6 @@ namespace Autodesk.Revit.DB
         public bool PassesFilter(Document document, ElementId id) => PassesFilter(document.GetElement(id));
     }
 
-    public partial class FilteredElementCollector
-    {
-    }
-
     public partial class Family : Element
     {
         internal List<ElementId> SymbolIds { get; } = new List<ElementId>();
@@ -34,12 +30,6 @@ namespace Autodesk.Revit.DB
 
         /// <summary>The stand-in has no previews to render: a blank image of the asked size.</summary>
         public Bitmap GetPreviewImage(Size size) => new Bitmap(size.Width, size.Height);
-    }
-
-    public partial class DimensionType : ElementType { }
-
-    public partial class RevitLinkInstance : Instance
-    {
     }
 
     public partial class Document
@@ -70,12 +60,6 @@ namespace Autodesk.Revit.DB
     }
 }
 
-namespace Autodesk.Revit.DB.ExtensibleStorage
-{
-    /// <summary>Named by a using line only.</summary>
-    public partial class Schema { }
-}
-
 namespace Autodesk.Revit.DB.Structure
 {
 }
@@ -88,48 +72,18 @@ namespace Autodesk.Revit.ApplicationServices
     }
 }
 
-namespace Autodesk.Revit.Creation
-{
-    public partial class Application { }
-
-    public partial class Document
-    {
-    }
-}
-
 namespace Autodesk.Revit.DB
 {
     public partial class SpatialElement : Element { }
 }
 
-namespace Autodesk.Revit.DB.Architecture
-{
-    public partial class Room { }
-}
-
 namespace Autodesk.Revit.DB
 {
-    public partial class ProjectInfo : Element { }
-
-    public partial class Document
-    {
-    }
-}
-
-namespace Autodesk.Revit.DB
-{
-    public partial class SketchPlane : Element
-    {
-
-    }
-
     public partial class CurveElement : Element
     {
         public Curve GeometryCurve { get; internal set; }
         public SketchPlane SketchPlane { get; internal set; }
     }
-
-    public partial class ModelCurve { }
 
     public partial class ModelCurveArray : System.Collections.IEnumerable
     {
@@ -151,10 +105,6 @@ namespace Autodesk.Revit.DB
     }
 
     public partial class GridType : ElementType { }
-
-    public partial class ElementType
-    {
-    }
 
     public enum DuplicateTypeAction { UseDestinationTypes, Abort }
 

@@ -87,10 +87,6 @@ namespace Autodesk.Revit.DB
 
     public partial class Ceiling : Element { }
 
-    public partial class CompoundStructure { }
-
-    public partial class FamilySymbol : ElementType { }
-
     public enum GraphicsStyleType { Projection, Cut }
 
     public partial class GraphicsStyle : Element

@@ -82,17 +82,9 @@ namespace Autodesk.Revit.DB
         public Face GetFace(int index) => null;
     }
 
-    public partial class GeometryElement
-    {
-    }
-
     public partial class BoundingBoxXYZ
     {
         public Outline ToOutline() => new Outline(Min, Max);
-    }
-
-    public partial class Outline
-    {
     }
 
     public enum SpatialElementBoundaryLocation { Finish, Center, CoreBoundary, CoreCenter }

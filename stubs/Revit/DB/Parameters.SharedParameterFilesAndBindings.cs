@@ -9,10 +9,6 @@ namespace Autodesk.Revit.DB
 {
 
 
-    public partial class ExternalDefinitionCreationOptions
-    {
-    }
-
     public partial class ExternalDefinition : Definition
     {
         internal ExternalDefinition(string name, ParameterType type) : base(name) { ParameterType = type; GUID = Guid.NewGuid(); }
@@ -29,21 +25,5 @@ namespace Autodesk.Revit.DB
     {
         /// <summary>The older by-name form of LookupParameter.</summary>
         public Parameter get_Parameter(string parameterName) => LookupParameter(parameterName);
-    }
-}
-
-namespace Autodesk.Revit.ApplicationServices
-{
-    public partial class Application
-    {
-
-
-    }
-}
-
-namespace Autodesk.Revit.Creation
-{
-    public partial class Application
-    {
     }
 }

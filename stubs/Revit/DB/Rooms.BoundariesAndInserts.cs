@@ -6,8 +6,6 @@ using Autodesk.Revit.DB.Architecture;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class SpatialElementBoundaryOptions { }
-
     public partial class SpatialElement
     {
         /// <summary>The closed boundary loops, walls named by id per segment.</summary>

@@ -6,10 +6,6 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public partial class UV
-    {
-    }
-
     public partial class Plane
     {
 
@@ -67,10 +63,6 @@ namespace Autodesk.Revit.DB
     }
 
 
-    public partial class Options
-    {
-    }
-
     public partial class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
     {
         public GeometryElement GetTransformed(Transform transform)
@@ -83,10 +75,6 @@ namespace Autodesk.Revit.DB
     public partial class GeometryInstance : GeometryObject
     {
         public GeometryElement GetSymbolGeometry(Transform transform) => SymbolGeometry.GetTransformed(transform);
-    }
-
-    public partial class Element
-    {
     }
 
     public partial class Edge : GeometryObject
@@ -142,10 +130,6 @@ namespace Autodesk.Revit.DB
                 
 
         internal PlanarFace Transformed(Transform t) => new PlanarFace(t.OfPoint(Origin), t.OfVector(XVector), t.OfVector(YVector), corners.Select(t.OfPoint).ToList(), null) { Reference = Reference };
-    }
-
-    public partial class IntersectionResult
-    {
     }
 
     public partial class FaceArray : IEnumerable

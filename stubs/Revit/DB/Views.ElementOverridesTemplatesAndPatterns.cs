@@ -97,13 +97,7 @@ namespace Autodesk.Revit.DB
         internal override bool Passes(Element element) => !excluded.Contains(element.Id);
     }
 
-    public partial class ImportInstance : Instance { }
-
-    public partial class DirectShape : Element { }
-
     public partial class RevisionCloud : Element { }
-
-    public partial class CurveElement : Element { }
 }
 
 namespace Autodesk.Revit.DB.Events
