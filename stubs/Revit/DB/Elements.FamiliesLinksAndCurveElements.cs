@@ -60,10 +60,6 @@ namespace Autodesk.Revit.DB
     }
 }
 
-namespace Autodesk.Revit.DB.Structure
-{
-}
-
 namespace Autodesk.Revit.ApplicationServices
 {
     public partial class Application
