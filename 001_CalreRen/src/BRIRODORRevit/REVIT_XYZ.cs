@@ -38,15 +38,13 @@ namespace BRIRODORRevit
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsInLine(this XYZ pt, Line line, double tolerance = 0.0)
         {
-            bool result = pt.IsInCurve(line, tolerance);
-            return result;
+            return pt.IsInCurve(line, tolerance);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsInArc(this XYZ pt, Curve arc, double tolerance = 0.0)
         {
-            bool result = pt.IsInCurve(arc, tolerance);
-            return result;
+            return pt.IsInCurve(arc, tolerance);
         }
 
         /// <summary>
@@ -173,8 +171,7 @@ namespace BRIRODORRevit
             {
                 quadrantAngle = Math.PI * 2.0 - angle;
             }
-            double result = quadrantAngle;
-            return result;
+            return quadrantAngle;
         }
 
         /// <summary>
@@ -186,8 +183,7 @@ namespace BRIRODORRevit
         {
             double x = Math.Round(p1.X, 5);
             double y = Math.Round(p1.Y, 5);
-            XYZ result = new XYZ(x, y, dZ);
-            return result;
+            return new XYZ(x, y, dZ);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -231,8 +227,7 @@ namespace BRIRODORRevit
         {
             // Passes if any one test holds: the explicit tolerance, or Revit's own IsAlmostEqualTo
             // or IsZeroLength, which use Revit's built-in tolerances.
-            bool result = first.IsEqual(second, tolerance) || first.IsAlmostEqualTo(second) || (first - second).IsZeroLength();
-            return result;
+            return first.IsEqual(second, tolerance) || first.IsAlmostEqualTo(second) || (first - second).IsZeroLength();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -240,8 +235,7 @@ namespace BRIRODORRevit
         {
             // direction is normalized first, so offset is the actual distance moved whatever the
             // length of direction.
-            XYZ result = pt + direction.Normalize() * offset;
-            return result;
+            return pt + direction.Normalize() * offset;
         }
 
         /// <summary>
@@ -280,8 +274,7 @@ namespace BRIRODORRevit
             // This overload treats vec as a point and rotates it about the axis passing through
             // origin.
             Transform rotation = Transform.CreateRotationAtPoint(axis, angle, origin);
-            XYZ result = rotation.OfPoint(vec);
-            return result;
+            return rotation.OfPoint(vec);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -290,8 +283,7 @@ namespace BRIRODORRevit
             // The length of the cross product is |a||b|sin θ, so the tolerance scales with the
             // vectors' lengths. With a tolerance of 0, only exactly parallel or opposite vectors
             // pass, and a zero vector always passes.
-            bool result = Math.Abs(vec1.CrossProduct(vec2).GetLength()) <= Math.Abs(tolerance);
-            return result;
+            return Math.Abs(vec1.CrossProduct(vec2).GetLength()) <= Math.Abs(tolerance);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -299,16 +291,14 @@ namespace BRIRODORRevit
         {
             // Normalizing first makes length irrelevant. Opposite directions do not count as the
             // same.
-            bool result = vec1.Normalize().IsAlmostEqualTo(vec2.Normalize());
-            return result;
+            return vec1.Normalize().IsAlmostEqualTo(vec2.Normalize());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Line VectorToLine(this XYZ vec, XYZ pt, double d, bool blnMid = false)
         {
             XYZ direction = vec.IsZeroLength() ? vec.Normalize() : vec;
-            Line result = pt.PointToLine(direction, d, blnMid);
-            return result;
+            return pt.PointToLine(direction, d, blnMid);
         }
 
         /// <summary>

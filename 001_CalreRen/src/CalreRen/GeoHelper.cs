@@ -65,8 +65,7 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int Compare(double a, double b)
 		{
-			int result = IsEqual(a, b) ? 0 : (a < b ? -1 : 1);
-			return result;
+			return IsEqual(a, b) ? 0 : (a < b ? -1 : 1);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -243,15 +242,13 @@ namespace CalreRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static XYZ Midpoint(XYZ p, XYZ q)
 		{
-			XYZ result = new XYZ(0.5 * (p.X + q.X), 0.5 * (p.Y + q.Y), 0.5 * (p.Z + q.Z));
-			return result;
+			return new XYZ(0.5 * (p.X + q.X), 0.5 * (p.Y + q.Y), 0.5 * (p.Z + q.Z));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static XYZ Midpoint(Line line)
 		{
-			XYZ result = GeoHelper.Midpoint(line.Origin, line.GetEndPoint(1));
-			return result;
+			return GeoHelper.Midpoint(line.Origin, line.GetEndPoint(1));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -260,8 +257,7 @@ namespace CalreRen
 			XYZ origin = line.Origin;
 			XYZ endPoint = line.GetEndPoint(1);
 			XYZ direction = endPoint.Subtract(origin);
-			XYZ result = new XYZ(direction.Y, -direction.X, direction.Z);
-			return result;
+			return new XYZ(direction.Y, -direction.X, direction.Z);
 		}
 		#endregion
 		#region BoundingBoxXYZ Corners
@@ -307,16 +303,14 @@ namespace CalreRen
 		public static double SignedDistanceTo(Plane plane, XYZ p)
 		{
 			XYZ offset = p - plane.Origin;
-			double result = plane.Normal.DotProduct(offset);
-			return result;
+			return plane.Normal.DotProduct(offset);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static XYZ ProjectOnto(Plane plane, XYZ p)
 		{
 			double d = GeoHelper.SignedDistanceTo(plane, p);
-			XYZ result = p - d * plane.Normal;
-			return result;
+			return p - d * plane.Normal;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -326,8 +320,7 @@ namespace CalreRen
 			XYZ offset = projection - plane.Origin;
 			double u = plane.XVec.DotProduct(offset);
 			double v = plane.YVec.DotProduct(offset);
-			UV result = new UV(u, v);
-			return result;
+			return new UV(u, v);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

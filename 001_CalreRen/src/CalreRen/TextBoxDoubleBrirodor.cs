@@ -44,8 +44,7 @@ namespace CalreRen
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                bool result = this._isInt;
-                return result;
+                return this._isInt;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -64,8 +63,7 @@ namespace CalreRen
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                double result = this._maxValue;
-                return result;
+                return this._maxValue;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -93,8 +91,7 @@ namespace CalreRen
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                double result = this._minValue;
-                return result;
+                return this._minValue;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -155,8 +152,7 @@ namespace CalreRen
                     }
                     formatted = text2;
                 }
-                string result = formatted;
-                return result;
+                return formatted;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -246,8 +242,7 @@ namespace CalreRen
             get
             {
                 // Reads through Text, so the value is truncated and an empty box throws.
-                int result = (int)Convert.ToDouble(this.Text);
-                return result;
+                return (int)Convert.ToDouble(this.Text);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -261,8 +256,7 @@ namespace CalreRen
             get
             {
                 // An empty box throws FormatException.
-                double result = Convert.ToDouble(this.Text);
-                return result;
+                return Convert.ToDouble(this.Text);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set

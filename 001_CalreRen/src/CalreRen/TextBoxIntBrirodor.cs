@@ -43,8 +43,7 @@ namespace CalreRen
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                bool result = this._isInt;
-                return result;
+                return this._isInt;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -63,8 +62,7 @@ namespace CalreRen
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                double result = this._maxValue;
-                return result;
+                return this._maxValue;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -92,8 +90,7 @@ namespace CalreRen
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                double result = this._minValue;
-                return result;
+                return this._minValue;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -154,8 +151,7 @@ namespace CalreRen
                     }
                     formatted = text2;
                 }
-                string result = formatted;
-                return result;
+                return formatted;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -244,8 +240,7 @@ namespace CalreRen
             get
             {
                 // Truncates in the same way as IsInt. Empty text throws FormatException.
-                int result = (int)Convert.ToDouble(this.Text);
-                return result;
+                return (int)Convert.ToDouble(this.Text);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -259,8 +254,7 @@ namespace CalreRen
             get
             {
                 // Empty text throws FormatException here as well.
-                double result = Convert.ToDouble(this.Text);
-                return result;
+                return Convert.ToDouble(this.Text);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set

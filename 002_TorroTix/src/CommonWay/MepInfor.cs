@@ -35,8 +35,7 @@ namespace CommonWay
         {
             // Equal when both point sequences have the same length and match pairwise, in order,
             // under CompareXYZ.
-            bool result = x.GetXYZS().SequenceEqual(y.GetXYZS(), new CompareXYZ());
-            return result;
+            return x.GetXYZS().SequenceEqual(y.GetXYZS(), new CompareXYZ());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -70,8 +70,7 @@ namespace FaceGenElement
         public static XYZ GetMidPoint(this Curve curve)
         {
             // Normalized 0.5; for lines and arcs this is halfway along the length.
-            XYZ result = curve.Evaluate(0.5, true);
-            return result;
+            return curve.Evaluate(0.5, true);
         }
 
     }

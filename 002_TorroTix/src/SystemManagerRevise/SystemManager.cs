@@ -23,8 +23,7 @@ namespace SystemManagerRevise
             FormManager formManager = new FormManager(app, doc);
             // The dialog is modeless, so Execute returns as soon as it is shown and the result
             // does not reflect later actions in it.
-            Result result = formManager.ShowModelessDialog();
-            return result;
+            return formManager.ShowModelessDialog();
         }
     }
 }

@@ -105,8 +105,7 @@ namespace CalreRen.GEO
             // first.
             collector.WherePasses(intersectsSolidFilter);
 
-            IList<Element> result = collector.ToElements();
-            return result;
+            return collector.ToElements();
         }
 
         /// <summary>
