@@ -192,7 +192,7 @@ namespace CropByLine
             this.button2.Size = new System.Drawing.Size(75, 25);
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
-            // Form1 (label5-8 and radioButton1-2: no use in the first commit)
+            // Form1 (label5-8 and radioButton1-2: nothing uses them)
             // 
             this.AcceptButton = this.button_OK;
             this.CancelButton = this.button2;
