@@ -129,7 +129,7 @@ public static class Program
             if (form.AcceptButton is IButtonControl button && pressed.Add(form))
             {
                 // Pressed after this tick returns: a message box the button opens runs its own loop, in which the timer ticks again.
-                form.BeginInvoke((Action)button.PerformClick);
+                form.BeginInvoke(button.PerformClick);
             }
             else
             {

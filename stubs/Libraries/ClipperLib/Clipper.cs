@@ -180,7 +180,7 @@ namespace ClipperLib
         {
             for (int i = 0; i < path.Count; i++)
             {
-                var child = (PolyPath64)path[i];
+                var child = path[i];
                 var childNode = new PolyNode();
                 childNode.Contour.AddRange(FromPath(child.Polygon));
                 node.AddChild(childNode);

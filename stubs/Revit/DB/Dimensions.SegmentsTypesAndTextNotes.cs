@@ -41,7 +41,7 @@ namespace Autodesk.Revit.DB
         public Curve Curve => (Location as LocationCurve)?.Curve;
         public ReferenceArray References => references;
         public ElementId OwnerViewId { get; internal set; } = ElementId.InvalidElementId;
-        public double? Value => Segments.Size == 0 && Positions().Count >= 2 ? Positions().Last() - Positions().First() : (double?)null;
+        public double? Value => Segments.Size == 0 && Positions().Count >= 2 ? Positions().Last() - Positions().First() : null;
         public string ValueString => Value.HasValue ? DimensionSegment.Format(Value.Value) : Segments.Size == 0 ? "" : null;
         public XYZ Origin
         {

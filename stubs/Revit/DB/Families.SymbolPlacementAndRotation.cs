@@ -43,7 +43,7 @@ namespace Autodesk.Revit.Creation
         /// <summary>A free-standing instance of the symbol at the point, made inside a transaction. The stand-in knows a family's parameters only through its type, so the instance starts with a copy of the type's parameters.</summary>
         public Autodesk.Revit.DB.FamilyInstance NewFamilyInstance(Autodesk.Revit.DB.XYZ location, Autodesk.Revit.DB.FamilySymbol symbol, Autodesk.Revit.DB.Structure.StructuralType structuralType)
         {
-            var instance = NewFamilyInstance(location, symbol, (Autodesk.Revit.DB.Level)null, structuralType);
+            var instance = NewFamilyInstance(location, symbol, null, structuralType);
             symbol.CopyParametersTo(instance);
             return instance;
         }

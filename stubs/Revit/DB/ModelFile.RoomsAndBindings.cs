@@ -31,7 +31,7 @@ namespace Autodesk.Revit.DB
                     var categories = new CategorySet();
                     foreach (var name in item["categories"]) categories.Insert(Categories.Get((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), (string)name)));
                     document.ParameterBindings.Insert(new Definition((string)item["name"]),
-                        (bool?)item["type"] == true ? (Binding)new TypeBinding { Categories = categories } : new InstanceBinding { Categories = categories });
+                        (bool?)item["type"] == true ? new TypeBinding { Categories = categories } : new InstanceBinding { Categories = categories });
                 }
                 transaction.Commit();
             }

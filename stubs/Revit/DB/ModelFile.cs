@@ -32,7 +32,7 @@ namespace Autodesk.Revit.DB
                 if (item["link"] != null) LoadLink(application, document, element, (string)item["link"]);
                 foreach (var p in (item["parameters"] as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
                 {
-                    object value = p.Value.Type == JTokenType.Integer ? (object)(int)p.Value
+                    object value = p.Value.Type == JTokenType.Integer ? (int)p.Value
                         : p.Value.Type == JTokenType.Float ? (double)p.Value : (string)p.Value;
                     element.AddParameter(p.Name, value);
                 }

@@ -41,8 +41,8 @@ namespace Autodesk.Revit.DB
         {
             foreach (Parameter p in Parameters)
             {
-                target.AddParameter(p.Definition.Name, p.StorageType == StorageType.Double ? (object)p.AsDouble()
-                    : p.StorageType == StorageType.Integer ? p.AsInteger() : p.StorageType == StorageType.ElementId ? (object)p.AsElementId() : p.AsString());
+                target.AddParameter(p.Definition.Name, p.StorageType == StorageType.Double ? p.AsDouble()
+                    : p.StorageType == StorageType.Integer ? p.AsInteger() : p.StorageType == StorageType.ElementId ? p.AsElementId() : p.AsString());
             }
         }
     }

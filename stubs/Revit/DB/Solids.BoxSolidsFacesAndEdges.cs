@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
 
         public static Plane CreateByThreePoints(XYZ p0, XYZ p1, XYZ p2)
         {
-            var x = (p1 - p0).Normalize();
             var n = (p1 - p0).CrossProduct(p2 - p0).Normalize();
             return CreateByNormalAndOrigin(n, p0);
         }

@@ -148,9 +148,8 @@ namespace Autodesk.Revit.DB
 
     public partial class TransactionGroup : IDisposable
     {
-        private readonly Document document;
-        public TransactionGroup(Document document) { this.document = document; }
-        public TransactionGroup(Document document, string name) { this.document = document; Name = name; }
+        public TransactionGroup(Document document) { }
+        public TransactionGroup(Document document, string name) { Name = name; }
         public string Name { get; set; }
         public TransactionStatus Status { get; private set; } = TransactionStatus.Uninitialized;
         public TransactionStatus Start() { Status = TransactionStatus.Started; return Status; }

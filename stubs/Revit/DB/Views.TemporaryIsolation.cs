@@ -7,13 +7,10 @@ namespace Autodesk.Revit.DB
 {
     public partial class View
     {
-        private HashSet<ElementId> isolated;
-
-        /// <summary>Only these elements show in the view until the temporary mode ends; made inside a transaction.</summary>
+        /// <summary>Only these elements show in the view until the temporary mode ends; made inside a transaction. The stand-in draws no view, so it keeps no list of them.</summary>
         public void IsolateElementsTemporary(ICollection<ElementId> elementIds)
         {
             Document.EnsureTransaction();
-            isolated = new HashSet<ElementId>(elementIds);
         }
     }
 
