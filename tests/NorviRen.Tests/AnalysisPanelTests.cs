@@ -417,7 +417,7 @@ namespace NorviRen.Tests
         [Fact]
         public void FlueCommandOpensItsFormWithTheLowestAndHighestLevelsChosen()
         {
-            var uiapp = Open(out var doc);
+            var uiapp = Open(out _);
             string message = "";
             Assert.Equal(Result.Succeeded, new ModelingTools.CmdFlue().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
             var form = System.Windows.Forms.Application.OpenForms.OfType<ModelingTools.FormFlue>().Single();

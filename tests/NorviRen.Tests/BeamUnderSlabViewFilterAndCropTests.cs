@@ -75,7 +75,7 @@ namespace NorviRen.Tests
         [Fact]
         public void BeamUnderSlabIsCancelledWhenNoBeamIsPicked()
         {
-            var (doc, uiapp) = Open("beams-under-slab.json");
+            var (_, uiapp) = Open("beams-under-slab.json");
 
             Assert.Equal(Result.Cancelled, Run(new BeamUnderSlab(), uiapp, 70));
         }
@@ -209,7 +209,7 @@ namespace NorviRen.Tests
         [Fact]
         public void CropWallByLineCutsTheWallAtTheNearestLineOnItsLevelAndLeavesItWhenNoLineCrosses()
         {
-            var (doc, uiapp) = Open("beams-under-slab.json");
+            var (doc, _) = Open("beams-under-slab.json");
             var wall = doc.GetElement(new ElementId(70));
             var lines = new List<Line>
             {

@@ -137,7 +137,7 @@ namespace NorviRen.Tests
             Directory.Delete(folder, true);
 
             // No look-up service answers on this machine: the failure path gives "0".
-            Assert.False(IpTool.GetIPFromIP138(out string ip, out string city));
+            Assert.False(IpTool.GetIPFromIP138(out string ip, out _));
             Assert.Equal("0", ip);
         }
 
@@ -213,7 +213,7 @@ namespace NorviRen.Tests
             walls.Insert(Category.GetCategory(doc, BuiltInCategory.OST_Walls));
             string message;
             // Binding changes the model: outside a transaction it fails.
-            Assert.False(SharedParameterTool.AddSharedParameter(walls, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message));
+            Assert.False(SharedParameterTool.AddSharedParameter(walls, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out _));
             using (var t = new Transaction(doc, "bind"))
             {
                 t.Start();

@@ -41,7 +41,7 @@ namespace NorviRen.Tests
         [Fact]
         public void CableTrayCommandStopsAtTheLicenceCheck()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, uiapp) = Open();
             var count = new FilteredElementCollector(doc).ToElementIds().Count;
             string message = "";
             Assert.Equal(Result.Succeeded, new CommandCabelTray().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
@@ -53,7 +53,7 @@ namespace NorviRen.Tests
         [Fact]
         public void CableTrayDialogLaysTraysAlongTheLayerAtTheHeight()
         {
-            var (app, doc, uiapp) = Open();
+            var (app, doc, _) = Open();
             using (var frm = new frmCableTraySystem())
             {
                 frm.UpApplication = app;
@@ -68,7 +68,7 @@ namespace NorviRen.Tests
         [Fact]
         public void DuctDialogMakesADuctBetweenEachPairOfParallelSideLines()
         {
-            var (app, doc, uiapp) = Open();
+            var (app, doc, _) = Open();
             using (var frm = new frmDuct())
             {
                 frm.UpApplication = app;
@@ -85,7 +85,7 @@ namespace NorviRen.Tests
         [Fact]
         public void WireDialogDrawsAWireInTheActiveViewThroughEachLine()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, uiapp) = Open();
             using (var frm = new FormWire(uiapp))
             {
                 Assert.Equal(2, frm.GenModel(Get<ImportInstance>(doc, 80), "PIPE", Get<WireType>(doc, 17), Get<Level>(doc, 2), 0));

@@ -38,7 +38,7 @@ namespace NorviRen.Tests
         [Fact]
         public void ModalCommandsStopAtTheLicenceCheckAndLinkDwgFails()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, uiapp) = Open();
             var count = new FilteredElementCollector(doc).ToElementIds().Count;
             foreach (IExternalCommand command in new IExternalCommand[] { new CommandWall(), new CommandBeam(), new CommandColumn(), new CommandWinDor() })
             {
@@ -53,7 +53,7 @@ namespace NorviRen.Tests
         [Fact]
         public void LicenceEditionAndRegistrationChecksRefuseWithoutASignedFile()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, uiapp) = Open();
             var mset = new MessageSet(doc);
             Assert.False(GlbConstants.dllTool.CheckLicense(doc, "24.0.10.326.86.2205.708", "王建国"));
             Assert.False(DllTool.GetInstance().IsDynamo());
@@ -66,7 +66,7 @@ namespace NorviRen.Tests
         [Fact]
         public void LevelParameterCopyStopsWithoutTheLicensedHandleData()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, _) = Open();
             var wall = Get<Wall>(doc, 70);
             Assert.Null(BaseMethod.GetHandleData(out bool begin));
             Assert.False(begin);
@@ -79,7 +79,7 @@ namespace NorviRen.Tests
         [Fact]
         public void LinkedDwgHelperReadsTheDrawingLayersAndPlacesTheirCurves()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, _) = Open();
             var helper = new LinkedDwgHelper(Get<ImportInstance>(doc, 80));
             Assert.Equal(new[] { "AXIS", "BEAM", "COLUMN", "DOOR", "WALL" }, helper.GetLayerNames());
             var walls = helper.GetLayerCurves("WALL");
@@ -105,7 +105,7 @@ namespace NorviRen.Tests
         [Fact]
         public void BeamDialogBuildsBeamsAlongTheLayer()
         {
-            var (app, doc, uiapp) = Open();
+            var (app, doc, _) = Open();
             using (var frm = new frmBeam())
             {
                 frm.UpApplication = app;
@@ -133,7 +133,7 @@ namespace NorviRen.Tests
         [Fact]
         public void DoorDialogPlacesDoorsOnlyWhereTheLineLiesOnAWall()
         {
-            var (app, doc, uiapp) = Open();
+            var (app, doc, _) = Open();
             using (var frm = new frmWinDor())
             {
                 frm.UpApplication = app;
@@ -172,7 +172,7 @@ namespace NorviRen.Tests
         [Fact]
         public void CadTableReadGivesNothingWithoutATableInTheBoxOrACadInTheView()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, _) = Open();
             Assert.Null(CADTable.GetTableData(new XYZ(100, 100, 0), new XYZ(120, 120, 0), doc.ActiveView));
             using (var t = new Transaction(doc, "delete the drawing"))
             {
@@ -194,7 +194,7 @@ namespace NorviRen.Tests
         [Fact]
         public void TextDialogLabelsEachPipeInTheViewWithItsDiameter()
         {
-            var (app, doc, uiapp) = Open();
+            var (_, doc, uiapp) = Open();
             using (var frm = new FormText(uiapp))
             {
                 Assert.Equal(1, frm.CreatePipeText(Get<TextNoteType>(doc, 30)));
@@ -206,7 +206,7 @@ namespace NorviRen.Tests
         [Fact]
         public void SharedParametersAreBoundToTheCategoriesWithOrWithoutASharedParameterFileOpen()
         {
-            var (app, doc, uiapp) = Open();
+            var (app, doc, _) = Open();
             var paras = new Dictionary<string, ParameterType> { { "Bui_ExtProjectBackage", ParameterType.Text } };
             var walls = new List<Category> { Category.GetCategory(doc, BuiltInCategory.OST_Walls) };
             using (var t = new Transaction(doc, "bind"))

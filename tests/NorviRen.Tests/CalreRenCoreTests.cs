@@ -46,12 +46,6 @@ namespace NorviRen.Tests
             }
         }
 
-        private static void ShowAndClose(MemoryForm form)
-        {
-            form.Show();
-            form.Close();
-        }
-
         [Fact]
         public void BaseFormRestoresTheValuesItSavedOnClosing()
         {

@@ -54,7 +54,7 @@ namespace NorviRen.Tests
         [Fact]
         public void HardCheckWithNothingTickedTakesEveryType()
         {
-            using (var form = Form(out var doc))
+            using (var form = Form(out _))
             using (var grid = new UIHardGridForm())
             {
                 form.HardDetect();
@@ -82,7 +82,7 @@ namespace NorviRen.Tests
         [Fact]
         public void SoftDistanceBoxIsHeldAt500Millimetres()
         {
-            using (var form = Form(out var doc))
+            using (var form = Form(out _))
             {
                 form.softclashbox.Text = "800";
                 Assert.Equal("500", form.softclashbox.Text);

@@ -37,7 +37,7 @@ namespace NorviRen.Tests
         [Fact]
         public void CommandStopsAtTheLicenceCheck()
         {
-            var (app, doc, uiapp) = Open(false);
+            var (_, doc, uiapp) = Open(false);
             var count = new FilteredElementCollector(doc).ToElementIds().Count;
             string message = "";
             Assert.Equal(Result.Succeeded, new CommandPipeFireModel().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));

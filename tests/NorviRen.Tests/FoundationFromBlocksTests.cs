@@ -31,7 +31,7 @@ namespace NorviRen.Tests
         [Fact]
         public void BlockReaderGivesTheLayersBlocksWithTheirSizesOneSelectionAtATime()
         {
-            var (doc, uiapp) = Open();
+            var (doc, _) = Open();
             string message = null;
             string[] blocks = DwgXmlParser.GetBlockXmlByLayer(doc, new ElementId(81), "ZH", ref message);
 

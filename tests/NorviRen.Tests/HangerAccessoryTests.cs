@@ -115,7 +115,7 @@ namespace NorviRen.Tests
         [Fact]
         public void CloseButtonClosesTheFormOnTheModelessEvent()
         {
-            var (doc, uiapp, form) = Open();
+            var (_, uiapp, form) = Open();
             using (form)
             {
                 form.Show();

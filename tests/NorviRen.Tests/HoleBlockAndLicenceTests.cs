@@ -43,7 +43,7 @@ namespace NorviRen.Tests
             Assert.Equal(Result.Failed, result);
             Assert.Equal(0, new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).GetElementCount());
             Assert.False(License.loadTxt("able"));
-            Assert.False(new License("", "", "", "", "", "", "").LicenseLimit("900", "暖集7.15", "2023-12-31 00:00:00", out bool res, out string text));
+            Assert.False(new License("", "", "", "", "", "", "").LicenseLimit("900", "暖集7.15", "2023-12-31 00:00:00", out _, out string text));
             Assert.Contains("到期", text);
         }
 

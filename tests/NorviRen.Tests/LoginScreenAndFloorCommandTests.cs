@@ -50,7 +50,7 @@ namespace NorviRen.Tests
                         if (form is T screen)
                         {
                             // After this tick: Mono's timer does not tick again inside its own handler, where a message box would block.
-                            screen.BeginInvoke((Action)(() => { onScreen(screen); screen.Close(); }));
+                            screen.BeginInvoke(() => { onScreen(screen); screen.Close(); });
                         }
                         else
                         {

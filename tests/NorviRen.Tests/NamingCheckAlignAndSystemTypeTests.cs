@@ -82,7 +82,7 @@ namespace NorviRen.Tests
         [Fact]
         public void ReplacementInfoCheckerRefusesWithoutALicence()
         {
-            var (doc, uiapp) = Open("replace-info.json");
+            var (_, uiapp) = Open("replace-info.json");
 
             Assert.Equal(Result.Cancelled, Run(new Command(), uiapp));
         }

@@ -152,7 +152,7 @@ namespace NorviRen.Tests
         [Fact]
         public void FamilyPropertiesCommandOpensThePropertyGridModeless()
         {
-            var (doc, uiapp) = Open();
+            var (_, uiapp) = Open();
             string message = "";
             Assert.Equal(Result.Succeeded, new FamilyPropertiesManagementCmd().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
             var form = System.Windows.Forms.Application.OpenForms.OfType<FormFamilyPropertiesManagement>().Single();

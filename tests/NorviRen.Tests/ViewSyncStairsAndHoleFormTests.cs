@@ -36,10 +36,8 @@ namespace NorviRen.Tests
         private static object Get(object target, string name)
         {
             var type = target.GetType();
-            return (object)type.GetProperty(name, Any)?.GetValue(target) ?? type.GetField(name, Any).GetValue(target);
+            return type.GetProperty(name, Any)?.GetValue(target) ?? type.GetField(name, Any).GetValue(target);
         }
-
-        private static void Set(object target, string name, object value) => target.GetType().GetField(name, Any).SetValue(target, value);
 
         private static System.Type Type(string name) => typeof(ClassLibrary1.AlmeTo.TwoRunData).Assembly.GetType(name);
 
@@ -48,7 +46,7 @@ namespace NorviRen.Tests
         [Fact]
         public void ViewSyncRecordsTheActivePlansZoomBoxAndCorners()
         {
-            var (doc, uiapp) = Open();
+            var (_, uiapp) = Open();
 
             Assert.Equal(0, NorviRenForOthers.ViewMod.CommandViewSyn.Synchronize(uiapp.ActiveUIDocument));
 
@@ -124,7 +122,7 @@ namespace NorviRen.Tests
         [Fact]
         public void TwoRunFormReadsUnequalWidthsHeightsAndTheRightTurn()
         {
-            var (doc, uiapp) = Open();
+            var (_, uiapp) = Open();
             var (data, form) = TwoRun(uiapp);
             using (form)
             {
@@ -173,7 +171,7 @@ namespace NorviRen.Tests
         [Fact]
         public void CasingFormReadsTheSizeTableAndTheChosenDN()
         {
-            var (doc, uiapp) = Open();
+            var (_, uiapp) = Open();
             var sizeType = Type("MiviRel.CTSize");
             var sizes = (IList)System.Activator.CreateInstance(typeof(List<>).MakeGenericType(sizeType));
             foreach (var dn in new[] { 100, 150 })
@@ -204,7 +202,7 @@ namespace NorviRen.Tests
         [Fact]
         public void HoleStatisticsWritesTheCountsPerTypeUnderTheTitle()
         {
-            var (doc, uiapp) = Open();
+            var (_, uiapp) = Open();
             var dir = Path.Combine(Path.GetTempPath(), "hole-stat-" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             using (var form = new MiviRel.FormStatisticsHole(uiapp))

@@ -60,7 +60,7 @@ namespace NorviRen.Tests
         [Fact]
         public void WireModelDoesNothingWithoutADrawing()
         {
-            var (app, doc, uiapp) = Open("wire-plan.json");
+            var (_, doc, uiapp) = Open("wire-plan.json");
             new WireModel().CreateModel(uiapp, new System.Windows.Forms.TextBox { Tag = "" }, out string ret);
             Assert.Equal("", ret);
             Assert.Empty(All<Wire>(doc));
@@ -71,7 +71,7 @@ namespace NorviRen.Tests
         [Fact]
         public void DuctCreateDialogGivesTheDuctInputsAndSavesThem()
         {
-            var (app, doc, uiapp) = Open("duct-plan.json");
+            var (_, doc, _) = Open("duct-plan.json");
             using (var frm = new FormDuctCreate { ActiveDoc = doc })
             {
                 frm.Show();
@@ -101,7 +101,7 @@ namespace NorviRen.Tests
         [Fact]
         public void DuctSystemCommandsStopAtTheLicenceCheck()
         {
-            var (app, doc, uiapp) = Open("duct-plan.json");
+            var (_, doc, uiapp) = Open("duct-plan.json");
             var count = new FilteredElementCollector(doc).ToElementIds().Count;
             foreach (IExternalCommand command in new IExternalCommand[] { new CommandDuctModelSheBei(), new CommandDuctModelFengKou(), new CommandDuctModelFuJian() })
             {
@@ -135,7 +135,7 @@ namespace NorviRen.Tests
         public void WireModelReadsTheDrawingWhenTheActiveViewHasNoLevel()
         {
             TableInfo();
-            var (app, doc, uiapp) = Open("wire-plan.json");
+            var (_, doc, uiapp) = Open("wire-plan.json");
             uiapp.ActiveUIDocument.ActiveView = (View)doc.GetElement(new ElementId(301));
             var box = new System.Windows.Forms.TextBox
             {
