@@ -257,7 +257,7 @@ namespace NorviRen.Tests
             Assert.False(filter.AllowReference(null, XYZ.Zero));
         }
 
-        // Mended helpers
+        // Geometry, element and family helpers
 
         [Fact]
         public void APointOnAnEllipseIsOnTheCurve()

@@ -18,7 +18,7 @@ namespace ClipperLib
     }
 
     /// <summary>A node of a clipping result: an outline (or an open path) and, below it, its holes, whose children are the islands inside them.</summary>
-    /// <remarks>Contour, Childs and IsOpen are declared in the shared folder's PolyTree.cs.</remarks>
+    /// <remarks>Contour, Childs and IsOpen are declared in PolyTree.cs beside this file.</remarks>
     public partial class PolyNode
     {
         public PolyNode Parent { get; internal set; }
