@@ -122,6 +122,20 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void CopySpotTypeKeepsAnExistingCopyWhenTheBaseHasNoSuffix()
+        {
+            var uiapp = Open("spot-slabs.json", out var doc);
+            using (var t = new Transaction(doc, "copy"))
+            {
+                t.Start();
+                ((ElementType)doc.GetElement(new ElementId(112))).Duplicate("三角形(相对)_降板");
+                t.Commit();
+            }
+            Assert.Equal(Result.Succeeded, Run(new AutoSpotDimensionAddin.CmdCopySpotDimensionType(), uiapp, 220));
+            Assert.Equal(new[] { "Marker", "三角形(相对)", "三角形(相对)_降板" }, new FilteredElementCollector(doc).OfClass(typeof(SpotDimensionType)).Select(s => s.Name).OrderBy(n => n));
+        }
+
+        [Fact]
         public void SpotDimensionRangeComesFromTheCheckedRadioOnOkAndOnEnter()
         {
             var uiapp = Open("spot-slabs.json", out _);

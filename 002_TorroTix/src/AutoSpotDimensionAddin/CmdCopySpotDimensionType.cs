@@ -89,7 +89,8 @@ namespace AutoSpotDimensionAddin
                                 transaction.Start();
                                 if (t)
                                 {
-                                    ElementType newType = spotDimension.SpotDimensionType.Duplicate(spotDimensionType.Name);
+                                    // The copy already exists, so it is kept as it is.
+                                    ElementType newType = list.First(s => s.Name.Equals(SpotDimensionTypeCopyName, StringComparison.OrdinalIgnoreCase));
                                 }
                                 else
                                 {
