@@ -575,9 +575,9 @@ namespace BRABETRA
 
                             else
                             {
-                                // The top is lowered by 10 ft (3.048 m); a box from Z 3 to Z 15
-                                // becomes Z 3 to Z 5.
-                                Outline outline = new Outline(box.Min, box.Max.Subtract(new XYZ(0, 0, 10)));
+                                // The top is lowered by 0.1 ft (30.48 mm); a box from Z 3 to Z 15
+                                // becomes Z 3 to Z 14.9.
+                                Outline outline = new Outline(box.Min, box.Max.Subtract(new XYZ(0, 0, 0.1)));
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
                                 List<ElementId> excludedIds = new List<ElementId>();
                                 FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
@@ -772,7 +772,7 @@ namespace BRABETRA
 
                             else
                             {
-                                Outline outline = new Outline(box1.Min, box1.Max.Subtract(new XYZ(0, 0, 10)));
+                                Outline outline = new Outline(box1.Min, box1.Max.Subtract(new XYZ(0, 0, 0.1)));
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
                                 List<ElementId> excludedIds = new List<ElementId>();
                                 FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
@@ -992,7 +992,7 @@ namespace BRABETRA
 
                             else
                             {
-                                Outline outline = new Outline(box.Min, box.Max.Subtract(new XYZ(0, 0, 10)));
+                                Outline outline = new Outline(box.Min, box.Max.Subtract(new XYZ(0, 0, 0.1)));
                                 BoundingBoxIntersectsFilter filter = new BoundingBoxIntersectsFilter(outline);
                                 List<ElementId> excludedIds = new List<ElementId>();
                                 FilteredElementCollector collector = new FilteredElementCollector(doc).WhereElementIsNotElementType().Excluding(excludedIds);
