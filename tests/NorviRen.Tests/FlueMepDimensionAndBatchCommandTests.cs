@@ -254,6 +254,19 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void BatchThinNamesEachFoundFileWithoutItsExtension()
+        {
+            var uiapp = Open(Path.Combine("batch-thin", "tower-a.rvt"), out _);
+            Assert.Equal(Result.Succeeded, Run(new BatchThinBody.Thinbody(), uiapp));
+            var form = Application.OpenForms.OfType<BatchThinBody.ThinBodyFrom>().Single();
+            try
+            {
+                Assert.Equal(new[] { "tower-a", "tower-b" }, Field<List<string>>(form, "fstr").OrderBy(s => s));
+            }
+            finally { form.Close(); }
+        }
+
+        [Fact]
         public void DeleteMepTagKeepsTheTagsOfCurvesOutsideTheFormsDiameterLimits()
         {
             var uiapp = Open("pipe-tags.json", out var doc);

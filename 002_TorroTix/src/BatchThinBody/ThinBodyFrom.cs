@@ -100,7 +100,7 @@ namespace BatchThinBody
             foreach (FileInfo fileInfo in from c in this.FileStr
                                           select new FileInfo(c))
             {
-                string item = fileInfo.Name.Substring(0, fileInfo.Name.Length - 5);
+                string item = fileInfo.Name.Substring(0, fileInfo.Name.Length - 4);
                 this.fstr.Add(item);
             }
             foreach (string str in this.fstr)
