@@ -124,7 +124,7 @@ namespace TorroTix
                         .Find(delegate (ModelText e)
                         {
                             return e.Name.Equals(modelTextTypeName);
-                        });
+                        }) ?? modelText;
                     this.CreateModelText(textNodeMQ, modelText);
                     if (modelText != null)
                     {
