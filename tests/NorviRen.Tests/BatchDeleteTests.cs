@@ -94,6 +94,23 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void BatchDeleteTakesTheCheckedTaggedNameOffEachViewsList()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                Field<RadioButton>(form, "radioButton1").Checked = false;
+                Click(form, "button1_Click");
+                Check(form, "墙过滤器[过滤器]");
+                Click(form, "button2_Click");
+                var lists = copy.data.ViewFilterDic.ToDictionary(p => p.Key.Name, p => p.Value);
+                Assert.Equal(new[] { "楼板过滤器[过滤器/材质]", "混凝土[材质]" }, lists["Level 1"]);
+                Assert.Equal(new[] { "楼板过滤器[过滤器]" }, lists["Level 2"]);
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
         public void BatchDeleteOfATaggedMaterialDeletesItAndKeepsTheOtherMaterialsOnEveryView()
         {
             var (doc, copy, form) = OpenBatchDelete();

@@ -482,8 +482,8 @@ namespace CopyViewFilterStyle
                     }
                 }
 
-                // Runs in both modes; only names still carrying a tag are removed from the view
-                // lists.
+                // Runs in both modes; the view lists hold tagged names, so only names still
+                // carrying a tag are removed from them, tag and all.
                 foreach (var vF in this.viewFilterDic.Keys)
                 {
                     for (int k = 0; k < filterNameList.Count; k++)
@@ -492,15 +492,15 @@ namespace CopyViewFilterStyle
 
                         if (filterName.Contains("[过滤器/材质]"))
                         {
-                            this.viewFilterDic[vF].Remove(filterName.Replace("[过滤器/材质]", ""));
+                            this.viewFilterDic[vF].Remove(filterName);
                         }
                         else if (filterName.Contains("[材质]"))
                         {
-                            this.viewFilterDic[vF].Remove(filterName.Replace("[材质]", ""));
+                            this.viewFilterDic[vF].Remove(filterName);
                         }
                         else if (filterName.Contains("[过滤器]"))
                         {
-                            this.viewFilterDic[vF].Remove(filterName.Replace("[过滤器]", ""));
+                            this.viewFilterDic[vF].Remove(filterName);
                         }
                     }
                 }
