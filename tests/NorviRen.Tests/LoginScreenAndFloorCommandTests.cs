@@ -174,6 +174,10 @@ namespace NorviRen.Tests
                 Field<ComboBox>(form, "comboBox_FloorType").SelectedIndex = 1;
                 Field<ComboBox>(form, "comboBox_Level").SelectedIndex = 1;
                 Field<RadioButton>(form, "radioButton_MiddleLine").Checked = true;
+                // Checking a wall type after choosing the outline keeps the outline.
+                var wallTypes = Field<CheckedListBox>(form, "checkedListBox_WallType");
+                wallTypes.SetItemChecked(0, true);
+                wallTypes.SelectedIndex = 0;
                 Field<CheckBox>(form, "checkBox_Column").Checked = true;
                 Field<TextBox>(form, "textBox_FloorOffset").Text = "100";
 

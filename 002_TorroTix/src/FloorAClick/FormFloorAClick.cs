@@ -453,7 +453,7 @@ namespace FloorAClick
                 // box.
                 textBox_NewFloorTypeName.Text = "结构楼板-厚" + selectWallType[0].Width.ToString();
                 //线选中状态
-                this.selecetWallBeamLine = 1;
+                this.selecetWallBeamLine = radioButton_InnerLine.Checked ? 3 : radioButton_MiddleLine.Checked ? 2 : 1;
             }
             catch (Exception ex)
             {
