@@ -26,9 +26,19 @@ namespace MepLineTag
         public ElementId _id2;
         public int _dimSetting;
         public bool _isSegment;
+        /// <summary>
+        /// Work a form hands over to run in Revit's API context; when set, Execute runs it in
+        /// place of tagging _id1.
+        /// </summary>
+        public Action<UIApplication> _action;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Execute(UIApplication app)
         {
+            if (_action != null)
+            {
+                _action(app);
+                return;
+            }
             Document doc = app.ActiveUIDocument.Document;
             // GetMeps may commit its own transaction, so it runs before the tag transaction
             // starts. Revit allows only one open transaction at a time.

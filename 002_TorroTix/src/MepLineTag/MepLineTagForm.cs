@@ -60,33 +60,39 @@ namespace MepLineTag
         /// <param name="e"></param>
         private void button1_Click(object sender, EventArgs e)
         {
-            try
+            // Picks and transactions need Revit's API context, which a click on this modeless
+            // form is not in: the work is handed to the external event, and Revit runs it.
+            _hander._action = app =>
             {
-                // PickObject throws when the user cancels, and the catch below closes the form in
-                // that case as it does for any other failure.
-                Reference reference = uiDoc.Selection.PickObject(ObjectType.Element, new PipeSelectFilter(), "请选择风管或管道");
-                Element element = uiDoc.Document.GetElement(reference);
-                ElementId tagTypeId = GetTagTypeId(comboBox1.SelectedItem.ToString(), _tagTypesEle);
-                // Head offset in feet: the view's far-bound offset times 0.3536, plus 10 mm (10 /
-                // 304.8 ≈ 0.0328 ft). With a far offset of 2 ft it is about 0.74 ft.
-                double dLenth = ParameterTool.GetParameterDouble(uiDoc.Document.ActiveView, BuiltInParameter.VIEWER_BOUND_OFFSET_FAR) * 0.3536 + 10 / 304.8;
-                // Only line-based elements work here, since the midpoint is taken from the
-                // LocationCurve at normalized parameter 0.5.
-                XYZ pt = (element.Location as LocationCurve).Curve.Evaluate(0.5, true);
-                // radioButton3 or radioButton5 gives a vertical tag; any other choice gives a
-                // horizontal one.
-                TagOrientation rotationType = radioButton3.Checked || radioButton5.Checked ? TagOrientation.Vertical : TagOrientation.Horizontal;
-                Transaction tr1 = new Transaction(uiDoc.Document, "创建管道标记");
-                tr1.Start();
-                IndependentTag tag = IndependentTag.Create(uiDoc.Document, tagTypeId, uiDoc.Document.ActiveView.Id, reference, false, rotationType, pt);
-                // With radioButton3 the head moves along -Y (3π/2); with every other option it
-                // moves along +Y (π/2).
-                double angle = radioButton3.Checked ? Math.PI * 3 / 2 : Math.PI / 2;
-                tag.TagHeadPosition = new XYZ(tag.TagHeadPosition.X + Math.Cos(angle) * dLenth, tag.TagHeadPosition.Y + Math.Sin(angle) * dLenth, tag.TagHeadPosition.Z);
-                tr1.Commit();
-                this.Close();
-            }
-            catch (Exception) { this.Close(); }
+                try
+                {
+                    // PickObject throws when the user cancels, and the catch below closes the form in
+                    // that case as it does for any other failure.
+                    Reference reference = uiDoc.Selection.PickObject(ObjectType.Element, new PipeSelectFilter(), "请选择风管或管道");
+                    Element element = uiDoc.Document.GetElement(reference);
+                    ElementId tagTypeId = GetTagTypeId(comboBox1.SelectedItem.ToString(), _tagTypesEle);
+                    // Head offset in feet: the view's far-bound offset times 0.3536, plus 10 mm (10 /
+                    // 304.8 ≈ 0.0328 ft). With a far offset of 2 ft it is about 0.74 ft.
+                    double dLenth = ParameterTool.GetParameterDouble(uiDoc.Document.ActiveView, BuiltInParameter.VIEWER_BOUND_OFFSET_FAR) * 0.3536 + 10 / 304.8;
+                    // Only line-based elements work here, since the midpoint is taken from the
+                    // LocationCurve at normalized parameter 0.5.
+                    XYZ pt = (element.Location as LocationCurve).Curve.Evaluate(0.5, true);
+                    // radioButton3 or radioButton5 gives a vertical tag; any other choice gives a
+                    // horizontal one.
+                    TagOrientation rotationType = radioButton3.Checked || radioButton5.Checked ? TagOrientation.Vertical : TagOrientation.Horizontal;
+                    Transaction tr1 = new Transaction(uiDoc.Document, "创建管道标记");
+                    tr1.Start();
+                    IndependentTag tag = IndependentTag.Create(uiDoc.Document, tagTypeId, uiDoc.Document.ActiveView.Id, reference, false, rotationType, pt);
+                    // With radioButton3 the head moves along -Y (3π/2); with every other option it
+                    // moves along +Y (π/2).
+                    double angle = radioButton3.Checked ? Math.PI * 3 / 2 : Math.PI / 2;
+                    tag.TagHeadPosition = new XYZ(tag.TagHeadPosition.X + Math.Cos(angle) * dLenth, tag.TagHeadPosition.Y + Math.Sin(angle) * dLenth, tag.TagHeadPosition.Z);
+                    tr1.Commit();
+                    this.Close();
+                }
+                catch (Exception) { this.Close(); }
+            };
+            _externalEvent.Raise();
         }
         /// <summary>
         /// 批量创建
@@ -95,46 +101,52 @@ namespace MepLineTag
         /// <param name="e"></param>
         private void button2_Click(object sender, EventArgs e)
         {
-            try
+            // Picks and transactions need Revit's API context, which a click on this modeless
+            // form is not in: the work is handed to the external event, and Revit runs it.
+            _hander._action = app =>
             {
-                // The type id is resolved before picking so that the already-tagged check compares
-                // against the chosen type.
-                ElementId tagTypeId = GetTagTypeId(comboBox1.SelectedItem.ToString(), _tagTypesEle);
-                IList<Reference> references = uiDoc.Selection.PickObjects(ObjectType.Element, new PipeSelectFilter(), "请选择风管或管道");
-                // Only tags in the active view count as existing, so an element tagged only in
-                // another view still gets a tag here.
-                FilteredElementCollector collector = new FilteredElementCollector(uiDoc.Document, uiDoc.Document.ActiveView.Id);
-                collector.OfClass(typeof(IndependentTag));
-                collector.WhereElementIsNotElementType();
-                Transaction tr1 = new Transaction(uiDoc.Document, "创建管道标记");
-                tr1.Start();
-                double dLenth = ParameterTool.GetParameterDouble(uiDoc.Document.ActiveView, BuiltInParameter.VIEWER_BOUND_OFFSET_FAR) * 0.3536 + 10 / 304.8;
-                foreach (Reference reference in references)
+                try
                 {
-                    bool flag = false;
-                    foreach (IndependentTag item in collector)
+                    // The type id is resolved before picking so that the already-tagged check compares
+                    // against the chosen type.
+                    ElementId tagTypeId = GetTagTypeId(comboBox1.SelectedItem.ToString(), _tagTypesEle);
+                    IList<Reference> references = uiDoc.Selection.PickObjects(ObjectType.Element, new PipeSelectFilter(), "请选择风管或管道");
+                    // Only tags in the active view count as existing, so an element tagged only in
+                    // another view still gets a tag here.
+                    FilteredElementCollector collector = new FilteredElementCollector(uiDoc.Document, uiDoc.Document.ActiveView.Id);
+                    collector.OfClass(typeof(IndependentTag));
+                    collector.WhereElementIsNotElementType();
+                    Transaction tr1 = new Transaction(uiDoc.Document, "创建管道标记");
+                    tr1.Start();
+                    double dLenth = ParameterTool.GetParameterDouble(uiDoc.Document.ActiveView, BuiltInParameter.VIEWER_BOUND_OFFSET_FAR) * 0.3536 + 10 / 304.8;
+                    foreach (Reference reference in references)
                     {
-                        // An element is skipped only when it already has a tag of the chosen type;
-                        // tags of other types do not prevent a new one.
-                        if (item.GetTaggedLocalElementIds().Contains(reference.ElementId) && item.GetTypeId() == tagTypeId)
+                        bool flag = false;
+                        foreach (IndependentTag item in collector)
                         {
-                            flag = true;
-                            break;
+                            // An element is skipped only when it already has a tag of the chosen type;
+                            // tags of other types do not prevent a new one.
+                            if (item.GetTaggedLocalElementIds().Contains(reference.ElementId) && item.GetTypeId() == tagTypeId)
+                            {
+                                flag = true;
+                                break;
+                            }
                         }
+                        if (flag) continue;
+                        Element element = uiDoc.Document.GetElement(reference);
+                        XYZ pt = (element.Location as LocationCurve).Curve.Evaluate(0.5, true);
+                        TagOrientation rotationType = radioButton3.Checked || radioButton5.Checked ? TagOrientation.Vertical : TagOrientation.Horizontal;
+                        IndependentTag tag = IndependentTag.Create(uiDoc.Document, tagTypeId, uiDoc.Document.ActiveView.Id, reference, false, rotationType, pt);
+                        double angle = radioButton3.Checked ? Math.PI * 3 / 2 : Math.PI / 2;
+                        tag.TagHeadPosition = new XYZ(tag.TagHeadPosition.X + Math.Cos(angle) * dLenth, tag.TagHeadPosition.Y + Math.Sin(angle) * dLenth, tag.TagHeadPosition.Z);
                     }
-                    if (flag) continue;
-                    Element element = uiDoc.Document.GetElement(reference);
-                    XYZ pt = (element.Location as LocationCurve).Curve.Evaluate(0.5, true);
-                    TagOrientation rotationType = radioButton3.Checked || radioButton5.Checked ? TagOrientation.Vertical : TagOrientation.Horizontal;
-                    IndependentTag tag = IndependentTag.Create(uiDoc.Document, tagTypeId, uiDoc.Document.ActiveView.Id, reference, false, rotationType, pt);
-                    double angle = radioButton3.Checked ? Math.PI * 3 / 2 : Math.PI / 2;
-                    tag.TagHeadPosition = new XYZ(tag.TagHeadPosition.X + Math.Cos(angle) * dLenth, tag.TagHeadPosition.Y + Math.Sin(angle) * dLenth, tag.TagHeadPosition.Z);
+                    // All tags share one transaction, so a single undo removes the whole batch.
+                    tr1.Commit();
+                    this.Close();
                 }
-                // All tags share one transaction, so a single undo removes the whole batch.
-                tr1.Commit();
-                this.Close();
-            }
-            catch (Exception) { this.Close(); }
+                catch (Exception) { this.Close(); }
+            };
+            _externalEvent.Raise();
         }
         /// <summary>
         /// 获取族类型id
