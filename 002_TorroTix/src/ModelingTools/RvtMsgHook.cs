@@ -123,9 +123,10 @@ namespace ModelingTools
             }
             else
             {
-                IntPtr hwndChildAfter = FindWindowEx(RvtMsgHook.finishBt, IntPtr.Zero, null, "亩\r\n");
+                IntPtr hwndChildAfter = FindWindowEx(hwndParent, IntPtr.Zero, null, "亩\r\n");
                 if (hwndChildAfter != IntPtr.Zero)
                 {
+                    RvtMsgHook.finishBt = hwndChildAfter;
                     result = false;
                 }
                 else
