@@ -123,8 +123,7 @@ namespace AutoSpotDimensionAddin
                         }
                     }
                 }
-                // Reached when no type name matches the base name, or after the suffix branch has
-                // run.
+                // Reached when no type name matches the base name.
                 result = Result.Failed;
             }
             return result;
