@@ -179,6 +179,15 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void StraightWallSideFilterTakesAxisAlignedModelLinesOnly()
+        {
+            var doc = Open("model-lines.json");
+
+            Assert.True(new KMAPPMaster.StraightWallSideFilter().AllowElement(doc.GetElement(new ElementId(400))));
+            Assert.False(new KMAPPMaster.StraightWallSideFilter().AllowElement(doc.GetElement(new ElementId(401))));
+        }
+
+        [Fact]
         public void OutlineOfOnlyShortEdgesComesBackEmpty()
         {
             double mm = 1 / 304.8;

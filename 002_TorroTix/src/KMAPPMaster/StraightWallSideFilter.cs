@@ -6,7 +6,7 @@ using CalreRen.GEO;
 namespace KMAPPMaster
 {
     /// <summary>
-    /// Accepts model lines that are unbound and run along the X or Y axis, whether picked directly
+    /// Accepts model lines that are bound and run along the X or Y axis, whether picked directly
     /// or through a link.
     /// </summary>
     public class StraightWallSideFilter : ISelectionFilter
@@ -18,9 +18,8 @@ namespace KMAPPMaster
             if(elem.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Lines)
             {
                 Curve curve = (elem as ModelLine).GeometryCurve;
-                // Only unbound lines pass. Bounded segments are refused even when they are
-                // axis-aligned.
-                if (curve is Line && !curve.IsBound)
+                // A model line's curve is always a bound line.
+                if (curve is Line && curve.IsBound)
                 {
                     XYZ direction = (curve as Line).Direction;
                     // A unit direction with X or Y near ±1 lies along an axis. A diagonal such as
@@ -43,7 +42,7 @@ namespace KMAPPMaster
             if (elem.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Lines)
             {
                 Curve curve = (elem as ModelLine).GeometryCurve;
-                if (curve is Line && !curve.IsBound)
+                if (curve is Line && curve.IsBound)
                 {
                     XYZ direction = (curve as Line).Direction;
                     if (direction.X.IsAlmostEqualTo(1) || direction.X.IsAlmostEqualTo(-1) || direction.Y.IsAlmostEqualTo(1) || direction.Y.IsAlmostEqualTo(-1))
