@@ -89,6 +89,31 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void RoomTagCommandPlacesTheTextsWhereTheDrawingIsPlaced()
+        {
+            var (doc, uiapp) = Open("dwg-room-texts.json");
+            Room office, store;
+            using (var t = new Transaction(doc, "rooms"))
+            {
+                t.Start();
+                var level = (Level)doc.GetElement(new ElementId(1));
+                office = doc.Create.NewRoom(level, new UV(5, 5));
+                store = doc.Create.NewRoom(level, new UV(15, 5));
+                ElementTransformUtils.MoveElement(doc, new ElementId(21), new XYZ(-10, 0, 0));
+                t.Commit();
+            }
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(21) });
+            string message = "";
+
+            Assert.Equal(Result.Succeeded, new CommandRoomTag().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+
+            // Moved 10 ft west, "Store" lands in the office and "Office" outside both rooms.
+            var tag = new FilteredElementCollector(doc).OfClass(typeof(RoomTag)).Cast<RoomTag>().Single();
+            Assert.Equal(office.Id, tag.Room.Id);
+            Assert.True(tag.TagHeadPosition.IsAlmostEqualTo(new XYZ(5, 5, 0)));
+        }
+
+        [Fact]
         public void RoomTagCommandWithNothingToPickIsCancelled()
         {
             var (_, uiapp) = Open("dwg-room-texts.json");

@@ -82,8 +82,8 @@ namespace MellaLia
                     double pos_z = double.Parse(sub.Element("COORD_Z").Value);
                     item.Angle = double.Parse(sub.Element("ROTATION").Value);
 
-                    // 文字内容中的 图纸空间转换为 相对坐标空间
-                    item.Position = new XYZ(pos_x / unit, pos_y / unit, pos_z / unit);
+                    // 文字内容中的 图纸空间转换为 相对坐标空间; the drawing's placement then puts it in the model
+                    item.Position = importInstance.GetTransform().OfPoint(new XYZ(pos_x / unit, pos_y / unit, pos_z / unit));
 
                     m_textNodeList.Add(item);
                 }
