@@ -76,21 +76,22 @@ namespace VerticalMepBreak
                 {
                     foreach (MEPCurve mc in pipes)
                     {
-                        // Regenerate before each break so the locations and connectors read by
-                        // mepBreak include the previous break's changes.
-                        doc.Regenerate();
+                        // Regenerate, in a transaction of its own, before each break so the
+                        // locations and connectors read by mepBreak include the previous break's
+                        // changes.
+                        using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                         mepBreak(doc, mc);
                     }
                     tgp.Assimilate();
                 }
-                doc.Regenerate();
+                using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                 // ids and lPipes are shared by every recursive ConnectPipes call. ids marks curves
                 // already handled, and lPipes collects temporary segments.
                 List<ElementId> ids = new List<ElementId>();
                 List<MEPCurve> lPipes = new List<MEPCurve>();
                 foreach (MEPCurve m in hPipes)
                 {
-                    doc.Regenerate();
+                    using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                     ConnectPipes(doc, m, ref ids, ref lPipes);
                 }
                 MessageBox.Show("Success");
