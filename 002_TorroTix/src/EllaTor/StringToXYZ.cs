@@ -144,7 +144,7 @@ namespace EllaTor
                                 // 如果都是0， 说明是直矩形，否则是有折弯的情况
                                 if (Common.Equal(startToMid, 0) && Common.Equal(MidToEnd, 0))
                                 {
-                                    referCurves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                    referCurves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                                                         .ToList();
                                 }
                                 else
@@ -156,7 +156,7 @@ namespace EllaTor
                                     bool gslp0 = double.TryParse(colType.LocalPoint2, out var localPoint2);
 
                                     // 获取折线转换后的线集合
-                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                                         .OfType<Line>()
                                                         .ToList();
 
@@ -213,7 +213,7 @@ namespace EllaTor
                                     var referCurves = type
                                         .Create()
                                         .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                        .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                        .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                         .ToList();
 
                                     referCurves2 = (from l in referCurves.OfType<Line>()
@@ -237,7 +237,7 @@ namespace EllaTor
                                                     orderby pt.Item3.DistanceTo(new XYZ(0, 0, 0)) descending
                                                     select new List<Curve>() { l, m }).First();
 
-                                    referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint))).ToList();
+                                    referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity)))).ToList();
                                 }
                                 columnsCurves.Add(referCurves2);
                             }
@@ -273,7 +273,7 @@ namespace EllaTor
                                 var referCurves = type
                                     .Create()
                                     .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                     .ToList();
 
                                 var referCurves2 = (from l in referCurves.OfType<Line>()
@@ -294,7 +294,7 @@ namespace EllaTor
 
                                 var referCurves = type.Create()
                                                       .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                                       .ToList();
 
                                 var referCurves2 = (from l in referCurves.OfType<Line>()
@@ -336,8 +336,9 @@ namespace EllaTor
 
                     List<Curve> curves = null;
 
-                    // Placement point in internal units after insTrans. Most cases below also use
-                    // it as the translation for the outline.
+                    // Placement point in internal units after insTrans. Most cases below move the
+                    // outline by the untransformed position and then map it by insTrans, so it
+                    // lands around this point.
                     var putPoint = item.Position.ToRvtXYZ(insTrans);
 
                     // Overwrites Rotation on the caller's column, so running this twice on the
@@ -367,9 +368,10 @@ namespace EllaTor
                                 // 如果都是0， 说明是直矩形，否则是有折弯的情况
                                 if (Common.Equal(startToMid, 0) && Common.Equal(MidToEnd, 0))
                                 {
-                                    // Straight case: the stored curves are translated by putPoint
-                                    // and then mapped by insTrans; insTrans * T applies T first.
-                                    curves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                    // Straight case: the stored curves are translated by the
+                                    // column's position and then mapped by insTrans; insTrans * T
+                                    // applies T first.
+                                    curves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                                                         .ToList();
                                 }
                                 else
@@ -381,7 +383,7 @@ namespace EllaTor
                                     bool gslp0 = double.TryParse(colType.LocalPoint2, out var localPoint2);
 
                                     // 获取折线转换后的线集合
-                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                                         .OfType<Line>()
                                                         .ToList();
 
@@ -445,7 +447,7 @@ namespace EllaTor
                                 var referCurves = type
                                     .Create()
                                     .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                     .ToList();
 
                                 // Keeps a single line-arc pair: among the pairs for which GetPoint
@@ -484,7 +486,7 @@ namespace EllaTor
                                                 orderby pt.Item3.DistanceTo(new XYZ(0, 0, 0)) descending
                                                 select new List<Curve>() { l, m }).First();
 
-                                referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint))).ToList();
+                                referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity)))).ToList();
 
                                 curves = referCurves2;
                             }
@@ -504,7 +506,7 @@ namespace EllaTor
                                                       {
                                                           // Rotated about putPoint and then mapped by insTrans
                                                           // only; unlike the other cases, no translation by
-                                                          // putPoint is added.
+                                                          // the position is added.
                                                           var b = Common.RotationByCenter(a, putPoint, item.Rotation, false);
                                                           var c = b.CreateTransformed(insTrans);
                                                           return c;
@@ -558,7 +560,7 @@ namespace EllaTor
                                                       {
                                                           return new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction);
                                                       })
-                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(putPoint)))
+                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
                                                       .ToList();
 
                                 // Same pair choice as the wrapped-cylinder case: the qualifying
