@@ -138,8 +138,8 @@ namespace EllaTor
                                 bool mc = Common.Str2XYZ(colType.MidPoint, out XYZ mp);
 
                                 // 计算每组折弯的差值的绝对值之和
-                                double startToMid = Math.Abs(Math.Abs(mp.X / sp.X) - Math.Abs(mp.Y / sp.Y));
-                                double MidToEnd = Math.Abs(Math.Abs(ep.X / mp.X) - Math.Abs(ep.Y / mp.Y));
+                                double startToMid = Math.Abs(Math.Abs(mp.X * sp.Y) - Math.Abs(mp.Y * sp.X));
+                                double MidToEnd = Math.Abs(Math.Abs(ep.X * mp.Y) - Math.Abs(ep.Y * mp.X));
 
                                 // 如果都是0， 说明是直矩形，否则是有折弯的情况
                                 if (Common.Equal(startToMid, 0) && Common.Equal(MidToEnd, 0))
