@@ -104,6 +104,22 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void VerticalMepBreakGoesOnToItsLicenceCheckInAModelWithACurvedMepCurve()
+        {
+            var uiapp = Open(out var doc);
+            using (var t = new Transaction(doc, "bend"))
+            {
+                t.Start();
+                ((LocationCurve)doc.GetElement(new ElementId(12)).Location).Curve = HermiteSpline.Create(new List<XYZ> { new XYZ(0, 3, 10), new XYZ(10, 4, 10), new XYZ(20, 3, 10) }, false);
+                t.Commit();
+            }
+            uiapp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(11) });
+            string message = "";
+
+            Assert.Equal(Result.Failed, new VerticalMepBreak.VerticalMepBreakCmd().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+        }
+
+        [Fact]
         public void MepLineTagHandlerTagsTheCurveAtItsMiddleWithALeader()
         {
             var uiapp = Open(out var doc);

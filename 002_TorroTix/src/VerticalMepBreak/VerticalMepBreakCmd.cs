@@ -45,8 +45,9 @@ namespace VerticalMepBreak
             }
             catch (Exception) { }            
             // Horizontal curves are gathered from the whole document before any vertical curve is
-            // split, so pieces created by the break pass are not in this list.
-            List<MEPCurve> hPipes = MepProjects.Tools.SelectElements(doc, typeof(MEPCurve), p => !((p.Location as LocationCurve).Curve as Line).Direction.IsNearTo(new XYZ(0, 0, 1), 1));
+            // split, so pieces created by the break pass are not in this list. Only straight curves
+            // are taken, as in the pick.
+            List<MEPCurve> hPipes = MepProjects.Tools.SelectElements(doc, typeof(MEPCurve), p => (p.Location as LocationCurve).Curve is Line && !((p.Location as LocationCurve).Curve as Line).Direction.IsNearTo(new XYZ(0, 0, 1), 1));
 
             // The licence check runs after picking but before any model change.
             License License = new License(BuiltIn.get_FamilyTag(), Model.RDB.Utility.GetProductKeyInfo());
