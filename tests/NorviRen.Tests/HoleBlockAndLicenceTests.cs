@@ -185,6 +185,7 @@ namespace NorviRen.Tests
 
             Assert.True(new KMAPPMaster.StraightWallSideFilter().AllowElement(doc.GetElement(new ElementId(400))));
             Assert.False(new KMAPPMaster.StraightWallSideFilter().AllowElement(doc.GetElement(new ElementId(401))));
+            Assert.False(new KMAPPMaster.StraightWallSideFilter().AllowElement(doc.GetElement(new ElementId(402))));
         }
 
         [Fact]

@@ -17,8 +17,9 @@ namespace KMAPPMaster
         {
             if(elem.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Lines)
             {
-                Curve curve = (elem as ModelLine).GeometryCurve;
-                // A model line's curve is always a bound line.
+                Curve curve = (elem as ModelLine)?.GeometryCurve;
+                // A model line's curve is always a bound line; detail lines and model arcs share
+                // the category and are refused.
                 if (curve is Line && curve.IsBound)
                 {
                     XYZ direction = (curve as Line).Direction;
@@ -41,7 +42,7 @@ namespace KMAPPMaster
             Element elem = doc.GetElement(refer);
             if (elem.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Lines)
             {
-                Curve curve = (elem as ModelLine).GeometryCurve;
+                Curve curve = (elem as ModelLine)?.GeometryCurve;
                 if (curve is Line && curve.IsBound)
                 {
                     XYZ direction = (curve as Line).Direction;
