@@ -45,8 +45,9 @@ namespace VerticalMepBreak
             }
             catch (Exception) { }            
             // Horizontal curves are gathered from the whole document before any vertical curve is
-            // split, so pieces created by the break pass are not in this list.
-            List<MEPCurve> hPipes = MepProjects.Tools.SelectElements(doc, typeof(MEPCurve), p => !((p.Location as LocationCurve).Curve as Line).Direction.IsNearTo(new XYZ(0, 0, 1), 1));
+            // split, so pieces created by the break pass are not in this list. Only straight curves
+            // are taken, as in the pick.
+            List<MEPCurve> hPipes = MepProjects.Tools.SelectElements(doc, typeof(MEPCurve), p => (p.Location as LocationCurve).Curve is Line && !((p.Location as LocationCurve).Curve as Line).Direction.IsNearTo(new XYZ(0, 0, 1), 1));
 
             // The licence check runs after picking but before any model change.
             License License = new License(BuiltIn.get_FamilyTag(), Model.RDB.Utility.GetProductKeyInfo());
@@ -76,21 +77,22 @@ namespace VerticalMepBreak
                 {
                     foreach (MEPCurve mc in pipes)
                     {
-                        // Regenerate before each break so the locations and connectors read by
-                        // mepBreak include the previous break's changes.
-                        doc.Regenerate();
+                        // Regenerate, in a transaction of its own, before each break so the
+                        // locations and connectors read by mepBreak include the previous break's
+                        // changes.
+                        using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                         mepBreak(doc, mc);
                     }
                     tgp.Assimilate();
                 }
-                doc.Regenerate();
+                using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                 // ids and lPipes are shared by every recursive ConnectPipes call. ids marks curves
                 // already handled, and lPipes collects temporary segments.
                 List<ElementId> ids = new List<ElementId>();
                 List<MEPCurve> lPipes = new List<MEPCurve>();
                 foreach (MEPCurve m in hPipes)
                 {
-                    doc.Regenerate();
+                    using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                     ConnectPipes(doc, m, ref ids, ref lPipes);
                 }
                 MessageBox.Show("Success");
