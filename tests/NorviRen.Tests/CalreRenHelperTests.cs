@@ -208,6 +208,25 @@ namespace NorviRen.Tests
             Assert.Equal(3.0, Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0)).GetDistanceOnPlane(new XYZ(4, 3, 0)));
         }
 
+        private static CurveLoop Loop(params XYZ[] corners)
+            => CurveLoop.Create(corners.Select((p, i) => (Curve)Line.CreateBound(p, corners[(i + 1) % corners.Length])).ToList());
+
+        private static void AssertClosedChain(IList<Curve> curves)
+        {
+            for (var i = 0; i < curves.Count; i++)
+                Assert.True(curves[i].GetEndPoint(1).IsAlmostEqualTo(curves[(i + 1) % curves.Count].GetEndPoint(0)));
+        }
+
+        [Fact]
+        public void RemovingShortCurvesJoinsTheLongOnesWhereShortOnesStartAndEndTheLoop()
+        {
+            var loop = Loop(XYZ.Zero, new XYZ(0.001, 0, 0), new XYZ(10, 0, 0), new XYZ(10, 10, 0), new XYZ(0, 10, 0), new XYZ(0, 0.001, 0));
+            var result = loop.RemoveShortCurves().ToList();
+            Assert.Equal(5, result.Count);
+            Assert.True(result[0].GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 0.001, 0)));
+            AssertClosedChain(result);
+        }
+
         // GEO: faces, solids and walls
 
         [Fact]

@@ -41,7 +41,7 @@ public static class CurveLoopExtension
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void RemoveShortCurves(this CurveLoop loop)
+    public static CurveLoop RemoveShortCurves(this CurveLoop loop)
     {
         List<Curve> translateCurves = new List<Curve>();
         List<XYZ> badPoints = new List<XYZ>();
@@ -77,8 +77,8 @@ public static class CurveLoopExtension
                 badPoints.Add(curve.GetEndPoint(0));
             }
 
-        // When every curve is short, nothing is rebuilt.
-        if (allBad) return;
+        // When every curve is short, nothing is rebuilt and the loop is returned as it is.
+        if (allBad) return loop;
 
         // 首尾都不短
         if (!badStart && !badEnd)
@@ -177,5 +177,7 @@ public static class CurveLoopExtension
                     translatedLoop.Append(Arc.Create(points[0], points[2], points[1]));
                 }
         }
+
+        return translatedLoop;
     }
 }
