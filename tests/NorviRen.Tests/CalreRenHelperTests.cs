@@ -227,6 +227,16 @@ namespace NorviRen.Tests
             AssertClosedChain(result);
         }
 
+        [Fact]
+        public void RemovingAShortFirstCurveClosesTheLoopAfterTheLastLongOne()
+        {
+            var loop = Loop(XYZ.Zero, new XYZ(0.001, 0, 0), new XYZ(10, 0, 0), new XYZ(10, 10, 0));
+            var result = loop.RemoveShortCurves().ToList();
+            Assert.Equal(4, result.Count);
+            Assert.True(result[2].GetEndPoint(0).IsAlmostEqualTo(new XYZ(10, 10, 0)));
+            AssertClosedChain(result);
+        }
+
         // GEO: faces, solids and walls
 
         [Fact]

@@ -142,14 +142,14 @@ public static class CurveLoopExtension
                             translatedLoop.Append(Line.CreateBound(translateCurves.Last().GetEndPoint(1),
                                 translateCurves[i].GetEndPoint(0)));
 
+                    translatedLoop.Append(
+                        Line.CreateBound(translateCurves[i].GetEndPoint(0), translateCurves[i].GetEndPoint(1)));
+
                     // 最后一条后加首
                     if (translateCurves[i].Equals(translateCurves.Last()))
                         if (endPointBadCheck)
-                            translatedLoop.Append(Line.CreateBound(translateCurves[i].GetEndPoint(0),
-                                translateCurves.First().GetEndPoint(1)));
-
-                    translatedLoop.Append(
-                        Line.CreateBound(translateCurves[i].GetEndPoint(0), translateCurves[i].GetEndPoint(1)));
+                            translatedLoop.Append(Line.CreateBound(translateCurves[i].GetEndPoint(1),
+                                translateCurves.First().GetEndPoint(0)));
 
                     n++;
                 }
