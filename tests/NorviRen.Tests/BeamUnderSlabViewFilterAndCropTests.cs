@@ -90,6 +90,14 @@ namespace NorviRen.Tests
             Assert.Null(handler.ErrorMessage);
         }
 
+        [Fact]
+        public void BeamCurvesFlattenToZeroWithAnArcKeepingItsBend()
+        {
+            var arc = Arc.Create(new XYZ(0, 0, 3), new XYZ(10, 0, 3), new XYZ(5, 5, 3));
+            Assert.True(arc.To2DCurve().Evaluate(0.5, true).IsAlmostEqualTo(new XYZ(5, 5, 0)));
+            Assert.True(Line.CreateBound(new XYZ(0, 0, 3), new XYZ(10, 0, 5)).To2DCurve().GetEndPoint(1).IsAlmostEqualTo(new XYZ(10, 0, 0)));
+        }
+
         // --- CopyViewFilterStyle: copy and paste view-filter graphics ---
 
         private static void ApplyFilter(Document doc, int viewId, int filterId, bool visible, int transparency, Color color)

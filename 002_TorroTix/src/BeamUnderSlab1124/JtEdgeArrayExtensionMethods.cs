@@ -41,14 +41,14 @@ namespace BeamUnderSlab1124
         }
 
         /// <summary>
-        /// Flattens a curve to Z 0. Any curve whose ends differ in plan becomes a straight line
-        /// between them, so an arc turns into its chord. The arc branch runs only when both ends
-        /// share X and Y, and any other curve type throws.
+        /// Flattens a curve to Z 0. An arc becomes a spline through its flattened tessellation
+        /// points; a line, or any other curve whose ends differ in plan, becomes a straight line
+        /// between its flattened ends; any other curve throws.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Curve To2DCurve(this Curve curcurve)
         {
-            if ((curcurve.GetEndPoint(0) - curcurve.GetEndPoint(1)).CrossProduct(XYZ.BasisZ).IsZeroLength() == false)
+            if (!(curcurve is Arc) && (curcurve.GetEndPoint(0) - curcurve.GetEndPoint(1)).CrossProduct(XYZ.BasisZ).IsZeroLength() == false)
             {
                 return Line.CreateBound(curcurve.GetEndPoint(0).To2DXYZ(), curcurve.GetEndPoint(1).To2DXYZ());
             }
