@@ -225,6 +225,17 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void DimPointIsInATriangleOnlyBetweenItsSlopedSidesAndAboveItsBase()
+        {
+            var corners = new[] { new XYZ(0, 0, 0), new XYZ(10, 0, 0), new XYZ(5, 10, 0) };
+            var triangle = CurveLoop.Create(corners.Select((p, i) => (Curve)Line.CreateBound(p, corners[(i + 1) % 3])).ToList());
+            Assert.True(Dim.XYZExt.IsInCurveLoop(new XYZ(3, 3, 0), triangle));
+            Assert.False(Dim.XYZExt.IsInCurveLoop(new XYZ(2, 6, 0), triangle));
+            Assert.False(Dim.XYZExt.IsInCurveLoop(new XYZ(8, 6, 0), triangle));
+            Assert.False(Dim.XYZExt.IsInCurveLoop(new XYZ(3, -1, 0), triangle));
+        }
+
+        [Fact]
         public void FastCurveIntersectionKeepsOnlyCurvesThatMeetWithTheirCrossingPoint()
         {
             var cross1 = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 10, 0));

@@ -247,9 +247,10 @@ namespace Dim
             XYZ startPt = roomCurve.GetEndPoint(0);
             XYZ endPt = roomCurve.GetEndPoint(1);
             XYZ target = pickPoint + 10 * XYZ.BasisY;
-            if (pickPoint.X > startPt.X && pickPoint.X < endPt.X && pickPoint.Y < startPt.Y)
+            if (pickPoint.X > Math.Min(startPt.X, endPt.X) + 1E-06 && pickPoint.X < Math.Max(startPt.X, endPt.X))
             {
-                if (pickPoint.X < endPt.X && (endPt.Y - startPt.Y).IsRoundAlmostEqualTo(0))
+                // The ray from the point towards +Y meets the curve where its chord passes above the point.
+                if (pickPoint.Y < startPt.Y + (endPt.Y - startPt.Y) * (pickPoint.X - startPt.X) / (endPt.X - startPt.X))
                 {
                     if (pickPoint.X > Math.Min(startPt.X, endPt.X) + 1E-06 && pickPoint.X < Math.Max(startPt.X, endPt.X))
                     {
