@@ -179,6 +179,24 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void ZenneTixWallsAreCloseWhenAnEndOfTheSecondLiesNearTheFirstsLine()
+        {
+            var (doc, _) = Open("dwg-room-texts.json");
+            var south = (Wall)doc.GetElement(new ElementId(10));
+            Wall far;
+            using (var t = new Transaction(doc, "far wall"))
+            {
+                t.Start();
+                far = Wall.Create(doc, Line.CreateBound(new XYZ(0, 300, 0), new XYZ(20, 300, 0)), new ElementId(1), false);
+                t.Commit();
+            }
+
+            // The middle wall starts on the south wall's line; the new wall runs 300 ft from it.
+            Assert.True((bool)Call("ZenneTix.WallMethod", "isCloseTo", south, (Wall)doc.GetElement(new ElementId(13))));
+            Assert.False((bool)Call("ZenneTix.WallMethod", "isCloseTo", south, far));
+        }
+
+        [Fact]
         public void ZenneTixDocumentQueriesFindAnElementOfATypeByIdAndRefuseAnotherType()
         {
             var (doc, _) = Open("dwg-room-texts.json");

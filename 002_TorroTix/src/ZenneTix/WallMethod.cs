@@ -23,12 +23,12 @@ namespace ZenneTix
             {
                 var pt2 = pt.ProjectionTo(line1);
                 var dir = (pt2 - line1.GetEndPoint(0)).Normalize();
-                // Returns false as soon as either endpoint of wall2 lies within 200 ft of line1's
+                // Returns true as soon as either endpoint of wall2 lies within 200 ft of line1's
                 // unbounded extension.
                 if (dir.IsSameNormal(line1.Direction.Normalize()) && pt.DistanceTo(pt2) < 200)
-                    return false;
+                    return true;
             }
-            return true;
+            return false;
         }
     }
 }
