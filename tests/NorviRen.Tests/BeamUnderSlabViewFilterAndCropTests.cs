@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -96,6 +97,17 @@ namespace NorviRen.Tests
             var arc = Arc.Create(new XYZ(0, 0, 3), new XYZ(10, 0, 3), new XYZ(5, 5, 3));
             Assert.True(arc.To2DCurve().Evaluate(0.5, true).IsAlmostEqualTo(new XYZ(5, 5, 0)));
             Assert.True(Line.CreateBound(new XYZ(0, 0, 3), new XYZ(10, 0, 5)).To2DCurve().GetEndPoint(1).IsAlmostEqualTo(new XYZ(10, 0, 0)));
+        }
+
+        [Fact]
+        public void BeamArcPiecesArePushedOutToAnArcOfRadiusOverTenFeet()
+        {
+            var createArc = typeof(BeamUnderSlab).Assembly.GetType("BeamUnderSlab1124.CommandHelper", true).GetMethod("CreateArc", BindingFlags.NonPublic | BindingFlags.Static);
+            var oldArc = Arc.Create(new XYZ(20, 0, 0), new XYZ(0, 20, 0), new XYZ(20 * System.Math.Sqrt(0.5), 20 * System.Math.Sqrt(0.5), 0));
+            // Both ends lie 15 ft from the center, 5 ft inside the 20 ft arc, and move out onto it.
+            var arc = (Arc)createArc.Invoke(null, new object[] { new XYZ(15 * System.Math.Sqrt(0.75), 7.5, 0), new XYZ(7.5, 15 * System.Math.Sqrt(0.75), 0), oldArc });
+            Assert.True(arc.GetEndPoint(0).IsAlmostEqualTo(new XYZ(20 * System.Math.Sqrt(0.75), 10, 0)));
+            Assert.True(arc.GetEndPoint(1).IsAlmostEqualTo(new XYZ(10, 20 * System.Math.Sqrt(0.75), 0)));
         }
 
         // --- CopyViewFilterStyle: copy and paste view-filter graphics ---

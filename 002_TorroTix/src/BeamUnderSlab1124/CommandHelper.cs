@@ -657,15 +657,15 @@ namespace BeamUnderSlab1124
 
         /// <summary>
         /// Builds an arc about oldArc's center from pt0 to pt1. Each point is pushed outward along
-        /// its radius by the gap between pt0 and the spot where a 10 ft ray from the center toward
-        /// pt0 meets oldArc. With radius 8 and pt0 at 3 ft the gap is 5, so pt0 ends at 8 ft. Only
-        /// arcs within 10 ft of their center are reached by the ray.
+        /// its radius by the gap between pt0 and the spot where a ray from the center toward pt0,
+        /// twice the radius long, meets oldArc. With radius 8 and pt0 at 3 ft the gap is 5, so pt0
+        /// ends at 8 ft.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Arc CreateArc(XYZ pt0, XYZ pt1, Arc oldArc)
         {
             XYZ cPt = oldArc.Center;
-            Line l = Line.CreateBound(cPt, cPt + 10 * (pt0 - cPt).Normalize());
+            Line l = Line.CreateBound(cPt, cPt + 2 * oldArc.Radius * (pt0 - cPt).Normalize());
             IntersectionResultArray ir = null;
             SetComparisonResult sr = l.Intersect(oldArc, out ir);
             XYZ interp = null;
