@@ -41,7 +41,7 @@ public static class CurveLoopExtension
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static void RemoveShortCurves(this CurveLoop loop)
+    public static CurveLoop RemoveShortCurves(this CurveLoop loop)
     {
         List<Curve> translateCurves = new List<Curve>();
         List<XYZ> badPoints = new List<XYZ>();
@@ -77,8 +77,8 @@ public static class CurveLoopExtension
                 badPoints.Add(curve.GetEndPoint(0));
             }
 
-        // When every curve is short, nothing is rebuilt.
-        if (allBad) return;
+        // When every curve is short, nothing is rebuilt and the loop is returned as it is.
+        if (allBad) return loop;
 
         // 首尾都不短
         if (!badStart && !badEnd)
@@ -142,14 +142,14 @@ public static class CurveLoopExtension
                             translatedLoop.Append(Line.CreateBound(translateCurves.Last().GetEndPoint(1),
                                 translateCurves[i].GetEndPoint(0)));
 
+                    translatedLoop.Append(
+                        Line.CreateBound(translateCurves[i].GetEndPoint(0), translateCurves[i].GetEndPoint(1)));
+
                     // 最后一条后加首
                     if (translateCurves[i].Equals(translateCurves.Last()))
                         if (endPointBadCheck)
-                            translatedLoop.Append(Line.CreateBound(translateCurves[i].GetEndPoint(0),
-                                translateCurves.First().GetEndPoint(1)));
-
-                    translatedLoop.Append(
-                        Line.CreateBound(translateCurves[i].GetEndPoint(0), translateCurves[i].GetEndPoint(1)));
+                            translatedLoop.Append(Line.CreateBound(translateCurves[i].GetEndPoint(1),
+                                translateCurves.First().GetEndPoint(0)));
 
                     n++;
                 }
@@ -177,5 +177,7 @@ public static class CurveLoopExtension
                     translatedLoop.Append(Arc.Create(points[0], points[2], points[1]));
                 }
         }
+
+        return translatedLoop;
     }
 }
