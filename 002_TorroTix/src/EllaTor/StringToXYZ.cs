@@ -122,6 +122,7 @@ namespace EllaTor
                 foreach (var item in columns)
                 {
                     var putPoint = item.Position.ToRvtXYZ(insTrans);
+                    var position = item.Position.ToRvtXYZ(Transform.Identity);
 
                     // Overwrites Rotation on the caller's object, as the current version does.
                     item.Rotation = Common.Angle2Degree(item.Rotation);
@@ -144,7 +145,7 @@ namespace EllaTor
                                 // 如果都是0， 说明是直矩形，否则是有折弯的情况
                                 if (Common.Equal(startToMid, 0) && Common.Equal(MidToEnd, 0))
                                 {
-                                    referCurves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                    referCurves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                                                         .ToList();
                                 }
                                 else
@@ -156,7 +157,7 @@ namespace EllaTor
                                     bool gslp0 = double.TryParse(colType.LocalPoint2, out var localPoint2);
 
                                     // 获取折线转换后的线集合
-                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                                         .OfType<Line>()
                                                         .ToList();
 
@@ -213,7 +214,7 @@ namespace EllaTor
                                     var referCurves = type
                                         .Create()
                                         .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                        .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                        .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                         .ToList();
 
                                     referCurves2 = (from l in referCurves.OfType<Line>()
@@ -237,7 +238,7 @@ namespace EllaTor
                                                     orderby pt.Item3.DistanceTo(new XYZ(0, 0, 0)) descending
                                                     select new List<Curve>() { l, m }).First();
 
-                                    referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity)))).ToList();
+                                    referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position))).ToList();
                                 }
                                 columnsCurves.Add(referCurves2);
                             }
@@ -273,7 +274,7 @@ namespace EllaTor
                                 var referCurves = type
                                     .Create()
                                     .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                     .ToList();
 
                                 var referCurves2 = (from l in referCurves.OfType<Line>()
@@ -294,7 +295,7 @@ namespace EllaTor
 
                                 var referCurves = type.Create()
                                                       .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                                       .ToList();
 
                                 var referCurves2 = (from l in referCurves.OfType<Line>()
@@ -337,9 +338,10 @@ namespace EllaTor
                     List<Curve> curves = null;
 
                     // Placement point in internal units after insTrans. Most cases below move the
-                    // outline by the untransformed position and then map it by insTrans, so it
-                    // lands around this point.
+                    // outline by position, the point before insTrans, and then map it by insTrans,
+                    // so it lands around this point.
                     var putPoint = item.Position.ToRvtXYZ(insTrans);
+                    var position = item.Position.ToRvtXYZ(Transform.Identity);
 
                     // Overwrites Rotation on the caller's column, so running this twice on the
                     // same list converts the angle twice.
@@ -371,7 +373,7 @@ namespace EllaTor
                                     // Straight case: the stored curves are translated by the
                                     // column's position and then mapped by insTrans; insTrans * T
                                     // applies T first.
-                                    curves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                    curves = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                                                         .ToList();
                                 }
                                 else
@@ -383,7 +385,7 @@ namespace EllaTor
                                     bool gslp0 = double.TryParse(colType.LocalPoint2, out var localPoint2);
 
                                     // 获取折线转换后的线集合
-                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                    var lines = colType.PointCurves.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                                         .OfType<Line>()
                                                         .ToList();
 
@@ -447,7 +449,7 @@ namespace EllaTor
                                 var referCurves = type
                                     .Create()
                                     .SelectMany(a => new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction))
-                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                    .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                     .ToList();
 
                                 // Keeps a single line-arc pair: among the pairs for which GetPoint
@@ -486,7 +488,7 @@ namespace EllaTor
                                                 orderby pt.Item3.DistanceTo(new XYZ(0, 0, 0)) descending
                                                 select new List<Curve>() { l, m }).First();
 
-                                referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity)))).ToList();
+                                referCurves2 = referCurves2.Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position))).ToList();
 
                                 curves = referCurves2;
                             }
@@ -560,7 +562,7 @@ namespace EllaTor
                                                       {
                                                           return new Profile(a.StartPoint, a.EndPoint, width, a.Bulge).RadiusArc(a.Direction);
                                                       })
-                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(item.Position.ToRvtXYZ(Transform.Identity))))
+                                                      .Select(a => a.CreateTransformed(insTrans * Transform.CreateTranslation(position)))
                                                       .ToList();
 
                                 // Same pair choice as the wrapped-cylinder case: the qualifying
