@@ -82,6 +82,10 @@ namespace NorviRen.Tests
                 Click(form, "button2_Click");
                 Assert.Equal(new[] { "楼板过滤器" }, copy.listView1.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(2, copy.Dictionary_ViewType["楼层平面"][0].FilterDic.Count);
+                // Each view's list holds the names with their tags, and loses the checked one.
+                var lists = copy.data.ViewFilterDic.ToDictionary(p => p.Key.Name, p => p.Value);
+                Assert.Equal(new[] { "楼板过滤器[过滤器/材质]", "混凝土[材质]" }, lists["Level 1"]);
+                Assert.Equal(new[] { "楼板过滤器[过滤器]" }, lists["Level 2"]);
 
                 Field<RadioButton>(form, "radioButton1").Checked = true;
                 Click(form, "button2_Click");
@@ -89,23 +93,6 @@ namespace NorviRen.Tests
                 Assert.Equal(new[] { "楼板过滤器" }, infos[0].FilterDic.Values.Select(f => f.GetFilter.Name));
                 Assert.Equal(new[] { new ElementId(21) }, infos[0].ViewFilterId);
                 Assert.Null(doc.GetElement(new ElementId(20)));
-            }
-            finally { form.Close(); copy.Close(); }
-        }
-
-        [Fact]
-        public void BatchDeleteTakesTheCheckedTaggedNameOffEachViewsList()
-        {
-            var (doc, copy, form) = OpenBatchDelete();
-            try
-            {
-                Field<RadioButton>(form, "radioButton1").Checked = false;
-                Click(form, "button1_Click");
-                Check(form, "墙过滤器[过滤器]");
-                Click(form, "button2_Click");
-                var lists = copy.data.ViewFilterDic.ToDictionary(p => p.Key.Name, p => p.Value);
-                Assert.Equal(new[] { "楼板过滤器[过滤器/材质]", "混凝土[材质]" }, lists["Level 1"]);
-                Assert.Equal(new[] { "楼板过滤器[过滤器]" }, lists["Level 2"]);
             }
             finally { form.Close(); copy.Close(); }
         }
