@@ -149,7 +149,7 @@ namespace CalreRen
                     // When no folder is chosen, the previous lists are written back with their
                     // default prefixes and a trailing '$' before returning.
                     OTSetting.Write(KEY.FAM, KEY.PATH, ProgDllNames.族列表 + puth + "$");
-                    OTSetting.Write(KEY.FAM, KEY.FILE, ProgDllNames.族名称齐全 + openFileShortName + "$");
+                    OTSetting.Write(KEY.FAM, KEY.FILE, ProgDllNames.族名称齐全 + fileFullName + "$");
                     return openFileShortName;
                 }
 
