@@ -251,6 +251,9 @@ namespace NorviRen.Tests
             Assert.Equal(4, horizontal[0].GetPts().Count);
             Assert.Single(solid.GetPointInPlanarFaceList(new XYZ(5, 0, 10)));
             Assert.Empty(solid.GetPointInPlanarFaceList(new XYZ(50, 0, 10)));
+            // A face that the point does not project onto is no match.
+            Assert.Equal(0, BRIRODORGeoUtil.GetSelectionFaceBySolid(solid, new XYZ(5, 0, 10)).Project(new XYZ(5, 0, 10)).Distance, 6);
+            Assert.Null(BRIRODORGeoUtil.GetSelectionFaceBySolid(solid, new XYZ(50, 0, 10)));
         }
 
         // GEO: documents, transactions, selection

@@ -67,6 +67,7 @@ public static class BRIRODORGeoUtil
             try
             {
                 IntersectionResult result = f.Project(referPoint);
+                if (result == null) continue;
                 res = result.XYZPoint;
             }
             catch
