@@ -330,5 +330,14 @@ namespace NorviRen.Tests
             Assert.Single(lines);
             Assert.Equal(10.0, lines[0].Length, 6);
         }
+
+        [Fact]
+        public void CollinearSlopedLinesMergeIntoOneAndAParallelOneStaysApart()
+        {
+            var lines = new List<Line> { Line.CreateBound(new XYZ(2, 1, 0), new XYZ(4, 2, 0)), Line.CreateBound(XYZ.Zero, new XYZ(2, 1, 0)), Line.CreateBound(new XYZ(0, 1, 0), new XYZ(2, 2, 0)) };
+            lines.CleanLines();
+            Assert.Equal(2, lines.Count);
+            Assert.Equal(Math.Sqrt(20), lines[0].Length, 6);
+        }
     }
 }

@@ -29,7 +29,8 @@ namespace CalreRen.GEO
         }
 
         /// <summary>
-        /// Coordinates are compared at 8 decimals. For example, (0,0)→(2,1) gives "y-0=-1/-2(x-0)".
+        /// Coordinates are compared at 8 decimals. A sloped line gives its slope and Y intercept at 8
+        /// decimals, so collinear pieces share it. For example, (0,0)→(2,1) gives "y=0.5x+0".
         /// Vertical lines give "x=…" and horizontal ones "y=…", and when both X and Y match the
         /// default 无穷大 text stays.
         /// </summary>
@@ -43,7 +44,7 @@ namespace CalreRen.GEO
             var result2 = "无穷大";
             if (Math.Round(ep0.Y, 8) != Math.Round(ep1.Y, 8) && Math.Round(ep0.X, 8) != Math.Round(ep1.X, 8))
             {
-                result2 = string.Format("{0}-{1}={2}/{3}({4}-{5})", "y", ep0.Y, ds1, ds2, "x", ep0.X);
+                result2 = string.Format("{0}={1}{2}+{3}", "y", Math.Round(ds1 / ds2, 8), "x", Math.Round(ep0.Y - ds1 / ds2 * ep0.X, 8));
             }
             else if (Math.Round(ep0.Y, 8) != Math.Round(ep1.Y, 8) && Math.Round(ep0.X, 8) == Math.Round(ep1.X, 8))
             {
