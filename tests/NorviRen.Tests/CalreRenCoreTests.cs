@@ -328,6 +328,26 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void ScreenPointMapsIntoAViewWindowAwayFromTheScreensCorner()
+        {
+            var uidoc = UIModel();
+            var toModel = typeof(BRIRODORBaseForm).Assembly.GetType("CalreRen.RubberTool").GetMethod("ConvertScreenPt2RevitPt");
+            var view = uidoc.GetOpenUIViews()[0];
+            UIView.WindowPlace = new Autodesk.Revit.DB.Rectangle(300, 100, 1580, 900);
+            try
+            {
+                var centre = (XYZ)toModel.Invoke(null, new object[] { uidoc.Document, view, new System.Drawing.Point(940, 500) });
+                Assert.True(centre.IsAlmostEqualTo(XYZ.Zero), centre.ToString());
+                var corner = (XYZ)toModel.Invoke(null, new object[] { uidoc.Document, view, new System.Drawing.Point(300, 100) });
+                Assert.True(corner.IsAlmostEqualTo(new XYZ(-50, 31.25, 0)), corner.ToString());
+            }
+            finally
+            {
+                UIView.WindowPlace = new Autodesk.Revit.DB.Rectangle(0, 0, 1280, 800);
+            }
+        }
+
+        [Fact]
         public void FaceReferenceIsRebuiltFromItsStableForm()
         {
             var doc = Model();

@@ -178,10 +178,10 @@ namespace CalreRen
                 double heightV = CornersViewXOY[1].Y - CornersViewXOY[0].Y;
 
                 double xRvt, yRvt;
-                // X is measured from the window's Left edge before scaling by Right. Y is flipped
-                // against Bottom so that pixel rows count downward.
-                xRvt = (double)(ptScreen.X - screenRV.Left) / screenRV.Right * widthV + CornersViewXOY[0].X;
-                yRvt = (double)(screenRV.Bottom - 0 - ptScreen.Y) / screenRV.Bottom * heightV + CornersViewXOY[0].Y;
+                // X is measured from the window's Left edge and scaled by its width. Y is flipped
+                // against Bottom so that pixel rows count downward, and scaled by its height.
+                xRvt = (double)(ptScreen.X - screenRV.Left) / (screenRV.Right - screenRV.Left) * widthV + CornersViewXOY[0].X;
+                yRvt = (double)(screenRV.Bottom - 0 - ptScreen.Y) / (screenRV.Bottom - screenRV.Top) * heightV + CornersViewXOY[0].Y;
 
                 return new XYZ(xRvt, yRvt, 0);
             }

@@ -93,8 +93,8 @@ namespace Autodesk.Revit.UI
         internal UIView(View view) { ViewId = view.Id; }
         public ElementId ViewId { get; }
 
-        /// <summary>The view window's place on the screen; the stand-in's window is 1280 x 800.</summary>
-        public Rectangle GetWindowRectangle() => new Rectangle(0, 0, 1280, 800);
+        /// <summary>The view window's place on the screen; the stand-in's window is 1280 x 800 at the screen's corner unless a test moves it.</summary>
+        public Rectangle GetWindowRectangle() => WindowPlace;
     }
 
     public partial class DockablePane
