@@ -87,7 +87,8 @@ namespace VerticalMepBreak
                 }
                 using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                 // ids and lPipes are shared by every recursive ConnectPipes call. ids marks curves
-                // already handled, and lPipes collects temporary segments.
+                // already handled, and lPipes collects the temporary segments of the current
+                // transaction.
                 List<ElementId> ids = new List<ElementId>();
                 List<MEPCurve> lPipes = new List<MEPCurve>();
                 foreach (MEPCurve m in hPipes)
@@ -204,6 +205,9 @@ namespace VerticalMepBreak
                         TaskDialog.Show("Tips",  e.Message);
                 }
             }
+            // The temporary segments are gone now, deleted before commit or undone by the
+            // rollback, so the next transaction starts with an empty list.
+            liPipes.Clear();
             // Recursion runs after this curve's transaction has closed, so each crossing curve
             // gets its own transaction.
             foreach (var m in hPipes)
