@@ -85,6 +85,30 @@ namespace NorviRen.Tests
             Assert.Equal(new[] { "(0, 0, 0) - (0, 0, 10)", "(10, 5, 10) - (10, 5, 20)", "(30, 0, 0) - (30, 0, 12)", "(40, 5, 12) - (40, 5, 30)" }, pieces);
         }
 
+        private static Connector End(Document doc, int curve, int end) => ((MEPCurve)doc.GetElement(new ElementId(curve))).ConnectorManager.Lookup(end);
+
+        [Fact]
+        public void RiserBreakJoinsThePiecesAtEachFittingWithAnElbowOfItsOwn()
+        {
+            Open(Path.Combine("MepTools", "riser-elbows.json"), out var doc);
+            using (var t = new Transaction(doc, "elbows"))
+            {
+                t.Start();
+                doc.Create.NewElbowFitting(End(doc, 11, 0), End(doc, 12, 0));
+                doc.Create.NewElbowFitting(End(doc, 13, 0), End(doc, 11, 1));
+                t.Commit();
+            }
+            var group = new TransactionGroup(doc, "vmepTg");
+            group.Start();
+            Call(new VerticalMepBreak.VerticalMepBreakCmd(), "mepBreak", doc, doc.GetElement(new ElementId(11)));
+            group.Assimilate();
+
+            // The riser is cut at 3 and 6; each fitting's elbow joins the two pieces that end on it.
+            var elbows = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Skip(2).Select(f => string.Join(" & ",
+                f.MEPModel.ConnectorManager.Connectors.Cast<Connector>().Select(c => LineOf(c.AllRefs.Cast<Connector>().Single().Owner)).Select(l => l.GetEndPoint(0).Z + "-" + l.GetEndPoint(1).Z)));
+            Assert.Equal(new[] { "0-3 & 3-6", "3-6 & 6-10" }, elbows);
+        }
+
         [Fact]
         public void PipeOnTheChosenLevelIsPlacedThatHeightAboveIt()
         {

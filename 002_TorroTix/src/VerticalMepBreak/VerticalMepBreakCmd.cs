@@ -544,9 +544,11 @@ namespace VerticalMepBreak
                 tr.Start();
                 foreach (var m in mepFittings)
                 {
-                    // Each fitting adds an elbow between cs.First() and cs.Last(). With cs empty,
-                    // First throws and the catch rolls back.
-                    FamilyInstance elem = revitDoc.Create.NewElbowFitting(cs.First(), cs.Last());                    
+                    // Each fitting adds an elbow between the first and the last of the collected
+                    // connectors that lie on its own connectors; one with fewer than two gets none.
+                    List<Connector> fcs = cs.FindAll(c => m.MEPModel.ConnectorManager.Connectors.Cast<Connector>().Any(con => c.Origin.IsAlmostEqualTo(con.Origin))).Distinct().ToList();
+                    if (fcs.Count < 2) continue;
+                    FamilyInstance elem = revitDoc.Create.NewElbowFitting(fcs.First(), fcs.Last());                    
                 }
                 tr.Commit();
             }
