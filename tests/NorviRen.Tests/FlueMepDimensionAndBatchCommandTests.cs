@@ -110,6 +110,25 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void RiserBreakLeavesARiserWithAnElbowOnlyAtItsTopAsItWas()
+        {
+            Open(Path.Combine("MepTools", "riser-elbows.json"), out var doc);
+            using (var t = new Transaction(doc, "elbow"))
+            {
+                t.Start();
+                doc.Create.NewElbowFitting(End(doc, 11, 1), End(doc, 14, 0));
+                t.Commit();
+            }
+            var group = new TransactionGroup(doc, "vmepTg");
+            group.Start();
+            Call(new VerticalMepBreak.VerticalMepBreakCmd(), "mepBreak", doc, doc.GetElement(new ElementId(11)));
+            group.Assimilate();
+
+            var risers = new FilteredElementCollector(doc).OfClass(typeof(MEPCurve)).Where(m => m.Name == "Riser").Select(m => m.Id.IntegerValue + " " + LineOf(m).GetEndPoint(0) + " - " + LineOf(m).GetEndPoint(1));
+            Assert.Equal(new[] { "11 (10, 5, 0) - (10, 5, 10)" }, risers);
+        }
+
+        [Fact]
         public void PipeOnTheChosenLevelIsPlacedThatHeightAboveIt()
         {
             var uiapp = Open("risers-and-pipes.json", out var doc);

@@ -121,9 +121,9 @@ namespace VerticalMepBreak
             Transaction tr = new Transaction(doc, "mepBreak");
             tr.Start();
             List<MEPCurve> pipes = SliceMEPCurve(mc, pts, doc, flag);
-            // One piece means the curve was not split, so there is nothing to snap or reconnect,
-            // and the slicing is rolled back.
-            if (pipes.Count == 1) { tr.RollBack(); return; }
+            // One piece, or no break point, means the curve was not split, so there is nothing to
+            // snap or reconnect, and the slicing is rolled back.
+            if (pipes.Count == 1 || pts.Count == 0) { tr.RollBack(); return; }
             // Pieces come in the order SliceMEPCurve returns them. The first is moved so its end 1
             // lands on the lowest break point, and the last so its end 0 lands on the highest.
             pipes.First()?.Location.Move(pts.First() - (pipes.First().Location as LocationCurve).Curve.GetEndPoint(1));
