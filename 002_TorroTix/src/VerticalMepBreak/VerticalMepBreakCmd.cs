@@ -87,7 +87,8 @@ namespace VerticalMepBreak
                 }
                 using (Transaction rt = new Transaction(doc, "regenerate")) { rt.Start(); doc.Regenerate(); rt.Commit(); }
                 // ids and lPipes are shared by every recursive ConnectPipes call. ids marks curves
-                // already handled, and lPipes collects temporary segments.
+                // already handled, and lPipes collects the temporary segments of the current
+                // transaction.
                 List<ElementId> ids = new List<ElementId>();
                 List<MEPCurve> lPipes = new List<MEPCurve>();
                 foreach (MEPCurve m in hPipes)
@@ -120,9 +121,9 @@ namespace VerticalMepBreak
             Transaction tr = new Transaction(doc, "mepBreak");
             tr.Start();
             List<MEPCurve> pipes = SliceMEPCurve(mc, pts, doc, flag);
-            // One piece means the curve was not split, so there is nothing to snap or reconnect,
-            // and the slicing is rolled back.
-            if (pipes.Count == 1) { tr.RollBack(); return; }
+            // One piece, or no break point, means the curve was not split, so there is nothing to
+            // snap or reconnect, and the slicing is rolled back.
+            if (pipes.Count == 1 || pts.Count == 0) { tr.RollBack(); return; }
             // Pieces come in the order SliceMEPCurve returns them. The first is moved so its end 1
             // lands on the lowest break point, and the last so its end 0 lands on the highest.
             pipes.First()?.Location.Move(pts.First() - (pipes.First().Location as LocationCurve).Curve.GetEndPoint(1));
@@ -204,6 +205,9 @@ namespace VerticalMepBreak
                         TaskDialog.Show("Tips",  e.Message);
                 }
             }
+            // The temporary segments are gone now, deleted before commit or undone by the
+            // rollback, so the next transaction starts with an empty list.
+            liPipes.Clear();
             // Recursion runs after this curve's transaction has closed, so each crossing curve
             // gets its own transaction.
             foreach (var m in hPipes)
@@ -540,9 +544,11 @@ namespace VerticalMepBreak
                 tr.Start();
                 foreach (var m in mepFittings)
                 {
-                    // Each fitting adds an elbow between cs.First() and cs.Last(). With cs empty,
-                    // First throws and the catch rolls back.
-                    FamilyInstance elem = revitDoc.Create.NewElbowFitting(cs.First(), cs.Last());                    
+                    // Each fitting adds an elbow between the first and the last of the collected
+                    // connectors that lie on its own connectors; one with fewer than two gets none.
+                    List<Connector> fcs = cs.FindAll(c => m.MEPModel.ConnectorManager.Connectors.Cast<Connector>().Any(con => c.Origin.IsAlmostEqualTo(con.Origin))).Distinct().ToList();
+                    if (fcs.Count < 2) continue;
+                    FamilyInstance elem = revitDoc.Create.NewElbowFitting(fcs.First(), fcs.Last());                    
                 }
                 tr.Commit();
             }
