@@ -81,6 +81,33 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void DesignLoadTableShowsEachTableRowOnItsOwnGridRow()
+        {
+            var data = new CachedDataViewRelationalImplement().DataFile;
+            File.WriteAllText(data, "<BRIRODORData>"
+                + "<PipeFireTable><NO>1</NO><DN>25</DN><L>2</L><FN>1</FN><FQ>1.5</FQ><N>1</N><Q>1.5</Q><S>3.6</S><M>5</M></PipeFireTable>"
+                + "<PipeFireTable><NO>2</NO><DN>32</DN><L>3</L><FN>2</FN><FQ>2.5</FQ><N>2</N><Q>2.5</Q><S>3.8</S><M>6</M></PipeFireTable>"
+                + "</BRIRODORData>");
+            StaticVariable.DACAccess = new CachedDataViewRelationalImplement();
+            try
+            {
+                var (app, _, _) = Open(false);
+                using (var form = new frmPipeFire { UpApplication = app })
+                {
+                    var grid = (SourceGrid.Grid)form.Controls.Find("panel_SourceGrid", true).Single().Controls.OfType<SourceGrid.Grid>().Single();
+                    Assert.Equal(new object[] { 25.0, 2.0, 1.0, 1.5, 1.0, 1.5, 3.6, 5.0 }, Enumerable.Range(1, 8).Select(c => grid[1, c]?.Value).ToArray());
+                    Assert.Equal(new object[] { 32.0, 3.0, 2.0, 2.5, 2.0, 2.5, 3.8, 6.0 }, Enumerable.Range(1, 8).Select(c => grid[2, c]?.Value).ToArray());
+                    Assert.Null(grid[3, 1]);
+                }
+            }
+            finally
+            {
+                File.Delete(data);
+                StaticVariable.DACAccess = new CachedDataViewRelationalImplement();
+            }
+        }
+
+        [Fact]
         public void ExportWritesTheTableWithTheHangerCount()
         {
             var (app, doc, uiapp) = Open(true);

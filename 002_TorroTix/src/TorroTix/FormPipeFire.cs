@@ -324,14 +324,13 @@ namespace TorroTix
             DataTable GetPipeFireTable = tempDAC.GetPipeFireTable();
             //在DataCenter中读取数据
             int i;
-            // Each DataRow fills one column: the k-th row (counting from 0) supplies field k+1 to
-            // grid column k+1. Every grid row therefore shows the same values, and the table may
-            // have at most 8 rows.
+            // Grid row i shows the table's row i-1: its field k fills grid column k. Grid rows past
+            // the table's last row keep only their number.
             for (i = 1; i < RowNumber; i++)
             {
                 m_grid[i, 0] = new SourceGrid.Cells.Cell(i);
-                int colNum = 1;
-                foreach ( DataRow row in GetPipeFireTable.Rows)
+                DataRow row = i <= GetPipeFireTable.Rows.Count ? GetPipeFireTable.Rows[i - 1] : null;
+                for (int colNum = 1; row != null && colNum < GetPipeFireTable.Columns.Count; colNum++)
                 {
                     string temp;
                     double tempNumber;
@@ -350,7 +349,6 @@ namespace TorroTix
                     if (m_grid[i, colNum].Editor != null)
                         m_grid[i, colNum].Editor.EditableMode = SourceGrid.EditableMode.None;
                     m_grid[i, colNum].AddController(new BrabeTra.ColumAutoSizeController());
-                    colNum++;
                 }
             }
             m_grid.SelectionMode = SourceGrid.GridSelectionMode.Cell;
