@@ -189,5 +189,30 @@ namespace NorviRen.Tests
             Assert.All(conduits, c => Assert.Equal(15, c.GetTypeId().IntegerValue));
             Assert.True(CurveOf(conduits[0]).GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 0, 10 + 300 / 304.8)));
         }
+
+        // --- the profile family source dialog: OK takes the section parameters, type formula and fire grade as entered ---
+
+        [Fact]
+        public void FamilySourceDialogAcceptsTheFormulaAndGradeEnteredOnIt()
+        {
+            var (_, doc, _) = Open();
+            using (var frm = new FormDWGFamilySource { ActiveDoc = doc, IsRect = true })
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                frm.Show();
+                SetText(frm, "cbWidthParameter", "宽度");
+                SetText(frm, "cbLengthParameter", "长度");
+                SetText(frm, "cbHeightParameter", "高度");
+                SetText(frm, "tbTypeFormula", "new_宽度x高度");
+                ((System.Windows.Forms.RadioButton)frm.Controls.Find("radioButton_GradeMulti", true).Single()).Checked = true;
+                // A refusal is a modal message box: the timer closes it as a person would.
+                timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f != frm && f.Visible).ToList().ForEach(f => f.Close());
+                timer.Start();
+                ((System.Windows.Forms.Button)frm.Controls.Find("btnOK", true).Single()).PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, frm.DialogResult);
+                Assert.Equal("new_宽度x高度", frm.typeFormula);
+                Assert.Equal(2, frm.colFCGrade);
+            }
+        }
     }
 }

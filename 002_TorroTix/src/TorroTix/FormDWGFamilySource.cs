@@ -40,8 +40,8 @@ namespace TorroTix
         public string typeFormula;
 
         /// <summary>
-        /// After OK this is 1 for single grade and 2 for multi grade. A value of 0 at the time of
-        /// the click rejects it.
+        /// On OK this is read from the grade radio buttons: 1 for single grade and 2 for multi
+        /// grade.
         /// </summary>
         public int colFCGrade;
 
@@ -168,9 +168,11 @@ namespace TorroTix
         private void btnOK_Click(object sender, EventArgs e)
         {
 
-            // typeFormula and colFCGrade are tested as they stand before this click, since the
-            // lines below copy them from the controls only afterwards. The formula must contain
-            // "new_".
+            this.typeFormula = tbTypeFormula.Text;
+
+            this.colFCGrade = this.radioButton_GradeSingle.Checked?1:2;
+
+            // The formula is tested as read from its box above, and must contain "new_".
             if ((cbWidthParameter.Enabled == true && cbWidthParameter.Text == "") ||
                 (cbLengthParameter.Enabled == true && cbLengthParameter.Text == "") ||
                 (cbHeightParameter.Enabled == true && cbHeightParameter.Text == "") ||
@@ -185,10 +187,6 @@ namespace TorroTix
             widthParameter = cbWidthParameter.Text.Trim();
             lengthParameter = cbLengthParameter.Text.Trim();
             heightParameter = cbHeightParameter.Text.Trim();
-
-            this.typeFormula = tbTypeFormula.Text;
-
-            this.colFCGrade = this.radioButton_GradeSingle.Checked?1:2;
 
             // For round sections the diameter name goes into both heightParameter and
             // DiameterParameter.
