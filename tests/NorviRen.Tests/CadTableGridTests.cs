@@ -88,6 +88,21 @@ namespace NorviRen.Tests
             Assert.Equal(2, control.Grid.RowsCount);
         }
 
+        [Fact]
+        public void MergeGridDropsEveryColumnAndRowAWideSpanCovers()
+        {
+            var table = Table(new[] { ColumnType.String, ColumnType.String, ColumnType.String, ColumnType.String },
+                new[] { "编号", "宽", "高", "备注" }, new[] { "J1", "1", "2", "a" }, new[] { "J2", "3", "4", "b" }, new[] { "J3", "5", "6", "c" }, new[] { "J4", "7", "8", "d" });
+            table.Tables[0].TableCells[0].ColSpan = 3;   // the first header covers three columns
+            table.Tables[1].TableCells[0].RowSpan = 3;   // J1 covers three rows
+            var control = Control(table);
+            control.MergeGrid();
+            var grid = control.Grid;
+            Assert.Equal(new object[] { "编号", "备注" }, new[] { grid[0, 0].Value, grid[0, 1].Value });
+            Assert.Equal(new object[] { "编号", "J1", "J4" }, new[] { grid[0, 0].Value, grid[1, 0].Value, grid[2, 0].Value });
+            Assert.Equal(3, grid.RowsCount);
+        }
+
         // --- checkbox columns: a click is copied to the other selected rows ---
 
         [Fact]

@@ -232,10 +232,11 @@ namespace TorroTix
                 {
                     continue;
                 }
-                // Removes span - 1 columns after column i.
+                // Removes span - 1 columns after column i; each removal brings the next one to
+                // i + 1.
                 for (int j = i; j < i + cadcell.GetColCountCur() - 1; j++)
                 {
-                    this.m_grid.Columns.Remove(j + 1);
+                    this.m_grid.Columns.Remove(i + 1);
                 }
             }
             for (int i = this.m_grid.RowsCount - 1; i >= 0; i--)
@@ -263,7 +264,7 @@ namespace TorroTix
                 }
                 for (int j = i; j < i + cadcell.GetRowCountCur() - 1; j++)
                 {
-                    this.m_grid.Rows.Remove(j + 1);
+                    this.m_grid.Rows.Remove(i + 1);
                 }
             }
         }
