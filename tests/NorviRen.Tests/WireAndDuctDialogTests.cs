@@ -58,6 +58,25 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void WireModelReadsTheDrawingsDotDecimalsUnderACommaCulture()
+        {
+            TableInfo();
+            var (_, doc, uiapp) = Open("wire-plan.json");
+            var box = new System.Windows.Forms.TextBox { Tag = DataFile("wire.dwg"), Text = "<Root><Custom P=\"0;0.5;10.5;0.5\"/></Root>" };
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                new WireModel().CreateModel(uiapp, box, out string ret);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.True(All<Wire>(doc).Single().Vertices.Last().IsAlmostEqualTo(new XYZ(10.5, 0.5, 0)));
+        }
+
+        [Fact]
         public void WireModelDoesNothingWithoutADrawing()
         {
             var (_, doc, uiapp) = Open("wire-plan.json");

@@ -111,7 +111,7 @@ namespace TorroTix
                 List<string> list4 = current3.Attributes().First().Value.Split(';').ToList();
                 for (int k = 0; k + 1 < list4.Count; k += 2)
                 {
-                    XYZ imppt = UtilKm.CoorTranslateImportConversion(this.m_linkdwgHelper.GetImportinstance(), new XYZ(Convert.ToDouble(list4[k]), Convert.ToDouble(list4[k + 1]), 0.0));
+                    XYZ imppt = UtilKm.CoorTranslateImportConversion(this.m_linkdwgHelper.GetImportinstance(), new XYZ(Convert.ToDouble(list4[k], System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(list4[k + 1], System.Globalization.CultureInfo.InvariantCulture), 0.0));
                     curveObject.Points.Add(imppt);
                 }
                 if (curveObject.Points.Count >= 2)
