@@ -142,11 +142,11 @@ public class SharedParameterTool
     public static bool SaveSharedParameterValue(Document doc)
     {
         CategorySet catSet = doc.Application.Create.NewCategorySet();
-        Category cat = doc.Settings.Categories.get_Item(BuiltInCategory.OST_ProjectBasepoint);
+        Category cat = doc.Settings.Categories.get_Item(BuiltInCategory.OST_ProjectInformation);
         catSet.Insert(cat);
         bool result = false;
         string message;
-        result = AddSharedParameter(catSet, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, false, true, out message);
+        result = AddSharedParameter(catSet, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message);
 
         if (result)
         {
@@ -177,7 +177,7 @@ public class SharedParameterTool
         return false;
     }
 
-    #region 项目基点要添加的参数
+    #region 项目信息要添加的参数
     /// <summary>
     /// 装配式构件编号
     /// </summary>

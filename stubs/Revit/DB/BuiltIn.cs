@@ -92,6 +92,7 @@ namespace Autodesk.Revit.DB
         OST_PlumbingFixtureTags = -2000046,
         OST_PlumbingFixtures = -2000047,
         OST_ProjectBasepoint = -2000048,
+        OST_ProjectInformation = -2000062,
         OST_RoofSoffit = -2000049,
         OST_Roofs = -2000050,
         OST_RoomTags = -2000051,
