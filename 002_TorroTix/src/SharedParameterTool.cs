@@ -146,7 +146,19 @@ public class SharedParameterTool
         catSet.Insert(cat);
         bool result = false;
         string message;
-        result = AddSharedParameter(catSet, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message);
+        try
+        {
+            using (Transaction transaction = new Transaction(doc, "任务"))
+            {
+                transaction.Start();
+                result = AddSharedParameter(catSet, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message);
+                transaction.Commit();
+            }
+        }
+        catch (Exception ex)
+        {
+            return false;
+        }
 
         if (result)
         {

@@ -188,17 +188,35 @@ namespace NorviRen.Tests
         public void SharedParameterFileIsWrittenReadAndBoundToTheCategories()
         {
             var doc = Open();
+            InSharedParamsFolder(folder => CheckSharedParameters(doc, folder));
+        }
+
+        [Fact]
+        public void TheProjectValueIsSavedOnTheProjectInformationOutsideATransaction()
+        {
+            var doc = Open();
+            InSharedParamsFolder(folder =>
+            {
+                SharedParameterTool.paramValue = "YZ-1";
+                Assert.True(SharedParameterTool.SaveSharedParameterValue(doc));
+                Assert.Equal("YZ-1", SharedParameterTool.GetMarkFromProjectInfo(doc));
+            });
+        }
+
+        private static void InSharedParamsFolder(Action<string> check)
+        {
             string folder = Path.Combine(Path.GetTempPath(), "shared-params-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
             string shippedPath = SharedParameterTool.kSharedParamsPath;
             SharedParameterTool.kSharedParamsPath = folder;
             try
             {
-                CheckSharedParameters(doc, folder);
+                check(folder);
             }
             finally
             {
                 SharedParameterTool.kSharedParamsPath = shippedPath;
+                SharedParameterTool.paramValue = "";
                 Directory.Delete(folder, true);
             }
         }
