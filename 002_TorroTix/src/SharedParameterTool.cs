@@ -160,7 +160,7 @@ public class SharedParameterTool
             return false;
         }
 
-        if (result)
+        if (result || message == "存在此参数！")
         {
             ProjectInfo prjInfo = doc.ProjectInformation;
             Parameter param = prjInfo.LookupParameter("测试信息");

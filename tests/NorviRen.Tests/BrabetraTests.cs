@@ -192,7 +192,7 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void TheProjectValueIsSavedOnTheProjectInformationOutsideATransaction()
+        public void TheProjectValueIsSavedOnTheProjectInformationOutsideATransactionAndSavedAgain()
         {
             var doc = Open();
             InSharedParamsFolder(folder =>
@@ -200,6 +200,9 @@ namespace NorviRen.Tests
                 SharedParameterTool.paramValue = "YZ-1";
                 Assert.True(SharedParameterTool.SaveSharedParameterValue(doc));
                 Assert.Equal("YZ-1", SharedParameterTool.GetMarkFromProjectInfo(doc));
+                SharedParameterTool.paramValue = "YZ-2";
+                Assert.True(SharedParameterTool.SaveSharedParameterValue(doc));
+                Assert.Equal("YZ-2", SharedParameterTool.GetMarkFromProjectInfo(doc));
             });
         }
 
