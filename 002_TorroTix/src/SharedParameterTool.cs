@@ -198,6 +198,7 @@ public class SharedParameterTool
     /// <returns></returns>
     public static bool AddMarkToProjectInfo(Document doc, string value)
     {
+        paramValue = value;
         return SaveSharedParameterValue(doc);
     }
     /// <summary>

@@ -203,6 +203,8 @@ namespace NorviRen.Tests
                 SharedParameterTool.paramValue = "YZ-2";
                 Assert.True(SharedParameterTool.SaveSharedParameterValue(doc));
                 Assert.Equal("YZ-2", SharedParameterTool.GetMarkFromProjectInfo(doc));
+                Assert.True(SharedParameterTool.AddMarkToProjectInfo(doc, "YZ-3"));
+                Assert.Equal("YZ-3", SharedParameterTool.GetMarkFromProjectInfo(doc));
             });
         }
 
