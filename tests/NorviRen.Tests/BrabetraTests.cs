@@ -194,7 +194,7 @@ namespace NorviRen.Tests
         [Fact]
         public void TheProjectValueIsSavedOnTheProjectInformationOutsideATransactionAndSavedAgain()
         {
-            var doc = Open();
+            var doc = new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "Brabetra", "project-info.json"));
             InSharedParamsFolder(folder =>
             {
                 SharedParameterTool.paramValue = "YZ-1";
