@@ -142,13 +142,25 @@ public class SharedParameterTool
     public static bool SaveSharedParameterValue(Document doc)
     {
         CategorySet catSet = doc.Application.Create.NewCategorySet();
-        Category cat = doc.Settings.Categories.get_Item(BuiltInCategory.OST_ProjectBasepoint);
+        Category cat = doc.Settings.Categories.get_Item(BuiltInCategory.OST_ProjectInformation);
         catSet.Insert(cat);
         bool result = false;
         string message;
-        result = AddSharedParameter(catSet, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, false, true, out message);
+        try
+        {
+            using (Transaction transaction = new Transaction(doc, "任务"))
+            {
+                transaction.Start();
+                result = AddSharedParameter(catSet, doc, "测试信息", BuiltInParameterGroup.PG_DATA, ParameterType.Text, SharedParameterTool.kSharedParamsGroupAPI, true, true, out message);
+                transaction.Commit();
+            }
+        }
+        catch (Exception ex)
+        {
+            return false;
+        }
 
-        if (result)
+        if (result || message == "存在此参数！")
         {
             ProjectInfo prjInfo = doc.ProjectInformation;
             Parameter param = prjInfo.LookupParameter("测试信息");
@@ -177,7 +189,7 @@ public class SharedParameterTool
         return false;
     }
 
-    #region 项目基点要添加的参数
+    #region 项目信息要添加的参数
     /// <summary>
     /// 装配式构件编号
     /// </summary>
@@ -186,6 +198,7 @@ public class SharedParameterTool
     /// <returns></returns>
     public static bool AddMarkToProjectInfo(Document doc, string value)
     {
+        paramValue = value;
         return SaveSharedParameterValue(doc);
     }
     /// <summary>

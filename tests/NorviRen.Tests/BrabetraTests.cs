@@ -188,17 +188,40 @@ namespace NorviRen.Tests
         public void SharedParameterFileIsWrittenReadAndBoundToTheCategories()
         {
             var doc = Open();
+            InSharedParamsFolder(folder => CheckSharedParameters(doc, folder));
+        }
+
+        [Fact]
+        public void TheProjectValueIsSavedOnTheProjectInformationOutsideATransactionAndSavedAgain()
+        {
+            var doc = new RevitApplication().OpenDocumentFile(Path.Combine(Path.GetDirectoryName(typeof(BrabetraTests).Assembly.Location), "data", "Brabetra", "project-info.json"));
+            InSharedParamsFolder(folder =>
+            {
+                SharedParameterTool.paramValue = "YZ-1";
+                Assert.True(SharedParameterTool.SaveSharedParameterValue(doc));
+                Assert.Equal("YZ-1", SharedParameterTool.GetMarkFromProjectInfo(doc));
+                SharedParameterTool.paramValue = "YZ-2";
+                Assert.True(SharedParameterTool.SaveSharedParameterValue(doc));
+                Assert.Equal("YZ-2", SharedParameterTool.GetMarkFromProjectInfo(doc));
+                Assert.True(SharedParameterTool.AddMarkToProjectInfo(doc, "YZ-3"));
+                Assert.Equal("YZ-3", SharedParameterTool.GetMarkFromProjectInfo(doc));
+            });
+        }
+
+        private static void InSharedParamsFolder(Action<string> check)
+        {
             string folder = Path.Combine(Path.GetTempPath(), "shared-params-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
             string shippedPath = SharedParameterTool.kSharedParamsPath;
             SharedParameterTool.kSharedParamsPath = folder;
             try
             {
-                CheckSharedParameters(doc, folder);
+                check(folder);
             }
             finally
             {
                 SharedParameterTool.kSharedParamsPath = shippedPath;
+                SharedParameterTool.paramValue = "";
                 Directory.Delete(folder, true);
             }
         }
