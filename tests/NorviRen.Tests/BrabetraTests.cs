@@ -42,6 +42,21 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void CheckOverlapElementGoesOnToTheNextCheckWhenAPersonClosesTheProgressWindow()
+        {
+            var doc = Open();
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            string message = "";
+            using (var timer = new Timer { Interval = 1 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.OfType<BIM.IFC.Utility.frmProgressBar>().ToList().ForEach(f => ((Form)f).Close());
+                timer.Start();
+                Assert.Equal(Result.Succeeded, new CheckOverlapElement().Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+            }
+            Application.OpenForms.OfType<CheckOverlapElementsForm>().ToList().ForEach(f => f.Close());
+        }
+
+        [Fact]
         public void AddBeamInWallPutsABeamAlongTheTopOfEachWallOfTheNeededTypes()
         {
             var doc = Open();

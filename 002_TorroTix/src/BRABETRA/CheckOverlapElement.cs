@@ -193,6 +193,9 @@ namespace BRABETRA
                 // InitialiseMaxValue is called on the type, not on the instance, so the maximum is
                 // shared by every progress form.
                 frmProgressBar.InitialiseMaxValue(lst_beam.Count);
+                // A progress window that a person closed is disposed; a new one takes its place
+                // for the next check.
+                if (frmprogressbar.IsDisposed) frmprogressbar = new frmProgressBar();
                 frmprogressbar.Show();
                 // true selects the framing/column branch of CheckElementInside2.
                 CheckElementInside2(uiDoc, lst_beam, true, frmprogressbar,ref z);
@@ -202,6 +205,7 @@ namespace BRABETRA
             {
                 z = 0;
                 frmProgressBar.InitialiseMaxValue(lst_column.Count);
+                if (frmprogressbar.IsDisposed) frmprogressbar = new frmProgressBar();
                 frmprogressbar.Show();
                 // false selects the floor-name branch of CheckElementInside2.
                 CheckElementInside2(uiDoc, lst_column, false, frmprogressbar, ref z);
@@ -214,6 +218,7 @@ namespace BRABETRA
                 y = lst_curtainWall.Count;
                 list = lst_wall.Concat(lst_curtainWall).ToList();
                 frmProgressBar.InitialiseMaxValue(x+y);
+                if (frmprogressbar.IsDisposed) frmprogressbar = new frmProgressBar();
                 frmprogressbar.Show();
                 CheckElementInside(uiDoc, list,frmprogressbar,ref z);
                 frmprogressbar.Close();
@@ -222,6 +227,7 @@ namespace BRABETRA
             {
                 z = 0;
                 frmProgressBar.InitialiseMaxValue(lst_floor.Count);
+                if (frmprogressbar.IsDisposed) frmprogressbar = new frmProgressBar();
                 frmprogressbar.Show();
                 CheckElementInside(uiDoc, lst_floor, frmprogressbar, ref z);
                 frmprogressbar.Close();
@@ -233,6 +239,7 @@ namespace BRABETRA
                 // pipes, which sets the order of checking and of DeletList entries.
                 list = pipe_fam1.Concat(pipe_fam2).Concat(pipe_fam3).Concat(pipe_fam4).Concat(lst_pipe).Concat(flex_pipe).ToList();
                 frmProgressBar.InitialiseMaxValue(list.Count);
+                if (frmprogressbar.IsDisposed) frmprogressbar = new frmProgressBar();
                 frmprogressbar.Show();
                 CheckElementInside(uiDoc, list,frmprogressbar, ref z);
                 frmprogressbar.Close();
@@ -242,6 +249,7 @@ namespace BRABETRA
                 z = 0;
                 list = duct_fam1.Concat(duct_fam2).Concat(duct_fam3).Concat(lst_duct).Concat(flex_duct).ToList();
                 frmProgressBar.InitialiseMaxValue(list.Count);
+                if (frmprogressbar.IsDisposed) frmprogressbar = new frmProgressBar();
                 frmprogressbar.Show();
                 CheckElementInside(uiDoc, list,frmprogressbar, ref z);
                 frmprogressbar.Close();
@@ -251,6 +259,7 @@ namespace BRABETRA
                 z = 0;
                 list = list_carbletray.Concat(conduit).Concat(car_fam1).Concat(car_fam2).Concat(car_fam3).Concat(car_fam4).ToList();
                 frmProgressBar.InitialiseMaxValue(list.Count);
+                if (frmprogressbar.IsDisposed) frmprogressbar = new frmProgressBar();
                 frmprogressbar.Show();
                 CheckElementInside(uiDoc, list,frmprogressbar, ref z);
                 frmprogressbar.Close();
