@@ -57,6 +57,23 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void CheckOverlapElementDrawsACircleHintUnderEachCheckedElement()
+        {
+            var doc = Open();
+            var uiapp = new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) };
+            string message = "";
+            var command = new CheckOverlapElement { IsCirclehint = true, IsBeam = false, IsColumn = false, IsFloor = false, IsPipe = false, IsDuct = false, IsCarbleTray = false };
+
+            Assert.Equal(Result.Succeeded, command.Execute(new ExternalCommandData(uiapp), ref message, new ElementSet()));
+            Application.OpenForms.OfType<CheckOverlapElementsForm>().ToList().ForEach(f => f.Close());
+
+            var arcs = new FilteredElementCollector(doc).OfClass(typeof(ModelCurve)).Cast<ModelCurve>().Select(c => c.GeometryCurve).ToList();
+            Assert.Equal(3, arcs.Count);
+            // At the bottom of each wall's box (x and y from -0.328 to 10.328 and 0.328), 0.1 ft in from its side.
+            Assert.All(arcs, a => Assert.True(a is Arc && a.GetEndPoint(0).IsAlmostEqualTo(new XYZ(10.328, -0.228, 0)) && a.GetEndPoint(1).IsAlmostEqualTo(new XYZ(-0.328, -0.228, 0))));
+        }
+
+        [Fact]
         public void AddBeamInWallPutsABeamAlongTheTopOfEachWallOfTheNeededTypes()
         {
             var doc = Open();

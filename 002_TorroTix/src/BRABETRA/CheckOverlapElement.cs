@@ -434,10 +434,12 @@ namespace BRABETRA
                 z++;
                 frmProgressBar.SetValue(z);
                 // With IsCirclehint set, every element in list is marked whether or not it
-                // overlaps anything.
+                // overlaps anything, each mark in its own run of the TEMP transaction.
                 if (IsCirclehint)
                 {
+                    trans.Start();
                     CreateModelCurve(doc, ele, null);
+                    trans.Commit();
                 }
                 difElementIds = new List<ElementId>();
                 foreach (Element elem in list)
@@ -887,7 +889,9 @@ namespace BRABETRA
                 frmProgressBar.SetValue(z);
                 if (IsCirclehint)
                 {
+                    trans.Start();
                     CreateModelCurve(doc, ele, null);
+                    trans.Commit();
                 }
                 difElementIds = new List<ElementId>();
 				foreach (Element elem in list)
