@@ -51,6 +51,22 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void NodePtsDropsOneOfTwoCoincidentEndNodesAndKeepsTheEnd()
+        {
+            var doc = Open();
+            var refs = new ReferenceArray();
+            foreach (var id in new[] { 31, 32, 32 }) refs.Append(new Reference(doc.GetElement(new ElementId(id))));
+            Dimension dim;
+            using (var t = new Transaction(doc, "dim"))
+            {
+                t.Start();
+                dim = doc.Create.NewDimension(doc.ActiveView, Line.CreateBound(new XYZ(-5, 30, 0), new XYZ(20, 30, 0)), refs);
+                t.Commit();
+            }
+            Assert.Equal(new[] { 0.0, 10.0 }, dim.NodePts().Select(p => p.X));
+        }
+
+        [Fact]
         public void RemoveInvalidDropsShortSingleSpansWhoseMarkIsVisibleAndKeepsTheOthers()
         {
             var doc = Open();

@@ -195,10 +195,10 @@ namespace Dim
                 }
             }
             //有的标注不对，末端两个点重复，去掉
-           ptLst = ptLst.Last().DistanceTo(ptLst[ptLst.Count - 2]) == 0 ? ptLst.Take(ptLst.Count - 2).ToList() : ptLst;
+           ptLst = ptLst.Last().DistanceTo(ptLst[ptLst.Count - 2]) == 0 ? ptLst.Take(ptLst.Count - 1).ToList() : ptLst;
           // The coincident-end trim repeats, now requiring at least two points. It uses an exact
           // zero distance, with no tolerance.
-          ptLst=  ptLst.Count > 1 && ptLst.Last().DistanceTo(ptLst[ptLst.Count - 2]) == 0 ? ptLst.Take(ptLst.Count - 2).ToList() : ptLst;
+          ptLst=  ptLst.Count > 1 && ptLst.Last().DistanceTo(ptLst[ptLst.Count - 2]) == 0 ? ptLst.Take(ptLst.Count - 1).ToList() : ptLst;
             return ptLst;
         }
         public static void RemoveInvalid(this List<Dimension> dims)
