@@ -247,6 +247,15 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void FastCurveIntersectionGivesWhereCurvesPassingCloseComeClosest()
+        {
+            var diagonal = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 10, 0));
+            var shortOfIt = Line.CreateBound(new XYZ(10, 0, 0), new XYZ(5.0004, 4.9996, 0));
+            var pair = Assert.Single(FastCurveIntersectionUtility.FastCurveIntersection(new List<Curve> { diagonal, shortOfIt }));
+            Assert.True(Assert.Single(pair.IntersectionCurveFirstResult).DistanceTo(new XYZ(5, 5, 0)) < 0.001);
+        }
+
+        [Fact]
         public void PointOnALineBeyondItsFirstFootIsOnTheCurve()
         {
             var line = Line.CreateBound(new XYZ(0, 0, 3), new XYZ(10, 0, 3));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using AutoSpotDimensionAddin.Algorithm;
@@ -53,9 +54,10 @@ namespace AutoSpotDimensionAddin.CurveUtility.IntersectionUtility
         public static List<CurveIntersectionResult> FastCurveIntersection(List<Curve> input)
         {
             // Only candidate pairs from the tree that meet are returned. The point lists are filled
-            // from Intersect. A start point is added when
+            // from Intersect. A point is added when
             // ifCompareDistance is set, Intersect finds nothing, and the curves are closer than
-            // DeviationPrecision; it is the first curve's start point.
+            // DeviationPrecision; it is the point of the first curve nearest the second, found as
+            // DistanceTo measures.
             List<CurveIntersectionResult> returnValue = new List<CurveIntersectionResult>();
             HashSet<CurveIntersectionResult> dicCurveLink = new HashSet<CurveIntersectionResult>();
             List<CurveData> uTemplCurveBoxDatas = new List<CurveData>();
@@ -103,7 +105,9 @@ namespace AutoSpotDimensionAddin.CurveUtility.IntersectionUtility
                         if (ifCompare)
                             if (uoDatas.ThisCurve.DistanceTo(otherData.ThisCurve) < ElementAddInManager.DeviationPrecision)
                             {
-                                curveIntersection.IntersectionCurveFirstResult.Add(uoDatas.ThisCurve.GetEndPoint(0));
+                                curveIntersection.IntersectionCurveFirstResult.Add(uoDatas.ThisCurve.Tessellate()
+                                    .Concat(otherData.ThisCurve.Tessellate().Select(p => uoDatas.ThisCurve.Project(p).XYZPoint))
+                                    .OrderBy(p => otherData.ThisCurve.Distance(p)).First());
                                 met = true;
                             }
                         if (!met)
