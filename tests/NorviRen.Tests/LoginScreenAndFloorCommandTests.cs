@@ -192,6 +192,16 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void FloorFromAClickOutlineChoicesLieApart()
+        {
+            using (var form = new FloorAClick.FormFloorAClick())
+            {
+                var boxes = new[] { "checkBox_IsCreateNewFloorType", "radioButton_OutLine", "radioButton_MiddleLine", "radioButton_InnerLine", "panel1" }.Select(n => Field<Control>(form, n).Bounds).ToList();
+                Assert.All(boxes, a => Assert.Single(boxes, b => b.IntersectsWith(a)));
+            }
+        }
+
+        [Fact]
         public void FreeUseCodeRequestGoesToTheServiceOnThisMachineAndReportsItsFailure()
         {
             var uiapp = Open();

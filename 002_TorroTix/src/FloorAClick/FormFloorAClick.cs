@@ -878,7 +878,7 @@ namespace FloorAClick
             // radioButton_InnerLine
             // 
             this.radioButton_InnerLine.AutoSize = true;
-            this.radioButton_InnerLine.Location = new System.Drawing.Point(531, 16);
+            this.radioButton_InnerLine.Location = new System.Drawing.Point(600, 12);
             this.radioButton_InnerLine.Name = "radioButton_InnerLine";
             this.radioButton_InnerLine.Size = new System.Drawing.Size(59, 16);
             this.radioButton_InnerLine.TabIndex = 22;
@@ -889,7 +889,7 @@ namespace FloorAClick
             // radioButton_MiddleLine
             // 
             this.radioButton_MiddleLine.AutoSize = true;
-            this.radioButton_MiddleLine.Location = new System.Drawing.Point(531, 10);
+            this.radioButton_MiddleLine.Location = new System.Drawing.Point(490, 12);
             this.radioButton_MiddleLine.Name = "radioButton_MiddleLine";
             this.radioButton_MiddleLine.Size = new System.Drawing.Size(59, 16);
             this.radioButton_MiddleLine.TabIndex = 21;
@@ -901,7 +901,7 @@ namespace FloorAClick
             // 
             this.radioButton_OutLine.AutoSize = true;
             this.radioButton_OutLine.Checked = true;
-            this.radioButton_OutLine.Location = new System.Drawing.Point(531, 5);
+            this.radioButton_OutLine.Location = new System.Drawing.Point(380, 12);
             this.radioButton_OutLine.Name = "radioButton_OutLine";
             this.radioButton_OutLine.Size = new System.Drawing.Size(59, 16);
             this.radioButton_OutLine.TabIndex = 20;
