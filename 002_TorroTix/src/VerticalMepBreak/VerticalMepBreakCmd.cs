@@ -233,8 +233,9 @@ namespace VerticalMepBreak
             var intersectPoints = PointMethods.IntersectionTwoMEPs(lLine, hLine);
             XYZ point = intersectPoints[hLine][0];
             // The gap size is read from lMep: width when a pipe meets a duct, height when a
-            // non-pipe meets a duct, otherwise the start connector's bottom elevation.
-            BuiltInParameter bip = BuiltInParameter.RBS_START_CONNECTOR_BOTTOM_ELEVATION;
+            // non-pipe meets a duct, diameter when a pipe meets any other curve, otherwise the
+            // start connector's bottom elevation.
+            BuiltInParameter bip = lMep is Pipe ? BuiltInParameter.RBS_PIPE_DIAMETER_PARAM : BuiltInParameter.RBS_START_CONNECTOR_BOTTOM_ELEVATION;
             if (lMep is Pipe)
             {
                 if (hMep is Duct)
