@@ -269,7 +269,8 @@ namespace VerticalMepBreak
             if (has1 && has2)
             {
                 cs = BreakMepCurve(doc, lMep, tp, ref lPipes);
-                cs = BreakMepCurve(doc, lMep, bp, ref lPipes);
+                // bp lies on the first piece of that break, the one ending at tp.
+                cs.AddRange(BreakMepCurve(doc, lPipes[lPipes.Count - 2], bp, ref lPipes));
             }
             else if (has1)
             {
