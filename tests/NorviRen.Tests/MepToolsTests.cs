@@ -241,6 +241,20 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void SolidDownloadBuildsTheFreeFormElementInAGenericModelFamily()
+        {
+            Open(out var doc);
+            doc.Application.FamilyTemplatePath = Path.GetFullPath(Path.Combine("data", "MepTools"));
+            var solid = doc.GetElement(new ElementId(20)).get_Geometry(new Options()).OfType<Solid>().First();
+
+            foreach (var module in new[] { "ModelingTools" })
+            {
+                var download = typeof(ModelingTools.Quartile).Assembly.GetType(module + ".SolidMethds").GetMethod("Download");
+                Assert.Null(Record.Exception(() => download.Invoke(null, new object[] { solid, doc.Application })));
+            }
+        }
+
+        [Fact]
         public void MepLineTagHandlerTagsWithTheChosenTagType()
         {
             var uiapp = Open(out var doc);

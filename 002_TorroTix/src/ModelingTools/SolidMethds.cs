@@ -19,9 +19,9 @@ namespace ModelingTools
         /// </summary>
         public static void Download(this Solid solid, Autodesk.Revit.ApplicationServices.Application app)
         {
-            // Builds a free-form element from the solid in a new metric project that is never
-            // saved.
-            using (var ff = app.NewProjectDocument(UnitSystem.Metric))
+            // Builds a free-form element from the solid in a new metric generic model family that
+            // is never saved; free-form elements can be made only in a family.
+            using (var ff = app.NewFamilyDocument(System.IO.Path.Combine(app.FamilyTemplatePath, "公制常规模型.rft")))
                 using (var tt = new Transaction(ff, "test"))
                 {
                     // Revit allows elements to be created only inside a started transaction.

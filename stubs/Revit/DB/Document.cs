@@ -23,7 +23,7 @@ namespace Autodesk.Revit.DB
         public Application Application { get; }
         public string PathName { get; }
         public string Title { get; internal set; } = "";
-        public bool IsFamilyDocument => false;
+        public bool IsFamilyDocument { get; internal set; }
         public bool IsModifiable => ActiveTransaction != null;
         public bool IsLinked { get; internal set; }
         public View ActiveView { get; internal set; }

@@ -80,11 +80,15 @@ namespace Autodesk.Revit.DB
         public void Dispose() { }
     }
 
-    /// <summary>An element made from a solid; it keeps the solid's box as its geometry.</summary>
+    /// <summary>An element made from a solid, in a family document only; it keeps the solid's box as its geometry.</summary>
     public partial class FreeFormElement : Element
     {
         public static FreeFormElement Create(Document document, Solid solid)
         {
+            if (!document.IsFamilyDocument)
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The document is not a family document.");
+            }
             var element = new FreeFormElement { Category = Categories.Get(BuiltInCategory.OST_GenericModel) };
             document.AddNew(element);
             return element;
