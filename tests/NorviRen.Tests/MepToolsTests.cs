@@ -247,7 +247,7 @@ namespace NorviRen.Tests
             doc.Application.FamilyTemplatePath = Path.GetFullPath(Path.Combine("data", "MepTools"));
             var solid = doc.GetElement(new ElementId(20)).get_Geometry(new Options()).OfType<Solid>().First();
 
-            foreach (var module in new[] { "ModelingTools" })
+            foreach (var module in new[] { "ModelingTools", "MepProjects" })
             {
                 var download = typeof(ModelingTools.Quartile).Assembly.GetType(module + ".SolidMethds").GetMethod("Download");
                 Assert.Null(Record.Exception(() => download.Invoke(null, new object[] { solid, doc.Application })));

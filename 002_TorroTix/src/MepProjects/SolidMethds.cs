@@ -28,9 +28,10 @@ namespace MepProjects
         /// <param name="app"></param>
         public static void Download(this Solid solid,Application app)
         {
-             // Each call creates a new unsaved metric project and writes the solid into it as a
-             // free-form element; the document is left open.
-             var newDoc = app.NewProjectDocument(UnitSystem.Metric);
+             // Each call creates a new unsaved metric generic model family, the only kind of
+             // document that takes a free-form element, and writes the solid into it as one; the
+             // document is left open.
+             var newDoc = app.NewFamilyDocument(System.IO.Path.Combine(app.FamilyTemplatePath, "公制常规模型.rft"));
                     var t0 = new Transaction(newDoc);
                     t0.Start("事务1");
                     FreeFormElement ffe = FreeFormElement.Create(newDoc, solid);
