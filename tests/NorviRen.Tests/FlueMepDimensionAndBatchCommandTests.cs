@@ -214,7 +214,8 @@ namespace NorviRen.Tests
                 dims.Add(Dim(17.5, 31, 32));
                 dims.Add(Dim(50, 41, 42));
                 dims.Add(Dim(70, 44, 45, 46));
-                dims.Add(Dim(95, 20, 21));
+                // Two columns in line across the dimension: no length to draw.
+                dims.Add(Dim(95, 41, 44));
                 t.Commit();
             }
 
@@ -233,6 +234,27 @@ namespace NorviRen.Tests
             {
                 Assert.Equal(TransactionStatus.Started, t.Start());
             }
+        }
+
+        [Fact]
+        public void FixedDimensionDrawsADimensionBetweenWalls()
+        {
+            var uiapp = Open("fixed-dimensions.json", out var doc);
+            var refs = new ReferenceArray();
+            refs.Append(new Reference(doc.GetElement(new ElementId(20))));
+            refs.Append(new Reference(doc.GetElement(new ElementId(21))));
+            Dimension dim;
+            using (var t = new Transaction(doc, "dim"))
+            {
+                t.Start();
+                dim = doc.Create.NewDimension(doc.ActiveView, Line.CreateBound(new XYZ(-5, 95, 0), new XYZ(30, 95, 0)), refs);
+                t.Commit();
+            }
+
+            Assert.Equal(Result.Succeeded, Run(new FixedDimension.FixedDimensionCmd(), uiapp, dim.Id.IntegerValue));
+            var group = new FilteredElementCollector(doc).OfClass(typeof(Group)).Single();
+            Assert.Equal(4, new FilteredElementCollector(doc).OfClass(typeof(DetailCurve)).Count(c => c.GroupId == group.Id));
+            Assert.Equal("3048", new FilteredElementCollector(doc).OfClass(typeof(TextNote)).Cast<TextNote>().Single(n => n.GroupId == group.Id).Text);
         }
 
         [Fact]

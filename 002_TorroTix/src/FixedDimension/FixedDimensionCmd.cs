@@ -189,8 +189,10 @@ namespace FixedDimension
         }
         private XYZ GetLocationPoint(Element ele)
         {
-            XYZ point = (ele.Location as LocationPoint).Point;
-            XYZ point2 = (ele.Location as LocationPoint).Point;
+            // A curve-located element, such as a wall, gives its two end points to choose from.
+            LocationCurve curve = ele.Location as LocationCurve;
+            XYZ point = curve != null ? curve.Curve.GetEndPoint(0) : (ele.Location as LocationPoint).Point;
+            XYZ point2 = curve != null ? curve.Curve.GetEndPoint(1) : (ele.Location as LocationPoint).Point;
             if (point.X < point2.X && point.Y > point2.Y)
                 return point2;
             else return point;
