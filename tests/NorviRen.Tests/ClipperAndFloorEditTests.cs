@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -126,6 +127,27 @@ namespace NorviRen.Tests
         {
             var doc = Open("room.json");
             Assert.Null(FloorAClick.CmdFloorAClick.FindOutline(doc, new XYZ(25, 5, 0), new FloorAClick.FormFloorAClick()));
+        }
+
+        [Fact]
+        public void FloorAClickUsesTheWallTypesThatTheSelectButtonsLeaveChecked()
+        {
+            var doc = Open("room.json");
+            var form = new FloorAClick.FormFloorAClick { doc = doc };
+            var wallTypes = (System.Windows.Forms.CheckedListBox)typeof(FloorAClick.FormFloorAClick).GetField("checkedListBox_WallType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            void Click(string button) => typeof(FloorAClick.FormFloorAClick).GetMethod(button + "_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, System.EventArgs.Empty });
+            wallTypes.Items.AddRange(new FilteredElementCollector(doc).OfClass(typeof(WallType)).ToArray());
+            wallTypes.SetItemChecked(0, true);
+            wallTypes.SelectedIndex = 0;
+
+            // Walls of type "200" alone leave the west side open; all four close the room.
+            Click("button_WallTypeAllChoose");
+            Assert.NotNull(FloorAClick.CmdFloorAClick.FindOutline(doc, new XYZ(5, 5, 0), form));
+            wallTypes.SetItemChecked(1, false);
+            Click("button_WallTypeInverseChoose");
+            Assert.Null(FloorAClick.CmdFloorAClick.FindOutline(doc, new XYZ(5, 5, 0), form));
+            Click("button_WallTypeNoChoose");
+            Assert.NotNull(FloorAClick.CmdFloorAClick.FindOutline(doc, new XYZ(5, 5, 0), form));
         }
 
         [Fact]

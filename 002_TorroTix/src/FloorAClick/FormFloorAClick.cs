@@ -248,8 +248,9 @@ namespace FloorAClick
 
         
         /// <summary>
-        /// These three buttons only change check marks; selectWallType is rebuilt in
-        /// checkedListBox_WallType_SelectedIndexChanged, which SetItemChecked does not raise.
+        /// SetItemChecked does not raise checkedListBox_WallType_SelectedIndexChanged, so these
+        /// three buttons rebuild selectWallType from the check marks themselves, null when nothing
+        /// is checked, as that handler does.
         /// </summary>
         private void button_WallTypeAllChoose_Click(object sender, EventArgs e)
         {
@@ -258,6 +259,7 @@ namespace FloorAClick
             {
                 checkedListBox_WallType.SetItemChecked(i, true);
             }
+            selectWallType = checkedListBox_WallType.CheckedItems.Count > 0 ? checkedListBox_WallType.CheckedItems.Cast<WallType>().ToList() : null;
         }
 
         private void button_WallTypeNoChoose_Click(object sender, EventArgs e)
@@ -267,6 +269,7 @@ namespace FloorAClick
             {
                 checkedListBox_WallType.SetItemChecked(i, false);
             }
+            selectWallType = null;
         }
 
         private void button_WallTypeInverseChoose_Click(object sender, EventArgs e)
@@ -277,6 +280,7 @@ namespace FloorAClick
                 checkedListBox_WallType.SetItemChecked(i, !checkedListBox_WallType.GetItemChecked(i));
 
             }
+            selectWallType = checkedListBox_WallType.CheckedItems.Count > 0 ? checkedListBox_WallType.CheckedItems.Cast<WallType>().ToList() : null;
         }
 
         private void checkBox_IsCreateNewFloorType_CheckedChanged(object sender, EventArgs e)
