@@ -151,6 +151,20 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void FloorAClickKeepsTheElementsInsideARotatedCropBox()
+        {
+            var doc = Open("room.json");
+            var view = doc.ActiveView;
+            // A plan turned a quarter: the box's x runs along the model's y, its y against the model's x.
+            view.CropBox = new BoundingBoxXYZ { Min = new XYZ(-1, -21, -1), Max = new XYZ(5, 1, 11), Transform = Transform.CreateRotation(XYZ.BasisZ, System.Math.PI / 2) };
+            var walls = new FilteredElementCollector(doc).OfClass(typeof(Wall)).ToList();
+
+            var kept = typeof(FloorAClick.FormFloorAClick).Assembly.GetType("FloorAClick.ViewExtensionClass").GetMethod("IsInBoundingBoxElementList").Invoke(null, new object[] { view, walls });
+
+            Assert.Equal(new[] { 100 }, ((List<Element>)kept).Select(e => e.Id.IntegerValue));
+        }
+
+        [Fact]
         public void TrusteeshipHandlerDrawsTheLoopOfTheModelLinesAndDeletesItAtTheEnd()
         {
             var doc = Open("room.json");

@@ -14,7 +14,8 @@ namespace FloorAClick
 {
     /// <summary>
     /// Filters elements by their bounding box in the given view; only elements whose box lies
-    /// wholly inside the view's crop box are kept.
+    /// wholly inside the view's crop box are kept. The crop box's Min and Max are in its own
+    /// coordinates, so each element box's corners are taken into them first.
     /// </summary>
     internal static class ViewExtensionClass
     {
@@ -24,6 +25,7 @@ namespace FloorAClick
 
             BoundingBoxXYZ sectionBox = view.CropBox;
             Outline ot = new Outline(sectionBox.Min, sectionBox.Max);
+            Transform toCrop = sectionBox.Transform.Inverse;
 
             foreach (Element e in elementList)
             {
@@ -32,7 +34,11 @@ namespace FloorAClick
                 if (bounding == null)
                     continue;
 
-                Outline outline = new Outline(bounding.Min, bounding.Max);
+                Outline outline = new Outline(toCrop.OfPoint(bounding.Min), toCrop.OfPoint(bounding.Min));
+                for (int i = 1; i < 8; i++)
+                {
+                    outline.AddPoint(toCrop.OfPoint(new XYZ((i & 1) == 0 ? bounding.Min.X : bounding.Max.X, (i & 2) == 0 ? bounding.Min.Y : bounding.Max.Y, (i & 4) == 0 ? bounding.Min.Z : bounding.Max.Z)));
+                }
                 // Tolerance 0: a box that touches the crop edge still counts, but one sticking out
                 // by any amount is dropped.
                 bool c = ot.ContainsOtherOutline(outline, 0);
