@@ -327,6 +327,30 @@ namespace NorviRen.Tests
             Assert.True(FloorsManager.ExistPoints(new XYZ(0, 0, 0.0005), new List<XYZ> { XYZ.Zero }));
         }
 
+        private static SplitFloorParameterForm LoadSplitFloorDialog(Document doc)
+        {
+            var data = new ExternalCommandData(new UIApplication(doc.Application) { ActiveUIDocument = new UIDocument(doc) });
+            var form = new SplitFloorParameterForm(new FloorsManager(ref data), ref data);
+            typeof(SplitFloorParameterForm).GetMethod("SplitFloorParameterForm_Load", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            return form;
+        }
+
+        private static T Part<T>(Form form, string name) => (T)typeof(SplitFloorParameterForm).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+
+        [Fact]
+        public void SplitFloorDialogStartsWithTheOffsetChoiceAndTheMoveAreaOptionBothOn()
+        {
+            using (var form = LoadSplitFloorDialog(Open()))
+            {
+                Assert.True(Part<RadioButton>(form, "radioButton1").Checked);
+                Assert.True(Part<CheckBox>(form, "radioButton3").Checked);
+                BRABETRA.FloorSplit.Floor.SplitFloorParameters.NameList.Clear();
+                typeof(SplitFloorParameterForm).GetMethod("ok_button_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.False(BRABETRA.FloorSplit.Floor.SplitFloorParameters.hasOffSet);
+                Assert.Equal(new[] { "P02 外墙" }, BRABETRA.FloorSplit.Floor.SplitFloorParameters.NameList);
+            }
+        }
+
         [Fact]
         public void FloorsManagerOffsetsAnArcBoundaryByTheOffset()
         {

@@ -28,7 +28,7 @@ namespace BRABETRA
         private System.Windows.Forms.Button btn_none_wall;
         private System.Windows.Forms.RadioButton radioButton1;
         private System.Windows.Forms.RadioButton radioButton2;
-        private System.Windows.Forms.RadioButton radioButton3;
+        private System.Windows.Forms.CheckBox radioButton3;
         private CalreRen.UI.GroupBoxRound groupBox1;
         private System.Windows.Forms.Label label1;
         /// <summary>
@@ -117,8 +117,7 @@ namespace BRABETRA
         }
         private void walledge_radioButton_CheckedChanged(object sender, EventArgs e)
         {
-            // Each check and each uncheck raises this once, so odd and even counts alternate. With
-            // three radio buttons, moving the choice between the other two raises nothing.
+            // Each check and each uncheck raises this once, so odd and even counts alternate.
             WallCount++;
             if (WallCount % 2 == 1)
             {
@@ -185,7 +184,7 @@ namespace BRABETRA
             this.btn_none_wall = new System.Windows.Forms.Button();
             this.radioButton1 = new System.Windows.Forms.RadioButton();
             this.radioButton2 = new System.Windows.Forms.RadioButton();
-            this.radioButton3 = new System.Windows.Forms.RadioButton();
+            this.radioButton3 = new System.Windows.Forms.CheckBox();
             this.groupBox1 = new CalreRen.UI.GroupBoxRound();
             this.label1 = new System.Windows.Forms.Label();
             this.groupBox1.SuspendLayout();
