@@ -352,6 +352,20 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void SplitFloorDialogOpensItsWallListWithTheOffsetChoiceEveryTime()
+        {
+            var doc = Open();
+            for (int n = 0; n < 2; n++)
+            {
+                using (var form = LoadSplitFloorDialog(doc))
+                {
+                    Assert.True(Part<RadioButton>(form, "radioButton1").Checked);
+                    Assert.True(Part<GroupBox>(form, "groupBox1").Enabled);
+                }
+            }
+        }
+
+        [Fact]
         public void FloorsManagerOffsetsAnArcBoundaryByTheOffset()
         {
             var doc = Open();

@@ -32,10 +32,10 @@ namespace BRABETRA
         private CalreRen.UI.GroupBoxRound groupBox1;
         private System.Windows.Forms.Label label1;
         /// <summary>
-        /// Counts CheckedChanged events from radioButton1. It is static, so the count carries on
-        /// from earlier dialogs.
+        /// Counts CheckedChanged events from radioButton1 in this dialog, so it is odd while
+        /// radioButton1 is checked.
         /// </summary>
-        private static int WallCount { get; set; } //有标高墙的计数
+        private int WallCount { get; set; } //有标高墙的计数
         public SplitFloorParameterForm()
         {
             InitializeComponent();
