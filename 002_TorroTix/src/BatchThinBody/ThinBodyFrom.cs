@@ -128,14 +128,14 @@ namespace BatchThinBody
                 }
                 if (i == count && count > 1)
                 {
-                    // The last path segment of the last entry is removed from the first found file
+                    // The last path segment of the last entry is removed from this model's own file
                     // path to get the folder passed to FindFile. Replace removes every occurrence
                     // of that text, not only the trailing one.
                     string[] segments = entryList[count - 1].Split(new char[]
                     {
                         '\\'
                     });
-                    this.FindFile(this.FileStr[0].Replace(segments[segments.Length - 1], ""), this.fstr[tree.IndexOf(entryList)]);
+                    this.FindFile(this.FileStr[tree.IndexOf(entryList)].Replace(segments[segments.Length - 1], ""), this.fstr[tree.IndexOf(entryList)]);
                 }
             }
             // Distinct on TreeNode compares references. It drops a node object added twice, not
