@@ -134,9 +134,9 @@ namespace TorroTix
                 else
                 {
                     // Any value other than "0" or "1" is converted with ToCustomerValue and
-                    // written as TextSize.
+                    // written as TextSize, or as TextSize4Y3U where the text has no TextSize.
                     modelText = this.GetModelTextInstance();
-                    modelText.LookupParameter("TextSize").Set(item2.Value.ToCustomerValue());
+                    (modelText.LookupParameter("TextSize") ?? modelText.LookupParameter("TextSize4Y3U")).Set(item2.Value.ToCustomerValue());
                     this.CreateModelText(textNodeMQ, modelText);
                     if (modelText != null)
                     {
