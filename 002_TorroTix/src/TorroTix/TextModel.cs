@@ -258,8 +258,8 @@ namespace TorroTix
         /// <summary>
         /// Finds the first room containing the converted point. In it, it finds the first 3D name
         /// whose room 位置 value equals the node text with "3DNAME=" removed. It then copies
-        /// modelText's font onto that 3D name and sets its size. Returns the exception message on
-        /// failure.
+        /// modelText's font, when there is one, onto that 3D name and sets its size. Returns the
+        /// exception message on failure.
         /// </summary>
         private string CreateRoomTag(TextNode item, ElementType textype, bool bCreateRoom, bool bCreate3DName,
     ModelText modelText, List<Room> roomList, List<RoomTag> roomTagList, List<ModelText> room3DNameList)
@@ -287,7 +287,10 @@ namespace TorroTix
                     });
                     if (modelText2 != null)
                     {
-                        modelText2.LookupParameter("Font").Set(modelText.LookupParameter("Font").AsString());
+                        if (modelText != null)
+                        {
+                            modelText2.LookupParameter("Font").Set(modelText.LookupParameter("Font").AsString());
+                        }
                         modelText2.LookupParameter("TextSize").Set(item.Height / 3.0);
                     }
                 }
