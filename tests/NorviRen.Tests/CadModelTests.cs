@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BRIRODOR.BaseImpl;
@@ -230,6 +231,34 @@ namespace NorviRen.Tests
             new TextModel().CreateModel(uiapp, new System.Windows.Forms.TextBox { Tag = "" }, out string strRet);
             Assert.Equal("", strRet);
             Assert.ThrowsAny<IOException>(() => new TextModel().CreateModel(uiapp, new System.Windows.Forms.TextBox { Tag = DataFile("plan.dwg") }, out strRet));
+        }
+
+        // The drawing is linked 10 ft east, so the node at (5, 5) is the point (15, 5) of the model.
+        private static (Document doc, TextModel model) TextNames()
+        {
+            var doc = new RevitApplication().OpenDocumentFile(DataFile("text-names.json"));
+            var model = new TextModel();
+            typeof(TextModel).GetField("m_doc", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(model, doc);
+            typeof(TextModel).GetField("m_linkdwgHelper", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(model, new LinkedDwgHelper(Get<ImportInstance>(doc, 80)));
+            return (doc, model);
+        }
+
+        private static object Call(TextModel model, string method, params object[] args)
+            => typeof(TextModel).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(model, args);
+
+        [Fact]
+        public void TextModelSizesTheRooms3DNameWithoutATemplate()
+        {
+            var (doc, model) = TextNames();
+            var node = new TextNode { Text = "3DNAME=Lobby", Position = new XYZ(5, 5, 0), Height = 6 };
+            var rooms = new FilteredElementCollector(doc).WherePasses(new Autodesk.Revit.DB.Architecture.RoomFilter()).Cast<Autodesk.Revit.DB.Architecture.Room>().ToList();
+            using (var t = new Transaction(doc, "names"))
+            {
+                t.Start();
+                Assert.Equal("", Call(model, "CreateRoomTag", node, null, false, false, null, rooms, null, new List<ModelText> { Get<ModelText>(doc, 50) }));
+                t.Commit();
+            }
+            Assert.Equal(2.0, Get<ModelText>(doc, 50).LookupParameter("TextSize4Y3U").AsDouble());
         }
 
         // --- the modeless plumbing ---

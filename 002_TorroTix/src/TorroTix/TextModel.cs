@@ -291,7 +291,7 @@ namespace TorroTix
                         {
                             modelText2.LookupParameter("Font").Set(modelText.LookupParameter("Font").AsString());
                         }
-                        modelText2.LookupParameter("TextSize").Set(item.Height / 3.0);
+                        (modelText2.LookupParameter("TextSize") ?? modelText2.LookupParameter("TextSize4Y3U")).Set(item.Height / 3.0);
                     }
                 }
                 return "";
