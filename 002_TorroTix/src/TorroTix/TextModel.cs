@@ -227,7 +227,8 @@ namespace TorroTix
                 ICollection<ElementId> ids = ElementTransformUtils.CopyElements(modelText.Document, list, this.m_doc, Transform.CreateTranslation(new XYZ(0.0, 0.0, 0.0)), new CopyPasteOptions());
                 ModelText modelText2 = this.m_doc.GetElement(ids.First()) as ModelText;
                 XYZ xYZ = UtilKm.CoorTranslateImportConversion(this.m_linkdwgHelper.GetImportinstance(), item.Position);
-                Line line = Line.CreateBound(new XYZ(0.0, 0.0, 0.0), new XYZ(0.0, 1.0, 0.0));
+                XYZ point = ((LocationPoint)modelText2.Location).Point;
+                Line line = Line.CreateBound(point, point + XYZ.BasisZ);
                 // Only the first line of the node text is used.
                 modelText2.Text = item.Text.Split('\n')[0];
                 ElementTransformUtils.RotateElement(this.m_doc, modelText2.Id, line, item.Angle);
