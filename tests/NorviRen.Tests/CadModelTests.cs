@@ -247,6 +247,22 @@ namespace NorviRen.Tests
             => typeof(TextModel).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(model, args);
 
         [Fact]
+        public void TextModelCopiesTheTemplateOntoTheNodeTurnedInPlan()
+        {
+            var (doc, model) = TextNames();
+            var node = new TextNode { Text = "MQ1", Position = new XYZ(5, 5, 0), Height = 3, Angle = 0.5 };
+            using (var t = new Transaction(doc, "text"))
+            {
+                t.Start();
+                Call(model, "CreateModelText", node, Get<ModelText>(doc, 51));
+                t.Commit();
+            }
+            var copy = (LocationPoint)All<ModelText>(doc).Single(m => m.Id.IntegerValue > 80).Location;
+            Assert.True(copy.Point.IsAlmostEqualTo(new XYZ(15, 5, 2)));
+            Assert.Equal(0.5, copy.Rotation, 6);
+        }
+
+        [Fact]
         public void TextModelSizesTheRooms3DNameWithoutATemplate()
         {
             var (doc, model) = TextNames();

@@ -242,9 +242,9 @@ namespace TorroTix
                 {
                     modelText2.LookupParameter("TextSize4Y3U").Set(item.Height / 3.0);
                 }
-                // Moves by the converted position minus the raw one in X and Y only, leaving Z
-                // unchanged.
-                ElementTransformUtils.MoveElement(this.m_doc, modelText2.Id, new XYZ(xYZ.X - item.Position.X, xYZ.Y - item.Position.Y, 0.0));
+                // Moves from the copy's location to the converted position in X and Y only, leaving
+                // Z unchanged.
+                ElementTransformUtils.MoveElement(this.m_doc, modelText2.Id, new XYZ(xYZ.X - point.X, xYZ.Y - point.Y, 0.0));
             }
             catch (Exception)
             {
