@@ -134,9 +134,9 @@ namespace TorroTix
                 else
                 {
                     // Any value other than "0" or "1" is converted with ToCustomerValue and
-                    // written as TextSize.
+                    // written as TextSize, or as TextSize4Y3U where the text has no TextSize.
                     modelText = this.GetModelTextInstance();
-                    modelText.LookupParameter("TextSize").Set(item2.Value.ToCustomerValue());
+                    (modelText.LookupParameter("TextSize") ?? modelText.LookupParameter("TextSize4Y3U")).Set(item2.Value.ToCustomerValue());
                     this.CreateModelText(textNodeMQ, modelText);
                     if (modelText != null)
                     {
@@ -227,7 +227,8 @@ namespace TorroTix
                 ICollection<ElementId> ids = ElementTransformUtils.CopyElements(modelText.Document, list, this.m_doc, Transform.CreateTranslation(new XYZ(0.0, 0.0, 0.0)), new CopyPasteOptions());
                 ModelText modelText2 = this.m_doc.GetElement(ids.First()) as ModelText;
                 XYZ xYZ = UtilKm.CoorTranslateImportConversion(this.m_linkdwgHelper.GetImportinstance(), item.Position);
-                Line line = Line.CreateBound(new XYZ(0.0, 0.0, 0.0), new XYZ(0.0, 1.0, 0.0));
+                XYZ point = ((LocationPoint)modelText2.Location).Point;
+                Line line = Line.CreateBound(point, point + XYZ.BasisZ);
                 // Only the first line of the node text is used.
                 modelText2.Text = item.Text.Split('\n')[0];
                 ElementTransformUtils.RotateElement(this.m_doc, modelText2.Id, line, item.Angle);
@@ -241,9 +242,9 @@ namespace TorroTix
                 {
                     modelText2.LookupParameter("TextSize4Y3U").Set(item.Height / 3.0);
                 }
-                // Moves by the converted position minus the raw one in X and Y only, leaving Z
-                // unchanged.
-                ElementTransformUtils.MoveElement(this.m_doc, modelText2.Id, new XYZ(xYZ.X - item.Position.X, xYZ.Y - item.Position.Y, 0.0));
+                // Moves from the copy's location to the converted position in X and Y only, leaving
+                // Z unchanged.
+                ElementTransformUtils.MoveElement(this.m_doc, modelText2.Id, new XYZ(xYZ.X - point.X, xYZ.Y - point.Y, 0.0));
             }
             catch (Exception)
             {
@@ -258,8 +259,8 @@ namespace TorroTix
         /// <summary>
         /// Finds the first room containing the converted point. In it, it finds the first 3D name
         /// whose room 位置 value equals the node text with "3DNAME=" removed. It then copies
-        /// modelText's font onto that 3D name and sets its size. Returns the exception message on
-        /// failure.
+        /// modelText's font, when there is one, onto that 3D name and sets its size. Returns the
+        /// exception message on failure.
         /// </summary>
         private string CreateRoomTag(TextNode item, ElementType textype, bool bCreateRoom, bool bCreate3DName,
     ModelText modelText, List<Room> roomList, List<RoomTag> roomTagList, List<ModelText> room3DNameList)
@@ -287,8 +288,11 @@ namespace TorroTix
                     });
                     if (modelText2 != null)
                     {
-                        modelText2.LookupParameter("Font").Set(modelText.LookupParameter("Font").AsString());
-                        modelText2.LookupParameter("TextSize").Set(item.Height / 3.0);
+                        if (modelText != null)
+                        {
+                            modelText2.LookupParameter("Font").Set(modelText.LookupParameter("Font").AsString());
+                        }
+                        (modelText2.LookupParameter("TextSize") ?? modelText2.LookupParameter("TextSize4Y3U")).Set(item.Height / 3.0);
                     }
                 }
                 return "";
