@@ -151,14 +151,15 @@ public static class BrirodorDocumentExtend
 
         public static void Deletes(this Document doc, IEnumerable<Element> list)
         {
-            // Any exception from Delete is caught and discarded, so the caller gets no signal when
-            // nothing was deleted. Every element in list must be non-null for ToElementIds.
+            // Any exception from Delete is passed on, so the caller learns when nothing was
+            // deleted. Every element in list must be non-null for ToElementIds.
             try
             {
                 doc.Delete(list.ToElementIds());
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
         /// <summary>

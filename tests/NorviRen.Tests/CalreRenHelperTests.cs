@@ -75,6 +75,14 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void DeletingOutsideATransactionTellsTheCallerAndKeepsTheElements()
+        {
+            var doc = Model();
+            Assert.Throws<Autodesk.Revit.Exceptions.ModificationOutsideTransactionException>(() => doc.Deletes(doc.GetElements<Wall>()));
+            Assert.Equal(2, doc.GetElements<Wall>().Count);
+        }
+
+        [Fact]
         public void EnumerableHelpersCountAndCollectIds()
         {
             var doc = Model();
