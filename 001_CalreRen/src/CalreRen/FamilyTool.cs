@@ -204,6 +204,11 @@ namespace CalreRen
                                 break;
                             }
                         }
+                        // With no empty entry left, the file is added at the end of the list.
+                        if (index == fileFullNames.Length)
+                        {
+                            Array.Resize(ref fileFullNames, index + 1);
+                        }
                         fileFullNames[index] = files[j];
                         fileShortName = Path.GetFileName(fileFullNames[index]);
                         break;
