@@ -349,9 +349,9 @@ namespace CalreRen
                     {ToolTip = itemNode.Attributes("ToolTip").FirstOrDefault().Value};
                     break;
                 case RibbonMenuItemType.LinkButton:
-                    // Every link button gets the same name and the CalreRen.RevitHyperlink
+                    // Every link button is named after its text and gets the CalreRen.RevitHyperlink
                     // command. The required URL attribute is carried only in the tooltip text.
-                    item = new PushButtonData("HyperlinkButton", itemNode.Attributes("Text").FirstOrDefault().Value,
+                    item = new PushButtonData("HyperlinkButton_" + itemNode.Attributes("Text").FirstOrDefault().Value, itemNode.Attributes("Text").FirstOrDefault().Value,
                         m_DllPath,
                         "CalreRen.RevitHyperlink")
                     {ToolTip = " URL = " + itemNode.Attributes("URL").FirstOrDefault().Value + "。"};
