@@ -98,6 +98,26 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void BatchDeleteClosesOnEscWithoutDeletingTheCheckedNames()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                Field<RadioButton>(form, "radioButton1").Checked = true;
+                Check(form, "墙过滤器[过滤器]");
+                // Esc on the list as the message loop hands it on: first as a dialog key, then to the list itself.
+                var list = Field<CheckedListBox>(form, "checkedListBox1");
+                var esc = Message.Create(list.Handle, 0x100, (System.IntPtr)Keys.Escape, System.IntPtr.Zero);
+                if (!list.PreProcessMessage(ref esc))
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { esc });
+                Assert.NotNull(doc.GetElement(new ElementId(20)));
+                Assert.Equal(new[] { "墙过滤器", "楼板过滤器" }, copy.listView1.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.True(form.IsDisposed);
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
         public void BatchDeleteOfATaggedMaterialDeletesItAndKeepsTheOtherMaterialsOnEveryView()
         {
             var (doc, copy, form) = OpenBatchDelete();

@@ -240,8 +240,9 @@ namespace CopyViewFilterStyle
                 {
                     checkedListBox1.Items.Add(filterName);
                 }
-                // Esc raises button2's Click, so it runs button2_Click and its batch delete.
-                this.CancelButton = this.button2;//设置键盘Esc按钮绑定button2
+                // Esc closes the form and deletes nothing.
+                this.KeyPreview = true;//设置键盘Esc按钮关闭窗体
+                this.KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape) this.Close(); };
                 this.Load += BatchDeleteForm_Load;       //装载事件  
             }
             catch (Exception ex)
