@@ -20,7 +20,7 @@ namespace NorviRen.Tests
 
         /// <summary>
         /// Opens the model with filter 20 on Level 1, filter 21 on both views and materials 40, 41, 42
-        /// on Level 1, runs the command and opens batch delete from its form.
+        /// on Level 1 (filter 22 and material 43 on no view), runs the command and opens batch delete from its form.
         /// </summary>
         private static (Document doc, CopyViewFilter copy, BatchDeleteForm form) OpenBatchDelete()
         {
@@ -127,6 +127,22 @@ namespace NorviRen.Tests
                 Assert.Null(doc.GetElement(new ElementId(40)));
                 var level2 = (View)doc.GetElement(new ElementId(301));
                 Assert.Equal(new[] { 41, 42 }, level2.GetMaterial().Select(i => i.IntegerValue));
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
+        public void BatchDeleteDeletesOnlyTheFilterAndMaterialOfTheTaggedName()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                // Filter "墙" and material "混凝土" are parts of the names deleted, and stay.
+                var delect = typeof(BatchDeleteForm).GetMethod("DelectFilter", BindingFlags.Instance | BindingFlags.NonPublic);
+                delect.Invoke(form, new object[] { "墙过滤器[过滤器]" });
+                delect.Invoke(form, new object[] { "混凝土C30[材质]" });
+                Assert.Equal(new[] { 22, 21, 40, 41, 42 }, new[] { 20, 22, 21, 43, 40, 41, 42 }.Where(i => doc.GetElement(new ElementId(i)) != null));
+                Assert.Equal(new[] { 40, 41, 42 }, ((View)doc.GetElement(new ElementId(300))).GetMaterial().Select(i => i.IntegerValue));
             }
             finally { form.Close(); copy.Close(); }
         }

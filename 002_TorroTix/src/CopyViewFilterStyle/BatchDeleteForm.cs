@@ -539,15 +539,16 @@ namespace CopyViewFilterStyle
         }
 
         /// <summary>
-        /// Acts only on tagged names. Filters and materials whose name is a substring of delName
-        /// are deleted, e.g. "墙A[过滤器]" also deletes a filter named "墙". Each step commits its own
+        /// Acts only on tagged names. Only the filter and material named delName without its tag
+        /// are deleted, e.g. "墙A[过滤器]" leaves a filter named "墙". Each step commits its own
         /// transaction, so a later failure leaves earlier steps committed.
         /// </summary>
         private void DelectFilter(string delName)
         {
+            var name = delName.Replace("[过滤器/材质]", "").Replace("[过滤器]", "").Replace("[材质]", "");
             if (delName.Contains("[过滤器/材质]")||delName.Contains("[过滤器]"))
             {
-                var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>().Where(x => delName.Contains(x.Name)).ToList();
+                var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>().Where(x => x.Name == name).ToList();
                 if (list != null && list.Count > 0)
                 {
                     using (var t = new Autodesk.Revit.DB.Transaction(this.data.Document, "删除过滤器"))
@@ -583,7 +584,7 @@ namespace CopyViewFilterStyle
                             var par = addId.GetElement(this.data.Document) as Material;
                             if (par == null)
                                 continue;
-                            if (!delName.Contains(par.Name))
+                            if (par.Name != name)
                                 g.Add(addId);
                         }
                         while (ie.MoveNext());
@@ -598,7 +599,7 @@ namespace CopyViewFilterStyle
 
                         t.Commit();
                     }
-                    var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(Material)).Cast<Material>().Where(x => delName.Contains(x.Name)).ToList();
+                    var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(Material)).Cast<Material>().Where(x => x.Name == name).ToList();
                     if (list != null && list.Count > 0)
                     {
                         using (var t = new Autodesk.Revit.DB.Transaction(this.data.Document, "删除材质过滤器"))
