@@ -118,15 +118,17 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void BatchDeleteOfATaggedMaterialDeletesItAndKeepsTheOtherMaterialsOnEveryView()
+        public void BatchDeleteOfATaggedMaterialDeletesItAndKeepsEachViewsOtherMaterials()
         {
             var (doc, copy, form) = OpenBatchDelete();
             try
             {
+                var level2 = (View)doc.GetElement(new ElementId(301));
+                level2.SetMaterial(new List<ElementId> { new ElementId(40), new ElementId(43) });
                 typeof(BatchDeleteForm).GetMethod("DelectFilter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { "混凝土[材质]" });
                 Assert.Null(doc.GetElement(new ElementId(40)));
-                var level2 = (View)doc.GetElement(new ElementId(301));
-                Assert.Equal(new[] { 41, 42 }, level2.GetMaterial().Select(i => i.IntegerValue));
+                Assert.Equal(new[] { 41, 42 }, ((View)doc.GetElement(new ElementId(300))).GetMaterial().Select(i => i.IntegerValue));
+                Assert.Equal(new[] { 43 }, level2.GetMaterial().Select(i => i.IntegerValue));
             }
             finally { form.Close(); copy.Close(); }
         }

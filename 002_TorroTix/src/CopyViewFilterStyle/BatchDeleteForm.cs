@@ -566,9 +566,9 @@ namespace CopyViewFilterStyle
             if (delName.Contains("[过滤器/材质]") || delName.Contains("[材质]"))
             {
                  var g = new List<ElementId>();
-                 // Keeps this.view's material ids except those named in delName and sets that one
-                 // list on every view in viewFilterDic.
-                 ICollection<ElementId> ef = this.view.GetMaterial();
+                 // Keeps the material ids of the views in viewFilterDic except those named delName;
+                 // each view keeps its own ids among them.
+                 ICollection<ElementId> ef = this.viewFilterDic.Keys.SelectMany(x => x.GetMaterial()).Distinct().ToList();
 
                     IEnumerator<ElementId> ie = ef.GetEnumerator();
                     // Current is read after the first MoveNext without checking its result.
@@ -594,7 +594,7 @@ namespace CopyViewFilterStyle
                         t.Start();
                         foreach (var v in this.viewFilterDic.Keys)
                         {
-                            v.SetMaterial(g);
+                            v.SetMaterial(v.GetMaterial().Where(g.Contains).ToList());
                         }
 
                         t.Commit();
