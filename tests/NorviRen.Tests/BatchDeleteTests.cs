@@ -98,6 +98,28 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void BatchDeleteFromTheProjectPassesOverAFilterDeletedWhileTheFormIsOpen()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                using (var t = new Transaction(doc, "delete"))
+                {
+                    t.Start();
+                    doc.Delete(new ElementId(20));
+                    t.Commit();
+                }
+                Field<RadioButton>(form, "radioButton1").Checked = true;
+                Click(form, "button1_Click");
+                Check(form, "楼板过滤器[过滤器]");
+                Click(form, "button2_Click");
+                Assert.Null(doc.GetElement(new ElementId(21)));
+                Assert.Equal(new[] { new ElementId(20) }, copy.data.ViewFamilyTypeDic["楼层平面"][0].ViewFilterId);
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
         public void BatchDeleteClosesOnEscWithoutDeletingTheCheckedNames()
         {
             var (doc, copy, form) = OpenBatchDelete();

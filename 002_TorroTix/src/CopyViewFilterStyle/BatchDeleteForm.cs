@@ -353,8 +353,9 @@ namespace CopyViewFilterStyle
                                     {
                                         for (int u = 0; u < viewFilPacNum.Count; u++)
                                         {
+                                            // An id whose filter is gone from the document, or is no parameter filter, is passed over.
                                             var paramFilterElement = this.data.Document.GetElement(viewFilPacNum[u]) as ParameterFilterElement;
-                                            if (paramFilterElement.Name.Contains(filterName))
+                                            if (paramFilterElement != null && paramFilterElement.Name.Contains(filterName))
                                             {
                                                 viewFilPacNum.RemoveAt(u);  //删除重名的过滤器ID
                                                 break;
