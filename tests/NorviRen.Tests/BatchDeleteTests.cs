@@ -120,6 +120,22 @@ namespace NorviRen.Tests
         }
 
         [Fact]
+        public void BatchDeleteOfAMaterialFromTheProjectKeepsTheFilterOfTheSameNameOnEachView()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                Field<RadioButton>(form, "radioButton1").Checked = true;
+                Click(form, "button1_Click");
+                Check(form, "楼板过滤器[材质]");
+                Click(form, "button2_Click");
+                Assert.Null(doc.GetElement(new ElementId(41)));
+                Assert.Equal(new[] { 2, 1 }, copy.data.ViewFamilyTypeDic["楼层平面"].Select(i => i.FilterDic.Count));
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
         public void BatchDeleteClosesOnEscWithoutDeletingTheCheckedNames()
         {
             var (doc, copy, form) = OpenBatchDelete();

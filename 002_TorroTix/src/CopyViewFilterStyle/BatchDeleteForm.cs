@@ -439,6 +439,9 @@ namespace CopyViewFilterStyle
                             for (int k = 0; k < filterNameList.Count; k++)
                             {
                                 var filterName = filterNameList[k];
+                                // A name tagged as a material only leaves the views' filters alone.
+                                if (taggedNames[k].Contains("[材质]"))
+                                    continue;
 
                                 //任意模型图元分类
                                 if (this.viewFamilyTypeDic[item][index].ViewName.Equals("任意模型图元分类") || this.viewFamilyTypeDic[item][index].ViewName.Equals("任意注释图元分类"))
