@@ -20,7 +20,7 @@ namespace NorviRen.Tests
 
         /// <summary>
         /// Opens the model with filter 20 on Level 1, filter 21 on both views and materials 40, 41, 42
-        /// on Level 1, runs the command and opens batch delete from its form.
+        /// on Level 1 (filter 22 and material 43 on no view), runs the command and opens batch delete from its form.
         /// </summary>
         private static (Document doc, CopyViewFilter copy, BatchDeleteForm form) OpenBatchDelete()
         {
@@ -98,15 +98,91 @@ namespace NorviRen.Tests
         }
 
         [Fact]
-        public void BatchDeleteOfATaggedMaterialDeletesItAndKeepsTheOtherMaterialsOnEveryView()
+        public void BatchDeleteFromTheProjectPassesOverAFilterDeletedWhileTheFormIsOpen()
         {
             var (doc, copy, form) = OpenBatchDelete();
             try
             {
+                using (var t = new Transaction(doc, "delete"))
+                {
+                    t.Start();
+                    doc.Delete(new ElementId(20));
+                    t.Commit();
+                }
+                Field<RadioButton>(form, "radioButton1").Checked = true;
+                Click(form, "button1_Click");
+                Check(form, "楼板过滤器[过滤器]");
+                Click(form, "button2_Click");
+                Assert.Null(doc.GetElement(new ElementId(21)));
+                Assert.Equal(new[] { new ElementId(20) }, copy.data.ViewFamilyTypeDic["楼层平面"][0].ViewFilterId);
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
+        public void BatchDeleteOfAMaterialFromTheProjectKeepsTheFilterOfTheSameNameOnEachView()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                Field<RadioButton>(form, "radioButton1").Checked = true;
+                Click(form, "button1_Click");
+                Check(form, "楼板过滤器[材质]");
+                Click(form, "button2_Click");
+                Assert.Null(doc.GetElement(new ElementId(41)));
+                Assert.Equal(new[] { 2, 1 }, copy.data.ViewFamilyTypeDic["楼层平面"].Select(i => i.FilterDic.Count));
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
+        public void BatchDeleteClosesOnEscWithoutDeletingTheCheckedNames()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                Field<RadioButton>(form, "radioButton1").Checked = true;
+                Check(form, "墙过滤器[过滤器]");
+                // Esc on the list as the message loop hands it on: first as a dialog key, then to the list itself.
+                var list = Field<CheckedListBox>(form, "checkedListBox1");
+                var esc = Message.Create(list.Handle, 0x100, (System.IntPtr)Keys.Escape, System.IntPtr.Zero);
+                if (!list.PreProcessMessage(ref esc))
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { esc });
+                Assert.NotNull(doc.GetElement(new ElementId(20)));
+                Assert.Equal(new[] { "墙过滤器", "楼板过滤器" }, copy.listView1.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.True(form.IsDisposed);
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
+        public void BatchDeleteOfATaggedMaterialDeletesItAndKeepsEachViewsOtherMaterials()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                var level2 = (View)doc.GetElement(new ElementId(301));
+                level2.SetMaterial(new List<ElementId> { new ElementId(40), new ElementId(43) });
                 typeof(BatchDeleteForm).GetMethod("DelectFilter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { "混凝土[材质]" });
                 Assert.Null(doc.GetElement(new ElementId(40)));
-                var level2 = (View)doc.GetElement(new ElementId(301));
-                Assert.Equal(new[] { 41, 42 }, level2.GetMaterial().Select(i => i.IntegerValue));
+                Assert.Equal(new[] { 41, 42 }, ((View)doc.GetElement(new ElementId(300))).GetMaterial().Select(i => i.IntegerValue));
+                Assert.Equal(new[] { 43 }, level2.GetMaterial().Select(i => i.IntegerValue));
+            }
+            finally { form.Close(); copy.Close(); }
+        }
+
+        [Fact]
+        public void BatchDeleteDeletesOnlyTheFilterAndMaterialOfTheTaggedName()
+        {
+            var (doc, copy, form) = OpenBatchDelete();
+            try
+            {
+                // Filter "墙" and material "混凝土" are parts of the names deleted, and stay.
+                var delect = typeof(BatchDeleteForm).GetMethod("DelectFilter", BindingFlags.Instance | BindingFlags.NonPublic);
+                delect.Invoke(form, new object[] { "墙过滤器[过滤器]" });
+                delect.Invoke(form, new object[] { "混凝土C30[材质]" });
+                Assert.Equal(new[] { 22, 21, 40, 41, 42 }, new[] { 20, 22, 21, 43, 40, 41, 42 }.Where(i => doc.GetElement(new ElementId(i)) != null));
+                Assert.Equal(new[] { 40, 41, 42 }, ((View)doc.GetElement(new ElementId(300))).GetMaterial().Select(i => i.IntegerValue));
             }
             finally { form.Close(); copy.Close(); }
         }

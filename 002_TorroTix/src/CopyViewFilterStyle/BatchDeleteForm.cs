@@ -240,8 +240,9 @@ namespace CopyViewFilterStyle
                 {
                     checkedListBox1.Items.Add(filterName);
                 }
-                // Esc raises button2's Click, so it runs button2_Click and its batch delete.
-                this.CancelButton = this.button2;//设置键盘Esc按钮绑定button2
+                // Esc closes the form and deletes nothing.
+                this.KeyPreview = true;//设置键盘Esc按钮关闭窗体
+                this.KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape) this.Close(); };
                 this.Load += BatchDeleteForm_Load;       //装载事件  
             }
             catch (Exception ex)
@@ -352,8 +353,9 @@ namespace CopyViewFilterStyle
                                     {
                                         for (int u = 0; u < viewFilPacNum.Count; u++)
                                         {
+                                            // An id whose filter is gone from the document, or is no parameter filter, is passed over.
                                             var paramFilterElement = this.data.Document.GetElement(viewFilPacNum[u]) as ParameterFilterElement;
-                                            if (paramFilterElement.Name.Contains(filterName))
+                                            if (paramFilterElement != null && paramFilterElement.Name.Contains(filterName))
                                             {
                                                 viewFilPacNum.RemoveAt(u);  //删除重名的过滤器ID
                                                 break;
@@ -437,6 +439,9 @@ namespace CopyViewFilterStyle
                             for (int k = 0; k < filterNameList.Count; k++)
                             {
                                 var filterName = filterNameList[k];
+                                // A name tagged as a material only leaves the views' filters alone.
+                                if (taggedNames[k].Contains("[材质]"))
+                                    continue;
 
                                 //任意模型图元分类
                                 if (this.viewFamilyTypeDic[item][index].ViewName.Equals("任意模型图元分类") || this.viewFamilyTypeDic[item][index].ViewName.Equals("任意注释图元分类"))
@@ -538,15 +543,16 @@ namespace CopyViewFilterStyle
         }
 
         /// <summary>
-        /// Acts only on tagged names. Filters and materials whose name is a substring of delName
-        /// are deleted, e.g. "墙A[过滤器]" also deletes a filter named "墙". Each step commits its own
+        /// Acts only on tagged names. Only the filter and material named delName without its tag
+        /// are deleted, e.g. "墙A[过滤器]" leaves a filter named "墙". Each step commits its own
         /// transaction, so a later failure leaves earlier steps committed.
         /// </summary>
         private void DelectFilter(string delName)
         {
+            var name = delName.Replace("[过滤器/材质]", "").Replace("[过滤器]", "").Replace("[材质]", "");
             if (delName.Contains("[过滤器/材质]")||delName.Contains("[过滤器]"))
             {
-                var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>().Where(x => delName.Contains(x.Name)).ToList();
+                var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(ParameterFilterElement)).Cast<ParameterFilterElement>().Where(x => x.Name == name).ToList();
                 if (list != null && list.Count > 0)
                 {
                     using (var t = new Autodesk.Revit.DB.Transaction(this.data.Document, "删除过滤器"))
@@ -564,9 +570,9 @@ namespace CopyViewFilterStyle
             if (delName.Contains("[过滤器/材质]") || delName.Contains("[材质]"))
             {
                  var g = new List<ElementId>();
-                 // Keeps this.view's material ids except those named in delName and sets that one
-                 // list on every view in viewFilterDic.
-                 ICollection<ElementId> ef = this.view.GetMaterial();
+                 // Keeps the material ids of the views in viewFilterDic except those named delName;
+                 // each view keeps its own ids among them.
+                 ICollection<ElementId> ef = this.viewFilterDic.Keys.SelectMany(x => x.GetMaterial()).Distinct().ToList();
 
                     IEnumerator<ElementId> ie = ef.GetEnumerator();
                     // Current is read after the first MoveNext without checking its result.
@@ -582,7 +588,7 @@ namespace CopyViewFilterStyle
                             var par = addId.GetElement(this.data.Document) as Material;
                             if (par == null)
                                 continue;
-                            if (!delName.Contains(par.Name))
+                            if (par.Name != name)
                                 g.Add(addId);
                         }
                         while (ie.MoveNext());
@@ -592,12 +598,12 @@ namespace CopyViewFilterStyle
                         t.Start();
                         foreach (var v in this.viewFilterDic.Keys)
                         {
-                            v.SetMaterial(g);
+                            v.SetMaterial(v.GetMaterial().Where(g.Contains).ToList());
                         }
 
                         t.Commit();
                     }
-                    var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(Material)).Cast<Material>().Where(x => delName.Contains(x.Name)).ToList();
+                    var list = new FilteredElementCollector(this.data.Document).OfClass(typeof(Material)).Cast<Material>().Where(x => x.Name == name).ToList();
                     if (list != null && list.Count > 0)
                     {
                         using (var t = new Autodesk.Revit.DB.Transaction(this.data.Document, "删除材质过滤器"))
