@@ -196,6 +196,16 @@ namespace NorviRen.Tests
                 Assert.IsType<Autodesk.Revit.DB.Plumbing.Pipe>(copy);
                 Assert.Equal(riser.GetTypeId(), copy.GetTypeId());
                 Assert.Equal(4, ((copy.Location as LocationCurve).Curve).Length, 6);
+
+                // Breaking pipe 10 at x 5 joins the two pieces where they meet, not at the pipe's start.
+                t.Start();
+                var breakArgs = new object[] { doc, doc.GetElement(new ElementId(10)), new XYZ(5, 0, 10), new List<MEPCurve>() };
+                typeof(VerticalMepBreak.VerticalMepBreakCmd).GetMethod("BreakMepCurve", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(new VerticalMepBreak.VerticalMepBreakCmd(), breakArgs);
+                t.Commit();
+                var halves = (List<MEPCurve>)breakArgs[3];
+                Connector At(MEPCurve m, double x) => m.ConnectorManager.Connectors.Cast<Connector>().Single(c => c.Origin.IsAlmostEqualTo(new XYZ(x, 0, 10)));
+                Assert.True(At(halves[0], 5).IsConnectedTo(At(halves[1], 5)));
+                Assert.False(At(halves[0], 0).IsConnected);
             }
         }
 

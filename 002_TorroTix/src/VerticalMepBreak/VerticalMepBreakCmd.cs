@@ -300,12 +300,12 @@ namespace VerticalMepBreak
             Line uLine2 = Line.CreateBound(breakPt, mepoldLine.GetEndPoint(1));
             MEPCurve nMep1 = MepCreater.NewMep(doc, uLine1, oldMep) as MEPCurve;
             MEPCurve nMep2 = MepCreater.NewMep(doc, uLine2, oldMep) as MEPCurve;
-            // c1 and c2 are the first End connectors found on each piece. ConnectTo joins them
+            // c1 and c2 are the End connectors of each piece at breakPt. ConnectTo joins them
             // with no fitting, and a failure only shows a dialog.
             var c1 = nMep1.ConnectorManager.Connectors.Cast<Connector>().ToList().Find(c => c.ConnectorType == ConnectorType.End 
-            && !(c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue));
+            && !(c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue) && c.Origin.IsAlmostEqualTo(breakPt));
             var c2 = nMep2.ConnectorManager.Connectors.Cast<Connector>().ToList().Find(c => c.ConnectorType == ConnectorType.End 
-            && !(c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue));
+            && !(c.Owner.Id.IntegerValue == oldMep.Id.IntegerValue) && c.Origin.IsAlmostEqualTo(breakPt));
             List<Connector> cs = new List<Connector>();
             if (c1 != null && c2 != null)
             {
